@@ -1,0 +1,13 @@
+namespace LORROLIO.Support.DataLayer.QueryManager
+{			   
+    /// <summary>
+	/// XQueryManagerFormsDirect. Publicly creatable variant of the
+	/// XQueryManagerForms.
+	/// </summary>
+	public class XQueryManagerFormsDirect : XQueryManagerForms
+	{
+		public XQueryManagerFormsDirect() : base()
+		{
+		}
+	}
+}

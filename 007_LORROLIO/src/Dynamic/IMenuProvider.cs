@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace LORROLIO.Dynamic
+{
+    public interface IMenuProvider
+    {
+        ToolStripMenuItem[] GetMenuItems();
+        MenuStrip GetMergeMenu();
+    }
+}

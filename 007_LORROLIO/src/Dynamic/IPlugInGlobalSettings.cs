@@ -1,0 +1,9 @@
+namespace LORROLIO.Dynamic
+{
+    public interface IPlugInGlobalSettings
+    {
+        void OnGlobalSettingsChange();
+
+        IGlobalSettings GlobalSettings { set; get; }
+    }
+}

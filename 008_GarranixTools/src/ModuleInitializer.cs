@@ -1,0 +1,42 @@
+namespace Garranix.Tools
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using System.Reflection;
+
+	internal class ModuleInitializer
+	{
+		public static void Run()
+		{
+			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomainAssemblyResolve);
+		}
+
+		// resolve from local assembly resources
+		private static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
+		{
+			string namespaceName = typeof(ModuleInitializer).Namespace;
+			string resoureName = namespaceName + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
+			return LoadAssemblyFromResource(resoureName);
+		}
+
+		private static Assembly LoadAssemblyFromResource(string sResourceName)
+		{
+			using (Stream input = Assembly.GetExecutingAssembly().GetManifestResourceStream(sResourceName))
+			{
+				if (input is null)
+				{
+					// No assembly found
+					return null;
+				}
+
+				// Resource Assembly Loading Section
+				byte[] assemblyData = new byte[input.Length];
+				input.Read(assemblyData, 0, assemblyData.Length);
+
+				Assembly assembly = Assembly.Load(assemblyData);
+				return assembly;
+			}
+		}
+	}
+}

@@ -1,0 +1,133 @@
+/*
+ * Runs query statement 1270 through the shared QueryManager in two ways. Naverwerking fills a
+ * DataSet with the result rows. xNaverwerking executes the statement only for its integer output
+ * value. Both lift the command timeout for the run, restore it afterwards and then dispose the
+ * QueryManager.
+ */
+using System.Data;
+using System.Data.SqlClient;
+
+using LORROLIO.Support.DataLayer;
+using LORROLIO.Support.DataLayer.QueryManager;
+
+
+namespace Scan2BoPostProc
+{
+	public class DlScan2BoPostProc : DataObjectBaseForms
+	{
+		//-------------------------------------------------------------------
+		public DataSet Naverwerking(int SessionId, int LanguageId) 
+		//-------------------------------------------------------------------
+		{
+			XQueryManager.XQueryStatement m_Query;
+			SqlParameter p;
+			DataSet ds;
+			SqlDataAdapter da;
+			int iSaveTimeout;
+			int iTimeout = 0;	// geen beperking
+
+			//#region init
+			//----------------------------
+			m_Query = base.QueryManager.GetStatement(1270);
+			// The statement's original timeout is saved so it can be put back after the run; 0
+			// means ADO.NET waits without limit.
+			iSaveTimeout = m_Query.m_XQueryCommand.CommandTimeout;
+			m_Query.m_XQueryCommand.CommandTimeout = iTimeout;
+			// The adapter keeps a reference to this command, so parameters added below still apply
+			// when Fill runs.
+			da = new System.Data.SqlClient.SqlDataAdapter(m_Query.m_XQueryCommand);
+
+			p = m_Query.m_XQueryCommand.CreateParameter();
+			p.ParameterName ="@SessionIdParm";
+			p.SqlDbType = SqlDbType.Int;
+			p.Value = SessionId;
+			m_Query.m_XQueryCommand.Parameters.Add(p);
+	
+			p = m_Query.m_XQueryCommand.CreateParameter();
+			p.ParameterName ="@LanguageId";
+			p.SqlDbType = SqlDbType.Int;
+			p.Value = LanguageId;
+			m_Query.m_XQueryCommand.Parameters.Add(p);
+
+			// @ReturnValue is an output parameter; this method never reads it back, it only
+			// returns the filled dataset.
+			p = m_Query.m_XQueryCommand.CreateParameter();
+			p.ParameterName ="@ReturnValue";
+			p.SqlDbType = SqlDbType.Int;
+			p.Direction = ParameterDirection.Output;
+			m_Query.m_XQueryCommand.Parameters.Add(p);
+
+			new System.Data.SqlClient.SqlCommandBuilder(da);
+			ds = new DataSet();
+			// Fill later places the rows in a table named "SessionIds", which the form reads as
+			// the last table of the set.
+			ds.DataSetName = "SessionIds";
+			//----------------------------
+			//#endregion init;
+
+			//#region exec sp
+			//----------------------------
+			da.Fill(ds,"SessionIds");
+			//----------------------------
+			//#endregion do query
+
+			//#region finish
+			//----------------------------
+			m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+			da.Dispose();
+			base.QueryManager.Dispose();
+			return ds;
+			//----------------------------
+			//#endregion finish
+		}
+
+		public int xNaverwerking(int SessionId) 
+		//-------------------------------------------------------------------
+		{
+			XQueryManager.XQueryStatement m_Query;
+			SqlParameter p;
+			SqlDataReader reader;
+			int iSaveTimeout;
+			int iTimeout = 0;	// 0 = geen beperking
+
+			//#region init
+			//----------------------------
+			m_Query = base.QueryManager.GetStatement(1270);
+			iSaveTimeout = m_Query.m_XQueryCommand.CommandTimeout;
+			m_Query.m_XQueryCommand.CommandTimeout = iTimeout;
+
+			p = m_Query.m_XQueryCommand.CreateParameter();
+			p.ParameterName ="@SessionIdParm";
+			p.SqlDbType = SqlDbType.Int;
+			p.Value = SessionId;
+			m_Query.m_XQueryCommand.Parameters.Add(p);
+	
+			p = m_Query.m_XQueryCommand.CreateParameter();
+			p.ParameterName ="@ReturnValue";
+			p.SqlDbType = SqlDbType.Int;
+			p.Direction = ParameterDirection.Output;
+			m_Query.m_XQueryCommand.Parameters.Add(p);
+			//----------------------------
+			//#endregion init;
+
+			//#region exec sp
+			//----------------------------
+			reader = m_Query.m_XQueryCommand.ExecuteReader();
+			// Only one Read is done and the row content is unused; the statement is executed for
+			// its output parameter.
+			reader.Read();
+			reader.Close();
+
+			//#region finish
+			//----------------------------
+			m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+			base.QueryManager.Dispose();
+			// p still refers to the last parameter created, @ReturnValue; SqlClient fills output
+			// parameters only after the reader is closed, which is why the Close comes first.
+			int iRetVal = int.Parse(p.Value.ToString());
+			return (iRetVal) ;
+			//----------------------------
+			//#endregion finish
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using LORROLIO.Support.DataLayer;
+using LORROLIO.Support.BusinessLayer;
+using StoreManApp.DataLayer;
+
+namespace StoreManApp.BusinessLayer
+{
+	public class BlSkuSerial : BusinessObjectBase
+	{
+		//--- data
+
+		private	int		skuSerialId;
+		private	int		akuId;
+		private	string	skuNumber;
+		private int		nPreferedSkuAliasId;
+
+
+		public BlSkuSerial()
+		{
+			skuSerialId			= -1;
+			akuId				= -1;
+			skuNumber		= null;
+
+		}
+
+		public int SkuSerialId
+		{
+			get { return this.skuSerialId; }
+			set { this.skuSerialId = value; }
+		}
+
+		public int SkuId
+		{
+			get { return this.akuId; }
+			set { this.akuId = value; }
+		}
+
+		public string SkuNumber
+		{
+			get { return this.skuNumber; }
+			set { this.skuNumber = value; }
+		}
+
+		public int PreferredSkuAliasId
+		{
+			get { return (nPreferedSkuAliasId); }
+			set { nPreferedSkuAliasId = value; }
+		}
+
+
+		//---------------------------------
+
+		public bool LoadBySkuNumber()
+		{
+			bool fSuccess = true;
+
+			DlSkuSerial dl = new DlSkuSerial();
+
+			dl.SkuNumber	= this.skuNumber;
+			fSuccess		= dl.LoadBySkuNumber();
+
+			if (fSuccess)
+			{
+				this.skuSerialId		= dl.SkuSerialId;
+				this.akuId				= dl.SkuId;
+				this.nPreferedSkuAliasId = dl.PreferredSkuAliasId;
+
+			}
+
+
+			return fSuccess;
+		}
+
+
+
+
+	}
+}

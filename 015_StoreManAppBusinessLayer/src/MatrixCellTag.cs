@@ -1,0 +1,30 @@
+namespace StoreManApp.BusinessLayer
+{
+	public class MatrixCellTag
+	{
+		public enum AmountTypes
+			{
+				Ordered, Received, Corrected, NoAmountOrdered, NoAmountReceived, NoAmountCorrected, OrderedIcon, ReceivedIcon, CorrectedIcon, OrderedTotal, ReceivedTotal, CorrectedTotal
+			};
+
+		public string DisplayString;
+		public int SkuId;
+		public int UnknownSkuId;
+		public string TabValue;
+		public string HorizontalValue;
+		public int Amount;
+		public AmountTypes AmountType;
+		public int SkuSerialId;
+		public bool IsTotalOK;
+		public int ReceiptRowId;
+		public bool IsDirty;
+		public string CharTypeStr;	
+		public string CharValueStr;	
+		public bool ForceReadOnly;
+		public bool AlleVrd;
+
+		public MatrixCellTag()
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+/*
+ * Lists the formats a report can be exported to: PDF, HTML, TIFF, JPEG.
+ */
+namespace Xceed.Grid.Reporting
+{
+    public enum ExportFormat
+    {
+        Pdf,
+        Html,
+        Tiff,
+        Jpeg
+    }
+}

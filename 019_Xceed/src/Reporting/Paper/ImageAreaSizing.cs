@@ -1,0 +1,12 @@
+/*
+ * How an image area sizes itself: zero, image size, or infinite.
+ */
+namespace Xceed.Reporting.Paper
+{
+    internal enum ImageAreaSizing
+    {
+        Zero,
+        ImageSize,
+        Infinite
+    }//end enum
+}

@@ -1,0 +1,11 @@
+/*
+ * Whether an image keeps a fixed size or is flexible.
+ */
+namespace Xceed.Reporting.Paper
+{
+    enum ImageSizing
+    {
+        Fixed,
+        Flexible
+    }//end enum
+}

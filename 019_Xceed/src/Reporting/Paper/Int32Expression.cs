@@ -1,0 +1,19 @@
+using System;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class Int32Expression : TypedExpression
+	{
+		protected abstract int EvaluateInt32Core( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public int EvaluateInt32( ElementRenderer elementRenderer, Environment environment )
+		{
+			int result = EvaluateInt32Core( elementRenderer, environment );
+			
+			return result;
+		}
+	}
+}

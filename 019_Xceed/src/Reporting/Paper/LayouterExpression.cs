@@ -1,0 +1,19 @@
+using System;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class LayouterExpression : TypedExpression
+	{
+		protected abstract Layouter EvaluateLayouterCore( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public Layouter EvaluateLayouter( ElementRenderer elementRenderer, Environment environment )
+		{
+			Layouter result = EvaluateLayouterCore( elementRenderer, environment );
+
+			return result;
+		}
+	}
+}

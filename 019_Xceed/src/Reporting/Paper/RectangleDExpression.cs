@@ -1,0 +1,20 @@
+using System;
+using Xceed.Drawing;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class RectangleDExpression : TypedExpression
+	{
+		protected abstract RectangleD EvaluateRectangleDCore( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public RectangleD EvaluateRectangleD( ElementRenderer elementRenderer, Environment environment )
+		{
+			RectangleD result = EvaluateRectangleDCore( elementRenderer, environment );
+			
+			return result;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class SingleExpression : TypedExpression
+	{
+		protected abstract float EvaluateSingleCore( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public float EvaluateSingle( ElementRenderer elementRenderer, Environment environment )
+		{
+			float result = EvaluateSingleCore( elementRenderer, environment );
+			
+			return result;
+		}
+	}
+}

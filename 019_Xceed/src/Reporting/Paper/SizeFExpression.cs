@@ -1,0 +1,20 @@
+using System;
+using System.Drawing;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class SizeFExpression : TypedExpression
+	{
+		protected abstract SizeF EvaluateSizeFCore( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public SizeF EvaluateSizeF( ElementRenderer elementRenderer, Environment environment )
+		{
+			SizeF result = EvaluateSizeFCore( elementRenderer, environment );
+			
+			return result;
+		}
+	}
+}

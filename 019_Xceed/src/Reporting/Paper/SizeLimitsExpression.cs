@@ -1,0 +1,20 @@
+using System;
+using Xceed.Drawing;
+
+using Xceed.Reporting.Paper.Render;
+
+namespace Xceed.Reporting.Paper
+{
+	internal abstract class SizeLimitsExpression : TypedExpression
+	{
+		protected abstract SizeLimits EvaluateSizeLimitsCore( ElementRenderer elementRenderer, Environment environment );
+
+		[ ExpressionEvaluationMethod ]
+		public SizeLimits EvaluateSizeLimits( ElementRenderer elementRenderer, Environment environment )
+		{
+			SizeLimits result = EvaluateSizeLimitsCore( elementRenderer, environment );
+			
+			return result;
+		}
+	}
+}
