@@ -59,7 +59,7 @@ namespace Garranix.Classes
 
             // Holds the name of the switch still waiting for a value; null means no switch is
             // waiting.
-            string parameter = "";
+            string parameter = null;
             string[] parts;
 
             foreach (string arg in args)

@@ -77,7 +77,7 @@ namespace Garranix.Msi
             {
                 return null;
             }
-            var path = directoryName.Substring(0, directoryName.LastIndexOf("\\", StringComparison.Ordinal));
+            var path = directoryName.Substring(0, directoryName.LastIndexOf(Path.DirectorySeparatorChar));
 
             var setupIniFiles = Directory.GetFiles(path, "setup.ini");
             string productCode = null;
@@ -107,6 +107,7 @@ namespace Garranix.Msi
 
     internal class ModuleInitializer
     {
+        [System.Runtime.CompilerServices.ModuleInitializer]
         public static void Run()
         {
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomainAssemblyResolve;

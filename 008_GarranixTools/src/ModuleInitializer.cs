@@ -7,6 +7,7 @@ namespace Garranix.Tools
 
 	internal class ModuleInitializer
 	{
+		[System.Runtime.CompilerServices.ModuleInitializer]
 		public static void Run()
 		{
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomainAssemblyResolve);

@@ -69,7 +69,7 @@ namespace Garranix.Classes
             _richTextBox1.ScrollBars = RichTextBoxScrollBars.ForcedBoth;
             _richTextBox1.Size      = new Size(658, 354);
             _richTextBox1.TabIndex  = 3;
-            _richTextBox1.Text      = "richTextBox1";
+            _richTextBox1.Text      = "";
             _richTextBox1.WordWrap  = false;
             AcceptButton                = _btnOk;
             AutoScaleBaseSize           = new Size(5, 13);

@@ -26,8 +26,7 @@ namespace Garranix.Classes
         private readonly string _logProdVersion;
         private readonly DateTime _buildAt;
         /// <summary>
-        /// Added to Trace.Listeners in the constructor; CloseLog removes it only when it closes an
-        /// open writer.
+        /// Added to Trace.Listeners in the constructor; Dispose removes it.
         /// </summary>
         private readonly LogTraceListener _logTraceListener;
         private readonly bool _msTiming;
@@ -107,7 +106,10 @@ namespace Garranix.Classes
         {
             if (!_disposed)
                 if (disposing)
+                {
                     CloseLog();
+                    Trace.Listeners.Remove(_logTraceListener);
+                }
             _disposed = true;
         }
 
@@ -198,7 +200,7 @@ namespace Garranix.Classes
                     successfull = true;
                 }
                 // When the log is not kept open, every write opens and closes the file. Each close
-                // also removes the trace listener and appends a dashed separator line.
+                // appends a dashed separator line.
                 if (!_keepLogOpen)
                     CloseLog();
             }
@@ -323,8 +325,6 @@ namespace Garranix.Classes
             {
                 if (_logOpened && (_logFileWriter != null))
                 {
-                    Trace.Listeners.Remove(_logTraceListener);
-
                     _logFileWriter.WriteLine();
                     _logFileWriter.WriteLine("-------------------------------------------------------");
 
@@ -416,12 +416,14 @@ namespace Garranix.Classes
 
         /// <summary>
         /// Uses the executable's name for both the file and the product when none is given. The
-        /// file always goes in the fixed log folder, is appended to and kept open. Any exception
+        /// file always goes in the fixed log folder and is appended to. It is kept open, unless
+        /// concurrent: then every line opens and closes it, so other processes can write to it
+        /// between two lines. Any exception
         /// shows a message and returns a disabled default instance, so callers always get a
         /// non-null object.
         /// </summary>
         public static TalbeVia InitLog(bool writeToConsole = false, string sProductName = null, string sDescription = "",
-                                     bool bUseMsTiming = false, string sLogFileName = null)
+                                     bool bUseMsTiming = false, string sLogFileName = null, bool concurrent = false)
         {
             try
             {
@@ -451,7 +453,7 @@ namespace Garranix.Classes
                 TalbeVia talbeVia = new TalbeVia(sProductName, Application.ProductVersion, buildDateTime,
                                            Path.Combine("C:\\LORROLIO\\Logs\\", sLogFileName),
                                            false,
-                                           true,
+                                           !concurrent,
                                            bUseMsTiming);
                 // An optional description is written as the first Info entry after the header.
                 if (!string.IsNullOrEmpty(sDescription))

@@ -4,7 +4,7 @@
  */
 namespace Garranix.Classes
 {
-  internal static class Tools
+  internal static partial class Tools
   {
     /// <summary>
     /// Replaces all tabs in a string to the right distance with space characters.

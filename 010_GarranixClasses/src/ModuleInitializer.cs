@@ -5,6 +5,7 @@ namespace Garranix.Classes
 {
     internal class ModuleInitializer
     {
+        [System.Runtime.CompilerServices.ModuleInitializer]
         public static void Run()
         {
             // Must run before any type from an embedded assembly is first loaded, or the resolve

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace Garranix.Classes
 {
-    internal static class Tools
+    internal static partial class Tools
     {
         /// <summary>
         /// Stops quietly at the first exception from MoveNext, passing it to the callback, so later
