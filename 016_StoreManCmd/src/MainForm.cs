@@ -302,14 +302,16 @@ namespace StoreManCmd
 
 			string sinstPort;
 			int iPort;
+			IPAddress ipAddress;
 			sinstPort = MainForm.GetAppSetting("NetworkPort");
 			try
 			{
 				iPort = Convert.ToInt32(sinstPort);
+				ipAddress = IPAddress.Parse(MainForm.GetAppSetting("NetworkAddress"));
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show("Check your network port in <exename>.config of this app." + ex.Message);
+				MessageBox.Show("Check your network port and address in <exename>.config of this app." + ex.Message);
 				return;
 			}
 
@@ -318,7 +320,7 @@ namespace StoreManCmd
 				SocketType.Dgram, 
 				ProtocolType.Udp);
 			sServer.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-			IPEndPoint ep2 = new IPEndPoint(System.Net.IPAddress.Broadcast, iPort);				
+			IPEndPoint ep2 = new IPEndPoint(ipAddress, iPort);				
 			byte[] data = Encoding.ASCII.GetBytes(sCmd);
 
 			sServer.SendTo(data, ep2);

@@ -4,7 +4,6 @@ using System.Resources;
 using System.Reflection;
 using System.Windows.Forms;
 
-using LORROLIO.Support.Tools.Int;
 
 namespace LORROLIO.Support.BusinessLayer
 {

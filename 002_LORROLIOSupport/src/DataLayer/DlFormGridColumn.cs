@@ -3,7 +3,6 @@ using System.Resources;
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer.QueryManager;
-using LORROLIO.Support.Tools.Int;
 
 namespace LORROLIO.Support.DataLayer
 {

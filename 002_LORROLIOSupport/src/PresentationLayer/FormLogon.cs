@@ -317,8 +317,9 @@ namespace LORROLIO.Support.PresentationLayer
 
 				LORROLIO.Support.BusinessLayer.SecurityCache sc = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 				sc.EmployeeId = sec.Employee;
+				LORROLIO.Support.Tools.GlobalSettings.GetInstance().EmployeeId = sec.Employee;
 				sc.Password = sPassword;
-				sc.LanguageId = sec.Language;
+				sc.LanguageId = sec.LanguageId;
 				sc.CacheTimeout = 20;
 				sc.ApplicationCode="BO";
 				

@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.ComponentModel;
-using LORROLIO.Util;
 using LORROLIO.Support;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.DataLayer;
 using LORROLIO.Support.DataLayer.QueryManager;
-using LORROLIO.Util.QueryUtil;
-using LORROLIO.Security;
 using Xceed.Grid;
 using Xceed.Utils;
 using System.Collections.Specialized;
@@ -53,19 +50,9 @@ namespace LORROLIO.Support.Tools
 
 		private LORROLIOWinStateData stateData;
 
-		public LORROLIOWinStateSVC(System.ComponentModel.IContainer container)
+		public LORROLIOWinStateSVC(System.ComponentModel.IContainer container) : this()
 		{
 			container.Add(this);
-
-			//
-			// Required for Windows.Forms Class Composition Designer support
-			//
-			InitializeComponent();
-
-			stateData = new LORROLIOWinStateData();
-			m_sFormSubName = "main";
-			bHasState = false;
-			gridList = new ArrayList();
 		}
 
 		public LORROLIOWinStateSVC()
@@ -79,7 +66,7 @@ namespace LORROLIO.Support.Tools
 			m_sFormSubName = "main";
 			// Default HasState = false;
 			bHasState = false;
-			string SaveWindowState = LORROLIO.Support.GlobalSettings.GetAppSetting("SaveWindowState");
+			string SaveWindowState = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("SaveWindowState");
 			if (SaveWindowState == null)
 				SaveWindowState = "false";
 
