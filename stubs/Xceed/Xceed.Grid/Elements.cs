@@ -227,6 +227,8 @@ namespace Xceed.Grid
 	/// <summary>A fixed row showing text only (here an empty spacer row).</summary>
 	public class TextRow : Row
 	{
+		public string Text { get; set; }
+
 		internal override void Changed() { if (grid != null) grid.RefreshFooter(); }
 	}
 
@@ -294,7 +296,7 @@ namespace Xceed.Grid
 		public string FormatSpecifier { get; set; }
 		public Image BackgroundImage { get; set; }
 		public object CellEditor { get; set; }
-		public object CellViewerManager { get; set; }
+		public CellViewerManager CellViewerManager { get; set; }
 		internal bool HasValue { get { return hasValue; } }
 
 		/// <summary>The control editing this cell: its own editor, else its column's, else the grid's text box.</summary>

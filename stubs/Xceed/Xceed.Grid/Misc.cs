@@ -8,6 +8,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Xceed.Grid.Reporting")]
+
 namespace Xceed.Grid
 {
 	public sealed class Licenser
@@ -16,10 +18,15 @@ namespace Xceed.Grid
 		public static string LicenseKey { get { return key; } set { key = value; } }
 	}
 
-	public enum HorizontalAlignment { Left, Center, Right }
-	public enum VerticalAlignment { Top, Center, Bottom }
+	/// <summary>Base of the cell viewers (Xceed.Grid.Viewers); the grid paints through ICellViewer.</summary>
+	public class CellViewerManager
+	{
+	}
+
+	public enum HorizontalAlignment { Left, Center, Right, Default }
+	public enum VerticalAlignment { Top, Center, Bottom, Default }
 	public enum SortDirection { None, Ascending, Descending }
-	public enum ImageStyle { Stretch, NoScaling, Tile }
+	public enum ImageStyle { Stretch, NoScaling, Tile, Tiled }
 	public enum AutoHeightMode { None, Minimum, AllContent }
 
 	public delegate void ValueChangingEventHandler(object sender, ValueChangingEventArgs e);
@@ -99,7 +106,7 @@ namespace Xceed.Grid
 namespace Xceed.Grid.Viewers
 {
 	/// <summary>Shows the cell value as plain text (the grid's default painting).</summary>
-	public class TextViewer
+	public class TextViewer : CellViewerManager
 	{
 	}
 }

@@ -7,6 +7,7 @@ namespace Xceed.Grid.Reporting
     {
         Preparing,
         Printing,
-        Exporting
+        Exporting,
+        Rendering
     }
 }

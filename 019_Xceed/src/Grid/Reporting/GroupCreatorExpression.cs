@@ -5,7 +5,6 @@ using Xceed.Grid.Collections;
 using Xceed.Grid.Expressions;
 using Xceed.Reporting.Paper;
 using Xceed.Reporting.Paper.Render;
-using DataRow = Xceed.Reporting.Paper.DataRow;
 using Environment = Xceed.Reporting.Paper.Render.Environment;
 
 

@@ -12,6 +12,7 @@ namespace Xceed.Reporting.Paper
 		Vertical         = 2,
 		Both             = Horizontal + Vertical,
         None             = 0,
+        Undefined        = None,
 
         All = Both
     }

@@ -42,5 +42,7 @@ namespace Xceed.Reporting.Paper
         /// The evaluation of the ExpressionHandler depends contextually on the PrepareRender phase.
         /// </summary>
 		EveryPage,
+		Default = DontCare, Unspecified = DontCare, Automatic = DontCare,
+		RecordRendering = OnSetup,
     }
 }//end namespace;

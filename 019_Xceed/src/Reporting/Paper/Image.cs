@@ -1,13 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using Drawing = System.Drawing;
 using Drawing2D = System.Drawing.Drawing2D;
 using Drawing2DImaging = System.Drawing.Imaging;
 using Xceed.Grid;
 
 namespace Xceed.Reporting.Paper
 {
+  using Drawing = System.Drawing;
   /// <seealso cref="Xceed.Reporting.Paper.Render.ImageRenderer"/>
   [DefaultRenderer( typeof ( Xceed.Reporting.Paper.Render.ImageRenderer ) )]
   internal class Image : Element

@@ -7,6 +7,7 @@ namespace Xceed.Reporting.Paper
     {
         Zero,
         ImageSize,
-        Infinite
+        Infinite,
+        Constant
     }//end enum
 }

@@ -2,17 +2,18 @@ using System;
 using System.Drawing;
 
 using Xceed.Reporting.Paper.Render;
+using Environment = Xceed.Reporting.Paper.Render.Environment;
 
 namespace Xceed.Reporting.Paper
 {
 	internal abstract class ImageExpression : TypedExpression
 	{
-		protected abstract Image EvaluateImageCore( ElementRenderer elementRenderer, Environment environment );
+		protected abstract System.Drawing.Image EvaluateImageCore( ElementRenderer elementRenderer, Environment environment );
 
 		[ ExpressionEvaluationMethod ]
-		public Image EvaluateImage( ElementRenderer elementRenderer, Environment environment )
+		public System.Drawing.Image EvaluateImage( ElementRenderer elementRenderer, Environment environment )
 		{
-			Image result = EvaluateImageCore( elementRenderer, environment );
+			System.Drawing.Image result = EvaluateImageCore( elementRenderer, environment );
 			
 			return result;
 		}

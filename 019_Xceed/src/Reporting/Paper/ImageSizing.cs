@@ -6,6 +6,7 @@ namespace Xceed.Reporting.Paper
     enum ImageSizing
     {
         Fixed,
-        Flexible
+        Flexible,
+        Natural
     }//end enum
 }

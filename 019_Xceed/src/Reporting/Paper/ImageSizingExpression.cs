@@ -2,6 +2,7 @@ using System;
 using Xceed.Drawing;
 
 using Xceed.Reporting.Paper.Render;
+using Environment = Xceed.Reporting.Paper.Render.Environment;
 
 namespace Xceed.Reporting.Paper
 {

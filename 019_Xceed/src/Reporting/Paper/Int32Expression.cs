@@ -1,6 +1,7 @@
 using System;
 
 using Xceed.Reporting.Paper.Render;
+using Environment = Xceed.Reporting.Paper.Render.Environment;
 
 namespace Xceed.Reporting.Paper
 {

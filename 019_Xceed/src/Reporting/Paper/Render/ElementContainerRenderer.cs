@@ -126,7 +126,7 @@ namespace Xceed.Reporting.Paper.Render
 
 		protected virtual void OnPartialChildrenSizeLimitsPosted( GroupAreaResults sender, ChildrenSizeLimitsPostedEventArgs eventArgs )
 		{
-			this.Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
+			Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
 		}
 
 
@@ -138,7 +138,7 @@ namespace Xceed.Reporting.Paper.Render
 
 		protected virtual void OnKeepTogetherFailed( GroupAreaResults sender, KeepTogetherEventArgs eventArgs )
 		{
-			this.Engine.OnKeepTogetherFailed( this, sender, eventArgs );
+			Engine.OnKeepTogetherFailed( this, sender, eventArgs );
 		}
 
 
@@ -150,7 +150,7 @@ namespace Xceed.Reporting.Paper.Render
 
 		protected virtual void OnAllChildrenCutOff( GroupAreaResults sender, LayoutEventArgs eventArgs )
 		{
-			this.Engine.OnAllChildrenCutOff( this, sender, eventArgs );
+			Engine.OnAllChildrenCutOff( this, sender, eventArgs );
 		}
 
 

@@ -283,7 +283,7 @@ namespace Xceed.Reporting.Paper.Render
       AreaResults sender,
       SizeLimitsPostedEventArgs eventArgs )
     {
-      this.Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
+      Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
     }
 
     #endregion
@@ -297,7 +297,7 @@ namespace Xceed.Reporting.Paper.Render
 
     protected virtual void OnCutOff( AreaResults sender, LayoutEventArgs eventArgs )
     {
-      this.Engine.OnCutOffFromPage( this, sender, eventArgs );
+      Engine.OnCutOffFromPage( this, sender, eventArgs );
 
       foreach( ILayoutableRenderer renderer in this.RenderingRendererList )
       {
@@ -323,7 +323,7 @@ namespace Xceed.Reporting.Paper.Render
       GroupAreaResults sender,
       ChildrenSizeLimitsPostedEventArgs eventArgs )
     {
-      this.Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
+      Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
     }
 
     #endregion
@@ -337,7 +337,7 @@ namespace Xceed.Reporting.Paper.Render
 
     protected virtual void OnKeepTogetherFailed( GroupAreaResults sender, KeepTogetherEventArgs eventArgs )
     {
-      this.Engine.OnKeepTogetherFailed( this, sender, eventArgs );
+      Engine.OnKeepTogetherFailed( this, sender, eventArgs );
     }
 
     #endregion
@@ -353,7 +353,7 @@ namespace Xceed.Reporting.Paper.Render
 
     protected virtual void OnAllChildrenCutOff( GroupAreaResults sender, LayoutEventArgs eventArgs )
     {
-      this.Engine.OnAllChildrenCutOff( this, sender, eventArgs );
+      Engine.OnAllChildrenCutOff( this, sender, eventArgs );
     }
 
     #endregion

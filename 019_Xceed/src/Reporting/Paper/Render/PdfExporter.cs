@@ -82,7 +82,7 @@ namespace Xceed.Reporting.Paper.Render
 				this.GetPoints(Bounds.Width), text);
 		}
 
-		public override void ExportImage(string filename, Image image, ImageAttributes attributes, WrapMode wrapMode, RectangleD targetBounds, RectangleD portionBounds)	
+		public override void ExportImage(string filename, System.Drawing.Image image, ImageAttributes attributes, WrapMode wrapMode, RectangleD targetBounds, RectangleD portionBounds)	
 		{
 			m_currentPage.Graphics.SaveClip(this.GetPoints(this.Bounds.X), this.GetPoints(this.Bounds.Y),
 				this.GetPoints(this.Bounds.Width), this.GetPoints(this.Bounds.Height));

@@ -358,7 +358,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnInadequateSizeLimitsPosted( AreaResults sender, SizeLimitsPostedEventArgs eventArgs )
     {
-      this.Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
+      Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
     }
     #endregion
 
@@ -369,7 +369,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnCutOff( AreaResults sender, LayoutEventArgs eventArgs )
     {
-      this.Engine.OnCutOffFromPage( this, sender, eventArgs );
+      Engine.OnCutOffFromPage( this, sender, eventArgs );
     }
     #endregion
   }
@@ -412,7 +412,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnInadequateSizeLimitsPosted( AreaResults sender, SizeLimitsPostedEventArgs eventArgs )
     {
-      this.Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
+      Engine.OnInadequateSizeLimitsPosted( this, sender, eventArgs );
     }
     #endregion
 
@@ -423,7 +423,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnCutOff( AreaResults sender, LayoutEventArgs eventArgs )
     {
-      this.Engine.OnCutOffFromPage( this, sender, eventArgs );
+      Engine.OnCutOffFromPage( this, sender, eventArgs );
     }
     #endregion
 
@@ -434,7 +434,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnPartialChildrenSizeLimitsPosted( GroupAreaResults sender, ChildrenSizeLimitsPostedEventArgs eventArgs )
     {
-      this.Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
+      Engine.OnPartialChildrenSizeLimitsPosted( this, sender, eventArgs );
     }
     #endregion
 
@@ -445,7 +445,7 @@ namespace Xceed.Reporting.Paper.Render
     }
     protected virtual void OnKeepTogetherFailed( GroupAreaResults sender, KeepTogetherEventArgs eventArgs )
     {
-      this.Engine.OnKeepTogetherFailed( this, sender, eventArgs );
+      Engine.OnKeepTogetherFailed( this, sender, eventArgs );
     }
     #endregion
   }
