@@ -452,8 +452,15 @@ namespace LORROLIO.Support.PresentationLayer
   [System.Security.SuppressUnmanagedCodeSecurityAttribute]
   internal class NativeMethods
   {
-		[DllImport("user32", CharSet=CharSet.Auto, ExactSpelling=true)]
-    public static extern short GetKeyState(int keyCode);
+		[DllImport("user32", EntryPoint="GetKeyState", CharSet=CharSet.Auto, ExactSpelling=true)]
+    private static extern short GetKeyStateUser32(int keyCode);
+		// user32 exists on Windows only; elsewhere the toggle state comes from the toolkit.
+		public static short GetKeyState(int keyCode)
+		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return (short)(Control.IsKeyLocked((Keys)keyCode) ? 1 : 0);
+			return GetKeyStateUser32(keyCode);
+		}
 		public static int HIWORD(int n)
 		{
 			return (n >> 16) & 0xffff;
