@@ -4,6 +4,7 @@
 # PostgreSQL running. Settings: STOREMAN_DB (storeman), STOREMAN_USER (storeman),
 # STOREMAN_PASSWORD (storeman), PGPORT (5432).
 set -e
+export LC_ALL=C PGCLIENTENCODING=UTF8   # file order by bytes; files are UTF-8
 cd "$(dirname "$0")"
 DB=${STOREMAN_DB:-storeman}
 DBUSER=${STOREMAN_USER:-storeman}

@@ -125,8 +125,7 @@ namespace Scan2Bo
 					gs.ExternalSystem = oesixsys.ExternalSystem;
 				}
 				    
-				if (gs.ExternalSystem == GlobalSettings.ExternalSystems.FireBird ||
-					gs.ExternalSystem == GlobalSettings.ExternalSystems.Orchard1)
+				if (gs.ExternalSystem == GlobalSettings.ExternalSystems.Unknown)
 					return true;
 
 				BlScan2Bo CounterObject = new BlScan2Bo();
@@ -236,7 +235,6 @@ namespace Scan2Bo
 					}
 				}
 				OntvangstNr = InitExportSessie("??");
-				ExpSesIds.Add(OntvangstNr);
 				Serienr = "";
 
 				NaarExportSessionTxt(OntvangstNr,line);
@@ -258,6 +256,7 @@ namespace Scan2Bo
 								{ 
 									ser = VwSSRegel(line, Serienr);
 									SesIds.Add(ser);
+									ExpSesIds.Add(OntvangstNr);
 									SesErr.Add(0);
 								}
 								else 

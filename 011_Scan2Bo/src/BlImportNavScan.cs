@@ -1,8 +1,6 @@
 using LORROLIO.Support;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.RegExSupport;
-using LORROLIO.Support.RegExSupport.PredefinedTypes;
 using LORROLIO.Support.Tools;
 using StoreManApp.BusinessLayer;
 using System;
@@ -51,7 +49,7 @@ namespace Scan2Bo
                 {
                     objGlobalSettings.ExternalSystem = objBlSI_Param_OESI_XSystem.ExternalSystem;
                 }
-                if (objGlobalSettings.ExternalSystem != GlobalSettings.ExternalSystems.NoExternalSystems && objGlobalSettings.ExternalSystem != GlobalSettings.ExternalSystems.SELNONIA)
+                if (objGlobalSettings.ExternalSystem != GlobalSettings.ExternalSystems.Unknown)
                 {
                     if (FiliaalFouten > 0 || MsgCodeFouten > 0)
                     {
@@ -190,7 +188,6 @@ namespace Scan2Bo
                             FirstLineOut = false;
 
                         ExportSessionId = InitExportSessie("??");
-                        ExpSesIds.Add(ExportSessionId);
                         TerSerNr = line.Substring(142, 3).Trim();
                         SessionExisting = false;
                         SerNr = MakeSSNR(line);
@@ -199,6 +196,7 @@ namespace Scan2Bo
                         {
                             int SesId = VwSSRegel(line, SerNr);
                             SesIds.Add(SesId);
+                            ExpSesIds.Add(ExportSessionId);
                             SesErr.Add(0);
                         }
                         else

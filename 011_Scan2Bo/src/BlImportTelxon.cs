@@ -139,8 +139,7 @@ namespace Scan2Bo
 				{
 					currentGlobalSettings.ExternalSystem = blSI_Param_OESI_XSystem.ExternalSystem;
 				}
-				if (currentGlobalSettings.ExternalSystem == (GlobalSettings.ExternalSystems.NONE)
-					|| currentGlobalSettings.ExternalSystem == (GlobalSettings.ExternalSystems.NoExport))
+				if (currentGlobalSettings.ExternalSystem == (GlobalSettings.ExternalSystems.Unknown))
 				{
 					return true;
 				}
@@ -229,7 +228,6 @@ namespace Scan2Bo
 				}
 				
 				ExportSessionId = InitExportSessie ("??");
-				ExpSesIds.Add (ExportSessionId);
 
 				string SerNr = NC ("Dummy"); // (moet eerst berekend worden!)
 				oudeSerNr = "";
@@ -272,6 +270,7 @@ namespace Scan2Bo
 								{
 									int Ssrecord = VwSSRegel (line, oudeSerNr);
 									SesIds.Add (Ssrecord);
+									ExpSesIds.Add (ExportSessionId);
 									SesErr.Add (0);
 								}
 								else

@@ -2,11 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.NL;
 using LORROLIO.Support.DataLayer.QueryManager;
 using LORROLIO.Support;
-using LORROLIO.Support.BusinessLayer.ErrorManager;
-using LORROLIO.Support.Format;
 
 namespace Scan2Bo
 {

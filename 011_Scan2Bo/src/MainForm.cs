@@ -468,8 +468,9 @@ namespace Scan2Bo {
           tbFileName.ReadOnly = true;
           btnBrowse.Enabled = false;
 
-          theFile = new BlImportFileMobileX();
+          theFile = new BlImportTelxon();
           theFile.FileName = importFile;
+          theFile.ACARM = ACARM;
           theFile.ProcessingLabel = lblActie;
           theFile.ProcessingProgressBar = progressBarProcessing;
 
@@ -496,7 +497,7 @@ namespace Scan2Bo {
         Application.DoEvents();
       }
 
-      foreach (Control contr in Controls) {
+      foreach (Control contr in groupBox1.Controls) {
         if (contr.GetType() == typeof(CheckBox))
           if (!((CheckBox)contr).Checked)
             if (contr.Name.IndexOf(NC("chkStep")) >= 0) {

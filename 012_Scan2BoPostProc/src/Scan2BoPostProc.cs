@@ -257,6 +257,7 @@ namespace Scan2BoPostProc
 				message.Append(GetString("s2bppWarnSysb"));
 				MessageBox.Show(message.ToString());
 				Application.Exit();
+				return;
 			}
 
 			Naverwerking();
@@ -304,7 +305,7 @@ namespace Scan2BoPostProc
 
 			// The sound plays before the query runs, then InitGrid must create the columns before
 			// vwAlleSessies adds rows keyed by those column names.
-			PlSounds.Play(PlSounds.LORROLIOSoundEvents.OpKlaar);
+			PlSounds.Play(PlSounds.LORROLIOSoundEvents.TransferComplete);
 			InitGrid();
 
 			// Paints the empty grid now, because the query that follows blocks the UI thread.
@@ -432,13 +433,13 @@ namespace Scan2BoPostProc
 				bFouten = true;
 				string msg = string.Empty;
 				msg= GetString("BEKIJKDEAFGEKEURDEGEGEVENSINFENDELOR");
-				PlSounds.Play(PlSounds.LORROLIOSoundEvents.Error);
+				PlSounds.Play(PlSounds.LORROLIOSoundEvents.MobileXError);
 				lblMelding.Text = msg;
 				pbError.Visible =true;
 			}
 			else
 			{
-				PlSounds.Play(PlSounds.LORROLIOSoundEvents.Ok);
+				PlSounds.Play(PlSounds.LORROLIOSoundEvents.MobileXOK);
 			}
 
 		}

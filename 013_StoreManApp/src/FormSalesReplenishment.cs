@@ -148,14 +148,14 @@ namespace StoreManApp
 		{
 			string reportCode = NC("Unknown");
 
-			int languageId = (int)BusinessLayer.BlLanguage.LanguageIds.Dutch;
+			int languageId = (int)LORROLIO.Support.BusinessLayer.BlLanguage.LanguageIds.Dutch;
 			
 			PresentationLayer.Forms.FormSelectOutputFormat printerTypeForm = new PresentationLayer.Forms.FormSelectOutputFormat();
 			LORROLIO.Support.BusinessLayer.SecurityCache aSecCache = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 			languageId = aSecCache.LanguageId;
 			if (printerTypeForm.ShowDialog() == DialogResult.OK)
 			{
-				if (printerTypeForm.PrinterType == PresentationLayer.Forms.FormSelectOutputFormat.PrinterTypes.Windows)
+				if (printerTypeForm.PrinterType == PresentationLayer.Forms.FormSelectOutputFormat.PrinterTypes.WindowsPrinter)
 				{
 					reportCode = NC("CRSalesRpl");
 					PresentationLayer.AutoReportBase report  = new PresentationLayer.AutoReportBase();

@@ -29,7 +29,7 @@ namespace StoreManApp
 			mClientName = string.Empty;
 			blClient = new BlClient();
 			mId = -1;
-			mClientType = (int)BlClient.ClientType.Debiteur;
+			mClientType = BlClient.TRANSFERREQUESTCLIENT;
             mClientTable = 1;
 
 			this.BusinessObject = blClient;
@@ -88,7 +88,7 @@ namespace StoreManApp
             set
             {
                 mClientTable = value;
-                if (mClientTable == (int)BlClient.ClientRentalRegistrations)
+                if (mClientTable == BlClient.RENTALCLIENT)
                 {
                     LoadMethod = new DataLoader(blClient.GetRentalClients);
                 }

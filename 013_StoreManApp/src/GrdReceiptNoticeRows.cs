@@ -10,7 +10,6 @@ using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
 using LORROLIO.Support.Tools;
 using StoreManApp.BusinessLayer;
-using LORROLIO.DataWorker;
 
 namespace StoreManApp
 {

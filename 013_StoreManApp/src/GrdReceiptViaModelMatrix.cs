@@ -3,11 +3,9 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using LORROLIO.Support.Tools;
-using LORROLIO.Support.PluginArch;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.DataLayer;
 
-using StoreManBusiness = StoreManApp.BusinessLayer;
 
 namespace StoreManApp
 {
@@ -565,7 +563,7 @@ namespace StoreManApp
 		{
 			SetFormTeksten();
 			
-			StoreManBusiness.BlBusOption blBusOption = new StoreManBusiness.BlBusOption();
+			BusinessLayer.BlBusOption blBusOption = new BusinessLayer.BlBusOption();
 			blBusOption.BusOptionSystemCode = NC("RecvShipCorrAllowed");
 			blBusOption.LoadBySystemCode();
 			bool bRecvShipCorrAllowed = (blBusOption.BusOptionValue.Trim() == NC("T"));
@@ -582,7 +580,7 @@ namespace StoreManApp
 		public void Tonen()
 		{
 			int charTypeIdLast = -1;
-			StoreManBusiness.BlItemCharType blItemCharType = new StoreManBusiness.BlItemCharType();
+			BusinessLayer.BlItemCharType blItemCharType = new BusinessLayer.BlItemCharType();
 			blItemCharType.Sequence	= 2;
 			blItemCharType.ItemId	= itemId;
 			if (blItemCharType.GetCharTypeOfSequence())
@@ -612,7 +610,7 @@ namespace StoreManApp
 
 			rotbBrand.Text = brandName;
 			rotbMdseNumber.Text = mdseNumber;
-			StoreManBusiness.BlMdseStructure blMdseStructure = new StoreManBusiness.BlMdseStructure();
+			BusinessLayer.BlMdseStructure blMdseStructure = new BusinessLayer.BlMdseStructure();
 			tbMdseDesc.Text = blMdseStructure.GetMdseDesc(mdseNumber, scUser.LanguageId);
 			rotbModel.Text = modelName;
 			rotbAmtOrdered.Text = amtOrdered.ToString();

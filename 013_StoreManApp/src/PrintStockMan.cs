@@ -7,11 +7,9 @@ using System.Text;
 
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
-using LORROLIO.DataWorker;
 using StoreManApp.BusinessLayer;
 using StoreManApp.PresentationLayer;
 using StoreManApp.PresentationLayer.Forms;
-using Crystal.PreviewControl;
 using LORROLIO.Support.Tools;
 
 
@@ -189,7 +187,7 @@ namespace StoreManApp
 			if (formSelOutput.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				// Tonen via Crystal Reports
-				if (formSelOutput.PrinterType == StoreManApp.PresentationLayer.Forms.FormSelectOutputFormat.PrinterTypes.Screen)
+				if (formSelOutput.PrinterType == StoreManApp.PresentationLayer.Forms.FormSelectOutputFormat.PrinterTypes.WindowsPrinter)
 				{
 					StoreManApp.PresentationLayer.AutoReportBase crystalReport = new StoreManApp.PresentationLayer.AutoReportBase();
 					crystalReport.ReportCode = BepCRRepCode(printType);

@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 using StoreManApp.PresentationLayer.Forms;
 using StoreManApp.BusinessLayer;
-using StoreManApp.DataLayer.AuxilliaryClasses;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.DataLayer;
 using LORROLIO.Support.DataLayer.QueryManager;

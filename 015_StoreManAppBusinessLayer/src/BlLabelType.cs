@@ -87,7 +87,7 @@ namespace StoreManApp.BusinessLayer
 		/// <returns>bool True if label type exists, otherwise false</returns>
 		public bool LoadById()
 		{
-			bool bRes = LOAD_BY_ID_OK;
+			bool bRes = true; // LOAD_BY_ID_OK
 			DlLabelType myDlLabelType = new DlLabelType();
 
 			myDlLabelType.LabelTypeId = nLabelTypeId;
@@ -98,7 +98,7 @@ namespace StoreManApp.BusinessLayer
 				sExternalCode = myDlLabelType.ExternalCode;
 				sIsPromotionLabel = myDlLabelType.IsPromotionLabel;
 				sIsDeleted = myDlLabelType.IsDeleted;
-				bRes = LOAD_BY_ID_OK;
+				bRes = true; // LOAD_BY_ID_OK
 			}
 			else
 			{
@@ -108,7 +108,7 @@ namespace StoreManApp.BusinessLayer
 				sExternalCode = null;
 				sIsPromotionLabel = null;
 				sIsDeleted = null;
-				bRes = LOAD_BY_ID_NOT_FOUND;
+				bRes = false; // LOAD_BY_ID_NOT_FOUND
 			}
 			myDlLabelType.Dispose();
 			return bRes;

@@ -138,7 +138,7 @@ namespace StoreManApp.BusinessLayer
 		/// <returns>bool True if local client exists, otherwise false</returns>
 		public bool LoadById()
 		{
-			bool bRes = LOAD_BY_ID_OK;
+			bool bRes = true; // LOAD_BY_ID_OK
 			DlLocalClient myDlLocalClient = new DlLocalClient();
 
 			myDlLocalClient.LocalClientId = nLocalClientId;
@@ -167,7 +167,7 @@ namespace StoreManApp.BusinessLayer
 					sCity = string.Empty;
 				}
 
-				bRes = LOAD_BY_ID_OK;
+				bRes = true; // LOAD_BY_ID_OK
 			}
 			else
 			{
@@ -184,7 +184,7 @@ namespace StoreManApp.BusinessLayer
 				sCountryName			= null;
 				sPostalCode				= null;
 				sEmail					= null;
-				bRes = LOAD_BY_ID_NOT_FOUND;
+				bRes = false; // LOAD_BY_ID_NOT_FOUND
 			}
 			myDlLocalClient.Dispose();
 			return bRes;

@@ -1,4 +1,3 @@
-using LORROLIO.Support.Interfaces;
 
 namespace StoreManApp.BusinessLayer
 {

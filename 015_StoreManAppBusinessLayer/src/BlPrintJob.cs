@@ -342,7 +342,6 @@ namespace StoreManApp.BusinessLayer
 			theFields = null;
 			xw.WriteEndElement(); // values
 			xw.WriteEndElement(); // label
-			xw.WriteEndElement(); // labels
 		}
 
 		private void GenerateXMLPrintJobFooter(XmlWriter xw)

@@ -117,6 +117,7 @@ namespace StoreManApp.BusinessLayer
             {
                 GroupId = oDlGroup.GroupId;
                 FunctionId = oDlGroup.FunctionId;
+                ScreenCode = oDlGroup.ScreenCode;
                 ParentGroupId = oDlGroup.ParentGroupId;
                 Language = oDlGroup.Language;
                 Description = oDlGroup.Description;

@@ -2,7 +2,6 @@ using System;
 
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.Debug;
 
 namespace StoreManApp.BusinessLayer
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 
 using LORROLIO.Support.DataLayer;
@@ -376,7 +377,7 @@ namespace StoreManApp.BusinessLayer
 
 		public bool LoadByCode()
 		{
-			bool bRes = LOAD_BY_CODE_OK;
+			bool bRes = true; // LOAD_BY_CODE_OK
 			SecurityCache secCache = SecurityCache.GetInstance();
 			DlReport myDlReport = new DlReport();
 			myDlReport.ReportCode = this.ReportCode;
@@ -400,7 +401,7 @@ namespace StoreManApp.BusinessLayer
 			}
 			else
 			{
-				bRes = LOAD_BY_CODE_NOT_FOUND;
+				bRes = false; // LOAD_BY_CODE_NOT_FOUND
 				Clear();
 			}
 			return bRes;
@@ -409,7 +410,7 @@ namespace StoreManApp.BusinessLayer
 
 		public bool LoadById()
 		{
-			bool bRes = LOAD_BY_ID_OK;
+			bool bRes = true; // LOAD_BY_ID_OK
 			SecurityCache secCache = SecurityCache.GetInstance();
 			DlReport myDlReport = new DlReport();
 			myDlReport.ReportCode = this.ReportCode;
@@ -432,7 +433,7 @@ namespace StoreManApp.BusinessLayer
 			}
 			else
 			{
-				bRes = LOAD_BY_ID_NOT_FOUND;
+				bRes = false; // LOAD_BY_ID_NOT_FOUND
 				Clear();
 			}
 			return bRes;

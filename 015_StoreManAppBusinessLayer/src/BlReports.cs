@@ -24,7 +24,7 @@ namespace StoreManApp.BusinessLayer
             StringBuilder localBuilder = new StringBuilder();
             for (int x = 0 ; x < theList.Count ; ++x)
             {
-                localBuilder.Append(((BlRepGroup) theList[x]).Description);            
+                localBuilder.Append(((BlReport) theList[x]).Description);            
                 localBuilder.Append(" ");
             }
 

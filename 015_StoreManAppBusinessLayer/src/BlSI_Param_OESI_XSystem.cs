@@ -33,7 +33,7 @@ namespace StoreManApp.BusinessLayer
 			{
 				if (sParamValue == null)
 				{
-					return GlobalSettings.ExternalSystems.NONE;
+					return GlobalSettings.ExternalSystems.Unknown;
 				}
 
 				switch (sParamValue.Trim())
@@ -41,20 +41,20 @@ namespace StoreManApp.BusinessLayer
 					case "MSS":
 					case "GarranixClassic" :
 					{
-						return GlobalSettings.ExternalSystems.MSS;
+						return GlobalSettings.ExternalSystems.GarranixClassic;
 					}
 					case "SPC":
 					case "GarranixWinStore" :
 					{
-						return GlobalSettings.ExternalSystems.EXE;
+						return GlobalSettings.ExternalSystems.GarranixWinStore;
 					}
 					case "GarranixEnterprise" :
 					{
-						return GlobalSettings.ExternalSystems.WEB;
+						return GlobalSettings.ExternalSystems.GarranixEnterprise;
 					}
 					default :
 					{
-						return GlobalSettings.ExternalSystems.NONE;
+						return GlobalSettings.ExternalSystems.Unknown;
 					}
 				}
 			}

@@ -60,7 +60,7 @@ namespace StoreManApp.BusinessLayer
 
         public bool LoadById()
         {
-            bool bRes = LOAD_BY_ID_OK;
+            bool bRes = true; // LOAD_BY_ID_OK
             DlSalutation myDlSal = new DlSalutation();
 
             myDlSal.SalutationId = nSalutationId;
@@ -69,7 +69,7 @@ namespace StoreManApp.BusinessLayer
                 nSalutationId = myDlSal.SalutationId;
                 sSalutationCode = myDlSal.SalutationCode;
                 sIsDeleted = myDlSal.IsDeleted;
-                bRes = LOAD_BY_ID_OK;
+                bRes = true; // LOAD_BY_ID_OK
             }
             else
             {
@@ -77,7 +77,7 @@ namespace StoreManApp.BusinessLayer
                 nSalutationId = -1;
                 sSalutationCode = null;
                 sIsDeleted = null;
-                bRes = LOAD_BY_ID_NOT_FOUND;
+                bRes = false; // LOAD_BY_ID_NOT_FOUND
             }
             myDlSal.Dispose();
             return bRes;

@@ -4,7 +4,7 @@ namespace StoreManApp.BusinessLayer
 	{
 		public enum AmountTypes
 			{
-				Ordered, Received, Corrected, NoAmountOrdered, NoAmountReceived, NoAmountCorrected, OrderedIcon, ReceivedIcon, CorrectedIcon, OrderedTotal, ReceivedTotal, CorrectedTotal
+				AmtOrdered, AmtReceived, AmtCorrected, NoAmountOrdered, NoAmountReceived, NoAmountCorrected, AmtOrderedIcon, AmtReceivedIcon, AmtCorrectedIcon, AmtOrderedTotal, AmtReceivedTotal, AmtCorrectedTotal, DisplayOnly, DisplayOnlyVrdOntv, DisplayOnlyCorrectie
 			};
 
 		public string DisplayString;

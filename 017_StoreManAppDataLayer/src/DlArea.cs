@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using LORROLIO.Support;
 using LORROLIO.Support.DataLayer;
 using LORROLIO.Support.DataLayer.QueryManager;
+using QueryManager = LORROLIO.Support.DataLayer.QueryManager;
 
 namespace StoreManApp.DataLayer
 {

@@ -41,7 +41,7 @@ namespace StoreManApp.DataLayer
         {
             bool bResult = true;
             //load configuration for this command
-            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(6725);
             //add parameter
             System.Data.SqlClient.SqlParameter oParamCharTypeId
                 = oSqlCommand.m_XQueryCommand.CreateParameter();

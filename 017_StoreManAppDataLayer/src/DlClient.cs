@@ -53,6 +53,8 @@ namespace StoreManApp.DataLayer
 	        sEmail              = null;
             sCity               = null;
             sSalutation         = null;
+            nCityId             = -1;
+            nSalutationId       = -1;
 	    }
 
 	    #endregion

@@ -3,8 +3,6 @@ namespace StoreManApp.DataLayer
     using System.Data;
     using System.Data.SqlClient;
     using LORROLIO.Support.DataLayer;
-    using LORROLIO.Support.Exceptions;
-    using LORROLIO.Support.Localization;
     using LORROLIO.Support.DataLayer.QueryManager;
 
     public class DlClientAction : DataObjectBaseForms

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
 using LORROLIO.Support.DataLayer.QueryManager;
-using LORROLIO.Support.Files;
 using XQueryStatement = LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement;
 
 namespace StoreManApp.DataLayer

@@ -76,7 +76,7 @@ namespace StoreManApp.DataLayer
 		{
 			bool DbOkay = true;
 			XQueryManager.XQueryStatement qsMyQuery;
-			qsMyQuery = QueryManager.GetStatement(0);
+			qsMyQuery = QueryManager.GetStatement(6710);
 
 			SqlParameter myParam;
 			myParam = qsMyQuery.m_XQueryCommand.CreateParameter();

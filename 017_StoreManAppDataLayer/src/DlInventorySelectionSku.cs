@@ -42,7 +42,7 @@ namespace StoreManApp.DataLayer
         public bool LoadById()
         {
             bool lfRetValue = true;
-            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement cmd = QueryManager.GetStatement(0);
+            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement cmd = QueryManager.GetStatement(6705);
             SqlParameter paramInventorySelectionSkuId = cmd.m_XQueryCommand.CreateParameter();
             paramInventorySelectionSkuId.ParameterName = "@InventorySelectionSkuId";
             paramInventorySelectionSkuId.SqlDbType = System.Data.SqlDbType.Int;

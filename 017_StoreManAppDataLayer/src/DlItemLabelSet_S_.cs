@@ -4,8 +4,6 @@ namespace StoreManApp.DataLayer
     using System.Data;
     using System.Data.SqlClient;
     using LORROLIO.Support.DataLayer;
-    using LORROLIO.Support.Exceptions;
-    using LORROLIO.Support.Localization;
     using LORROLIO.Support.DataLayer.QueryManager;
 
     public class DlItemLabelSet : DataObjectBaseForms
@@ -131,7 +129,7 @@ namespace StoreManApp.DataLayer
     #region Misc
     public class DlItemLabelSetQueries
     {
-        public static int LoadById = 0;
+        public static int LoadById = 6730;
     }
     #endregion    
 

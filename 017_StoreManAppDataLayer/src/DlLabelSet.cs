@@ -50,7 +50,7 @@ namespace StoreManApp.DataLayer
 
             result = true;
 
-            XQueryManager.XQueryStatement   oCmd = QueryManager.GetStatement(0); 
+            XQueryManager.XQueryStatement   oCmd = QueryManager.GetStatement(6709); 
 
             SqlParameter oParam;
 

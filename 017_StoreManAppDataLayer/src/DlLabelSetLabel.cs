@@ -32,7 +32,7 @@ namespace StoreManApp.DataLayer
         public bool LoadById()
         {
             bool lfRetValue = true;
-            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement cmd = QueryManager.GetStatement(0);
+            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement cmd = QueryManager.GetStatement(6727);
             SqlParameter paramLabelSetId = cmd.m_XQueryCommand.CreateParameter();
             paramLabelSetId.ParameterName = "@LabelSetId";
             paramLabelSetId.SqlDbType = System.Data.SqlDbType.Int;

@@ -4,8 +4,6 @@ namespace StoreManApp.DataLayer
     using System.Data;
     using System.Data.SqlClient;
     using LORROLIO.Support.DataLayer;
-    using LORROLIO.Support.Exceptions;
-    using LORROLIO.Support.Localization;
     using LORROLIO.Support.DataLayer.QueryManager;
 
     public class DlLocalClient : DataObjectBaseForms

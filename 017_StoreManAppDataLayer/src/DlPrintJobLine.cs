@@ -81,7 +81,7 @@ namespace StoreManApp.DataLayer
     {
       bool bFound = true;
       // Get statement.Custom_Type
-      XQueryStatement objStmt = QueryManager.GetStatement(0);
+      XQueryStatement objStmt = QueryManager.GetStatement(6706);
 
       // Fill the CommandParameter.
       SqlParameter sqlparam = objStmt.m_XQueryCommand.CreateParameter();

@@ -6,7 +6,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+using LORROLIO.Support;
+using static LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
 
 namespace StoreManApp.DataLayer
 {

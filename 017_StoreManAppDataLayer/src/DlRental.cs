@@ -5,7 +5,7 @@ namespace StoreManApp.DataLayer
 	using System.Data.SqlClient;
 	using LORROLIO.Support.DataLayer;
 	using LORROLIO.Support.DataLayer.QueryManager;
-	using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+	using static LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
 
 
 	public class DlRental : DataObjectBaseForms
@@ -501,6 +501,12 @@ namespace StoreManApp.DataLayer
 			myParms.Value				= ExpirationDate;
 			myStatement.m_XQueryCommand.Parameters.Add(myParms);
 
+			myParms						= myStatement.m_XQueryCommand.CreateParameter();
+			myParms.ParameterName		= "@RentalTypeId";
+			myParms.SqlDbType			= SqlDbType.Int;
+			myParms.Value				= RentalTypeId;
+			myStatement.m_XQueryCommand.Parameters.Add(myParms);
+
 			SqlDataReader datareader	= myStatement.m_XQueryCommand.ExecuteReader();
 			datareader.Read();
 			datareader.Close();
@@ -977,7 +983,7 @@ namespace StoreManApp.DataLayer
 		///</returns>
 		public int CountOpenRentals()
 		{
-			XQueryStatement	myStatement		= base.QueryManager.GetStatement(0);
+			XQueryStatement	myStatement		= base.QueryManager.GetStatement(6703);
 
 			SqlParameter myCountParm		= myStatement.m_XQueryCommand.CreateParameter();
 			myCountParm.ParameterName		= "@Count";
@@ -1003,7 +1009,7 @@ namespace StoreManApp.DataLayer
 		///</returns>
 		public int CountCompleteRentals()
 		{
-			XQueryStatement	myStatement		= base.QueryManager.GetStatement(0);
+			XQueryStatement	myStatement		= base.QueryManager.GetStatement(6704);
 
 			SqlParameter myCountParm		= myStatement.m_XQueryCommand.CreateParameter();
 			myCountParm.ParameterName		= "@Count";

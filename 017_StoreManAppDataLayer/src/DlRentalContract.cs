@@ -105,7 +105,7 @@ namespace StoreManApp.DataLayer
         public Boolean LoadById()
         {
             Boolean b = true;
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6711);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -202,7 +202,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public DataSet GetRentalContractNrs()
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6712);
 														
             SqlDataAdapter adapter = new SqlDataAdapter( XQuery.m_XQueryCommand );
             SqlCommandBuilder builder = new SqlCommandBuilder( adapter);
@@ -221,7 +221,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void ChgRentalContractClient(Int32 RentalContractId,Int32 OsClientId,string OsClientNumber,string OsClientName)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6713);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -276,7 +276,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void ChgRentalContractStatus(Int32 RentalContractId,string StatusSystemCode)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6714);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -376,7 +376,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void DelRentalContractRow(Int32 RentalContractRowId)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6715);
 							
             SqlParameter RentalContractRowIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractRowIdParm.ParameterName = "@RentalContractRowId";
@@ -397,7 +397,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void DelRentalContractItemRows(Int32 RentalContractId,Int32 ItemId)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6716);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -425,7 +425,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public Int32 AddRentalContractRow(Int32 RentalContractId,string SkuNumber,Int32 AmtRequested,string Remark)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6717);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -476,7 +476,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void UpdRentalContractRow(Int32 RentalContractRowId,Int32 AmtRequested,string Remark)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6718);
 							
             SqlParameter RentalContractRowIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractRowIdParm.ParameterName = "@RentalContractRowId";
@@ -510,7 +510,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void UpdRentalContractRowSkuNr(Int32 RentalContractRowId,string SkuNumber)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6719);
 							
             SqlParameter RentalContractRowIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractRowIdParm.ParameterName = "@RentalContractRowId";
@@ -538,7 +538,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void UpdRentalContractRowActionStatus(Int32 RentalContractRowId,Int32 ClientActionId,string Remark)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6720);
 							
             SqlParameter RentalContractRowIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractRowIdParm.ParameterName = "@RentalContractRowId";
@@ -573,7 +573,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void RentalContractRowMerge(Int32 RentalContractRowId1,Int32 RentalContractRowId2)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6721);
 							
             SqlParameter RentalContractRowId1Parm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractRowId1Parm.ParameterName = "@RentalContractRowId1";
@@ -601,7 +601,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void CancelRentalContract(Int32 RentalContractId,string EmployeeLogName,string Remark)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6722);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -638,7 +638,7 @@ namespace StoreManApp.DataLayer
             ,DateTime ExpectedRentalDate,string Remark)
         {
             string ReturnValue = "";
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6723);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";
@@ -725,7 +725,7 @@ namespace StoreManApp.DataLayer
         /// </summary>
         public void DeleteRentalContract(Int32 RentalContractId)
         {
-            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement XQuery = this.QueryManager.GetStatement(6724);
 							
             SqlParameter RentalContractIdParm = XQuery.m_XQueryCommand.CreateParameter();
             RentalContractIdParm.ParameterName = "@RentalContractId";

@@ -8,6 +8,29 @@ namespace StoreManApp.DataLayer
 {
 	public class DlRentalReturn : DataObjectBaseForms
 	{
+		/// <summary>XQueryMap ids of the rental return statements.</summary>
+		private enum FDlQuery : int
+		{
+			LoadById						= 6601,
+			GetRentalReturnNrs				= 6602,
+			GetRentalReturnsByCriteria		= 6603,
+			Status							= 6604,
+			ChgRentalReturnStatus			= 6605,
+			AddRentalReturn					= 6606,
+			AddRentalReturnRowsByClient		= 6607,
+			UpdRentalReturnRow				= 6608,
+			CancelRentalReturn				= 6609,
+			CompleteRentalReturn			= 6610,
+			MakeRentalReturnNr				= 6611,
+			DeleteRentalReturn				= 6612,
+			GetRentalReturnRowsPerArticle	= 6613,
+			AmtRentedByClient				= 6614,
+			OpenRentalReturnOfClient		= 6615,
+			CountOpenRentalReturns			= 6616,
+			CountCompleteRentalReturns		= 6617,
+			RentalReturnDeleteAmounts		= 6618
+		}
+
 		private int nRentalReturnId;
 		private int nRentalReturnNr;
 		private string sUIRentalReturnNr;

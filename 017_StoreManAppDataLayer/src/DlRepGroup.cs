@@ -8,6 +8,13 @@ namespace StoreManApp.DataLayer
 {
 	public class DlRepGroup : DataObjectBaseForms
 	{
+		/// <summary>XQueryMap ids of the report group statements.</summary>
+		private enum FDlQuery : int
+		{
+			LoadById		= 6651,
+			LoadChildrenOf	= 6652
+		}
+
 		private int		nGroupId;
 		private int		nScreenCode;
 		private int		nFunctionId;

@@ -1,6 +1,4 @@
 using System;
-using LORROLIO.Support.ConfigurationHandler;
-using LORROLIO.Support.SecurityManager;
 using LORROLIO.Support.DataLayer;
 using System.Data;
 using System.Data.SqlClient;
@@ -252,7 +250,7 @@ namespace StoreManApp.DataLayer {
         // XC_XML_Version $$ 8.00 $$ 
         public bool LoadById() {
             bool bResult = true;
-            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement oXQueryStatement = this.QueryManager.GetStatement((int)0);
+            LORROLIO.Support.DataLayer.QueryManager.XQueryManager.XQueryStatement oXQueryStatement = this.QueryManager.GetStatement((int)6729);
 
                 SqlParameter oParameter1 = oXQueryStatement.m_XQueryCommand.CreateParameter();
                 oParameter1.ParameterName = "@Scan2BoId";

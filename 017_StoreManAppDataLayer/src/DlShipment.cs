@@ -4,7 +4,8 @@ namespace StoreManApp.DataLayer
 	using System.Data;
 	using System.Data.SqlClient;
 	using LORROLIO.Support.DataLayer;
-	using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+	using LORROLIO.Support;
+	using static LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
 
 	public class DlShipment : DataObjectBaseForms
 	{
@@ -60,7 +61,7 @@ namespace StoreManApp.DataLayer
 		{
 			bool blnResult = true;
 			
-			XQueryStatement myStatement = QueryManager.GetStatement(0);
+			XQueryStatement myStatement = QueryManager.GetStatement(6708);
 
 			SqlParameter prmShipmentId = myStatement.m_XQueryCommand.CreateParameter();
 			prmShipmentId.ParameterName = "@ShipmentId";

@@ -47,7 +47,7 @@ namespace StoreManApp.DataLayer
         {
             bool bResult = true;
             //load configuration for this command
-            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(6707);
             //add parameter
             System.Data.SqlClient.SqlParameter oParamSkuId
                 = oSqlCommand.m_XQueryCommand.CreateParameter();

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+using static LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
 
 namespace StoreManApp.DataLayer
 {
@@ -67,7 +67,7 @@ namespace StoreManApp.DataLayer
 			bool success = true;
 			
 			// Get the query def.
-			XQueryStatement queryDef = QueryManager.GetStatement(0);
+			XQueryStatement queryDef = QueryManager.GetStatement(6728);
 			
 			SqlParameter param;
 			// Add all column for the table OST_SkuInStock to the statement where clause

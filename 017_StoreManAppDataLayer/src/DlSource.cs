@@ -40,7 +40,7 @@ namespace StoreManApp.DataLayer
         {
             bool bResult = true;
             //load configuration for this command
-            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(6702);
             //add parameter
             System.Data.SqlClient.SqlParameter oParamSourceId
                 = oSqlCommand.m_XQueryCommand.CreateParameter();

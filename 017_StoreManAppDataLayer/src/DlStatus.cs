@@ -54,7 +54,7 @@ namespace StoreManApp.DataLayer
         {
             bool lResult = true;
             // Load special SQL for selection
-            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(0);
+            XQueryManager.XQueryStatement oSqlCommand = QueryManager.GetStatement(6726);
             // Add parameter
             SqlParameter oParamStatusId = oSqlCommand.m_XQueryCommand.CreateParameter();
             oParamStatusId.ParameterName = "@StatusId";

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+using static LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
    
 namespace StoreManApp.DataLayer
 {
@@ -37,7 +37,7 @@ namespace StoreManApp.DataLayer
 		{
 			bool success = true;
 			
-			XQueryStatement queryDef = QueryManager.GetStatement(0);
+			XQueryStatement queryDef = QueryManager.GetStatement(6701);
 			SqlParameter param;
 			
 			param = queryDef.m_XQueryCommand.CreateParameter();

@@ -2,7 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using LORROLIO.Support.DataLayer;
-using LORROLIO.Support.DataLayer.QueryManager.XQueryManager;
+using LORROLIO.Support;
+using LORROLIO.Support.DataLayer.QueryManager;
 using System.Windows.Forms;
 
 namespace StoreManApp.DataLayer

@@ -168,12 +168,12 @@ namespace StoreManApp.PresentationLayer
 
 		public override System.Windows.Forms.Form GetPreviewForm()
 		{
-			return new StoreManApp.PresentationLayer.Forms.Overzichten();
+			return new StoreManApp.Overzichten();
 		}
 		#region Abstracte functies
 		public override void Child_SetReportParameters()
 		{
-			Forms.Overzichten f = (Forms.Overzichten) formReport;			
+			StoreManApp.Overzichten f = (StoreManApp.Overzichten) formReport;			
 			f.Status = 1; // Overzichten starten voor automatisch
 			theReport.SelectionFormula = SelectionFormula;
 			f.Report = theReport;
@@ -186,7 +186,7 @@ namespace StoreManApp.PresentationLayer
 		}
 		public override void Child_ShowReport(bool modal)
 		{
-			Forms.Overzichten f = (Forms.Overzichten) formReport;
+			StoreManApp.Overzichten f = (StoreManApp.Overzichten) formReport;
 			if (modal)
 			{
 				f.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
@@ -272,7 +272,7 @@ namespace StoreManApp.PresentationLayer
 	public class AutoReportBase
 	{
 		private string selectionFormula;
-		private StoreManApp.PresentationLayer.Forms.Overzichten formReport;
+		private StoreManApp.Overzichten formReport;
 		private StoreManApp.BusinessLayer.BlReport theReport;
 		private System.Windows.Forms.Form mdiParent;
 		private CrystalDecisions.Shared.ParameterFields parameterFields;
@@ -381,7 +381,7 @@ namespace StoreManApp.PresentationLayer
 
 			if (IsLoaded == true)
 			{
-				formReport = new StoreManApp.PresentationLayer.Forms.Overzichten();
+				formReport = new StoreManApp.Overzichten();
 				formReport.Status = 1; // Overzichten starten voor automatisch
 				theReport.SelectionFormula = SelectionFormula;
 				formReport.Report = theReport;

@@ -8,6 +8,7 @@ using Xceed.Grid.Editors;
 using System.Data;
 using LORROLIO.Support.Tools;
 using System.Resources;
+using DataRow = System.Data.DataRow;
 
 namespace StoreManApp.PresentationLayer
 {

@@ -577,7 +577,7 @@ namespace StoreManApp.PresentationLayer
 
 		private void butBrand_Click(object sender, System.EventArgs e)
 		{
-			HandleSearch(BlItemSelBy.WhatToGetType.NBrand);
+			HandleSearch(BlItemSelBy.WhatToGetType.Brands);
 			this.txtMDSEStructure.Focus();
 			this.ParentForm.AcceptButton = butArtgr;
 		}
@@ -614,16 +614,16 @@ namespace StoreManApp.PresentationLayer
 			//
 			switch(whattoget)
 			{
-				case BlItemSelBy.WhatToGetType.NBrand:
+				case BlItemSelBy.WhatToGetType.Brands:
 					selObj.BrandName = String.Empty;
 					break;
-				case BlItemSelBy.WhatToGetType.NModel:
+				case BlItemSelBy.WhatToGetType.Models:
 					selObj.ModelName = String.Empty;
 					break;
-				case BlItemSelBy.WhatToGetType.NMDSENumber:
+				case BlItemSelBy.WhatToGetType.Mdses:
 					selObj.MdseNumber = String.Empty;
 					break;
-				case BlItemSelBy.WhatToGetType.NCharValue:
+				case BlItemSelBy.WhatToGetType.CharValues:
 					selObj.CharValue = String.Empty;
 					break;
 			}
@@ -634,21 +634,21 @@ namespace StoreManApp.PresentationLayer
 			//
 			switch(whattoget)
 			{
-				case BlItemSelBy.WhatToGetType.NBrand:
+				case BlItemSelBy.WhatToGetType.Brands:
 					genObj.Properties["BrandCode"] = String.Empty;
 					genObj.Properties["BrandName"] = String.Empty;
 					genObj.InitialFilter = sBrandCode;
 					break;
-				case BlItemSelBy.WhatToGetType.NModel:
+				case BlItemSelBy.WhatToGetType.Models:
 					genObj.Properties["ModelName"] = String.Empty;
 					genObj.InitialFilter = sModel;
 					break;
-				case BlItemSelBy.WhatToGetType.NMDSENumber:
+				case BlItemSelBy.WhatToGetType.Mdses:
 					genObj.Properties["MdseNumber"] = String.Empty;
 					genObj.Properties["MdseDesc"] = String.Empty;
 					genObj.InitialFilter = sMDSENumber;
 					break;
-				case BlItemSelBy.WhatToGetType.NCharValue:
+				case BlItemSelBy.WhatToGetType.CharValues:
 					genObj.Properties["CharValue"] = String.Empty;
 					genObj.InitialFilter = sCharValue;
 					break;
@@ -657,7 +657,7 @@ namespace StoreManApp.PresentationLayer
 
 			switch(whattoget)
 			{
-				case BlItemSelBy.WhatToGetType.NBrand:
+				case BlItemSelBy.WhatToGetType.Brands:
 					genObj.Text = ACARM.GetString("SPSelBrand");
 					genObj.Tag = ACARM.GetString("SPBrands");
 					genObj.DisplayMember["BrandCode"] = null;
@@ -667,13 +667,13 @@ namespace StoreManApp.PresentationLayer
 					genObj.UseInSelection["BrandCode"] = true;
 					genObj.UseInSelection["BrandName"] = true;
 					break;
-				case BlItemSelBy.WhatToGetType.NModel:
+				case BlItemSelBy.WhatToGetType.Models:
 					genObj.Text = ACARM.GetString("SPSelModel");
 					genObj.Tag = ACARM.GetString("SPModels");
 					genObj.DisplayMember["ModelName"] = null;
 					genObj.FieldHeaders["ModelName"] = ACARM.GetString("SPlblModel");
 					break;
-				case BlItemSelBy.WhatToGetType.NMDSENumber:
+				case BlItemSelBy.WhatToGetType.Mdses:
 					genObj.Text = ACARM.GetString("SPSelArtGrp");
 					genObj.Tag = ACARM.GetString("SPArtGrps");
 					genObj.DisplayMember["MdseNumber"] = null;
@@ -683,7 +683,7 @@ namespace StoreManApp.PresentationLayer
 					genObj.UseInSelection["MdseNumber"] = true;
 					genObj.UseInSelection["MdseDesc"] = true;
 					break;
-				case BlItemSelBy.WhatToGetType.NCharValue:
+				case BlItemSelBy.WhatToGetType.CharValues:
 					genObj.Text = ACARM.GetString("SPSelValue");
 					genObj.Tag = ACARM.GetString("SPCharac");
 					genObj.DisplayMember["CharValue"] = null;
@@ -705,23 +705,23 @@ namespace StoreManApp.PresentationLayer
 			{
 				switch(whattoget)
 				{
-					case BlItemSelBy.WhatToGetType.NBrand:
+					case BlItemSelBy.WhatToGetType.Brands:
 						sBrand = genObj.Properties["BrandName"].ToString();
 						sBrandCode = genObj.Properties["BrandCode"].ToString();
 						txtBrand.Text = sBrandCode;
 						lblBrandName.Text = sBrand;
 						break;
-					case BlItemSelBy.WhatToGetType.NModel:
+					case BlItemSelBy.WhatToGetType.Models:
 						sModel = genObj.Properties["ModelName"].ToString();
 						txtModel.Text = sModel;
 						break;
-					case BlItemSelBy.WhatToGetType.NMDSENumber:
+					case BlItemSelBy.WhatToGetType.Mdses:
 						sMDSENumber = genObj.Properties["MdseNumber"].ToString();
 						txtMDSEStructure.Text = sMDSENumber;
 						BlMdseStructure	msObj = new BlMdseStructure();
 						lblMdseDesc.Text = msObj.GetMdseDesc(sMDSENumber, securityCache.LanguageId);
 						break;
-					case BlItemSelBy.WhatToGetType.NCharValue:
+					case BlItemSelBy.WhatToGetType.CharValues:
 						sCharValue = genObj.Properties["CharValue"].ToString();
 						txtSerie.Text = sCharValue;
 						break;
@@ -734,7 +734,7 @@ namespace StoreManApp.PresentationLayer
 
 		private void butArtgr_Click(object sender, System.EventArgs e)
 		{
-			HandleSearch(BlItemSelBy.WhatToGetType.NMDSENumber);
+			HandleSearch(BlItemSelBy.WhatToGetType.Mdses);
 			this.txtModel.Focus();
 			this.ParentForm.AcceptButton = butModel;
 		}
@@ -742,14 +742,14 @@ namespace StoreManApp.PresentationLayer
 		
 		private void butModel_Click(object sender, System.EventArgs e)
 		{
-			HandleSearch(BlItemSelBy.WhatToGetType.NModel);
+			HandleSearch(BlItemSelBy.WhatToGetType.Models);
 			this.txtSerie.Focus();
 			this.ParentForm.AcceptButton = butSerie;
 		}
 
 		private void butSerie_Click(object sender, System.EventArgs e)
 		{
-			HandleSearch(BlItemSelBy.WhatToGetType.NCharValue);
+			HandleSearch(BlItemSelBy.WhatToGetType.CharValues);
 			this.ParentForm.AcceptButton = butWeergeven;
 		}
 

@@ -9,6 +9,11 @@ namespace LORROLIO.Support.BusinessLayer
 	/// </summary>
 	public class BlLanguage : BusinessObjectBase
 	{
+		/// <summary>
+		/// Language ids (Windows LCIDs) that callers name.
+		/// </summary>
+		public enum LanguageIds { Dutch = 1043 }
+
 		#region Data Members
 
 		//- Data

@@ -6,19 +6,14 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 
-using LORROLIO.StoreMan.DB;
 
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
-using LORROLIO.SecExtender.BusinessLayer;
-using LORROLIO.SecExtender.PresentationLayer;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
-using StoreManApp.PresentationLayer.Validators;
 
-using StoreManApp.PresentationLayer.PrintEngine;
 
 namespace StoreManApp.PresentationLayer
 {

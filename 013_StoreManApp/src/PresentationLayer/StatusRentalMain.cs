@@ -1,6 +1,5 @@
 using System.Drawing;
 using StoreManApp.BusinessLayer;
-using LORROLIO.Support.ExceptionLayer;
 
 namespace StoreManApp.PresentationLayer
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using LORROLIO.Support.UISupport;
 using StoreManApp.BusinessLayer;
 using Xceed.Grid;
 

@@ -4,12 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using LORROLIOModuleViewMVP.Views;
-using LORROLIOModuleViewMVP.Presenters;
-using LORROLIOModuleViewMVP.Models;
 
-using StoreManApp.ApplicationLayer;
-using StoreManApp.PresentationLayer.MainApplication;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
@@ -98,7 +93,7 @@ namespace StoreManApp.PresentationLayer.Forms
             base.SetInitialState();
 
             // Form
-            this.Size = new System.Drawing.Size(39, 13);
+            this.ClientSize = new System.Drawing.Size(382, 151);
             this.Location = new System.Drawing.Point(10, 10);
         }
 

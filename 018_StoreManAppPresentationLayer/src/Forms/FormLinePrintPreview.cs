@@ -19,7 +19,7 @@ namespace StoreManApp.PresentationLayer.Forms
 	/// <summary>
 	/// Voorbeeld print op POS-printer
 	/// </summary>
-	public class FormLinePrintPreview : Support.TaalEx.StoreManBaseForm
+	public class FormLinePrintPreview : StoreManBaseForm
 	{
 		#region Members
 
@@ -70,7 +70,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 			set
 			{
-				if (value.ReportType != BlReport.ReportTypes.reportTypeLinePrinter)
+				if (value.ReportType != BlReport.ReportTypes.ReportTypeLinePrinterReport)
 					throw new ArgumentException(NC("ReportType must be of type ReportTypeLinePrinter"), NC("Report"));
 				theReport = value;
 			}

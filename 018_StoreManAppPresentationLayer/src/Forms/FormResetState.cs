@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LORROLIO.Support.UISupport;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
 

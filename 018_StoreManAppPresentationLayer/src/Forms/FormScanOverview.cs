@@ -496,7 +496,7 @@ namespace StoreManApp.PresentationLayer.Forms
 				}
 				rep.ShowReport();
 			}
-			else if (frm.PrinterType == FormSelectOutputFormat.PrinterTypes.LinePrinter)
+			else if (frm.PrinterType == FormSelectOutputFormat.PrinterTypes.ReceiptPrinter)
 			{
 				SecurityCache oCache = SecurityCache.GetInstance();
                 int intLanguageId = oCache.LanguageId;

@@ -2,7 +2,6 @@ namespace StoreManApp.PresentationLayer.Forms{
 
 	using System;
 	using LORROLIO.Support.Tools;
-	using LORROLIO.Support.Tools.MessageBox;
 	using LORROLIO.Support.BusinessLayer;
 	using LORROLIO.Support.DataLayer.QueryManager;
 	using StoreManApp.BusinessLayer;

@@ -3,12 +3,7 @@ using System.Drawing.Printing;
 using System.Runtime;
 using CrystalDecisions.Windows.Forms;
 
-using CommonModule;
 using StoreManApp.BusinessLayer;
-using StoreManApp.BusinessLayer.BOs;
-using StoreManApp.BusinessLayer.Routines;
-using StoreManApp.BusinessLayer.Security;
-using StoreManApp.DataAccessLayer;
 
 namespace StoreManApp.PresentationLayer.Forms
 {

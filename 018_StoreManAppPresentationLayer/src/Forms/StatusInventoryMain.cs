@@ -4,11 +4,9 @@ namespace StoreManApp.PresentationLayer.Forms
 	using System.Windows.Forms;
 	using LORROLIO.Support.Tools;
 	using BusinessLayer;
-	using Support;
 	using CrystalDecisions.CrystalReports.Engine;
 	using CrystalDecisions.Shared;
 	using Xceed.Grid;
-	using Xceed.Grid.DataCardView;
 
 
 	#region StatusInventoryMain

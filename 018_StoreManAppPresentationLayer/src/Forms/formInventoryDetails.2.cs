@@ -4,17 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Xceed.Grid;
 
-using LORROLIO.Support.Common;
 using LORROLIO.Support.PresentationLayer;
-using SecurityDescriptor;
 
-using StoreManInformationLooseEndingBusinessLayer;
-using StoreManReportingBusinessLayer;
-using StoreManApp.CommonLayer.Classes;
-using StoreManApp.CommonLayer.Classes.StoreManInterfaces;
-using StoreManCommonClasses.StoreMen.ConcreteImplementations;
-using StoreManApp.CommonLayer.Managers;
-using StoreManApp.PresentationLayer.Report;
 
 
 namespace StoreManApp.PresentationLayer.Forms

@@ -9,7 +9,6 @@ using Xceed.Grid.Editors;
 
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
-using StoreManApp.PresentationLayer.DXGrid;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
@@ -168,7 +167,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 			else
 			{
-				grdBlockCount.DataSource = 0;
+				grdBlockCount.DataSource = null;
 				grdBlockCount.Visible = false;
 			}
             columnManagerRowTel.Height = 30;
@@ -295,11 +294,11 @@ namespace StoreManApp.PresentationLayer.Forms
             Cursor = Cursors.WaitCursor;
             foreach (Xceed.Grid.DataRow row in grdBlockCount.SelectedRows)
 			{
-				if (row.Cells["StatusSystemCode"].ToString().Equals(NC("Cancelled")))
+				if (row.Cells["StatusSystemCode"].Value.ToString().Equals(NC("Cancelled")))
 				{ 
 					row.Cells["AmtCounted"].BackColor= Color.LightGray;
 				}
-				else if (row.Cells["StatusSystemCode"].ToString().Equals(NC("Cancelled")))
+				else if (row.Cells["StatusSystemCode"].Value.ToString().Equals(NC("Cancelled")))
 				{
 					row.Cells["AmtCounted"].BackColor= Color.Transparent;
 				}

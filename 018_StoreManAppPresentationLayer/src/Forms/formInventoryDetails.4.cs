@@ -6,19 +6,11 @@ using System.Windows.Forms;
 using LORROLIO.Support.PresentationLayer;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
-using StoreManApp.PresentationLayer.UserControls;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
-	public partial class formInventoryDetails : StoreManApp.PresentationLayer.StoreManBaseForm
+	public partial class formInventoryDetails : StoreManBaseForm
 	{
-		#region Enums
-
-		private enum TabBladen
-		{
-			BlockList, Selections, ParkedBlocks
-		}
-		#endregion
 
 		private void Kenmerkcel_MouseEnter(object sender, EventArgs e)
 		{

@@ -169,7 +169,7 @@ namespace StoreManApp.PresentationLayer.Forms
             
 			if (brsc != null)
 			{
-				selectionFormula = brsc.GetSelectionFormula();
+				selectionFormula = new StringBuilder(brsc.GetSelectionFormula());
 				rapport.SelectionFormula = brsc.GetSelectionFormula();
 			}
 
@@ -379,7 +379,7 @@ namespace StoreManApp.PresentationLayer.Forms
 					rapport.ShowReport();
 
 				}
-				else if (printeropties.PrinterType == FormSelectOutputFormat.PrinterTypes.LinePrinter)
+				else if (printeropties.PrinterType == FormSelectOutputFormat.PrinterTypes.ReceiptPrinter)
 				{
 
 					string sReportCode = NC("LPGtIPrt");
@@ -417,7 +417,7 @@ namespace StoreManApp.PresentationLayer.Forms
 
 		private void DisposeUpDown(System.Windows.Forms.UpDownBase obj)
 		{
-			SystemEvents.UserPreferenceChanged -= (UserPreferenceChangedEventHandler)Delegate.CreateDelegate(typeof(UserPreferenceChangedEventHandler), obj, NC("UserPreferenceChanged")); 
+			SystemEvents.UserPreferenceChanged -= (UserPreferenceChangedEventHandler)Delegate.CreateDelegate(typeof(UserPreferenceChangedEventHandler), obj, NC("UserPreferenceChanged"), false, false); 
 
 		}
 

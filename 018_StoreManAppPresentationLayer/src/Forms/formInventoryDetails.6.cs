@@ -2,20 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using LORROLIO.Support.PresentationLayer;
-using StoreManApp.PresentationLayer.UserControls;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
 	public partial class formInventoryDetails : StoreManBaseForm
 	{
 		#region Inner Items
-
-		public enum FormStatuses
-		{
-			UFO,						// Unknown Form Status (0)
-			AddMode,					// Add mode (1)
-			Normal						// Normal mode (2)
-		}
 
 		public enum TabBladen
 		{

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using StoreManApp.BusinessLayer;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
-using LORROLIO.Support.Data;
 using Xceed.Grid;
-using LORROLIO.GridAid.PresentationLayer;
 
 namespace StoreManApp.PresentationLayer.Forms
 {

@@ -722,7 +722,7 @@ namespace StoreManApp
 					}
 					autoReportBase.ShowReport();
 				}
-				else if (formSelectOutputFormat.PrinterType == FormSelectOutputFormat.PrinterTypes.LinePrinter)
+				else if (formSelectOutputFormat.PrinterType == FormSelectOutputFormat.PrinterTypes.ReceiptPrinter)
 				{
 					this.SetStatusCancelled(Scan2BoId);
 					SecurityCache.GetInstance();

@@ -10,18 +10,11 @@ namespace StoreManApp
 	using LORROLIO.Support;
 	using System.Text;  
 	using LORROLIO.Support.DataLayer;
-	using LORROLIO.Support.DataLayer.Filter;
 	using LORROLIO.Support.DataLayer.QueryManager;
-	using LORROLIO.Support.DataLayer.Query;
 	using LORROLIO.Support.LORROLIOSecurityExtenderInterface;
 	using LORROLIO.Support.BusinessLayer;
 	using LORROLIO.Support.Tools;
 	using LORROLIO.Support.Tools.Licensing;
-	using LORROLIO.Support.Tools.ProgressStatus;
-	using LORROLIO.Support.BSO;
-	using LORROLIO.Support.BSO.Graphicals;
-	using LORROLIO.Support.Exceptions;
-	using LORROLIO.Support.Logging;
 	using StoreManApp.PresentationLayer.Forms;
 	using StoreManApp.BusinessLayer;
 

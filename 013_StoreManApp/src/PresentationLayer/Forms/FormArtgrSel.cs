@@ -1,4 +1,3 @@
-using LORROLIO.Exceptions;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.Tools;
 using StoreManApp.BusinessLayer;
@@ -12,7 +11,7 @@ namespace StoreManApp.PresentationLayer.Forms
 	/// <summary>
 	/// Summary description for FormArtgrSel.
 	/// </summary>
-	public class FormArtgrSel : StoreManApp.PresentationLayer.StoreManFormDialogBase, ISelFormAll
+	public class FormArtgrSel : StoreManApp.PresentationLayer.Forms.StoreManFormDialogBase, ISelFormAll
 	{
 		private System.Windows.Forms.TreeView					tvArtgr;
 		private System.Windows.Forms.Button						btnOk;

@@ -17,11 +17,11 @@ namespace StoreManApp.PresentationLayer.Forms
 	/// Formulier voor het wijzigen van klantgegevens binnen de klant-
 	/// service-database
 	/// </summary>
-	public class FormClientDetail : LORROLIO.Support.PresentationLayer.StoreManBaseForm
+	public class FormClientDetail : StoreManApp.PresentationLayer.Forms.StoreManBaseForm
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel pnlClientDetail;
-		private StoreManApp.PresentationLayer.ClientDetailCtrl DetailCtrl;
+		private StoreManApp.PresentationLayer.Forms.ClientDetailCtrl DetailCtrl;
 		
 		private int clientId;
 		private string clientNr;
@@ -61,7 +61,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		private void InitializeComponent()
 		{
 			this.pnlClientDetail = new System.Windows.Forms.Panel();
-			this.DetailCtrl = new StoreManApp.PresentationLayer.ClientDetailCtrl();
+			this.DetailCtrl = new StoreManApp.PresentationLayer.Forms.ClientDetailCtrl();
 			  this.DetailCtrl.ResourceManager = this.rcManager; 
 			this.pnlClientDetail.SuspendLayout();
 			this.SuspendLayout();

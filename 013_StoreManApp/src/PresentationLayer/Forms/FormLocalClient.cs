@@ -14,7 +14,6 @@ using Xceed.Grid;
 using System.Resources;
 using StoreManApp.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
-using StoreManApp.PresentationLayer.Forms.Charter;
 
 namespace StoreManApp.PresentationLayer.Forms {
 	/// <summary>
@@ -91,7 +90,7 @@ namespace StoreManApp.PresentationLayer.Forms {
             this.dataRowTemplate1 = new Xceed.Grid.DataRow();
             this.columnManagerRow1 = new Xceed.Grid.ColumnManagerRow();
             this.pnlClientDetail = new System.Windows.Forms.Panel();
-            DetailCtrl = new StoreManApp.ClientDetailCtrl();
+            DetailCtrl = new StoreManApp.PresentationLayer.Forms.ClientDetailCtrl();
             DetailCtrl.ResourceManager = rcManager;
            ((System.ComponentModel.ISupportInitialize)(this.dataRowTemplate1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.columnManagerRow1)).BeginInit();
@@ -133,7 +132,7 @@ namespace StoreManApp.PresentationLayer.Forms {
             DetailCtrl.StreetNo = "";
             DetailCtrl.TabIndex = 0;
             DetailCtrl.UILocalClientNr = "";
-            DetailCtrl.OnAfsluiten += new StoreManApp.ClientDetailCtrl.Afsluiten(this.DetailCtrl_OnAfsluiten);
+            DetailCtrl.OnAfsluiten += new StoreManApp.PresentationLayer.Forms.ClientDetailCtrl.Afsluiten(this.DetailCtrl_OnAfsluiten);
             // 
             // FormLocalClient
             // 

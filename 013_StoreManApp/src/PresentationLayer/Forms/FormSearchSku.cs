@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using StoreManApp.BusinessLayer;
 using LORROLIO.Support.PresentationLayer;
 using LORROLIO.Support.BusinessLayer;
-using LORROLIO.Security.BusinessLayer;
 using DataRow = Xceed.Grid.DataRow;
 using CellRow = Xceed.Grid.CellRow;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
-using LORROLIO.PluginArch.DataInterfaceLayer;
 
 
 namespace StoreManApp.PresentationLayer.Forms

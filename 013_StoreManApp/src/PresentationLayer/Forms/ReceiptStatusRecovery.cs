@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LORROLIO.Support;
-using LORROLIO.Support.CommonExceptions.Exceptions;
 using System.Drawing;
 
 

@@ -448,7 +448,7 @@ namespace StoreManApp.PresentationLayer.Forms
             {
                 if (selCritPanelContent.IsValid())
                 {
-                    if (selCritPanelContent.Report.ReportType == StoreManApp.BusinessLayer.BlReport.ReportTypes.Crystal)
+                    if (selCritPanelContent.Report.ReportType == StoreManApp.BusinessLayer.BlReport.ReportTypes.ReportTypeCrystalReport)
                     {
                         string lSelFormula = selCritPanelContent.GetSelectionFormula();
                         selCritPanelContent.Report.SelectionFormula = lSelFormula;

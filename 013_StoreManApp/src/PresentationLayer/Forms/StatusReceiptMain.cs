@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using LORROLIO.Support;
-using LORROLIO.Support.CommonExceptions.Exceptions;
 using StoreManApp.BusinessLayer;
 using StoreManApp;
 

@@ -2,14 +2,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using StoreManApp.DataLayer;
 using StoreManApp.BusinessLayer;
-using StoreManApp.PresentationLayer.Controls;
-using StoreManApp.PresentationLayer.Search;
-using StoreManApp.Base;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Drawing.Printing;
-using StoreManApp.ReportsLayer;
 using CrystalDecisions.Shared;
-using StoreManApp.Base.Exceptions;
 
 namespace StoreManApp.PresentationLayer.Forms
 {		

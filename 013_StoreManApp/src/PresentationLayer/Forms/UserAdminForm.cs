@@ -1,0 +1,155 @@
+/*
+ * User administration: a grid of the employees (statement 1019) with buttons to add a user
+ * (UserAddForm), edit the roles (JobsForm) and the extra functions (ExFuncForm) of the current
+ * one, and save the grid's changes through the same statement.
+ */
+namespace StoreManApp.PresentationLayer.Forms
+{
+	using System;
+	using System.Data;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using LORROLIO.Support.BusinessLayer;
+	using LORROLIO.Support.PresentationLayer;
+	using GridControl = Xceed.Grid.GridControl;
+
+	public class UserAdminForm : Form
+	{
+		private GridControl grdUsers;
+		private Panel pnlButtons;
+		private Button btnAdd;
+		private Button btnJobs;
+		private Button btnExFuncs;
+		private Button btnSave;
+		private DataSet dsUsers;
+
+		public UserAdminForm()
+		{
+			grdUsers = new GridControl();
+			pnlButtons = new Panel();
+			btnAdd = new Button();
+			btnJobs = new Button();
+			btnExFuncs = new Button();
+			btnSave = new Button();
+			((System.ComponentModel.ISupportInitialize)grdUsers).BeginInit();
+			grdUsers.Dock = DockStyle.Fill;
+			pnlButtons.Dock = DockStyle.Bottom;
+			pnlButtons.Height = 36;
+			btnAdd.SetBounds(8, 6, 100, 23);
+			btnAdd.Text = "Toevoegen";
+			btnAdd.Click += new EventHandler(btnAdd_Click);
+			btnJobs.SetBounds(116, 6, 100, 23);
+			btnJobs.Text = "Rollen";
+			btnJobs.Click += new EventHandler(btnJobs_Click);
+			btnExFuncs.SetBounds(224, 6, 100, 23);
+			btnExFuncs.Text = "Extra functies";
+			btnExFuncs.Click += new EventHandler(btnExFuncs_Click);
+			btnSave.SetBounds(332, 6, 100, 23);
+			btnSave.Text = "Opslaan";
+			btnSave.Click += new EventHandler(btnSave_Click);
+			pnlButtons.Controls.AddRange(new Control[] { btnAdd, btnJobs, btnExFuncs, btnSave });
+			Controls.Add(grdUsers);
+			Controls.Add(pnlButtons);
+			((System.ComponentModel.ISupportInitialize)grdUsers).EndInit();
+			ClientSize = new Size(640, 400);
+			Name = "UserAdminForm";
+			Text = "Gebruikers";
+			Load += new EventHandler(UserAdminForm_Load);
+		}
+
+		private int LanguageId
+		{
+			get { return SecurityCache.GetInstance().LanguageId; }
+		}
+
+		private void UserAdminForm_Load(object sender, EventArgs e)
+		{
+			LoadUsers();
+		}
+
+		private void LoadUsers()
+		{
+			dsUsers = new LORROLIO.Support.DataLayer.Security().GetUpdatableDataSet(LanguageId, false);
+			grdUsers.DataSource = dsUsers;
+			grdUsers.DataMember = "BoEmployee";
+		}
+
+		private DataRow CurrentUser()
+		{
+			Xceed.Grid.DataRow row = grdUsers.CurrentRow as Xceed.Grid.DataRow;
+			if (row == null)
+			{
+				return null;
+			}
+			int id = Convert.ToInt32(row.Cells["EmployeeId"].Value);
+			foreach (DataRow dr in dsUsers.Tables["BoEmployee"].Rows)
+			{
+				if (dr.RowState != DataRowState.Deleted && Convert.ToInt32(dr["EmployeeId"]) == id)
+				{
+					return dr;
+				}
+			}
+			return null;
+		}
+
+		private string UserName(DataRow user)
+		{
+			return user["LastName"] + ", " + user["FirstName"];
+		}
+
+		private void btnAdd_Click(object sender, EventArgs e)
+		{
+			object[] values = { 0, string.Empty, string.Empty, string.Empty, string.Empty, LanguageId };
+			using (UserAddForm form = new UserAddForm(values))
+			{
+				form.ShowDialog(this);
+				if (form.EmpId <= 0)
+				{
+					return;
+				}
+				object[] added = form.NweWaarden;
+				DataTable users = dsUsers.Tables["BoEmployee"];
+				DataRow row = users.NewRow();
+				row["EmployeeId"] = added[0];
+				row["LastName"] = added[1];
+				row["FirstName"] = added[2];
+				row["LogName"] = added[3];
+				row["Password"] = added[4];
+				row["MsgLangId"] = added[5];
+				users.Rows.Add(row);
+			}
+			Save();
+		}
+
+		private void btnJobs_Click(object sender, EventArgs e)
+		{
+			DataRow user = CurrentUser();
+			if (user != null)
+			{
+				new JobsForm((int)user["EmployeeId"], UserName(user)).ShowDialog(this);
+			}
+		}
+
+		private void btnExFuncs_Click(object sender, EventArgs e)
+		{
+			DataRow user = CurrentUser();
+			if (user != null)
+			{
+				new ExFuncForm((int)user["EmployeeId"], UserName(user)).ShowDialog(this);
+			}
+		}
+
+		private void btnSave_Click(object sender, EventArgs e)
+		{
+			Save();
+		}
+
+		private void Save()
+		{
+			if (new LORROLIO.Support.DataLayer.Security().UpdateUsersByDataset(dsUsers, LanguageId))
+			{
+				LoadUsers();
+			}
+		}
+	}
+}

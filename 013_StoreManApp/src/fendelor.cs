@@ -1,0 +1,402 @@
+/*
+ * The StoreMan main window: an MDI container with the main menu and the status strip, both handed
+ * to GlobalSettings. At load it shows the splash (database and version check), then the logon
+ * until it succeeds or is cancelled, secures every menu item by its SecurityCache function id,
+ * loads the plug-ins and, when NetworkCommands is on, listens on NetworkPort for the frames that
+ * StoreManCmd sends: ##@StoreMan:1.0~Cmd~Secs~Text~
+ */
+namespace StoreManApp
+{
+	using System;
+	using System.Collections;
+	using System.Data;
+	using System.Net;
+	using System.Net.Sockets;
+	using System.Text;
+	using System.Threading;
+	using System.Windows.Forms;
+	using LORROLIO.Dynamic;
+	using LORROLIO.Support;
+	using LORROLIO.Support.BusinessLayer;
+	using LORROLIO.Support.LORROLIOSecurityExtenderInterface;
+	using LORROLIO.Support.PresentationLayer;
+	using LORROLIO.Support.PresentationLayer.PI;
+	using LORROLIO.Support.Tools;
+	using StoreManApp.PresentationLayer.Forms;
+	using SF = LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions;
+
+	public class fendelor : Form, IPlugInHost
+	{
+		private MenuStrip mainMenu;
+		private StatusStrip statusStrip;
+		private SecurityDescriptor securityDescriptor;
+		private PopupMessageHandler popupMessages;
+		private System.Windows.Forms.Timer logoffTimer;
+		private PlugInAppHelper plugInHelper;
+		private ArrayList plugIns = new ArrayList();
+		private UdpClient listener;
+		private int logoffSecondsLeft;
+		private string logoffText;
+
+		public fendelor()
+		{
+			IsMdiContainer = true;
+			Text = "StoreMan";
+			Name = "fendelor";
+			WindowState = FormWindowState.Maximized;
+			securityDescriptor = new SecurityDescriptor();
+			popupMessages = new PopupMessageHandler();
+			logoffTimer = new System.Windows.Forms.Timer();
+			logoffTimer.Interval = 1000;
+			logoffTimer.Tick += new EventHandler(logoffTimer_Tick);
+
+			statusStrip = new StatusStrip();
+			statusStrip.Items.Add(new ToolStripStatusLabel(string.Empty));
+			mainMenu = new MenuStrip();
+			mainMenu.AllowMerge = true;
+			BuildMenu();
+			Controls.Add(statusStrip);
+			Controls.Add(mainMenu);
+			MainMenuStrip = mainMenu;
+		}
+
+		private void BuildMenu()
+		{
+			ToolStripMenuItem file = Menu("&Bestand", 0,
+				Item("&Wachtwoord wijzigen", SF.ADMIN_CHANGE_PASSWORD, delegate { ChangeOwnPassword(); }),
+				Item("&Afmelden", SF.LOGOFF, delegate { Logoff(); }),
+				Item("&Code genereren", SF.GEN_CODE, delegate { new CodeGenForm().ShowDialog(this); }),
+				Item("A&fsluiten", SF.CLOSE_APP, delegate { Close(); }));
+			ToolStripMenuItem info = Menu("&Info", SF.INFO,
+				Item("&Rapportencentrum", SF.INFO_REP_CENTER, delegate { ShowChild(typeof(ReportCenterForm)); }),
+				Item("Artikel &zoeken", SF.INFO_SEARCH_ARTICLE, delegate { ShowChild(typeof(FormSearchSku)); }),
+				Item("&Aanvuloverzicht verkopen", SF.INFO_STOCKREFILL, delegate { ShowChild(typeof(FormSalesReplenishment)); }));
+			ToolStripMenuItem stock = Menu("&Voorraad", SF.STOCKINFO,
+				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
+				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
+				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
+			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
+				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
+				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }));
+			ToolStripMenuItem settings = Menu("I&nstellingen", SF.SETTING,
+				Item("&Bedrijfsopties", SF.SETTING_ALL, delegate { new StoreManInst().ShowDialog(this); }),
+				Item("&Gebruikers", SF.SETTING_USERS, delegate { ShowChild(typeof(UserAdminForm)); }),
+				Item("&Rollen", SF.SETTING_ROLES, delegate { ShowChild(typeof(RoleForm)); }),
+				Item("&Schermen herstellen", SF.ADMIN_RIGHT_RESET_SCREEN_FOR_OTHER, delegate { new FormResetState().ShowDialog(this); }));
+			ToolStripMenuItem window = Menu("V&enster", SF.WINDOW,
+				Item("&Trapsgewijs", SF.WINDOW_LARGE, delegate { LayoutMdi(MdiLayout.Cascade); }),
+				Item("&Naast elkaar", SF.WINDOW_TILE, delegate { LayoutMdi(MdiLayout.TileVertical); }),
+				Item("&Pictogrammen schikken", SF.WINDOW_SMALL, delegate { LayoutMdi(MdiLayout.ArrangeIcons); }));
+			ToolStripMenuItem help = Menu("&Help", SF.HELP,
+				Item("&Schermnamen", SF.HELP_SCREENNAMES, delegate(object s, EventArgs e) {
+					ToolStripMenuItem mi = (ToolStripMenuItem)s;
+					mi.Checked = !mi.Checked;
+					GlobalSettings.GetInstance().UpdateShowFormNames(mi.Checked);
+				}),
+				Item("&Over StoreMan", SF.HELP_ABOUT, delegate { new FrmSpash2().ShowDialog(this); }));
+			mainMenu.MdiWindowListItem = window;
+			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, term, settings, window, help });
+		}
+
+		private ToolStripMenuItem Menu(string text, object functionId, params ToolStripItem[] items)
+		{
+			ToolStripMenuItem menu = new ToolStripMenuItem(text);
+			menu.DropDownItems.AddRange(items);
+			securityDescriptor.SetSecurityDescriptor(menu, Convert.ToInt32(functionId));
+			return menu;
+		}
+
+		private ToolStripMenuItem Item(string text, SF functionId, EventHandler onClick)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(text, null, onClick);
+			securityDescriptor.SetSecurityDescriptor(item, (int)functionId);
+			return item;
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			GlobalSettings settings = GlobalSettings.GetInstance();
+			settings.MdiMainWindow = this;
+			settings.StatusBar = statusStrip;
+			settings.UpdateShowFormNames(IsTrue(GlobalSettings.GetAppSetting("FormNames"), false));
+
+			using (FrmSplash splash = new FrmSplash())
+			{
+				if (splash.ShowDialog(this) == DialogResult.Abort)
+				{
+					Close();
+					return;
+				}
+			}
+			if (!Logon())
+			{
+				Close();
+				return;
+			}
+			LoadPlugIns();
+			if (IsTrue(GlobalSettings.GetAppSetting("NetworkCommands"), false))
+			{
+				StartListener();
+			}
+		}
+
+		/// <summary>
+		/// FormLogon closes with Retry after a wrong logon, so it is shown again until OK or Cancel.
+		/// </summary>
+		private bool Logon()
+		{
+			DialogResult result;
+			do
+			{
+				using (FormLogon logon = new FormLogon())
+				{
+					result = logon.ShowDialog(this);
+				}
+			} while (result == DialogResult.Retry);
+
+			if (result != DialogResult.OK)
+			{
+				return false;
+			}
+			SecurityCache cache = SecurityCache.GetInstance();
+			GlobalSettings.GetInstance().EmployeeId = cache.EmployeeId;
+			SecureMenu(mainMenu.Items, cache);
+			GlobalSettings.GetInstance().StatusBarText = Text;
+			return true;
+		}
+
+		private void SecureMenu(ToolStripItemCollection items, SecurityCache cache)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+				if (menuItem == null)
+				{
+					continue;
+				}
+				int functionId = securityDescriptor.GetSecurityDescriptor(menuItem);
+				if (functionId != 0)
+				{
+					menuItem.Enabled = cache.HasAccess2(functionId);
+				}
+				SecureMenu(menuItem.DropDownItems, cache);
+			}
+		}
+
+		private void Logoff()
+		{
+			foreach (Form child in MdiChildren)
+			{
+				child.Close();
+			}
+			SecurityCache.GetInstance().InvalidateCache();
+			if (!Logon())
+			{
+				Close();
+			}
+		}
+
+		private void ChangeOwnPassword()
+		{
+			SecurityCache cache = SecurityCache.GetInstance();
+			LORROLIO.Support.DataLayer.Security user = new LORROLIO.Support.DataLayer.Security();
+			foreach (DataRow row in user.GetUpdatableDataSet(cache.LanguageId, false).Tables["BoEmployee"].Rows)
+			{
+				if ((int)row["EmployeeId"] == cache.EmployeeId)
+				{
+					user.Account = (string)row["LogName"];
+				}
+			}
+			user.LoadByAccount();
+			using (ChangePassword dialog = new ChangePassword())
+			{
+				dialog.lblGebruiker.Text = user.EmployeeId + ". " + user.LastName + ". " + user.Account;
+				dialog.AskCurrentPassword = true;
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				try
+				{
+					string password = new Security().GetNewPassword(user.Account, user.Account,
+						dialog.txtPasswordOld.Text, dialog.txtPasswordNew.Text, dialog.txtPasswordNew2.Text);
+					new LORROLIO.Support.DataLayer.Security().UpdateUser(user.EmployeeId, user.LanguageId,
+						user.LastName, user.FirstName, user.Account, password, user.EmployeeId.ToString());
+					cache.Password = dialog.txtPasswordNew.Text;
+				}
+				catch (LORROLIOBusinessLogicException ex)
+				{
+					MessageBox.Show(ex.Message);
+				}
+			}
+		}
+
+		/// <summary>
+		/// With SingleInstanceScreens on, a screen that is already open is brought forward instead
+		/// of being opened a second time.
+		/// </summary>
+		private void ShowChild(Type formType)
+		{
+			if (IsTrue(GlobalSettings.GetAppSetting("SingleInstanceScreens"), false))
+			{
+				foreach (Form child in MdiChildren)
+				{
+					if (child.GetType() == formType)
+					{
+						child.Activate();
+						return;
+					}
+				}
+			}
+			Form form = (Form)Activator.CreateInstance(formType);
+			form.MdiParent = this;
+			form.Show();
+		}
+
+		private static bool IsTrue(string value, bool defaultValue)
+		{
+			if (string.IsNullOrEmpty(value))
+			{
+				return defaultValue;
+			}
+			return value.ToUpper() == "TRUE";
+		}
+
+		#region Plug-ins
+		public string Version
+		{
+			get { return Application.ProductVersion; }
+		}
+
+		public bool Register(IPlugIn ipi)
+		{
+			plugIns.Add(ipi);
+			return true;
+		}
+
+		private void LoadPlugIns()
+		{
+			int count;
+			if (!int.TryParse(GlobalSettings.GetAppSetting("PlugInDirs"), out count))
+			{
+				return;
+			}
+			plugInHelper = new PlugInAppHelper();
+			plugInHelper.RealHost = this;
+			plugInHelper.SharedMenu = mainMenu;
+			plugInHelper.GlobalSettings = GlobalSettings.GetInstance();
+			for (int i = 1; i <= count; i++)
+			{
+				string dir = GlobalSettings.GetAppSetting("PlugInDir" + i);
+				if (!string.IsNullOrEmpty(dir) && System.IO.Directory.Exists(dir))
+				{
+					plugInHelper.PlugInDir = dir;
+					plugInHelper.LoadPlugIns(this, EventArgs.Empty);
+				}
+			}
+			plugInHelper.MenuReMerge();
+		}
+		#endregion
+
+		#region Network commands
+		private void StartListener()
+		{
+			int port;
+			if (!int.TryParse(GlobalSettings.GetAppSetting("NetworkPort"), out port))
+			{
+				return;
+			}
+			try
+			{
+				listener = new UdpClient(port);
+			}
+			catch (SocketException ex)
+			{
+				GlobalSettings.GetInstance().StatusBarText = ex.Message;
+				return;
+			}
+			Thread thread = new Thread(new ThreadStart(Listen));
+			thread.IsBackground = true;
+			thread.Start();
+		}
+
+		private void Listen()
+		{
+			IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+			while (true)
+			{
+				byte[] data;
+				try
+				{
+					data = listener.Receive(ref from);
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				string[] parts = Encoding.ASCII.GetString(data).Split('~');
+				if (parts.Length >= 4 && parts[0] == "##@StoreMan:1.0" && IsHandleCreated)
+				{
+					BeginInvoke(new Action<string, string, string>(HandleCommand), parts[1], parts[2], parts[3]);
+				}
+			}
+		}
+
+		private void HandleCommand(string command, string seconds, string text)
+		{
+			int secs;
+			int.TryParse(seconds, out secs);
+			switch (command)
+			{
+				case "Message":
+					ShowMessage(text);
+					break;
+				case "VersionCheck":
+					BlProgramCompatibility compatibility = new BlProgramCompatibility();
+					compatibility.ACARM = new LORROLIOResourceManager(GetType().Assembly);
+					ShowMessage(compatibility.IsCompatible ? text : compatibility.GetErrorMessage());
+					break;
+				case "NiceLogoff":
+				case "ForceLogoff":
+					logoffText = text;
+					logoffSecondsLeft = secs;
+					ShowMessage(text);
+					logoffTimer.Start();
+					break;
+				case "CancelLogoff":
+					logoffTimer.Stop();
+					ShowMessage(text);
+					break;
+			}
+		}
+
+		private void ShowMessage(string text)
+		{
+			GlobalSettings.GetInstance().StatusBarText = text;
+			popupMessages.AddMessage(text);
+		}
+
+		private void logoffTimer_Tick(object sender, EventArgs e)
+		{
+			logoffSecondsLeft--;
+			GlobalSettings.GetInstance().StatusBarText = logoffSecondsLeft + " s: " + logoffText;
+			if (logoffSecondsLeft <= 0)
+			{
+				logoffTimer.Stop();
+				Close();
+			}
+		}
+		#endregion
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			if (listener != null)
+			{
+				listener.Close();
+			}
+			logoffTimer.Stop();
+			base.OnFormClosed(e);
+		}
+	}
+}

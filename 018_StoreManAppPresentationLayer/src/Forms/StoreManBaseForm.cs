@@ -1,0 +1,114 @@
+namespace StoreManApp.PresentationLayer.Forms
+{
+	using System;
+	using System.Windows.Forms;
+	using LORROLIO.Support.BusinessLayer;
+	using LORROLIO.Support.Tools;
+	using LORROLIO.Support.LORROLIOSecurityExtenderInterface;
+
+	/// <summary>
+	/// Basisklasse voor alle StoreMan schermen: taalteksten (ACARM), scherm- en gridstatus
+	/// (stateSVC) en de security descriptor voor menu items.
+	/// </summary>
+	public class StoreManBaseForm : Form
+	{
+		#region Variabelen
+		protected LORROLIOWinStateSVC stateSVC;
+		protected LORROLIOResourceManager rcManager;
+		protected SecurityDescriptor EnheritedSecurityDescriptor;
+		private bool stateLoaded;
+		#endregion
+
+		#region Constructors, destructor
+		public StoreManBaseForm()
+		{
+			stateSVC = new LORROLIOWinStateSVC();
+			stateSVC.EmployeeId = SecurityCache.GetInstance().EmployeeId;
+			stateSVC.Parent = this;
+			stateSVC.LoadStateEvent += new LORROLIOWinStateSVC.WindowStateDelegate(this.StateSVC_LoadState);
+			rcManager = new LORROLIOResourceManager(GetType().Assembly);
+			// Keys are asked in more than one spelling (OMSCHRIJVING, Omschrijving): a resource file holds one.
+			rcManager.IgnoreCase = true;
+			EnheritedSecurityDescriptor = new SecurityDescriptor();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				stateSVC.Dispose();
+				EnheritedSecurityDescriptor.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		#endregion
+
+		#region Properties
+		public LORROLIOResourceManager ACARM
+		{
+			get { return rcManager; }
+		}
+
+		public bool HasState
+		{
+			get { return stateSVC.HasState; }
+			set { stateSVC.HasState = value; }
+		}
+		#endregion
+
+		#region Methods
+		public string GetString(string sName)
+		{
+			return rcManager.GetString(sName);
+		}
+
+		public string NC(string sName)
+		{
+			return sName;
+		}
+
+		/// <summary>
+		/// Beginstand van het scherm wanneer er geen opgeslagen stand is.
+		/// </summary>
+		public virtual void SetInitialState()
+		{
+		}
+
+		public virtual void RefreshScreen()
+		{
+			Refresh();
+		}
+
+		/// <summary>
+		/// Na Load (de statusservice en het scherm zelf zijn dan geladen): zonder opgeslagen
+		/// stand krijgt het scherm zijn beginstand.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (!stateLoaded)
+				SetInitialState();
+		}
+
+		private void StateSVC_LoadState(object sender, bool success)
+		{
+			stateLoaded = success;
+		}
+		#endregion
+	}
+
+	/// <summary>
+	/// Basisklasse voor de dialoogschermen van StoreMan.
+	/// </summary>
+	public class StoreManFormDialogBase : StoreManBaseForm
+	{
+	}
+
+	/// <summary>
+	/// Waarden voor EnheritedSecurityDescriptor.SetSecurityDescriptor.
+	/// </summary>
+	public class TestSecuritySingleAccess
+	{
+		public const int ReadWrite = 3;
+	}
+}
