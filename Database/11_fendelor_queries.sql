@@ -50,7 +50,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 -- Users: read and written back through SqlCommandBuilder (one table, key included).
 (1019, 'Security_Users',
  'SELECT EmployeeId, LastName, FirstName, LogName, Password, MsgLangId FROM BoEmployee
-  WHERE IsDeleted = ''F'' ORDER BY EmployeeId', 0, 2),
+  WHERE IsDeleted = ''F'' OR @IncludeDeleteds = ''T'' ORDER BY EmployeeId', 0, 2),
 -- Functions and function groups, in the user's language.
 (1020, 'Func_LoadById',
  'SELECT f.FunctionGroupId, d.StrValue FROM BoFunction f

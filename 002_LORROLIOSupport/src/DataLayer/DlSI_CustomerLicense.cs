@@ -128,7 +128,7 @@ namespace LORROLIO.Support.DataLayer
 			bool result;
 			// Statement id passed to GetStatement; that statement takes the customer code as
 			// @CustomerCode.
-			int	SELECT_BY_PRIMARY			= 0;	// vul deze velden in de query als input
+			int	SELECT_BY_PRIMARY			= 6731;	// vul deze velden in de query als input
 			// Create query object en query definitie en set parameters
 			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( SELECT_BY_PRIMARY );
 			// add in-parameter 1

@@ -156,7 +156,7 @@ namespace LORROLIO.Support.DataLayer
 		{
 			bool bResult = true;
 
-			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(0); 
+			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(6732); 
 			SqlParameter param  ;
 			param = objQryMgr.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@LicenceKey";

@@ -203,7 +203,7 @@ namespace LORROLIO.Support.DataLayer
 			SP_MsgLangId.Value			=	MsgLangId;
 			QueryCommand.m_XQueryCommand.Parameters.Add( SP_MsgLangId );
 			SqlParameter SP_WithIsDeleted = QueryCommand.m_XQueryCommand.CreateParameter();
-			SP_WithIsDeleted.ParameterName	=	"@WithIsDeleted";
+			SP_WithIsDeleted.ParameterName	=	"@IncludeDeleteds";
 			SP_WithIsDeleted.SqlDbType		=	System.Data.SqlDbType.Char;
 			SP_WithIsDeleted.Value		=	'T';
 			QueryCommand.m_XQueryCommand.Parameters.Add( SP_WithIsDeleted);
