@@ -1,12 +1,11 @@
 -- Article search (013 FormSearchSku, 018 ItemSelector, FormItemSelByDS, FormGeneralDescriptionBrowseForm)
 -- and the article information the other screens share: brands, models, merchandise structure,
 -- items, characteristics and SKUs. Tables: 40_screens_schema.sql.
--- Search texts: empty/NULL = no filter, '*' = any characters, else the text at the start
--- (case-insensitive): ArtMatch(column, text).
+-- Search texts: empty/NULL = no filter, else a LIKE pattern at the start (case-insensitive):
+-- ArtMatch(column, text). The C# turns the user's '*' into '%'.
 
 CREATE FUNCTION ArtMatch(p_value varchar, p_pattern varchar) RETURNS boolean AS $$
-    SELECT p_pattern IS NULL OR p_pattern = ''
-        OR p_value ILIKE replace(replace(replace(p_pattern, '%', '\%'), '_', '\_'), '*', '%') || '%'
+    SELECT p_pattern IS NULL OR p_pattern = '' OR p_value ILIKE p_pattern || '%'
 $$ LANGUAGE sql IMMUTABLE;
 
 -- A SKU's number: the preferred alias of its (first) serial.
@@ -99,7 +98,7 @@ RETURNS TABLE (ItemId integer, BrandId integer, ModelId integer, BrandCode varch
     WHERE k.IsDeleted = 'F' AND ii.IsDeleted = 'F'
       AND (p_Number IS NULL OR EXISTS (SELECT 1 FROM SkuAlias a JOIN SkuSerial s ON s.SkuSerialId = a.SkuSerialId
                                        WHERE s.SkuId = k.SkuId AND a.IsDeleted = 'F' AND ArtMatch(a.SkuNumber, p_Number)))
-      AND (p_Desc IS NULL OR coalesce(k.SkuDesc, ii.ItemDesc, '') ILIKE '%' || replace(p_Desc, '*', '%') || '%')
+      AND (p_Desc IS NULL OR coalesce(k.SkuDesc, ii.ItemDesc, '') ILIKE '%' || p_Desc || '%')
     ORDER BY n.SkuNumber
     LIMIT CASE WHEN coalesce(p_Max, 0) > 0 THEN p_Max END
 $$ LANGUAGE sql STABLE;
