@@ -425,7 +425,7 @@ namespace Xceed.Grid
 		internal override object GetValueCore()
 		{
 			DataRow row = (DataRow)base.ParentRow;
-			if (grid != null && row.key is System.Data.DataRow && ParentColumn.IsBound)
+			if (grid != null && ((row.key is System.Data.DataRow && ParentColumn.IsBound) || (row.key is object[] && ParentColumn.Item >= 0)))
 				return grid.ReadBound(row, ParentColumn);
 			return base.GetValueCore();
 		}
@@ -433,7 +433,7 @@ namespace Xceed.Grid
 		internal override void SetValueCore(object v)
 		{
 			DataRow row = (DataRow)base.ParentRow;
-			if (grid != null && row.key is System.Data.DataRow && ParentColumn.IsBound)
+			if (grid != null && ((row.key is System.Data.DataRow && ParentColumn.IsBound) || (row.key is object[] && ParentColumn.Item >= 0)))
 			{
 				grid.WriteBound(row, ParentColumn, v);
 				Changed();
@@ -481,6 +481,8 @@ namespace Xceed.Grid
 		public string FieldName { get; private set; }
 		public Type DataType { get; private set; }
 		internal bool IsBound { get; set; }
+		/// <summary>The index this column reads in each inner array of a jagged-array source, else -1.</summary>
+		internal int Item { get; set; } = -1;
 
 		public int Index { get { return grid == null ? -1 : grid.Columns.items.IndexOf(this); } }
 

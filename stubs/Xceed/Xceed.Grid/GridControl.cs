@@ -1,6 +1,6 @@
 /*
  * Stand-in for Xceed Grid for .NET: GridControl, a Control hosting a DataGridView for the data
- * rows (bound to a DataTable, DataView or DataSet + DataMember, or unbound) and a second one
+ * rows (bound to a DataTable, DataView or DataSet + DataMember, a jagged object[][], or unbound) and a second one
  * docked below it for the footer rows (value, text and insertion rows).
  * Mono notes: the inner grid gets its own BindingContext (rows appear as soon as DataSource is
  * set); column order is applied by re-inserting columns, not through DisplayIndex.
@@ -289,14 +289,20 @@ namespace Xceed.Grid
 			try
 			{
 				DataTable table = ResolveTable();
-				if (table != null)
-				{
+				object[][] array = dataSource as object[][];
+				int items = 0;
+				if (array != null)
+					foreach (object[] item in array)
+						items = Math.Max(items, item == null ? 0 : item.Length);
+				if (table != null || array != null)
 					foreach (Column c in columns.items.ToArray())
-						if (c.IsBound && !table.Columns.Contains(c.FieldName))
+						if ((c.IsBound && (table == null || !table.Columns.Contains(c.FieldName))) || (c.Item >= 0 && c.Item >= items))
 						{
 							columns.items.Remove(c);
 							displayOrder.Remove(c);
 						}
+				if (table != null)
+				{
 					foreach (DataColumn dc in table.Columns)
 					{
 						Column c = columns[dc.ColumnName];
@@ -310,6 +316,20 @@ namespace Xceed.Grid
 						c.IsBound = true;
 					}
 				}
+				// A jagged array: one row per inner array, one column per index; cells read and write the array.
+				for (int i = 0; i < items; i++)
+				{
+					Column c = columns[i.ToString()];
+					if (c == null)
+					{
+						object first = array[0] != null && i < array[0].Length ? array[0][i] : null;
+						c = new Column(i.ToString(), first == null ? typeof(object) : first.GetType());
+						c.grid = this;
+						columns.items.Add(c);
+						displayOrder.Add(c);
+					}
+					c.Item = i;
+				}
 				rowMap.Clear();
 				pendingNew.Clear();
 				rowCache = null;
@@ -319,15 +339,18 @@ namespace Xceed.Grid
 				dgv.DataSource = null;
 				dgv.Rows.Clear();
 				BuildColumns();
-				if (dataSource != null)
+				if (array != null)
+					foreach (object[] item in array)
+						dgv.Rows[dgv.Rows.Add()].Tag = item;
+				else if (dataSource is DataSet)
 				{
-					object source = dataSource;
-					string member = "";
-					if (dataSource is DataSet && table != null)
-						member = table.TableName;
-					dgv.DataMember = member;
-					dgv.DataSource = source;
+					// A view of the member table: Mono's DataGridView, once shown, binds a DataSet + DataMember
+					// to the DataSet's own one-item list (one empty row).
+					if (table != null)
+						dgv.DataSource = ((DataSet)dataSource).DefaultViewManager.CreateDataView(table);
 				}
+				else if (dataSource != null)
+					dgv.DataSource = dataSource;
 				if (boundList != null)
 					boundList.ListChanged -= BoundList_ListChanged;
 				CurrencyManager cm = Manager();
@@ -483,13 +506,9 @@ namespace Xceed.Grid
 			RebuildFooter();
 		}
 
+		/// <summary>Measured here: Mono's GetPreferredWidth gives next to nothing for bound columns.</summary>
 		internal int GetFittedWidth(Column c)
 		{
-			if (c.dgvColumn != null && c.dgvColumn.DataGridView != null)
-			{
-				try { return c.dgvColumn.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true); }
-				catch (Exception) { }
-			}
 			int w = TextRenderer.MeasureText(c.Title, Font).Width;
 			foreach (DataRow r in DataRowsInternal())
 				w = Math.Max(w, TextRenderer.MeasureText(Convert.ToString(r.GetCell(c).Value), Font).Width);
@@ -501,7 +520,7 @@ namespace Xceed.Grid
 		private static object KeyOf(DataGridViewRow r)
 		{
 			DataRowView drv = r.DataBoundItem as DataRowView;
-			return drv != null ? (object)drv.Row : r;
+			return drv != null ? (object)drv.Row : r.Tag as object[] ?? (object)r;
 		}
 
 		internal DataRow WrapperOf(DataGridViewRow r)
@@ -573,6 +592,9 @@ namespace Xceed.Grid
 
 		internal object ReadBound(DataRow w, Column c)
 		{
+			object[] item = w.key as object[];
+			if (item != null)
+				return c.Item < item.Length ? item[c.Item] ?? DBNull.Value : DBNull.Value;
 			System.Data.DataRow dr = (System.Data.DataRow)w.key;
 			if (dr.RowState == DataRowState.Deleted || !dr.Table.Columns.Contains(c.FieldName))
 				return DBNull.Value;
@@ -581,9 +603,9 @@ namespace Xceed.Grid
 
 		internal void WriteBound(DataRow w, Column c, object v)
 		{
-			System.Data.DataRow dr = (System.Data.DataRow)w.key;
+			System.Data.DataRow dr = w.key as System.Data.DataRow;
 			suppress++;
-			try { dr[c.FieldName] = v; }
+			try { if (dr != null) dr[c.FieldName] = v; else ((object[])w.key)[c.Item] = v; }
 			finally { suppress--; }
 			DataGridViewRow r = RowOf(w);
 			if (r != null)
@@ -1077,16 +1099,13 @@ namespace Xceed.Grid
 			Column c = dgv.Columns[e.ColumnIndex].Tag as Column;
 			if (c == null) return;
 			DataRow row = WrapperOf(dgv.Rows[e.RowIndex]);
-			Cell cell = row.FindCell(c);
+			Cell cell = c.Item >= 0 ? row.GetCell(c) : row.FindCell(c);
 			if (!c.IsBound)
-			{
-				object v = cell == null || cell.Value is DBNull ? null : cell.Value;
-				if (dgv.Columns[e.ColumnIndex] is DataGridViewImageColumn && !(v is Image))
-					v = Blank;
-				e.Value = v;
-			}
+				e.Value = cell == null || cell.Value is DBNull ? null : cell.Value;
 			if ((e.Value == null || e.Value is DBNull) && cell != null && cell.NullValue != null)
 				e.Value = cell.NullValue;
+			if (dgv.Columns[e.ColumnIndex] is DataGridViewImageColumn && !(e.Value is Image))
+				e.Value = Blank;
 			object viewer = (cell == null ? null : cell.CellViewerManager) ?? c.CellViewer;
 			ListControl list = viewer as ListControl;
 			if (list != null && e.Value != null && !(e.Value is DBNull))
@@ -1182,7 +1201,8 @@ namespace Xceed.Grid
 			if (!c.IsBound)
 			{
 				suppress++;
-				try { ((DataCell)cell).StoreValue(dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value ?? DBNull.Value); }
+				object v = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value ?? DBNull.Value;
+				try { if (c.Item >= 0) ((DataCell)cell).SetValueCore(v); else ((DataCell)cell).StoreValue(v); }
 				finally { suppress--; }
 			}
 			cell.OnValueChanged();

@@ -1,6 +1,9 @@
 using System.Collections;
 using System.Reflection;
+using System.Windows.Forms;
 using LORROLIO.Support.Tools;
+using StoreManApp.BusinessLayer;
+using StoreManApp.PresentationLayer;
 using StoreManApp.PresentationLayer.Forms;
 using Xunit;
 
@@ -37,6 +40,55 @@ namespace StoreMan.Tests.Presentation
 				Assert.Equal("Details inventarisatie 12, status Nieuw",
 					string.Format(form.GetString("DETAILSINVENTARISATIE{0}STATUS{1}"), 12, "Nieuw"));
 			}
+		}
+
+		// Leaving a cell of the receipt matrix checks the amounts before anything is saved: with 5
+		// ordered and 3 received, correcting 3 is refused, 2 is let through.
+		[Fact]
+		public void EnterByMatrix_RefusesCorrectingMoreThanIsLeft()
+		{
+			using (Form host = new Form())
+			{
+				EnterByMatrix matrix = new EnterByMatrix();
+				matrix.StateSVC = new LORROLIOWinStateSVC();
+				host.Controls.Add(matrix);
+				object[][] cells = { new object[] { 5 }, new object[] { 3 }, new object[] { 0 } };
+				MatrixCellTag[,] tags = new MatrixCellTag[3, 1];
+				MatrixCellTag.AmountTypes[] types = { MatrixCellTag.AmountTypes.AmtOrdered, MatrixCellTag.AmountTypes.AmtReceived, MatrixCellTag.AmountTypes.AmtCorrected };
+				for (int i = 0; i < 3; i++)
+					tags[i, 0] = new MatrixCellTag { AmountType = types[i], Amount = (int)cells[i][0] };
+				Set(matrix, "celMatrix", cells);
+				Set(matrix, "celTag", tags);
+				Set(matrix, "receiptId", 1);
+				Xceed.Grid.GridControl grid = matrix.InnerGrid;
+				grid.DataSource = cells;
+				Invoke(matrix, "GridApplyFormating", true);
+
+				Xceed.Grid.Cell corrected = grid.DataRows[2].Cells[0];
+				Assert.True(LeaveEdit(corrected, 2));
+				// The refusal shows a message box: close it when it comes up.
+				Timer closer = new Timer { Interval = 100 };
+				closer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f != host && f.Modal) f.Close(); };
+				closer.Start();
+				Assert.False(LeaveEdit(corrected, 3));
+				closer.Stop();
+			}
+		}
+
+		private static bool LeaveEdit(Xceed.Grid.Cell cell, int value)
+		{
+			object[] args = { value, false };
+			return (bool)typeof(Xceed.Grid.Cell).GetMethod("OnLeavingEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, args);
+		}
+
+		private static void Set(object o, string field, object value)
+		{
+			o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+		}
+
+		private static void Invoke(object o, string method, params object[] args)
+		{
+			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 		}
 	}
 }
