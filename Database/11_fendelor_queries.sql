@@ -89,13 +89,14 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
     LEFT JOIN BoRoleDesc d ON d.RoleId = r.RoleId AND d.LanguageId = @LanguageId
   WHERE r.IsDeleted = ''F'' ORDER BY r.RoleId', 0, 1),
 (1031, 'Role_GetDescTalen',
- 'SELECT @RoleId::integer AS "RoleId", l.LanguageId, l.Description AS "LanguageDesc", d.StrValue FROM Language l
+ 'SELECT @RoleId::integer AS "RoleId", l.LanguageId, @LanguageId::integer AS "TranslationLanguageId", l.Description AS "LanguageDesc",
+    d.StrValue FROM Language l
     LEFT JOIN BoRoleDesc d ON d.LanguageId = l.LanguageId AND d.RoleId = @RoleId
   WHERE l.IsUILanguage = ''T'' OR d.RoleId IS NOT NULL
   ORDER BY l.LanguageId <> @LanguageId, l.LanguageId', 0, 2),
 (1032, 'Role_GetDescs',
  'SELECT RoleId, LanguageId, StrValue FROM BoRoleDesc WHERE RoleId = @RoleId', 0, 1),
-(1033, 'Role_GetIds', 'SELECT RoleId FROM BoRole ORDER BY RoleId', 0, 0),
+(1033, 'Role_GetIds', 'SELECT RoleId FROM BoRole ORDER BY RoleId;', 0, 0), -- ';': Mono appends " SET FMTONLY OFF" to a schema query
 (1034, 'RoleFunc_GetRoleFunctions',
  'SELECT FunctionId, RoleId, IsDeleted FROM BoRoleFunction WHERE RoleId = @RoleId ORDER BY FunctionId', 0, 1),
 (1035, 'Languages_GetList',

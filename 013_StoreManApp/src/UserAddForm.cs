@@ -239,7 +239,7 @@ namespace StoreManApp
 					// 
 					this.cbTaal.AllowDrop = true;
 					this.cbTaal.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-					this.cbTaal.ItemHeight = 13;
+					// cbTaal.ItemHeight = 13 left out: Mono draws no items in a DropDownList whose ItemHeight is set
 					this.cbTaal.Location = new System.Drawing.Point(96, 191);
 					this.cbTaal.Name = "cbTaal";
 					this.cbTaal.Size = new System.Drawing.Size(122, 21);
@@ -387,7 +387,7 @@ namespace StoreManApp
 					SetFormTeksten();
 					// voor veldvertaling naar wachtwoord
 					PWScreen scw = new PWScreen();
-					foreach(Control ctl in Controls)
+					foreach(Control ctl in new System.Collections.ArrayList(Controls)) // Mono's ErrorProvider adds its icons to Controls
 					{
 						errorProvider1. SetIconAlignment(ctl, ErrorIconAlignment.MiddleLeft);
 					}

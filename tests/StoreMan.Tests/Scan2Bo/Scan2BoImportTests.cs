@@ -11,6 +11,7 @@ using Xunit;
 
 namespace StoreMan.Tests.Scan2Bo
 {
+	[Collection("Scan2Bo rows")] // ScreenQueryTests adds a Scan2Bo row of its own
 	public class Scan2BoImportTests
 	{
 		/// <summary>Fields at fixed places, MobileX style: "yyyyMMddHHmmss" + 8-digit sequence + code + rest.</summary>

@@ -14,6 +14,7 @@ using Xunit;
 
 namespace StoreMan.Tests.Screens
 {
+    [Collection("Scan2Bo rows")] // not while Scan2BoImportTests reads back the rows its import adds
     public class ScreenQueryTests
     {
         [Fact]

@@ -77,7 +77,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.cbRoleIds.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.cbRoleIds.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cbRoleIds.ItemHeight = 13;
+			// cbRoleIds.ItemHeight = 13 left out: Mono draws no items in a DropDownList whose ItemHeight is set
 			this.cbRoleIds.Location = new System.Drawing.Point(80, 16);
 			this.cbRoleIds.Name = "cbRoleIds";
 			this.cbRoleIds.Size = new System.Drawing.Size(152, 21);
