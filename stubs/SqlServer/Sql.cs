@@ -25,11 +25,18 @@ static class Sql
         return list;
     }
 
+    // Mono's client appends " SET FMTONLY OFF" to a schema query without a ';'.
+    static readonly Regex TrailingSet = new(@"^(?<stmt>.*\S)\s+(?<set>SET\s+(FMTONLY|NO_BROWSETABLE)\s+(ON|OFF))$",
+        RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
     static void Add(List<string> list, StringBuilder sb)
     {
         var s = sb.ToString().Trim();
-        if (s.Length > 0) list.Add(s);
         sb.Clear();
+        if (s.Length == 0) return;
+        var m = TrailingSet.Match(s);
+        if (m.Success) { list.Add(m.Groups["stmt"].Value); list.Add(m.Groups["set"].Value); }
+        else list.Add(s);
     }
 
     /// <summary>If a quoted string, quoted name, bracket name, comment or dollar quote starts at i, the index after it.</summary>
