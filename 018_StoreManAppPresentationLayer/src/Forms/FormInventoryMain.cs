@@ -264,6 +264,7 @@ namespace StoreManApp.PresentationLayer.Forms
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.grdInventory.Location = new System.Drawing.Point(8, 40);
 			this.grdInventory.Name = "grdInventory";
+			this.grdInventory.FixedHeaderRows.Add(new Xceed.Grid.ColumnManagerRow());
 			this.grdInventory.ReadOnly = true;
 			this.grdInventory.Size = new System.Drawing.Size(616, 300);
 			this.grdInventory.TabIndex = 3;

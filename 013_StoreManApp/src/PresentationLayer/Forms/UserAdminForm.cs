@@ -33,6 +33,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			btnSave = new Button();
 			((System.ComponentModel.ISupportInitialize)grdUsers).BeginInit();
 			grdUsers.Dock = DockStyle.Fill;
+			grdUsers.FixedHeaderRows.Add(new Xceed.Grid.ColumnManagerRow());
 			pnlButtons.Dock = DockStyle.Bottom;
 			pnlButtons.Height = 36;
 			btnAdd.SetBounds(8, 6, 100, 23);
