@@ -67,11 +67,14 @@ INSERT INTO BoRepSelCrit (ReportId, SelCritSequence, SelCritStrPart) VALUES
 -- groups Inventory and InventoryBlock (documents).
 INSERT INTO Status (StatusId, StatusSystemCode, IconCode, Sequence) VALUES
     (1, 'New', 'New', 1), (2, 'Open', 'Open', 2), (3, 'Parked', 'Parked', 3), (4, 'Completed', 'Completed', 4),
-    (5, 'Cancelled', 'Cancelled', 5);
+    (5, 'Cancelled', 'Cancelled', 5), (6, 'Changed', 'Changed', 6), (7, 'Deleted', 'Deleted', 7),
+    (8, 'Sent', 'Sent', 8), (9, 'Corrected', 'Corrected', 9);
 INSERT INTO StatusDesc (StatusId, LanguageId, StatusDesc) VALUES
     (1, 1043, 'Nieuw'), (1, 1033, 'New'), (2, 1043, 'Open'), (2, 1033, 'Open'),
     (3, 1043, 'Geparkeerd'), (3, 1033, 'Parked'), (4, 1043, 'Afgesloten'), (4, 1033, 'Completed'),
-    (5, 1043, 'Geannuleerd'), (5, 1033, 'Cancelled');
+    (5, 1043, 'Geannuleerd'), (5, 1033, 'Cancelled'), (6, 1043, 'Gewijzigd'), (6, 1033, 'Changed'),
+    (7, 1043, 'Verwijderd'), (7, 1033, 'Deleted'), (8, 1043, 'Verzonden'), (8, 1033, 'Sent'),
+    (9, 1043, 'Gecorrigeerd'), (9, 1033, 'Corrected');
 INSERT INTO StatusGroup (StatusGroupCode, StatusId) VALUES
     ('SelectInventory', 1), ('SelectInventory', 2), ('SelectInventory', 3), ('SelectInventory', 4), ('SelectInventory', 5),
     ('Inventory', 1), ('Inventory', 2), ('Inventory', 4), ('Inventory', 5),

@@ -2,14 +2,14 @@
 # Starts what the StoreMan programs need of a database server on this machine: PostgreSQL, the
 # storeman database loaded from Database/*.sql (Database/load.sh), and this SQL Server stand-in in
 # the background on 127.0.0.1:$SQLSTANDIN_PORT (1433). Returns once the stand-in listens.
-# Log: $SQLSTANDIN_LOG (/tmp/storeman-sqlserver.log); pid: /tmp/storeman-sqlserver.pid.
+# Log: $SQLSTANDIN_LOG (/tmp/storeman-sqlserver.log); pid: $SQLSTANDIN_PIDFILE (/tmp/storeman-sqlserver.pid).
 # SKIP_LOAD=1 keeps the database as it is.
 set -e
 HERE=$(cd "$(dirname "$0")" && pwd)
 ROOT=$(cd "$HERE/../.." && pwd)
 PORT=${SQLSTANDIN_PORT:-1433}
 LOG=${SQLSTANDIN_LOG:-/tmp/storeman-sqlserver.log}
-PIDFILE=/tmp/storeman-sqlserver.pid
+PIDFILE=${SQLSTANDIN_PIDFILE:-/tmp/storeman-sqlserver.pid}
 
 # PostgreSQL: Debian's package and cluster (pg_ctlcluster), else the service.
 if ! command -v pg_lsclusters >/dev/null; then

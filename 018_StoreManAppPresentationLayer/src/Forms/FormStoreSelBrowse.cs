@@ -51,6 +51,7 @@ namespace StoreManApp.PresentationLayer.Forms{
 
 		public string StoreNumber{
 			get{
+				if (this.DisplayMember["StoreNumber"] != null) storeNumber = this.DisplayMember["StoreNumber"].ToString();
 				return storeNumber;
 			}
 			set{
