@@ -16,7 +16,7 @@ if ! command -v pg_lsclusters >/dev/null; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql >/dev/null
 fi
 if ! pg_isready -q -h 127.0.0.1 -p "${PGPORT:-5432}"; then
-    read -r VER NAME _ < <(pg_lsclusters -h | head -1)
+    read -r VER NAME _ < <(pg_lsclusters -h | awk -v p="${PGPORT:-5432}" '$3 == p' | head -1)
     if [ -n "$VER" ]; then pg_ctlcluster "$VER" "$NAME" start; else service postgresql start; fi
     for _ in $(seq 60); do pg_isready -q -h 127.0.0.1 -p "${PGPORT:-5432}" && break; sleep 0.5; done
 fi
