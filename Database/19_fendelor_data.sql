@@ -76,7 +76,7 @@ INSERT INTO BoEmployee (EmployeeId, LastName, FirstName, LogName, Password, MsgL
 INSERT INTO BoJob (EmployeeId, RoleId) VALUES (1, 1), (2, 2);
 
 INSERT INTO Store (StoreId, StoreNumber, StoreName, StoreEmailAddress) VALUES
-    (1, '1', 'Filiaal Centrum', 'filiaal001@storeman.invalid');
+    (1, '1', 'Filiaal Centrum', 'filiaal001@storeman.invalid'), (2, '2', 'Filiaal Noord', 'filiaal002@storeman.invalid');
 INSERT INTO OESI_Param (ParamName, DataType, IsSystem, DefaultValue, ParamValue, OesiParamDesc) VALUES
     ('StoreId', 'INT', 'T', NULL, '1', 'Current store (Store.StoreId)');
 
