@@ -43,7 +43,7 @@ namespace FendelorConfig
 		/// Holds the XML of the file read last. On save only its second table, the key/value rows,
 		/// is rebuilt, and the first row of its first table serves as the parent of those rows.
 		/// </summary>
-		DataSet dsConfig;
+		DataSet dsConfig = new DataSet();
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.Button btnSave;
@@ -2699,7 +2699,12 @@ namespace FendelorConfig
 		private void FendelorConfig_Shown(object sender, EventArgs e)
 		{
 			if (!Init())
+			{
+				// Nothing was read, so nothing is pending: Save is still enabled as the designer
+				// left it, and the Closing handler would otherwise ask to save.
+				btnSave.Enabled = false;
 				Application.Exit();
+			}
 			// Selects the first page, which is the database tab because the grid tab was removed
 			// in Load.
 			tabControl1.SelectedIndex = 0;

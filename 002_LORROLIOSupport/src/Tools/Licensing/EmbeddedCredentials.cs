@@ -4,6 +4,8 @@
  * DsnPassword. DSN is the SqlClient connection string built from them, or null when no ServerName
  * is configured. With embedded credentials FendelorConfig marks the DSN as a trusted connection,
  * so both give integrated security; otherwise DsnUserId and DsnPassword log on.
+ * UserId and Password are the report logon (FendelorConfig's report credentials, keys Userid and
+ * Password; empty means integrated logon), empty with embedded credentials.
  */
 using System.Data.SqlClient;
 
@@ -25,6 +27,11 @@ namespace LORROLIO.Support.Tools.Licensing
 			get { return GlobalSettings.GetAppSetting("Database"); }
 		}
 
+		private static bool EmbeddedUsed
+		{
+			get { return "true".Equals(GlobalSettings.GetAppSetting("UseEmbeddedCredentials")); }
+		}
+
 		private static bool TrustedConnection
 		{
 			get
@@ -36,12 +43,12 @@ namespace LORROLIO.Support.Tools.Licensing
 
 		public static string UserId
 		{
-			get { return TrustedConnection ? string.Empty : GlobalSettings.GetAppSetting("DsnUserId"); }
+			get { return EmbeddedUsed ? string.Empty : GlobalSettings.GetAppSetting("Userid"); }
 		}
 
 		public static string Password
 		{
-			get { return TrustedConnection ? string.Empty : GlobalSettings.GetAppSetting("DsnPassword"); }
+			get { return EmbeddedUsed ? string.Empty : GlobalSettings.GetAppSetting("Password"); }
 		}
 
 		public static string DSN
@@ -62,8 +69,8 @@ namespace LORROLIO.Support.Tools.Licensing
 				}
 				else
 				{
-					csb.UserID = UserId == null ? string.Empty : UserId;
-					csb.Password = Password == null ? string.Empty : Password;
+					csb.UserID = GlobalSettings.GetAppSetting("DsnUserId") ?? string.Empty;
+					csb.Password = GlobalSettings.GetAppSetting("DsnPassword") ?? string.Empty;
 				}
 				return csb.ConnectionString;
 			}
