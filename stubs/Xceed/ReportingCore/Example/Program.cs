@@ -31,6 +31,7 @@ namespace XceedReportExample
 			{
 				GridControl grid = new GridControl();
 				grid.Dock = DockStyle.Fill;
+				grid.FixedHeaderRows.Add( new ColumnManagerRow() );
 				form.Controls.Add( grid );
 				grid.DataSource = table.DefaultView;
 				form.CreateControl();

@@ -114,7 +114,8 @@ namespace Xceed.Grid.Reporting
 
 		/// <summary>
 		/// Fills a group's elements with the grid's rows: header rows, data rows and footer rows,
-		/// each list repeated row by row through an IndexForExpression and a RowCreatorExpression.
+		/// each list repeated row by row: a ReportRow whose cells a RowCreatorExpression makes for
+		/// the row an IndexForExpression points at.
 		/// </summary>
 		internal void PopulateGroup( Element containingElement, DetailGrid detailGrid, ElementCollection elements, PropertyManager properties, bool isRoot )
 		{
@@ -133,10 +134,10 @@ namespace Xceed.Grid.Reporting
 		{
 			if( rows.Count == 0 )
 				return;
-			IndexForExpression index = new IndexForExpression( rows.Count + 1 );
-			ReportVerticalGroup rowGroup = new ReportVerticalGroup();
-			rowGroup.ElementsExpression = new RowCreatorExpression( index, rows, this, location, properties );
-			elements.Add( new RepeatElement( index, rowGroup ) );
+			IndexForExpression index = new IndexForExpression( rows.Count );
+			ReportRow row = new ReportRow( this );
+			row.ElementsExpression = new RowCreatorExpression( index, rows, this, location, properties );
+			elements.Add( new RepeatElement( index, row ) );
 		}
 
 		private static IList ToList( IEnumerable rows )
@@ -208,7 +209,7 @@ namespace Xceed.Grid.Reporting
 
 		/// <summary>
 		/// Exports the report to a PDF file on letter paper with half-inch margins, at most
-		/// maxPages pages (the stand-in core does not always see the report's end).
+		/// maxPages pages (a guard: a row taller than a page would never be placed).
 		/// </summary>
 		public void ExportToPdf( string fileName, int maxPages = 10 )
 		{

@@ -18,7 +18,7 @@ namespace Xceed.Reporting.Paper
 
 		protected BorderCollection BordersInternal;
 		protected Layouter LayouterInternal;
-		protected SizeLimits SizeLimitOverridesInternal = new SizeLimits();
+		protected SizeLimits SizeLimitOverridesInternal = new SizeLimits( Limits.InvalidMinMax );
 
 		public Element() { }
 		public Element( params Border[] borders ) { if( borders != null ) foreach( Border border in borders ) this.Borders.Add( border ); }
@@ -58,7 +58,7 @@ namespace Xceed.Reporting.Paper
 		public SizeLimits SizeLimitOverrides
 		{
 			get { return this.SizeLimitOverridesInternal; }
-			set { this.SizeLimitOverridesInternal = value ?? new SizeLimits(); }
+			set { this.SizeLimitOverridesInternal = value ?? new SizeLimits( Limits.InvalidMinMax ); }
 		}
 
 		/// <summary>A fixed width, kept in the size-limit overrides.</summary>

@@ -4,7 +4,10 @@
  * and for the layered layouter and the border compilers. The base asks the group's children
  * for their size limits and lays them out through the subclass's overrides, in one plain pass:
  * it triages the children, gives each its default size along the primary axis, hands the rest
- * of the space out by weight, and lets the subclass assign bounds.
+ * of the space out by weight, and lets the subclass assign bounds. A dynamic list (a repeat
+ * element's rows) is read as the size limits are asked, so its rows are made until the page is
+ * full; the children from the cut-off one on leave the group's list before bounds are assigned
+ * and stay with their renderer set for the next page.
  */
 using System;
 using System.Collections;
@@ -60,11 +63,17 @@ namespace Xceed.Reporting.Paper
 			public LayoutableCollection LayoutablesToDistribute = new LayoutableCollection();
 		}
 
-		/// <summary>Enumerates the header, the other children, then the footer.</summary>
+		/// <summary>
+		/// Enumerates the header, the other children, then the footer; a dynamic list through its
+		/// own enumerable, which adds the next child when asked for it.
+		/// </summary>
 		public class LayoutableEnumerator : IEnumerator
 		{
 			private readonly ArrayList items = new ArrayList();
 			private int index = -1;
+			private readonly IEnumerable dynamicItems;
+			private IEnumerator dynamicEnumerator;
+			private object dynamicCurrent;
 			public ILayoutable Header;
 			public ILayoutable Footer;
 			public ILayoutable SuppliedHeader;
@@ -74,6 +83,12 @@ namespace Xceed.Reporting.Paper
 			{
 				this.SuppliedHeader = header;
 				this.SuppliedFooter = footer;
+				IDynamicList dynamicList = layoutables as IDynamicList;
+				if( dynamicList != null && header == null && footer == null )
+				{
+					this.dynamicItems = dynamicList.GetEnumerable();
+					return;
+				}
 				ArrayList body = new ArrayList();
 				if( layoutables != null )
 					foreach( object item in layoutables )
@@ -99,9 +114,27 @@ namespace Xceed.Reporting.Paper
 
 			/// <summary>Whether the current child is the header or the footer.</summary>
 			public bool HeaderFooter { get { object current = this.Current; return current != null && ( current == this.Header || current == this.Footer ); } }
-			public object Current { get { return ( this.index >= 0 && this.index < this.items.Count ) ? this.items[ this.index ] : null; } }
-			public bool MoveNext() { return ++this.index < this.items.Count; }
-			public void Reset() { this.index = -1; }
+			public object Current
+			{
+				get
+				{
+					if( this.dynamicItems != null ) return this.dynamicCurrent;
+					return ( this.index >= 0 && this.index < this.items.Count ) ? this.items[ this.index ] : null;
+				}
+			}
+
+			public bool MoveNext()
+			{
+				if( this.dynamicItems == null )
+					return ++this.index < this.items.Count;
+				if( this.dynamicEnumerator == null )
+					this.dynamicEnumerator = this.dynamicItems.GetEnumerator();
+				bool moved = this.dynamicEnumerator.MoveNext();
+				this.dynamicCurrent = moved ? this.dynamicEnumerator.Current : null;
+				return moved;
+			}
+
+			public void Reset() { this.index = -1; this.dynamicEnumerator = null; this.dynamicCurrent = null; }
 		}
 
 		#region Steps the layouters supply
@@ -137,13 +170,16 @@ namespace Xceed.Reporting.Paper
 			if( Limits.IsSizeInvalid( innerConstraints.MinSize.Width ) ) innerConstraints.MinSize.Width = 0d;
 			if( Limits.IsSizeInvalid( innerConstraints.MinSize.Height ) ) innerConstraints.MinSize.Height = 0d;
 			results.Constraints.CopyFrom( innerConstraints );
+			SizeLimits groupConstraints = new SizeLimits( innerConstraints );
 
 			Axis aspectAxis = groupArea.AspectAxis;
 			int count;
-			parentList.Add( layoutable );
+			// The nearest parent first, as the engine reads the list.
+			results.Layoutables = groupArea.Layoutables;
+			parentList.Insert( 0, layoutable );
 			ILayoutable cutoff = this.AskChildrenSizeLimits( context, layoutable, groupArea, groupArea.Layoutables, results, childrenSizeLimits,
 				innerConstraints, null, parentList, ref aspectAxis, out count, out neededSpace );
-			parentList.Remove( layoutable );
+			parentList.RemoveAt( 0 );
 
 			childrenSizeLimits.ValidateIntegrity();
 			if( areaSizeLimits != null && !object.ReferenceEquals( areaSizeLimits, results.SizeLimits ) )
@@ -153,6 +189,22 @@ namespace Xceed.Reporting.Paper
 			results.AspectAxis = aspectAxis;
 			results.NeededSpace = neededSpace;
 			results.CutoffLayoutable = cutoff;
+			// A group cut off after its first child fits with the children before the cut; the rest
+			// goes on a further page (unless the group is to be kept together).
+			if( cutoff != null && !groupArea.KeepTogether && groupArea.Layoutables.IndexOf( cutoff ) > 0 )
+			{
+				neededSpace = Limits.EmptySize;
+				results.NeededSpace = neededSpace;
+				return true;
+			}
+			// The children's sizes must also fit the group's constraints (a row of cells that each
+			// asked for more height than is left does not fit, though none of them was cut off).
+			SizeD ownNeed;
+			if( !childrenSizeLimits.DoesFit( groupConstraints, out ownNeed ) )
+			{
+				neededSpace = new SizeD( Math.Max( neededSpace.Width, ownNeed.Width ), Math.Max( neededSpace.Height, ownNeed.Height ) );
+				results.NeededSpace = neededSpace;
+			}
 			return cutoff == null && !( neededSpace.Width > 0d ) && !( neededSpace.Height > 0d );
 		}
 
@@ -168,10 +220,27 @@ namespace Xceed.Reporting.Paper
 			bounds.Size = size;
 			results.Bounds = bounds;
 
+			// The children from the cut-off one on leave this page's list; their renderer set keeps
+			// them active, so they come first on the next page.
+			int cut = results.CutoffLayoutable == null ? -1 : groupArea.Layoutables.IndexOf( results.CutoffLayoutable );
+			if( cut >= 0 )
+			{
+				ArrayList removed = new ArrayList();
+				while( groupArea.Layoutables.Count > cut )
+				{
+					removed.Add( groupArea.Layoutables[ cut ] );
+					groupArea.Layoutables.RemoveAt( cut );
+				}
+				foreach( ILayoutable child in removed )
+					child.Results.TriggerCutOff( child, LayoutPhase.Layout, parentList, context );
+			}
+			results.CutoffLayoutable = null;
+
 			SizeD neededSpace;
-			parentList.Add( layoutable );
+			results.Layoutables = groupArea.Layoutables;
+			parentList.Insert( 0, layoutable );
 			bool layedOut = this.LayoutAreas( context, layoutable, groupArea, results, parentList, physicalBounds, bounds, out neededSpace );
-			parentList.Remove( layoutable );
+			parentList.RemoveAt( 0 );
 			results.NeededSpace = neededSpace;
 			return layedOut;
 		}
@@ -190,7 +259,8 @@ namespace Xceed.Reporting.Paper
 			control.GroupArea = groupArea;
 			control.GroupResults = ( GroupAreaResults )groupLayoutable.Results;
 			control.Rectangle = bounds;
-			control.Layoutables = groupArea.Layoutables;
+			// A copy: laying out reads the children made while the size limits were asked, no new ones.
+			control.Layoutables = new ArrayList( groupArea.Layoutables );
 			control.Header = groupArea.Header;
 			control.Footer = groupArea.Footer;
 			control.HorizontalDistributableSpace = bounds.Width - ( control.Margins.Left + control.Margins.Right );

@@ -41,7 +41,7 @@ namespace Xceed.Reporting.Paper
 			public Struct( SizeD minSize, SizeD maxSize, SizeD defaultSize ) { this.MinSize = minSize; this.MaxSize = maxSize; this.DefaultSize = defaultSize; }
 		}
 
-		public MinMax() { this.Clear(); }
+		public MinMax() { this.CopyFrom( Limits.InvalidMinMax ); }
 
 		public static implicit operator MinMax( Struct minmax ) { MinMax m = new MinMax(); m.CopyFrom( minmax ); return m; }
 
@@ -67,11 +67,12 @@ namespace Xceed.Reporting.Paper
 			set { this.FixedWidth = value.Width; this.FixedHeight = value.Height; }
 		}
 
+		/// <summary>Zero sizes, which a layoutable's GetMinMax adds its own to (no limits: Limits.InvalidMinMax).</summary>
 		public void Clear()
 		{
-			this.MinSize = Limits.InvalidSize;
-			this.MaxSize = Limits.InvalidSize;
-			this.DefaultSize = Limits.InvalidSize;
+			this.MinSize = Limits.EmptySize;
+			this.MaxSize = Limits.EmptySize;
+			this.DefaultSize = Limits.EmptySize;
 		}
 
 		public void CopyFrom( MinMax source ) { this.CopyFrom( source.MinSize, source.MaxSize, source.DefaultSize ); }
