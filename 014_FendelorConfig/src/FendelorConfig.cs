@@ -2699,12 +2699,7 @@ namespace FendelorConfig
 		private void FendelorConfig_Shown(object sender, EventArgs e)
 		{
 			if (!Init())
-			{
-				// Nothing was read, so nothing is pending: Save is still enabled as the designer
-				// left it, and the Closing handler would otherwise ask to save.
-				btnSave.Enabled = false;
 				Application.Exit();
-			}
 			// Selects the first page, which is the database tab because the grid tab was removed
 			// in Load.
 			tabControl1.SelectedIndex = 0;
@@ -2755,7 +2750,12 @@ namespace FendelorConfig
 			// An empty string means the dialog was cancelled, and the Shown handler answers that
 			// by exiting.
 			if (BoDir == "")
+			{
+				// Nothing was read, so nothing is pending: Save is still enabled as the designer
+				// left it, and the Closing handler would otherwise ask to save on the way out.
+				btnSave.Enabled = false;
 				return false;
+			}
 			
 
 			// Clears the status text that the registry lookup or a failed check left behind before

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace StoreMan.Tests.ConfigEditor
 {
+	[Collection("App Paths registry")]
 	public class ConfigEditorTests : IDisposable
 	{
 		private const string AppPathsKey = @"Software\microsoft\Windows\CurrentVersion\App paths\Fendelor.exe";
