@@ -6,7 +6,7 @@
 #  - the OC Manager feature list (iis_www, iisdbg disabled) that XP to Windows 8 list features from;
 #  - one product installed by Windows Installer and InstallShield, the one setup.ini names:
 #    {6F9E5B2A-1C3D-4E5F-8A9B-0C1D2E3F4A5B} (packed A2B5E9F6D3C1F5E4A8B9C0D1E2F3A4B5),
-#    and a second one, {0A1B2C3D-4E5F-6071-8293-A4B5C6D7E8F9}, that stays.
+#    and a second one, {0A1B2C3D-4E5F-6071-8293-A4B5C6D7E8F9} (packed D3C2B1A0F5E4170628394A5B6C7D8E9F), that stays.
 # Usage: registry.sh <folder> [version]
 set -e
 dir=${1:?usage: registry.sh folder [version]}; ver=${2:-10}
