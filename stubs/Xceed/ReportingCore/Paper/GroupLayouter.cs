@@ -101,8 +101,9 @@ namespace Xceed.Reporting.Paper
 				if( this.Footer != null ) this.items.Add( this.Footer );
 			}
 
+			/// <summary>The group's children as they are now (an inspection makes no new ones).</summary>
 			public LayoutableEnumerator( GroupArea groupArea, GroupAreaResults groupAreaResults )
-				: this( groupArea.Layoutables, groupArea.Header, groupArea.Footer ) { }
+				: this( new ArrayList( groupArea.Layoutables ), groupArea.Header, groupArea.Footer ) { }
 
 			private static bool IsListed( IEnumerable layoutables, object item )
 			{
