@@ -22,6 +22,7 @@ namespace StoreManApp
 	using LORROLIO.Support.PresentationLayer;
 	using LORROLIO.Support.PresentationLayer.PI;
 	using LORROLIO.Support.Tools;
+	using StoreManApp.BusinessLayer;
 	using StoreManApp.PresentationLayer.Forms;
 	using SF = LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions;
 
@@ -37,6 +38,8 @@ namespace StoreManApp
 		private UdpClient listener;
 		private int logoffSecondsLeft;
 		private string logoffText;
+		private ToolStripMenuItem screenNames;
+		private ToolStripMenuItem termCommunicate;
 
 		public fendelor()
 		{
@@ -73,11 +76,11 @@ namespace StoreManApp
 				Item("&Aanvuloverzicht verkopen", SF.INFO_STOCKREFILL, delegate { ShowChild(typeof(FormSalesReplenishment)); }));
 			ToolStripMenuItem stock = Menu("&Voorraad", SF.STOCKINFO,
 				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
-				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
-				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }));
+				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }),
+				termCommunicate = Item("Terminals &uitlezen", SF.TERM_COMMUNICATE, delegate { ReadOutTerminals(); }));
 			ToolStripMenuItem settings = Menu("I&nstellingen", SF.SETTING,
 				Item("&Bedrijfsopties", SF.SETTING_ALL, delegate { new StoreManInst().ShowDialog(this); }),
 				Item("&Gebruikers", SF.SETTING_USERS, delegate { ShowChild(typeof(UserAdminForm)); }),
@@ -88,7 +91,7 @@ namespace StoreManApp
 				Item("&Naast elkaar", SF.WINDOW_TILE, delegate { LayoutMdi(MdiLayout.TileVertical); }),
 				Item("&Pictogrammen schikken", SF.WINDOW_SMALL, delegate { LayoutMdi(MdiLayout.ArrangeIcons); }));
 			ToolStripMenuItem help = Menu("&Help", SF.HELP,
-				Item("&Schermnamen", SF.HELP_SCREENNAMES, delegate(object s, EventArgs e) {
+				screenNames = Item("&Schermnamen", SF.HELP_SCREENNAMES, delegate(object s, EventArgs e) {
 					ToolStripMenuItem mi = (ToolStripMenuItem)s;
 					mi.Checked = !mi.Checked;
 					GlobalSettings.GetInstance().UpdateShowFormNames(mi.Checked);
@@ -120,18 +123,20 @@ namespace StoreManApp
 			settings.MdiMainWindow = this;
 			settings.StatusBar = statusStrip;
 			settings.UpdateShowFormNames(IsTrue(GlobalSettings.GetAppSetting("FormNames"), false));
+			screenNames.Checked = settings.ShowFormNames == 1;
+			ShowBackground();
 
 			using (FrmSplash splash = new FrmSplash())
 			{
 				if (splash.ShowDialog(this) == DialogResult.Abort)
 				{
-					Close();
+					BeginInvoke(new MethodInvoker(Close));
 					return;
 				}
 			}
 			if (!Logon())
 			{
-				Close();
+				BeginInvoke(new MethodInvoker(Close));
 				return;
 			}
 			LoadPlugIns();
@@ -142,18 +147,19 @@ namespace StoreManApp
 		}
 
 		/// <summary>
-		/// FormLogon closes with Retry after a wrong logon, so it is shown again until OK or Cancel.
+		/// FormLogon closes with Retry after a wrong logon, so the same dialog, with its message,
+		/// is shown again until OK or Cancel.
 		/// </summary>
 		private bool Logon()
 		{
 			DialogResult result;
-			do
+			using (FormLogon logon = new FormLogon())
 			{
-				using (FormLogon logon = new FormLogon())
+				do
 				{
 					result = logon.ShowDialog(this);
-				}
-			} while (result == DialogResult.Retry);
+				} while (result == DialogResult.Retry);
+			}
 
 			if (result != DialogResult.OK)
 			{
@@ -162,6 +168,7 @@ namespace StoreManApp
 			SecurityCache cache = SecurityCache.GetInstance();
 			GlobalSettings.GetInstance().EmployeeId = cache.EmployeeId;
 			SecureMenu(mainMenu.Items, cache);
+			termCommunicate.Enabled = termCommunicate.Enabled && AvailableTerminals().Count > 0;
 			GlobalSettings.GetInstance().StatusBarText = Text;
 			return true;
 		}
@@ -213,21 +220,22 @@ namespace StoreManApp
 			{
 				dialog.lblGebruiker.Text = user.EmployeeId + ". " + user.LastName + ". " + user.Account;
 				dialog.AskCurrentPassword = true;
-				if (dialog.ShowDialog(this) != DialogResult.OK)
+				// A refused change shows its message and the same dialog again.
+				while (dialog.ShowDialog(this) == DialogResult.OK)
 				{
-					return;
-				}
-				try
-				{
-					string password = new Security().GetNewPassword(user.Account, user.Account,
-						dialog.txtPasswordOld.Text, dialog.txtPasswordNew.Text, dialog.txtPasswordNew2.Text);
-					new LORROLIO.Support.DataLayer.Security().UpdateUser(user.EmployeeId, user.LanguageId,
-						user.LastName, user.FirstName, user.Account, password, user.EmployeeId.ToString());
-					cache.Password = dialog.txtPasswordNew.Text;
-				}
-				catch (LORROLIOBusinessLogicException ex)
-				{
-					MessageBox.Show(ex.Message);
+					try
+					{
+						string password = new Security().GetNewPassword(user.Account, user.Account,
+							dialog.txtPasswordOld.Text, dialog.txtPasswordNew.Text, dialog.txtPasswordNew2.Text);
+						new LORROLIO.Support.DataLayer.Security().UpdateUser(user.EmployeeId, user.LanguageId,
+							user.LastName, user.FirstName, user.Account, password, user.EmployeeId.ToString());
+						cache.Password = dialog.txtPasswordNew.Text;
+						return;
+					}
+					catch (LORROLIOBusinessLogicException ex)
+					{
+						MessageBox.Show(ex.Message);
+					}
 				}
 			}
 		}
@@ -260,8 +268,90 @@ namespace StoreManApp
 			{
 				return defaultValue;
 			}
-			return value.ToUpper() == "TRUE";
+			// FendelorConfig writes some switches as yes/no (FormNames).
+			return value.ToUpper() == "TRUE" || value.ToUpper() == "YES";
 		}
+
+		/// <summary>
+		/// The MDI area shows BackgroundColor (a colour name or R,G,B) and BackgroundImage drawn by
+		/// BackgroundImageStyle: Standard/Scaled keep the aspect ratio, ScaledNoAspect fills the
+		/// area, Tile tiles the image sized to BackgroundImageSize, TopLeft draws it as it is.
+		/// </summary>
+		private void ShowBackground()
+		{
+			MdiClient area = null;
+			foreach (Control control in Controls)
+			{
+				if (control is MdiClient)
+				{
+					area = (MdiClient)control;
+				}
+			}
+			string color = GlobalSettings.GetAppSetting("BackgroundColor");
+			string file = GlobalSettings.GetAppSetting("BackgroundImage");
+			try
+			{
+				if (!string.IsNullOrEmpty(color))
+				{
+					area.BackColor = (System.Drawing.Color)new System.Drawing.ColorConverter().ConvertFromInvariantString(color);
+				}
+				if (string.IsNullOrEmpty(file))
+				{
+					return;
+				}
+				System.Drawing.Image image = System.Drawing.Image.FromFile(file);
+				switch ((GlobalSettings.GetAppSetting("BackgroundImageStyle") + string.Empty).ToUpper())
+				{
+					case "STANDARD":
+					case "SCALED":
+						area.BackgroundImageLayout = ImageLayout.Zoom;
+						break;
+					case "SCALEDNOASPECT":
+						area.BackgroundImageLayout = ImageLayout.Stretch;
+						break;
+					case "TILE":
+						string[] size = GlobalSettings.GetAppSetting("BackgroundImageSize").Split(',');
+						image = new System.Drawing.Bitmap(image, int.Parse(size[0]), int.Parse(size[1]));
+						area.BackgroundImageLayout = ImageLayout.Tile;
+						break;
+					default:
+						area.BackgroundImageLayout = ImageLayout.None;
+						break;
+				}
+				area.BackgroundImage = image;
+			}
+			catch (Exception ex)
+			{
+				GlobalSettings.GetInstance().StatusBarText = ex.Message;
+			}
+		}
+
+		#region Handheld terminals
+		/// <summary>
+		/// The terminals that BlHandheldTerminal.IsAvailable finds (settings and registry).
+		/// </summary>
+		private ArrayList AvailableTerminals()
+		{
+			ArrayList available = new ArrayList();
+			foreach (BlHandheldTerminal terminal in new BlHandheldTerminal[] {
+				new BlTelxon(), new BlMobileScan(), new BlMobileStore(), new BlNavScan() })
+			{
+				if (terminal.IsAvailable())
+				{
+					available.Add(terminal);
+				}
+			}
+			return available;
+		}
+
+		private void ReadOutTerminals()
+		{
+			foreach (BlHandheldTerminal terminal in AvailableTerminals())
+			{
+				terminal.LeegLezen();
+			}
+		}
+		#endregion
 
 		#region Plug-ins
 		public string Version
@@ -296,6 +386,10 @@ namespace StoreManApp
 				}
 			}
 			plugInHelper.MenuReMerge();
+			foreach (IPlugIn plugIn in plugIns)
+			{
+				plugIn.Init();
+			}
 		}
 		#endregion
 
@@ -396,6 +490,10 @@ namespace StoreManApp
 				listener.Close();
 			}
 			logoffTimer.Stop();
+			foreach (IPlugIn plugIn in plugIns)
+			{
+				plugIn.ShutDown();
+			}
 			base.OnFormClosed(e);
 		}
 	}

@@ -84,7 +84,7 @@ namespace LORROLIO.Support.BusinessLayer
 		/// <summary>
 		/// Checks a password change of sAccount and returns the new password as stored, encoded
 		/// with sKey. The current password must be given unless the logged-on user holds the right
-		/// to change other users' passwords and leaves it empty.
+		/// to change other users' passwords, changes another user's and leaves it empty.
 		/// </summary>
 		public string GetNewPassword(string sAccount, string sKey, string sOld, string sNew, string sNew2)
 		{
@@ -96,7 +96,7 @@ namespace LORROLIO.Support.BusinessLayer
 			dl.LoadByAccount();
 			dl.Dispose();
 			if (dl.PasswordEncrypted != null && dl.PasswordEncrypted != string.Empty
-				&& (sOld != string.Empty
+				&& (sOld != string.Empty || dl.EmployeeId == SecurityCache.GetInstance().EmployeeId
 					|| !SecurityCache.GetInstance().HasAccess2((int)SecurityCache.SecurityFunctions.ADMIN_CHANGE_PASSWORD))
 				&& !new UserEncryption().WWWDecrypt(sAccount, dl.PasswordEncrypted).Equals(sOld))
 			{
