@@ -343,7 +343,7 @@ namespace StoreManApp
 					if(IsNum(tbEmployeeId.Text))
 					{
 						empId = int.Parse(tbEmployeeId.Text.ToString());
-						if(IsNieuw(empId, dsGebrIds))
+						if((nEmpId > 0 && empId == nEmpId) || IsNieuw(empId, dsGebrIds))
 						{
 							isTestOk = true;
 						}
@@ -401,6 +401,20 @@ namespace StoreManApp
 					cbTaal.DisplayMember = NC("LanguageDesc");
 					cbTaal.SelectedIndex = -1;
 					btnEerstVrije.Focus();
+					// wijzigen van een bestaande gebruiker uit het data grid
+					if(nEmpId > 0)
+					{
+						tbEmployeeId.Text = nwewaarden[0].ToString();
+						tbEmployeeId.Enabled = false;
+						btnEerstVrije.Enabled = false;
+						tbAchternaam.Text = nwewaarden[1].ToString();
+						tbVoornaam.Text = nwewaarden[2].ToString();
+						tbGebrCode.Text = nwewaarden[3].ToString();
+						// de gebruikerscode is de sleutel van het wachtwoord: alleen via Wijzig
+						tbGebrCode.Enabled = gWachtwoord == scw.PwNietActief;
+						btWijzig.Visible = !tbGebrCode.Enabled;
+						cbTaal.SelectedValue = nwewaarden[5];
+					}
 				}
 				// toon passworddialog
 				void btnWwToekennen_Click(object sender, System.EventArgs e)	
@@ -527,7 +541,7 @@ namespace StoreManApp
 					DataView dv = dsGebrIds.Tables["BoEmployee"].DefaultView;
 					dv.Sort = NC("LogName");
 					int pos = dv.Find(gebrCode);
-					if(pos >= 0)
+					if(pos >= 0 && !(nEmpId > 0 && gebrCode == nwewaarden[3].ToString()))
 					{
 						isTestOk = false;
 						errorProvider1.SetError(tbGebrCode, GetString("GEBRUIKERSCODEBESTAATREEDS") + NC("\n (") + gebrCode + ")");
@@ -559,6 +573,7 @@ namespace StoreManApp
 					PWScreen scw = new PWScreen();
 					// voor het geval dat
 					tbWachtwoord.Text = scw.PwToScreen(scw.PwNietActief);
+					gWachtwoord = scw.PwNietActief;
 					btWijzig.Visible = false;
 					btWijzig.Update();
 					tbGebrCode.Enabled = true;

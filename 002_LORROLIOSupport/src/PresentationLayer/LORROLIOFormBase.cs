@@ -30,5 +30,11 @@ namespace LORROLIO.Support.PresentationLayer
 		{
 			return sName;
 		}
+
+		protected override void OnLoad(System.EventArgs e)
+		{
+			base.OnLoad(e);
+			GlobalSettings.GetInstance().ShowFormName(this);
+		}
 	}
 }

@@ -85,6 +85,35 @@ namespace LORROLIO.Support.Tools {
       } else {
         showFormNames = 0;
       }
+      foreach (Form form in formsWithName.ToArray()) {
+        ShowFormName(form);
+      }
+    }
+
+    private System.Collections.Generic.List<Form> formsWithName = new System.Collections.Generic.List<Form>();
+
+    /// <summary>
+    /// Called by the base forms at load: while ShowFormNames is 1 the caption ends with the form's
+    /// type name, cut at the left to FormNamesMaxLen with an ellipsis; UpdateShowFormNames adds or
+    /// removes it on the open forms.
+    /// </summary>
+    public void ShowFormName(Form form) {
+      string name = form.GetType().FullName;
+      int maxLen;
+      if (int.TryParse(GetAppSetting("FormNamesMaxLen"), out maxLen) && maxLen > 3 && name.Length > maxLen) {
+        name = "..." + name.Substring(name.Length - maxLen + 3);
+      }
+      string suffix = " [" + name + "]";
+      if (form.Text.EndsWith(suffix)) {
+        form.Text = form.Text.Substring(0, form.Text.Length - suffix.Length);
+      }
+      if (showFormNames == 1) {
+        form.Text += suffix;
+      }
+      if (!formsWithName.Contains(form)) {
+        formsWithName.Add(form);
+        form.FormClosed += delegate { formsWithName.Remove(form); };
+      }
     }
 
     public static string GetAppSetting(string sPropName) {

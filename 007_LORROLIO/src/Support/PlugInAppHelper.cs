@@ -217,7 +217,7 @@ namespace LORROLIO.Support
                 return false;
             }
 
-            string[]        Files = Directory.GetFiles(plugInPath, "*.DLL");
+            string[]        Files = Directory.GetFiles(plugInPath, "*.dll");
             
             for (int i = 0; i < Files.Length; ++i)
             {
@@ -229,7 +229,17 @@ namespace LORROLIO.Support
                 secondlength--;
                 string filename = Files[i].Substring(firstlength,secondlength);
                 string f = Files[i];
-                IPlugIn[] ipis = LoadPlugIns(f);
+                IPlugIn[] ipis;
+                try
+                {
+                    ipis = LoadPlugIns(f);
+                }
+                catch (Exception ex)
+                {
+                    // A file that is no plug-in is reported; the other files still load.
+                    MessageBox.Show(ex.Message);
+                    continue;
+                }
 
                 if (ipis != null)
                 {

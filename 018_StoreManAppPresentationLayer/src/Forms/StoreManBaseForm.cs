@@ -81,13 +81,14 @@ namespace StoreManApp.PresentationLayer.Forms
 
 		/// <summary>
 		/// Na Load (de statusservice en het scherm zelf zijn dan geladen): zonder opgeslagen
-		/// stand krijgt het scherm zijn beginstand.
+		/// stand krijgt het scherm zijn beginstand; de schermnaam komt in de titel zolang die aan staat.
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
 			if (!stateLoaded)
 				SetInitialState();
+			GlobalSettings.GetInstance().ShowFormName(this);
 		}
 
 		private void StateSVC_LoadState(object sender, bool success)

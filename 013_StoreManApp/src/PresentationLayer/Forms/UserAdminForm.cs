@@ -1,7 +1,8 @@
 /*
- * User administration: a grid of the employees (statement 1019) with buttons to add a user
- * (UserAddForm), edit the roles (JobsForm) and the extra functions (ExFuncForm) of the current
- * one, and save the grid's changes through the same statement.
+ * User administration: a grid of the employees (statement 1019, the encoded password hidden) with
+ * buttons to add a user and change the current one (UserAddForm), edit the roles (JobsForm) and
+ * the extra functions (ExFuncForm) of the current one, and save the grid's changes through the
+ * same statement. A right-click on a user resets that user's screens (function 10).
  */
 namespace StoreManApp.PresentationLayer.Forms
 {
@@ -18,6 +19,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		private GridControl grdUsers;
 		private Panel pnlButtons;
 		private Button btnAdd;
+		private Button btnChange;
 		private Button btnJobs;
 		private Button btnExFuncs;
 		private Button btnSave;
@@ -28,6 +30,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			grdUsers = new GridControl();
 			pnlButtons = new Panel();
 			btnAdd = new Button();
+			btnChange = new Button();
 			btnJobs = new Button();
 			btnExFuncs = new Button();
 			btnSave = new Button();
@@ -39,6 +42,12 @@ namespace StoreManApp.PresentationLayer.Forms
 			btnAdd.SetBounds(8, 6, 100, 23);
 			btnAdd.Text = "Toevoegen";
 			btnAdd.Click += new EventHandler(btnAdd_Click);
+			btnChange.SetBounds(440, 6, 100, 23);
+			btnChange.Text = "Wijzigen";
+			btnChange.Click += new EventHandler(btnChange_Click);
+			grdUsers.ContextMenu = new ContextMenu(new MenuItem[] {
+				new MenuItem("Scherminstellingen herstellen", new EventHandler(ResetScreens_Click)) });
+			grdUsers.MouseDown += new MouseEventHandler(grdUsers_MouseDown);
 			btnJobs.SetBounds(116, 6, 100, 23);
 			btnJobs.Text = "Rollen";
 			btnJobs.Click += new EventHandler(btnJobs_Click);
@@ -48,7 +57,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			btnSave.SetBounds(332, 6, 100, 23);
 			btnSave.Text = "Opslaan";
 			btnSave.Click += new EventHandler(btnSave_Click);
-			pnlButtons.Controls.AddRange(new Control[] { btnAdd, btnJobs, btnExFuncs, btnSave });
+			pnlButtons.Controls.AddRange(new Control[] { btnAdd, btnJobs, btnExFuncs, btnSave, btnChange });
 			Controls.Add(grdUsers);
 			Controls.Add(pnlButtons);
 			((System.ComponentModel.ISupportInitialize)grdUsers).EndInit();
@@ -73,6 +82,9 @@ namespace StoreManApp.PresentationLayer.Forms
 			dsUsers = new LORROLIO.Support.DataLayer.Security().GetUpdatableDataSet(LanguageId, false);
 			grdUsers.DataSource = dsUsers;
 			grdUsers.DataMember = "BoEmployee";
+			grdUsers.Columns["Password"].Visible = false;
+			grdUsers.ContextMenu.MenuItems[0].Enabled = SecurityCache.GetInstance().HasAccess2(
+				(int)SecurityCache.SecurityFunctions.ADMIN_RIGHT_RESET_SCREEN_FOR_OTHER);
 		}
 
 		private DataRow CurrentUser()
@@ -120,6 +132,56 @@ namespace StoreManApp.PresentationLayer.Forms
 				users.Rows.Add(row);
 			}
 			Save();
+		}
+
+		/// <summary>
+		/// UserAddForm in its change mode; its Cancel sets EmpId to 0.
+		/// </summary>
+		private void btnChange_Click(object sender, EventArgs e)
+		{
+			DataRow user = CurrentUser();
+			if (user == null)
+			{
+				return;
+			}
+			object[] values = { user["EmployeeId"], user["LastName"], user["FirstName"], user["LogName"],
+				user["Password"], user["MsgLangId"] };
+			using (UserAddForm form = new UserAddForm(values))
+			{
+				form.ShowDialog(this);
+				if (form.EmpId <= 0)
+				{
+					return;
+				}
+				object[] changed = form.NweWaarden;
+				user["LastName"] = changed[1];
+				user["FirstName"] = changed[2];
+				user["LogName"] = changed[3];
+				user["Password"] = changed[4];
+				user["MsgLangId"] = changed[5];
+			}
+			Save();
+		}
+
+		/// <summary>
+		/// A right-click makes the user under the mouse the current one, for the context menu.
+		/// </summary>
+		private void grdUsers_MouseDown(object sender, MouseEventArgs e)
+		{
+			Xceed.Grid.Cell cell = grdUsers.GetVisualGridElementAtPoint(e.Location) as Xceed.Grid.Cell;
+			if (e.Button == MouseButtons.Right && cell != null)
+			{
+				grdUsers.CurrentRow = cell.ParentRow;
+			}
+		}
+
+		private void ResetScreens_Click(object sender, EventArgs e)
+		{
+			DataRow user = CurrentUser();
+			if (user != null)
+			{
+				BlFormState.ResetAllForms((int)user["EmployeeId"]);
+			}
 		}
 
 		private void btnJobs_Click(object sender, EventArgs e)
