@@ -124,7 +124,6 @@ namespace StoreManApp
 			settings.StatusBar = statusStrip;
 			settings.UpdateShowFormNames(IsTrue(GlobalSettings.GetAppSetting("FormNames"), false));
 			screenNames.Checked = settings.ShowFormNames == 1;
-			ShowBackground();
 
 			using (FrmSplash splash = new FrmSplash())
 			{
@@ -139,6 +138,7 @@ namespace StoreManApp
 				BeginInvoke(new MethodInvoker(Close));
 				return;
 			}
+			ShowBackground();
 			LoadPlugIns();
 			if (IsTrue(GlobalSettings.GetAppSetting("NetworkCommands"), false))
 			{
@@ -295,6 +295,13 @@ namespace StoreManApp
 				{
 					area.BackColor = (System.Drawing.Color)new System.Drawing.ColorConverter().ConvertFromInvariantString(color);
 				}
+			}
+			catch (Exception ex)
+			{
+				GlobalSettings.GetInstance().StatusBarText = ex.Message;
+			}
+			try
+			{
 				if (string.IsNullOrEmpty(file))
 				{
 					return;
