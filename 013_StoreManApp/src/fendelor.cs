@@ -220,9 +220,14 @@ namespace StoreManApp
 			{
 				dialog.lblGebruiker.Text = user.EmployeeId + ". " + user.LastName + ". " + user.Account;
 				dialog.AskCurrentPassword = true;
-				// A refused change shows its message and the same dialog again.
-				while (dialog.ShowDialog(this) == DialogResult.OK)
+				// OK is checked before the dialog closes: a refused change shows its message and
+				// leaves the dialog open.
+				dialog.FormClosing += delegate(object sender, FormClosingEventArgs e)
 				{
+					if (dialog.DialogResult != DialogResult.OK)
+					{
+						return;
+					}
 					try
 					{
 						string password = new Security().GetNewPassword(user.Account, user.Account,
@@ -230,13 +235,14 @@ namespace StoreManApp
 						new LORROLIO.Support.DataLayer.Security().UpdateUser(user.EmployeeId, user.LanguageId,
 							user.LastName, user.FirstName, user.Account, password, user.EmployeeId.ToString());
 						cache.Password = dialog.txtPasswordNew.Text;
-						return;
 					}
 					catch (LORROLIOBusinessLogicException ex)
 					{
 						MessageBox.Show(ex.Message);
+						e.Cancel = true;
 					}
-				}
+				};
+				dialog.ShowDialog(this);
 			}
 		}
 
