@@ -379,6 +379,14 @@ CREATE TABLE PrintJobLine (
     IsDeleted           char(1)      NOT NULL DEFAULT 'F',
     PRIMARY KEY (PrintJobId, LineSequence)
 );
+-- The default values every label of a print job carries, per language (DlField, key in lower case).
+CREATE TABLE Field (
+    KeyStr              varchar(40)  NOT NULL,
+    LanguageId          integer      NOT NULL,
+    ValueStr            varchar(200),
+    IsDeleted           char(1)      NOT NULL DEFAULT 'F',
+    PRIMARY KEY (KeyStr, LanguageId)
+);
 -- Sort order of printed lists per entity type (sales replenishment: 'SalesRepl').
 CREATE TABLE PrintSequenceField (
     EntityType          varchar(20)  NOT NULL,

@@ -189,7 +189,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
  'SELECT s.SkuId FROM SkuAlias a JOIN SkuSerial s ON s.SkuSerialId = a.SkuSerialId
   WHERE upper(a.SkuNumber) = upper(@SkuNumber) AND a.IsDeleted = ''F'' LIMIT 1', 0, 1),
 (6405, 'Sku_GetPricesBySkuNumber',
- 'SELECT p.SellingPrice, p.DiscountPrice AS "Discountprice", s.SkuId AS "SkuSkuId", a.SkuNumber
+ 'SELECT p.SellingPrice, coalesce(p.DiscountPrice, 0) AS "Discountprice", s.SkuId AS "SkuSkuId", a.SkuNumber
   FROM SkuAlias a JOIN SkuSerial s ON s.SkuSerialId = a.SkuSerialId JOIN SkuPrice p ON p.SkuId = s.SkuId AND p.StoreId = @StoreId
   WHERE upper(a.SkuNumber) = upper(@SkuNumber)', 0, 2),
 (6406, 'Sku_AliasesOfSku',

@@ -77,3 +77,38 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
 (6730, 'ItemLabelSet_LoadById',
  'SELECT ItemId, LabelSetId, IsDefaultLabelSet, IsDeleted FROM ItemLabelSet WHERE ItemId = @ItemId AND LabelSetId = @LabelSetId', 0, 2);
+
+-- Print jobs (DlPrintJob, DlPrintJobLine, DlField): a job holds lines (SKU serial, copies); its labels are
+-- the lines times the label types of the item's default label set, one spool file per label code.
+INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+(1702, 'PrintJob_LoadById',
+ 'SELECT PrintJobId, PrintJobGuid, PrintJobEmployee, PrintJobCreateTime, PrintJobDesc, PrintJobAutorelease, PrintGroupId, IsDeleted
+  FROM PrintJob WHERE PrintJobId = @PrintJobId', 0, 1),
+(1705, 'Field_GetFields', 'SELECT KeyStr, LanguageId, ValueStr FROM Field WHERE IsDeleted = ''F'' ORDER BY KeyStr, LanguageId', 0, 0),
+(1706, 'Field_LoadById', 'SELECT KeyStr, LanguageId, ValueStr, IsDeleted FROM Field WHERE KeyStr = @KeyStr AND LanguageId = @LanguageId', 0, 2),
+(1707, 'PrintJob_GetLabelsOfJob',
+ 'SELECT lb.LabelCode, lsl.LabelTypeId, pl.PrintAmt, pl.LineSequence, s.SkuId AS "SkuSkuId", a.SkuNumber, i.ItemCode, i.ItemDesc,
+         b.BrandName, m.ModelName, LabelTypeText(lsl.LabelTypeId, @LanguageId) AS LabelTypeDesc,
+         (SELECT string_agg(r.CharValue, '' '' ORDER BY ict.Sequence) FROM SkuCharValue scv
+            JOIN CharRefValue r ON r.CharRefValueId = scv.CharRefValueId
+            JOIN ItemCharType ict ON ict.ItemId = i.ItemId AND ict.CharTypeId = r.CharTypeId
+          WHERE scv.SkuId = s.SkuId AND scv.IsDeleted = ''F'') AS CharValues
+  FROM PrintJobLine pl JOIN SkuSerial ss ON ss.SkuSerialId = pl.SkuSerialId JOIN Sku s ON s.SkuId = ss.SkuId
+  JOIN SkuAlias a ON a.SkuAliasId = ss.PreferredSkuAliasId JOIN Item i ON i.ItemId = s.ItemId
+  LEFT JOIN Model m ON m.ModelId = i.ModelId LEFT JOIN Brand b ON b.BrandId = m.BrandId
+  JOIN ItemLabelSet ils ON ils.ItemId = i.ItemId AND ils.IsDefaultLabelSet = ''T'' AND ils.IsDeleted = ''F''
+  JOIN LabelSetLabel lsl ON lsl.LabelSetId = ils.LabelSetId AND lsl.IsDeleted = ''F''
+  JOIN Label lb ON lb.LabelId = lsl.LabelId
+  WHERE pl.PrintJobId = @PrintJobId AND pl.IsDeleted = ''F''
+  ORDER BY lb.LabelCode, pl.LineSequence', 0, 2),
+(1710, 'PrintJob_Remove',
+ 'DELETE FROM PrintJobLine WHERE PrintJobId = @PrintJobId; DELETE FROM PrintJob WHERE PrintJobId = @PrintJobId', 0, 1),
+(1711, 'PrintJob_CreateNew',
+ 'INSERT INTO PrintJob (PrintJobEmployee, PrintJobDesc, PrintJobAutorelease, PrintGroupId)
+  VALUES (@EmployeeId, @Desc, @AutoRelease, @PrintGroupId) RETURNING PrintJobId', 0, 4),
+(1712, 'PrintJobLine_AddNew',
+ 'INSERT INTO PrintJobLine (PrintJobId, LineSequence, SkuSerialId, PrintAmt)
+  SELECT @PrintJobId, coalesce(max(LineSequence), 0) + 1, @SkuSerialId, @NumCopies FROM PrintJobLine WHERE PrintJobId = @PrintJobId', 0, 3),
+(6706, 'PrintJobLine_LoadById',
+ 'SELECT PrintJobId, LineSequence, SkuSerialId, IsPrinted, IsDeleted, PrintAmt FROM PrintJobLine
+  WHERE PrintJobId = @PrintJobId AND LineSequence = @LineSequence', 0, 4);

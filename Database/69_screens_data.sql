@@ -108,6 +108,9 @@ INSERT INTO LabelTypeDesc (LabelTypeId, LanguageId, LabelTypeDesc) VALUES
 INSERT INTO Label (LabelId, LabelCode, LabelDesc) VALUES (1, 'SH40x20', 'Schap 40x20'), (2, 'PT30x15', 'Prijs 30x15'), (3, 'PR50x30', 'Actie 50x30');
 INSERT INTO LabelSet (LabelSetId, LabelSetCode, LabelSetDesc) VALUES (1, 'Default', 'Standaard');
 INSERT INTO LabelSetLabel (LabelSetId, LabelTypeId, LabelId) VALUES (1, 1, 1), (1, 2, 2), (1, 3, 3);
+-- The default values on every label of a print job.
+INSERT INTO Field (KeyStr, LanguageId, ValueStr) VALUES
+    ('Currency', 1043, 'EUR'), ('Currency', 1033, 'EUR'), ('PriceText', 1043, 'Prijs'), ('PriceText', 1033, 'Price');
 
 -- Sort fields of the sales replenishment list.
 INSERT INTO PrintSequenceField (EntityType, FieldName, LanguageId, FieldDescription) VALUES

@@ -74,7 +74,7 @@ namespace StoreManApp
 			ToolStripMenuItem stock = Menu("&Voorraad", SF.STOCKINFO,
 				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
 				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
-				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
+				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { PrintLabels(); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }));
@@ -236,6 +236,47 @@ namespace StoreManApp
 		/// With SingleInstanceScreens on, a screen that is already open is brought forward instead
 		/// of being opened a second time.
 		/// </summary>
+		// A label job: article numbers one by one (until Annuleren or an empty number), the label options,
+		// then the job's labels as XML files in the print group's spool folder.
+		private void PrintLabels()
+		{
+			ArrayList serials = new ArrayList();
+			using (FormEnterSkuNumber enter = new FormEnterSkuNumber())
+			{
+				while (enter.ShowDialog(this) == DialogResult.OK && enter.SkuNumber.Length > 0)
+				{
+					BusinessLayer.BlSkuSerial serial = new BusinessLayer.BlSkuSerial();
+					serial.SkuNumber = enter.SkuNumber;
+					if (serial.LoadBySkuNumber())
+						serials.Add(serial.SkuSerialId);
+					enter.SkuNumber = string.Empty;
+				}
+			}
+			if (serials.Count == 0)
+				return;
+			using (FormLabelPrintOptions options = new FormLabelPrintOptions())
+			{
+				if (options.ShowDialog(this) != DialogResult.OK || options.PrintGroupId == -1)
+					return;
+				BusinessLayer.BlPrintJob job = new BusinessLayer.BlPrintJob();
+				job.PrintJobEmployee = SecurityCache.GetInstance().EmployeeId;
+				job.PrintJobDesc = job.Description = options.PrintDescription;
+				job.PrintJobAutorelease = options.PrintAutoRelease ? "T" : "F";
+				job.PrintGroupId = options.PrintGroupId;
+				if (!job.CreateNew())
+					return;
+				foreach (int serialId in serials)
+					job.AddSkuSerial(serialId, options.PrintsPerLabel);
+				int[] labelTypes = options.GetSelectedLabelTypeIds();
+				job.LabelTypeFilter = delegate(int labelTypeId, string labelCode) { return Array.IndexOf(labelTypes, labelTypeId) >= 0; };
+				using (FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress())
+				{
+					progress.PrintJob = job;
+					progress.ShowDialog(this);
+				}
+			}
+		}
+
 		private void ShowChild(Type formType)
 		{
 			if (IsTrue(GlobalSettings.GetAppSetting("SingleInstanceScreens"), false))

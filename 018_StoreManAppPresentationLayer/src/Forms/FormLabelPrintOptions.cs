@@ -46,6 +46,8 @@ namespace StoreManApp.PresentationLayer.Forms
                 BlPrintGroupDesc blPrGroup;
                 foreach (DataRow dr in dt.Tables[0].Rows)
                 {
+                    if (cmbPrinter.Items.Count > 0 && ((BlPrintGroupDesc)cmbPrinter.Items[cmbPrinter.Items.Count - 1]).PrintGroupId == (int)dr["PrintGroupId"])
+                        continue; // one row per label type of the group
                     blPrGroup = new BlPrintGroupDesc();
                     blPrGroup.PrintGroupDesc = dr["PrintGroupDesc"].ToString();
                     blPrGroup.PrintGroupId = (int)dr["PrintGroupId"];

@@ -301,7 +301,11 @@ namespace StoreManApp.PresentationLayer.Forms
 			{
 				BlPrintGroup bl = new BlPrintGroup();
 				bl.PrintGroupId = this.PrintGroupId;
-				bl.Delete();
+				if (bl.Delete() != 0)
+				{
+					MessageBox.Show(GetString("PRINTGROEPINGEBRUIK"), GetString("BERICHT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
 
 				this.DialogResult = DialogResult.OK;
 				this.Close();

@@ -1,0 +1,105 @@
+// Fendelor's Voorraad menu as its screens run it through the business layer against the database
+// (stubs/SqlServer/start.sh loads Database/), with the program's own build/Fendelor.exe.config:
+// a label job from print group to XML spool file, and the status change of an inventory block.
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Xml;
+using LORROLIO.Support.BusinessLayer;
+using LORROLIO.Support.Tools.Licensing;
+using StoreManApp.BusinessLayer;
+using Xunit;
+
+namespace StoreMan.Tests.Screens
+{
+    public class StockScreenTests
+    {
+        [Fact]
+        public void LabelJobWritesTheShelfLabelsOfItsArticlesIntoThePrintGroupsSpoolFolder()
+        {
+            Assert.Equal("1 SH40x20 Standard 4:8710001000411=2 8710001001433=2 sellingprice=89.95",
+                Run(p => p.LabelJob(new[] { "8710001000411", "8710001001433" }, 2, 1)));
+        }
+
+        static string Run(Func<Probe, string> test)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = FendelorConfig() };
+            AppDomain domain = AppDomain.CreateDomain("stock screens", null, setup);
+            try
+            {
+                return test((Probe)domain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static string FendelorConfig()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string config = Path.Combine(dir.FullName, "build", "Fendelor.exe.config");
+                if (File.Exists(config))
+                    return config;
+            }
+            throw new FileNotFoundException("build/Fendelor.exe.config");
+        }
+
+        public class Probe : MarshalByRefObject
+        {
+            /// <summary>
+            /// A print group of its own spool folder, a job of the given articles and copies as Etiketten
+            /// afdrukken makes it, only the given label type printed: the spool files, the label code,
+            /// print group and labels of the first file, and the first label's selling price.
+            /// </summary>
+            public string LabelJob(string[] skuNumbers, int copies, int labelType)
+            {
+                string spool = Path.Combine(Path.GetTempPath(), "StockScreenTests-" + Guid.NewGuid());
+                Directory.CreateDirectory(spool);
+                SecurityCache.GetInstance().LanguageId = 1043;
+                var group = new BlPrintGroup { SystemCode = "Standard", PrintSpoolDir = spool };
+                int groupId = group.Insert();
+                var job = new BlPrintJob { PrintJobEmployee = 1, PrintJobDesc = "StockScreenTests", PrintJobAutorelease = "T", PrintGroupId = groupId };
+                try
+                {
+                    Assert.True(job.CreateNew());
+                    foreach (string skuNumber in skuNumbers)
+                    {
+                        var serial = new BlSkuSerial { SkuNumber = skuNumber };
+                        Assert.True(serial.LoadBySkuNumber());
+                        job.AddSkuSerial(serial.SkuSerialId, copies);
+                    }
+                    job.LabelTypeFilter = (type, code) => type == labelType;
+                    Assert.True(job.GenerateXml());
+                    string[] files = Directory.GetFiles(spool, "*.xml");
+                    var xml = new XmlDocument();
+                    xml.Load(files[0]);
+                    string labels = "";
+                    foreach (XmlElement label in xml.SelectNodes("/printjob/labels/label[@type='print']"))
+                        labels += " " + label.SelectSingleNode("values/value[@key='skunumber']").InnerText + "=" + label.SelectSingleNode("options/quantity").InnerText;
+                    return files.Length + " " + xml.SelectSingleNode("/printjob/destination/labeltype").InnerText + " "
+                        + xml.SelectSingleNode("/printjob/destination/printgroup").InnerText + " "
+                        + xml.SelectSingleNode("/printjob/labels/numberoflabels").InnerText + ":" + labels.Trim()
+                        + " sellingprice=" + decimal.Parse(xml.SelectSingleNode("/printjob/labels/label[@type='print']/values/value[@key='sellingprice']").InnerText,
+                            System.Globalization.CultureInfo.InvariantCulture).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+                }
+                finally
+                {
+                    job.Remove();
+                    Sql("DELETE FROM PrintGroup WHERE PrintGroupId = " + groupId);
+                    Directory.Delete(spool, true);
+                }
+            }
+
+            static void Sql(string statement)
+            {
+                using (var connection = new SqlConnection(EmbeddedCredentials.DSN))
+                {
+                    connection.Open();
+                    new SqlCommand(statement, connection).ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
