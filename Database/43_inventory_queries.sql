@@ -213,9 +213,9 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (6018, 'Inventory_UpdateDescription', 'UPDATE Inventory SET InventoryDesc = @Description WHERE InventoryId = @InventoryId', 0, 2),
 (6019, 'Inventory_UpdateForInfoOnly', 'UPDATE Inventory SET IsForInfoOnly = @IsForInfoOnly WHERE InventoryId = @InventoryId', 0, 2),
 (6020, 'Inventory_UpdateInventoryReasonId', 'UPDATE Inventory SET InventoryReasonId = @InventoryReasonId WHERE InventoryId = @InventoryId', 0, 2),
+-- (the screen adds the status history line itself: IetsGewijzigd)
 (6021, 'Inventory_UpdateStatus',
- 'UPDATE Inventory SET StatusId = StatusIdOf(@StatusSystemCode) WHERE InventoryId = @InventoryId;
-  INSERT INTO TransactionStatus (EntityType, EntityId, StatusId) VALUES (''Inventory'', @InventoryId, StatusIdOf(@StatusSystemCode))', 0, 2),
+ 'UPDATE Inventory SET StatusId = StatusIdOf(@StatusSystemCode) WHERE InventoryId = @InventoryId', 0, 2),
 -- Inventory reasons.
 (1163, 'InventoryReason_LoadBySystemCode',
  'SELECT InventoryReasonId, InventoryReasonSystemCode, IsDeleted FROM InventoryReason WHERE InventoryReasonSystemCode = @SystemCode', 0, 1),

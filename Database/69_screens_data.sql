@@ -77,8 +77,10 @@ INSERT INTO StatusDesc (StatusId, LanguageId, StatusDesc) VALUES
     (9, 1043, 'Gecorrigeerd'), (9, 1033, 'Corrected');
 INSERT INTO StatusGroup (StatusGroupCode, StatusId) VALUES
     ('SelectInventory', 1), ('SelectInventory', 2), ('SelectInventory', 3), ('SelectInventory', 4), ('SelectInventory', 5),
-    ('Inventory', 1), ('Inventory', 2), ('Inventory', 4), ('Inventory', 5),
-    ('InventoryBlock', 1), ('InventoryBlock', 2), ('InventoryBlock', 3), ('InventoryBlock', 4), ('InventoryBlock', 5);
+    ('SelectInventory', 6), ('SelectInventory', 7),
+    ('Inventory', 1), ('Inventory', 2), ('Inventory', 4), ('Inventory', 5), ('Inventory', 6),
+    ('InventoryBlock', 1), ('InventoryBlock', 2), ('InventoryBlock', 3), ('InventoryBlock', 4), ('InventoryBlock', 5),
+    ('InventoryBlock', 6), ('InventoryBlock', 7);
 
 INSERT INTO InventoryReason (InventoryReasonId, InventoryReasonSystemCode) VALUES (1, 'Periodic'), (2, 'Spot'), (3, 'Year');
 INSERT INTO InventoryReasonDesc (InventoryReasonId, LanguageId, InventoryReasonDesc) VALUES

@@ -99,7 +99,13 @@ namespace StoreManApp.PresentationLayer.Forms
 				BlInventorySelection sel = new BlInventorySelection();
 				sel.InventoryId = inventoryId;
 				int skuCount = 0;
-				if (sel.CreateNew(itemSelector.BrandName, itemSelector.ModelName, itemSelector.MdseId,
+				// the article group chosen (ItemSelector fills MdseId only with an item)
+				int mdseId = itemSelector.MdseId;
+				if (itemSelector.MdseNumber.Length > 0)
+					foreach (System.Data.DataRow row in new BlMdseStructure().LoadByCodePart(itemSelector.MdseNumber, SecurityCache.GetInstance().LanguageId).Tables[0].Rows)
+						if (row["MdseNumber"].ToString().Trim() == itemSelector.MdseNumber)
+							mdseId = (int)row["MdseId"];
+				if (sel.CreateNew(itemSelector.BrandName, itemSelector.ModelName, mdseId,
 					itemSelector.CharTypeId, itemSelector.CharValue, -1, null, -1, null, -1, null,
 					chkOok0.Checked, ref skuCount))
 				{

@@ -320,7 +320,12 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			currentTabBlad = TabBladen.ParkedBlocks;
 			if (GetCurrentParkedBlockId() != -1)
-				ShowArtikelLijst(this.grdParkedBlocks);
+			{
+				FormInventoryBlockDetail frm = new FormInventoryBlockDetail();
+				frm.BlockId = currentBlockId;
+				frm.ShowDialog();
+				frm.Dispose();
+			}
 		}
 
 		private int GetCurrentParkedBlockId()

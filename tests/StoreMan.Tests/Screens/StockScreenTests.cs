@@ -2,12 +2,14 @@
 // (stubs/SqlServer/start.sh loads Database/), with the program's own build/Fendelor.exe.config:
 // a label job from print group to XML spool file, and the status change of an inventory block.
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Xml;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.Tools.Licensing;
 using StoreManApp.BusinessLayer;
+using StoreManApp.DataLayer;
 using Xunit;
 
 namespace StoreMan.Tests.Screens
@@ -19,6 +21,12 @@ namespace StoreMan.Tests.Screens
         {
             Assert.Equal("1 SH40x20 Standard 4:8710001000411=2 8710001001433=2 sellingprice=89.95",
                 Run(p => p.LabelJob(new[] { "8710001000411", "8710001001433" }, 2, 1)));
+        }
+
+        [Fact]
+        public void InventoryBlocksParkChangeAndDeleteWithTheirStatusHistory()
+        {
+            Assert.Equal("Changed Changed Deleted New Gewijzigd|Open Gewijzigd", Run(p => p.InventoryStatusChange()));
         }
 
         static string Run(Func<Probe, string> test)
@@ -89,6 +97,44 @@ namespace StoreMan.Tests.Screens
                     job.Remove();
                     Sql("DELETE FROM PrintGroup WHERE PrintGroupId = " + groupId);
                     Directory.Delete(spool, true);
+                }
+            }
+
+            /// <summary>
+            /// A new inventory of three blocks as the inventory screen changes it: the first block parked and then
+            /// changed, the second deleted, the inventory marked changed (IetsGewijzigd): the statuses of the
+            /// inventory and its blocks, the block tooltip text of 'Changed' and the inventory's status history.
+            /// </summary>
+            public string InventoryStatusChange()
+            {
+                var created = new DlInventory { InventoryDesc = "StockScreenTests", CreationDate = DateTime.Now, UserIdManager = 1, InventoryReasonId = 1, IsForInfoOnly = "F" };
+                int numBlocks = 3;
+                Assert.True(created.CreateInventory(ref numBlocks));
+                try
+                {
+                    var inventory = new BlInventory();
+                    Assert.True(inventory.LoadById(created.InventoryId, 1043));
+                    DataTable blocks = inventory.GetBlockCountInfo().Tables["InventoryBlocks"];
+                    var first = new BlInventoryBlock { InventoryBlockId = (int)blocks.Rows[0]["InventoryBlockId"], InventoryId = inventory.InventoryId };
+                    var second = new BlInventoryBlock { InventoryBlockId = (int)blocks.Rows[1]["InventoryBlockId"], InventoryId = inventory.InventoryId };
+                    Assert.True(first.StatusChange("Parked") && first.StatusChange("Changed") && second.StatusChange("Deleted"));
+                    Assert.True(inventory.UpdateStatus("Changed"));
+                    BlTransactionStatus.AddTransactionChangedStatus(inventory.InventoryId, 1, "Inventory", "");
+                    var status = new BlStatus();
+                    status.LoadStatusDescs(1043, "SelectInventory");
+                    string result = inventory.StatusSystemCode;
+                    foreach (DataRow row in inventory.GetBlockCountInfo().Tables["InventoryBlocks"].Rows)
+                        result += " " + row["StatusSystemCode"];
+                    result += " " + status.StatusLongText("Changed") + "|";
+                    foreach (DataRow row in inventory.GetStatusList().Tables[0].Rows)
+                        result += row["StatusDesc"] + " ";
+                    return result.Trim();
+                }
+                finally
+                {
+                    Sql("DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + created.InventoryId
+                        + "; DELETE FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
+                        + "; DELETE FROM Inventory WHERE InventoryId = " + created.InventoryId);
                 }
             }
 
