@@ -113,10 +113,9 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
   WHERE BrandId = @BrandId AND (IsDeleted = ''F'' OR @IncludeDeleteds = ''T'') ORDER BY ModelName', 0, 2),
 (1078, 'Model_LoadById', 'SELECT ModelId, BrandId, ModelName, IsDeleted FROM Model WHERE ModelId = @ModelId', 0, 1),
 (1150, 'Brand_LoadByCriteria',
- 'SELECT DISTINCT ii.BrandId, ii.BrandCode, ii.BrandName, ii.ModelName, coalesce(ii.ItemDesc, '''') AS ItemDesc,
-         coalesce(SkuCharOf((SELECT min(SkuId) FROM Sku WHERE ItemId = ii.ItemId), @chartypeid), '''') AS CharValue
+ 'SELECT DISTINCT ii.BrandId, ii.BrandCode, ii.BrandName
   FROM ItemInfo ii WHERE ii.ItemId IN (SELECT ItemsByCriteria(@brandname, @modelname, @mdsenumber, @charvalue, @chartypeid, @IncludeDeleteds))
-  ORDER BY ii.BrandName, ii.ModelName', 0, 7),
+  ORDER BY ii.BrandName', 0, 7),
 (1151, 'Model_LoadByCriteria',
  'SELECT DISTINCT ii.ModelId, ii.ModelName, ii.BrandId, ii.BrandName FROM ItemInfo ii
   WHERE ii.ItemId IN (SELECT ItemsByCriteria(@brandname, @modelname, @mdsenumber, @charvalue, @chartypeid, @IncludeDeleteds))

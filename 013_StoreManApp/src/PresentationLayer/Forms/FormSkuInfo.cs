@@ -51,7 +51,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			Add("Omschrijving", info.SkuDesc);
 			Add("Kenmerk", info.HorzCharValue);
 			Add("Verkoopprijs", info.SellingPrice.ToString("N2"));
-			if (info.DiscountPrice != 0)
+			if (info.DiscountPrice != decimal.MaxValue) // GetSkuDetailedInfo: no promotion
 			{
 				Add("Actieprijs", info.DiscountPrice.ToString("N2") + " vanaf " + Datum(info.DiscountFrom));
 			}
