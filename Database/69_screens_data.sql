@@ -100,7 +100,7 @@ INSERT INTO StorageDepot (StorageDepotId, StoreId, StorageDepotDesc, IsSalesFloo
 
 -- Labels: one print group (spool directory) with a shelf label and a price tag.
 INSERT INTO PrintGroup (SystemCode, ExternalCode, PrintSpoolDir, PrintQueue) VALUES
-    ('Standard', 'STD', '/tmp/storeman-labels', NULL);
+    ('Standard', 'STD', 'spool', NULL);
 INSERT INTO PrintGroupDesc (PrintGroupId, LanguageId, PrintGroupDesc) VALUES (1, 1043, 'Standaard etiketten'), (1, 1033, 'Standard labels');
 INSERT INTO LabelType (LabelTypeId, SystemCode, ExternalCode, IsPromotionLabel, PrintGroupId) VALUES
     (1, 'Shelf', 'SH', 'F', 1), (2, 'PriceTag', 'PT', 'F', 1), (3, 'Promotion', 'PR', 'T', 1);

@@ -324,8 +324,8 @@ namespace StoreManApp.PresentationLayer.Forms
 					MessageBox.Show(NC("Configuration error: LPDir not set in .config file"));
 					return false;
 				}
-				sFile = sLPDir+"\\"+NC("New")+sFileRandom+NC(".txt");
-				sFileFinal = sLPDir+"\\"+NC("TR")+sFileRandom+NC(".txt");
+				sFile = Path.Combine(sLPDir, NC("New")+sFileRandom+NC(".txt"));
+				sFileFinal = Path.Combine(sLPDir, NC("TR")+sFileRandom+NC(".txt"));
 
 				this.Cursor = Cursors.WaitCursor;
 
@@ -526,8 +526,8 @@ namespace StoreManApp.PresentationLayer.Forms
 			System.Guid guid = System.Guid.NewGuid();
 			s1 = guid.ToString();
 			sLPDir = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("LPDir");
-			sFile = sLPDir+"\\"+NC("New")+s1+NC(".txt");
-			sFileFinal = sLPDir+"\\"+NC("TR")+s1+NC(".txt");
+			sFile = Path.Combine(sLPDir, NC("New")+s1+NC(".txt"));
+			sFileFinal = Path.Combine(sLPDir, NC("TR")+s1+NC(".txt"));
 			try
 			{
 				Encoding encoding = Encoding.GetEncoding(850);
