@@ -358,11 +358,12 @@ namespace StoreManApp
 			{
 				CurDataRow = item
 			};
-			if (formScan2BoCorrectionForm.ShowDialog() == DialogResult.OK && formScan2BoCorrectionForm.OpdrachtGewijzigd)
+			bool gewijzigd = formScan2BoCorrectionForm.ShowDialog() == DialogResult.OK && formScan2BoCorrectionForm.OpdrachtGewijzigd;
+			blScan2Bo.ChgSessionStatus(sessionId, base.NC("Retry Later"));
+			if (gewijzigd)
 			{
 				this.RefreshGrid();
 			}
-			blScan2Bo.ChgSessionStatus(sessionId, base.NC("Retry Later"));
 		}
 
 		public override void SetInitialState()
@@ -628,7 +629,9 @@ namespace StoreManApp
 				this.OvzMetArtikelInfo = formTerugleggen.MetArtikelInfo;
 				if (this.PrintTerugleglijst(scan2BoId, formTerugleggen.MetArtikelInfo))
 				{
+					blScan2Bo.ChgSessionStatus(sessionId, base.NC("Retry Later"));
 					this.RefreshGrid();
+					return;
 				}
 			}
 			blScan2Bo.ChgSessionStatus(sessionId, base.NC("Retry Later"));
@@ -802,8 +805,8 @@ namespace StoreManApp
 			BlScan2Bo blScan2Bo1 = new BlScan2Bo();
 			int allowId = (int)item.Cells["Scan2BoId"].Value;
 			blScan2Bo1.Scan2BoAllowBlok(allowId);
-			this.RefreshGrid();
 			blScan2Bo.ChgSessionStatus(sessionId, base.NC("Retry Later"));
+			this.RefreshGrid();
 		}
 
 		private void FormScan2BoCorrectDocNumbers_FormClosing(object sender, FormClosingEventArgs e)

@@ -8,7 +8,8 @@ using DataRow = Xceed.Grid.DataRow;
 namespace StoreManApp
 {
 	/// <summary>
-	/// Corrigeert het opdrachtnummer (en de opmerking) van een afgekeurd scanbericht.
+	/// Corrigeert het opdrachtnummer (en de opmerking) van een afgekeurd scanbericht; bij een onbekend of
+	/// afwijkend filiaal (5014, 5017, 5128, 5129) het filiaal, gekozen met FormStoreSelBrowse.
 	/// </summary>
 	public class FormScan2BoCorrectionForm : StoreManFormDialogBase
 	{
@@ -22,9 +23,11 @@ namespace StoreManApp
 		private System.Windows.Forms.TextBox tbOpmerking;
 		private System.Windows.Forms.Button butOK;
 		private System.Windows.Forms.Button butCancel;
+		private System.Windows.Forms.Button butFiliaal;
 
 		private DataRow curDataRow;
 		private bool opdrachtGewijzigd;
+		private string storeField;
 
 		public FormScan2BoCorrectionForm()
 		{
@@ -70,6 +73,28 @@ namespace StoreManApp
 			lblHuidigNr.Text = CellText("M_ScanCode");
 			tbNieuwNr.Text = lblHuidigNr.Text;
 			tbOpmerking.Text = CellText("Remark");
+
+			int errorNumber = (int)curDataRow.Cells["ErrorNumber"].Value;
+			storeField = (errorNumber == 5014 || errorNumber == 5128) ? "M_TargetStoreNr"
+				: (errorNumber == 5017 || errorNumber == 5129) ? "M_SourceStoreNr" : null;
+			if (storeField != null)
+			{
+				lblHuidig.Text = GetString("HUIDIG") + " " + GetString("FILIAALNR");
+				lblNieuw.Text = GetString("FILIAALNR");
+				lblHuidigNr.Text = CellText(storeField);
+				tbNieuwNr.Text = lblHuidigNr.Text;
+				tbNieuwNr.ReadOnly = true;
+				butFiliaal.Visible = true;
+			}
+		}
+
+		private void butFiliaal_Click(object sender, EventArgs e)
+		{
+			using (FormStoreSelBrowse browse = new FormStoreSelBrowse())
+			{
+				if (browse.ShowDialog(this) == DialogResult.OK && browse.StoreNumber.Length > 0)
+					tbNieuwNr.Text = browse.StoreNumber;
+			}
 		}
 
 		private void butOK_Click(object sender, EventArgs e)
@@ -83,7 +108,14 @@ namespace StoreManApp
 			int scan2BoId = (int)curDataRow.Cells["Scan2BoId"].Value;
 			BlScan2Bo blScan2Bo = new BlScan2Bo();
 			if (nieuwNr != lblHuidigNr.Text)
-				opdrachtGewijzigd = blScan2Bo.UpdateHeaderDocNo(scan2BoId, nieuwNr);
+			{
+				if (storeField == "M_TargetStoreNr")
+					opdrachtGewijzigd = blScan2Bo.UpdateTargetStore(scan2BoId, nieuwNr);
+				else if (storeField == "M_SourceStoreNr")
+					opdrachtGewijzigd = blScan2Bo.UpdateSourceStore(scan2BoId, nieuwNr);
+				else
+					opdrachtGewijzigd = blScan2Bo.UpdateHeaderDocNo(scan2BoId, nieuwNr);
+			}
 			if (tbOpmerking.Text != CellText("Remark"))
 				opdrachtGewijzigd = blScan2Bo.UpdateHeaderRemark(scan2BoId, tbOpmerking.Text) || opdrachtGewijzigd;
 			DialogResult = DialogResult.OK;
@@ -102,6 +134,7 @@ namespace StoreManApp
 			this.tbOpmerking = new System.Windows.Forms.TextBox();
 			this.butOK = new System.Windows.Forms.Button();
 			this.butCancel = new System.Windows.Forms.Button();
+			this.butFiliaal = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// lblFout
@@ -169,6 +202,16 @@ namespace StoreManApp
 			this.butCancel.TabIndex = 3;
 			this.butCancel.Text = "Annuleren";
 			// 
+			// butFiliaal
+			// 
+			this.butFiliaal.Location = new System.Drawing.Point(270, 71);
+			this.butFiliaal.Name = "butFiliaal";
+			this.butFiliaal.Size = new System.Drawing.Size(26, 22);
+			this.butFiliaal.TabIndex = 4;
+			this.butFiliaal.Text = "...";
+			this.butFiliaal.Visible = false;
+			this.butFiliaal.Click += new System.EventHandler(this.butFiliaal_Click);
+			// 
 			// FormScan2BoCorrectionForm
 			// 
 			this.AcceptButton = this.butOK;
@@ -183,6 +226,7 @@ namespace StoreManApp
 			this.Controls.Add(this.tbOpmerking);
 			this.Controls.Add(this.butOK);
 			this.Controls.Add(this.butCancel);
+			this.Controls.Add(this.butFiliaal);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
