@@ -39,6 +39,22 @@ CREATE FUNCTION LP_SalesReplenishment(p_LanguageId integer, p_Details integer) R
     ORDER BY s, k
 $$ LANGUAGE sql STABLE;
 
+-- 6824: puts a field at place p_Sequence of the entity's sort order (9999: last); the other fields
+-- keep their order around it, numbered 1..n.
+CREATE FUNCTION PrintSequence_Put(p_EntityType varchar, p_FieldName varchar, p_Sequence integer, p_SortDirection varchar)
+RETURNS void AS $$
+    INSERT INTO PrintSequence (EntityType, FieldName, Sequence, SortDirection) VALUES (p_EntityType, p_FieldName, p_Sequence, coalesce(p_SortDirection, 'A'))
+    ON CONFLICT (EntityType, FieldName) DO UPDATE SET Sequence = EXCLUDED.Sequence, SortDirection = EXCLUDED.SortDirection, IsDeleted = 'F';
+    UPDATE PrintSequence p
+    SET Sequence = CASE WHEN o.rn = 0 THEN n.pos WHEN o.rn >= n.pos THEN o.rn + 1 ELSE o.rn END
+    FROM (SELECT greatest(1, least(p_Sequence, count(*)))::integer AS pos FROM PrintSequence
+          WHERE EntityType = p_EntityType AND IsDeleted = 'F') n,
+         (SELECT PrintSequenceId, row_number() OVER (ORDER BY Sequence, PrintSequenceId) AS rn FROM PrintSequence
+          WHERE EntityType = p_EntityType AND IsDeleted = 'F' AND FieldName <> p_FieldName
+          UNION ALL SELECT PrintSequenceId, 0 FROM PrintSequence WHERE EntityType = p_EntityType AND FieldName = p_FieldName) o
+    WHERE p.PrintSequenceId = o.PrintSequenceId;
+$$ LANGUAGE sql;
+
 INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
 -- Is the central (OST) database reachable? Here it is this database: 0 = yes.
 (1517, 'General_IsOstDatabaseAvailable', 'SELECT 0 AS "DbCode"', 0, 0),
@@ -56,8 +72,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
   FROM PrintSequence p LEFT JOIN PrintSequenceField f ON f.EntityType = p.EntityType AND f.FieldName = p.FieldName AND f.LanguageId = @LanguageId
   WHERE p.EntityType = @EntityType AND p.IsDeleted = ''F'' ORDER BY p.Sequence', 0, 2),
 (6824, 'PrintSequence_AddOrUpdate',
- 'INSERT INTO PrintSequence (EntityType, FieldName, Sequence, SortDirection) VALUES (@EntityType, @FieldName, @Sequence, coalesce(@SortDirection, ''A''))
-  ON CONFLICT (EntityType, FieldName) DO UPDATE SET Sequence = EXCLUDED.Sequence, SortDirection = EXCLUDED.SortDirection, IsDeleted = ''F''', 0, 4),
+ 'SELECT PrintSequence_Put(@EntityType, @FieldName, @Sequence, @SortDirection)', 0, 4),
 (6825, 'PrintSequence_Remove',
  'DELETE FROM PrintSequence WHERE EntityType = @EntityType AND FieldName = @FieldName', 0, 2),
 (6826, 'PrintSequence_FlipSortSequence',

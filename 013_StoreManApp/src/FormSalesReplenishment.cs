@@ -103,7 +103,7 @@ namespace StoreManApp
             // 
             // btnSortering
             // 
-            this.btnSortering.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSortering.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.btnSortering.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnSortering.Location = new System.Drawing.Point(11, 55);
             this.btnSortering.Name = "btnSortering";

@@ -1,73 +1,48 @@
 /*
- * "Sortering" of FormSalesReplenishment: the order of the sales replenishment overview, kept as
- * the user's setting Reports/SalesReplSort.
+ * "Sortering" of FormSalesReplenishment: the sort order of the sales replenishment overview, the
+ * print sequence 'SalesRepl' (BlPrintSequence) kept by the SortControl; 8004 sorts by it.
  */
 namespace StoreManApp.PresentationLayer.Forms
 {
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using LORROLIO.Support.BusinessLayer;
-	using StoreManApp.BusinessLayer;
+	using LORROLIO.Support.Tools;
 
 	public class FormSalesReplSort : Form
 	{
-		private static readonly string[] Sorts = { "ArtikelNummer", "Merk", "Artikelgroep" };
-		private static readonly string[] Texts = { "Artikelnummer", "Merk en model", "Artikelgroep" };
-		private RadioButton[] rbSort;
+		private SortControl sortControl;
 		private Button btnOK;
-		private Button btnCancel;
 
 		public FormSalesReplSort()
 		{
-			rbSort = new RadioButton[Sorts.Length];
-			for (int i = 0; i < Sorts.Length; i++)
-			{
-				rbSort[i] = new RadioButton();
-				rbSort[i].SetBounds(16, 12 + i * 26, 200, 22);
-				rbSort[i].Text = Texts[i];
-				Controls.Add(rbSort[i]);
-			}
+			sortControl = new SortControl();
+			sortControl.Location = new Point(0, 0);
+			sortControl.ResourceManager = new LORROLIOResourceManager(typeof(SortControl).Assembly);
+			sortControl.EntityType = "SalesRepl";
 			btnOK = new Button();
-			btnCancel = new Button();
-			btnOK.SetBounds(56, 96, 75, 23);
+			btnOK.SetBounds(558, 362, 75, 23);
 			btnOK.Text = "OK";
-			btnOK.Click += new EventHandler(btnOK_Click);
-			btnCancel.SetBounds(140, 96, 75, 23);
-			btnCancel.Text = "Annuleren";
-			btnCancel.DialogResult = DialogResult.Cancel;
+			btnOK.DialogResult = DialogResult.OK;
 			AcceptButton = btnOK;
-			CancelButton = btnCancel;
-			ClientSize = new Size(232, 130);
+			CancelButton = btnOK;
+			ClientSize = new Size(641, 394);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
 			Name = "FormSalesReplSort";
 			Text = "Sortering";
-			Controls.AddRange(new Control[] { btnOK, btnCancel });
+			Controls.AddRange(new Control[] { sortControl, btnOK });
 			Load += new EventHandler(FormSalesReplSort_Load);
 		}
 
 		private void FormSalesReplSort_Load(object sender, EventArgs e)
 		{
-			string sort = new AppSettingsStoreMan().GetValue(AppSettings.SettingType.User,
-				SecurityCache.GetInstance().EmployeeId, "Reports", "SalesReplSort", Sorts[0]).ToString();
-			int index = Array.IndexOf(Sorts, sort);
-			rbSort[index < 0 ? 0 : index].Checked = true;
-		}
-
-		private void btnOK_Click(object sender, EventArgs e)
-		{
-			for (int i = 0; i < Sorts.Length; i++)
-			{
-				if (rbSort[i].Checked)
-				{
-					new AppSettingsStoreMan().SetValue(AppSettings.SettingType.User,
-						SecurityCache.GetInstance().EmployeeId, "Reports", "SalesReplSort", Sorts[i]);
-				}
-			}
-			DialogResult = DialogResult.OK;
+			sortControl.UpdateSortGrids();
+			// below the control at the size it scaled to
+			btnOK.Location = new Point(sortControl.Right - btnOK.Width - 8, sortControl.Bottom + 4);
+			ClientSize = new Size(sortControl.Right, btnOK.Bottom + 8);
 		}
 	}
 }
