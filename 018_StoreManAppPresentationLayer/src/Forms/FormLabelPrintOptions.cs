@@ -40,7 +40,34 @@ namespace StoreManApp.PresentationLayer.Forms
 
             dt.Dispose(); dt = null;
 
-            dt = BlPrintGroup.GetPrintGroups(sc.LanguageId);
+            LoadPrintGroups();
+
+            // the print groups themselves: the chosen one or a new one in FormPrintGroupManage
+            ContextMenuStrip menuPrinter = new ContextMenuStrip();
+            menuPrinter.Items.Add(GetString("PRINTERGROEP") + "...", null, delegate { ManagePrintGroup(PrintGroupId); });
+            menuPrinter.Items.Add(GetString("NIEUWEPRINTERGROEP"), null, delegate { ManagePrintGroup(-1); });
+            cmbPrinter.ContextMenuStrip = menuPrinter;
+
+            txtPrintDescr.Text = sPrintDescr;
+
+            SetFormTeksten();
+        }
+
+        private void ManagePrintGroup(int printGroupId)
+        {
+            using (FormPrintGroupManage form = new FormPrintGroupManage())
+            {
+                form.PrintGroupId = printGroupId;
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    LoadPrintGroups();
+            }
+        }
+
+        private void LoadPrintGroups()
+        {
+            SecurityCache sc = SecurityCache.GetInstance();
+            cmbPrinter.Items.Clear();
+            DataSet dt = BlPrintGroup.GetPrintGroups(sc.LanguageId);
             if (dt != null)
             {
                 BlPrintGroupDesc blPrGroup;
@@ -64,10 +91,6 @@ namespace StoreManApp.PresentationLayer.Forms
             }
 
             dt.Dispose(); dt = null;
-
-            txtPrintDescr.Text = sPrintDescr;
-
-            SetFormTeksten();
         }
 
         private void butCancel_Click(object sender, EventArgs e)
