@@ -233,11 +233,9 @@ namespace StoreManApp
 		}
 
 		/// <summary>
-		/// With SingleInstanceScreens on, a screen that is already open is brought forward instead
-		/// of being opened a second time.
+		/// A label job: article numbers one by one (until Annuleren or an empty number), the label
+		/// options, then the job's labels as XML files in the print group's spool folder.
 		/// </summary>
-		// A label job: article numbers one by one (until Annuleren or an empty number), the label options,
-		// then the job's labels as XML files in the print group's spool folder.
 		private void PrintLabels()
 		{
 			ArrayList serials = new ArrayList();
@@ -277,6 +275,10 @@ namespace StoreManApp
 			}
 		}
 
+		/// <summary>
+		/// With SingleInstanceScreens on, a screen that is already open is brought forward instead
+		/// of being opened a second time.
+		/// </summary>
 		private void ShowChild(Type formType)
 		{
 			if (IsTrue(GlobalSettings.GetAppSetting("SingleInstanceScreens"), false))
