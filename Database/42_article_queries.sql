@@ -113,10 +113,9 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
   WHERE BrandId = @BrandId AND (IsDeleted = ''F'' OR @IncludeDeleteds = ''T'') ORDER BY ModelName', 0, 2),
 (1078, 'Model_LoadById', 'SELECT ModelId, BrandId, ModelName, IsDeleted FROM Model WHERE ModelId = @ModelId', 0, 1),
 (1150, 'Brand_LoadByCriteria',
- 'SELECT DISTINCT ii.BrandId, ii.BrandCode, ii.BrandName, ii.ModelName, coalesce(ii.ItemDesc, '''') AS ItemDesc,
-         coalesce(SkuCharOf((SELECT min(SkuId) FROM Sku WHERE ItemId = ii.ItemId), @chartypeid), '''') AS CharValue
+ 'SELECT DISTINCT ii.BrandId, ii.BrandCode, ii.BrandName
   FROM ItemInfo ii WHERE ii.ItemId IN (SELECT ItemsByCriteria(@brandname, @modelname, @mdsenumber, @charvalue, @chartypeid, @IncludeDeleteds))
-  ORDER BY ii.BrandName, ii.ModelName', 0, 7),
+  ORDER BY ii.BrandName', 0, 7),
 (1151, 'Model_LoadByCriteria',
  'SELECT DISTINCT ii.ModelId, ii.ModelName, ii.BrandId, ii.BrandName FROM ItemInfo ii
   WHERE ii.ItemId IN (SELECT ItemsByCriteria(@brandname, @modelname, @mdsenumber, @charvalue, @chartypeid, @IncludeDeleteds))
@@ -189,7 +188,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
  'SELECT s.SkuId FROM SkuAlias a JOIN SkuSerial s ON s.SkuSerialId = a.SkuSerialId
   WHERE upper(a.SkuNumber) = upper(@SkuNumber) AND a.IsDeleted = ''F'' LIMIT 1', 0, 1),
 (6405, 'Sku_GetPricesBySkuNumber',
- 'SELECT p.SellingPrice, p.DiscountPrice AS "Discountprice", s.SkuId AS "SkuSkuId", a.SkuNumber
+ 'SELECT p.SellingPrice, coalesce(p.DiscountPrice, 0) AS "Discountprice", s.SkuId AS "SkuSkuId", a.SkuNumber
   FROM SkuAlias a JOIN SkuSerial s ON s.SkuSerialId = a.SkuSerialId JOIN SkuPrice p ON p.SkuId = s.SkuId AND p.StoreId = @StoreId
   WHERE upper(a.SkuNumber) = upper(@SkuNumber)', 0, 2),
 (6406, 'Sku_AliasesOfSku',

@@ -55,9 +55,9 @@ INSERT INTO BoRepSelCrit (ReportId, SelCritSequence, SelCritStrPart) VALUES
     (1, 1, '{BoEmployee.MsgLangId} = @@LanguageId@@'),
     (1, 2, '{BoEmployee.EmployeeId} = @@EmployeeId@@'),
     (3, 1, '{ScanMessageCodeDesc.LanguageId} = @@LanguageId@@'),
-    (3, 2, ' and {Scan2Bo.InsertionDate} >= #@@DateFrom@@#'),
+    (3, 2, '{Scan2Bo.InsertionDate} >= #@@DateFrom@@#'),
     (4, 1, '{ScanMessageCodeDesc.LanguageId} = @@LanguageId@@'),
-    (4, 2, ' and {Scan2Bo.InsertionDate} >= #@@DateFrom@@#'),
+    (4, 2, '{Scan2Bo.InsertionDate} >= #@@DateFrom@@#'),
     (6, 1, '{ScanMessageCodeDesc.LanguageId} = @@LanguageId@@'),
     (8, 1, '{MdseStructureDesc.LanguageId} = @@LanguageId@@'),
     (12, 1, '{Inventory.InventoryId} = @@InventoryId@@'),
@@ -77,8 +77,10 @@ INSERT INTO StatusDesc (StatusId, LanguageId, StatusDesc) VALUES
     (9, 1043, 'Gecorrigeerd'), (9, 1033, 'Corrected');
 INSERT INTO StatusGroup (StatusGroupCode, StatusId) VALUES
     ('SelectInventory', 1), ('SelectInventory', 2), ('SelectInventory', 3), ('SelectInventory', 4), ('SelectInventory', 5),
-    ('Inventory', 1), ('Inventory', 2), ('Inventory', 4), ('Inventory', 5),
-    ('InventoryBlock', 1), ('InventoryBlock', 2), ('InventoryBlock', 3), ('InventoryBlock', 4), ('InventoryBlock', 5);
+    ('SelectInventory', 6), ('SelectInventory', 7),
+    ('Inventory', 1), ('Inventory', 2), ('Inventory', 4), ('Inventory', 5), ('Inventory', 6),
+    ('InventoryBlock', 1), ('InventoryBlock', 2), ('InventoryBlock', 3), ('InventoryBlock', 4), ('InventoryBlock', 5),
+    ('InventoryBlock', 6), ('InventoryBlock', 7);
 
 INSERT INTO InventoryReason (InventoryReasonId, InventoryReasonSystemCode) VALUES (1, 'Periodic'), (2, 'Spot'), (3, 'Year');
 INSERT INTO InventoryReasonDesc (InventoryReasonId, LanguageId, InventoryReasonDesc) VALUES
@@ -98,7 +100,7 @@ INSERT INTO StorageDepot (StorageDepotId, StoreId, StorageDepotDesc, IsSalesFloo
 
 -- Labels: one print group (spool directory) with a shelf label and a price tag.
 INSERT INTO PrintGroup (SystemCode, ExternalCode, PrintSpoolDir, PrintQueue) VALUES
-    ('Standard', 'STD', '/tmp/storeman-labels', NULL);
+    ('Standard', 'STD', 'spool', NULL);
 INSERT INTO PrintGroupDesc (PrintGroupId, LanguageId, PrintGroupDesc) VALUES (1, 1043, 'Standaard etiketten'), (1, 1033, 'Standard labels');
 INSERT INTO LabelType (LabelTypeId, SystemCode, ExternalCode, IsPromotionLabel, PrintGroupId) VALUES
     (1, 'Shelf', 'SH', 'F', 1), (2, 'PriceTag', 'PT', 'F', 1), (3, 'Promotion', 'PR', 'T', 1);
@@ -108,6 +110,9 @@ INSERT INTO LabelTypeDesc (LabelTypeId, LanguageId, LabelTypeDesc) VALUES
 INSERT INTO Label (LabelId, LabelCode, LabelDesc) VALUES (1, 'SH40x20', 'Schap 40x20'), (2, 'PT30x15', 'Prijs 30x15'), (3, 'PR50x30', 'Actie 50x30');
 INSERT INTO LabelSet (LabelSetId, LabelSetCode, LabelSetDesc) VALUES (1, 'Default', 'Standaard');
 INSERT INTO LabelSetLabel (LabelSetId, LabelTypeId, LabelId) VALUES (1, 1, 1), (1, 2, 2), (1, 3, 3);
+-- The default values on every label of a print job.
+INSERT INTO Field (KeyStr, LanguageId, ValueStr) VALUES
+    ('Currency', 1043, 'EUR'), ('Currency', 1033, 'EUR'), ('PriceText', 1043, 'Prijs'), ('PriceText', 1033, 'Price');
 
 -- Sort fields of the sales replenishment list.
 INSERT INTO PrintSequenceField (EntityType, FieldName, LanguageId, FieldDescription) VALUES

@@ -76,7 +76,7 @@ namespace StoreManApp
 				Item("&Aanvuloverzicht verkopen", SF.INFO_STOCKREFILL, delegate { ShowChild(typeof(FormSalesReplenishment)); }));
 			ToolStripMenuItem stock = Menu("&Voorraad", SF.STOCKINFO,
 				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
-				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
+				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { PrintLabels(); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }),
@@ -243,6 +243,49 @@ namespace StoreManApp
 					}
 				};
 				dialog.ShowDialog(this);
+			}
+		}
+
+		/// <summary>
+		/// A label job: article numbers one by one (until Annuleren or an empty number), the label
+		/// options, then the job's labels as XML files in the print group's spool folder.
+		/// </summary>
+		private void PrintLabels()
+		{
+			ArrayList serials = new ArrayList();
+			using (FormEnterSkuNumber enter = new FormEnterSkuNumber())
+			{
+				while (enter.ShowDialog(this) == DialogResult.OK && enter.SkuNumber.Length > 0)
+				{
+					BusinessLayer.BlSkuSerial serial = new BusinessLayer.BlSkuSerial();
+					serial.SkuNumber = enter.SkuNumber;
+					if (serial.LoadBySkuNumber())
+						serials.Add(serial.SkuSerialId);
+					enter.SkuNumber = string.Empty;
+				}
+			}
+			if (serials.Count == 0)
+				return;
+			using (FormLabelPrintOptions options = new FormLabelPrintOptions())
+			{
+				if (options.ShowDialog(this) != DialogResult.OK || options.PrintGroupId == -1)
+					return;
+				BusinessLayer.BlPrintJob job = new BusinessLayer.BlPrintJob();
+				job.PrintJobEmployee = SecurityCache.GetInstance().EmployeeId;
+				job.PrintJobDesc = job.Description = options.PrintDescription;
+				job.PrintJobAutorelease = options.PrintAutoRelease ? "T" : "F";
+				job.PrintGroupId = options.PrintGroupId;
+				if (!job.CreateNew())
+					return;
+				foreach (int serialId in serials)
+					job.AddSkuSerial(serialId, options.PrintsPerLabel);
+				int[] labelTypes = options.GetSelectedLabelTypeIds();
+				job.LabelTypeFilter = delegate(int labelTypeId, string labelCode) { return Array.IndexOf(labelTypes, labelTypeId) >= 0; };
+				using (FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress())
+				{
+					progress.PrintJob = job;
+					progress.ShowDialog(this);
+				}
 			}
 		}
 

@@ -40,12 +40,41 @@ namespace StoreManApp.PresentationLayer.Forms
 
             dt.Dispose(); dt = null;
 
-            dt = BlPrintGroup.GetPrintGroups(sc.LanguageId);
+            LoadPrintGroups();
+
+            // the print groups themselves: the chosen one or a new one in FormPrintGroupManage
+            ContextMenuStrip menuPrinter = new ContextMenuStrip();
+            menuPrinter.Items.Add(GetString("PRINTERGROEP") + "...", null, delegate { ManagePrintGroup(PrintGroupId); });
+            menuPrinter.Items.Add(GetString("NIEUWEPRINTERGROEP"), null, delegate { ManagePrintGroup(-1); });
+            cmbPrinter.ContextMenuStrip = menuPrinter;
+
+            txtPrintDescr.Text = sPrintDescr;
+
+            SetFormTeksten();
+        }
+
+        private void ManagePrintGroup(int printGroupId)
+        {
+            using (FormPrintGroupManage form = new FormPrintGroupManage())
+            {
+                form.PrintGroupId = printGroupId;
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    LoadPrintGroups();
+            }
+        }
+
+        private void LoadPrintGroups()
+        {
+            SecurityCache sc = SecurityCache.GetInstance();
+            cmbPrinter.Items.Clear();
+            DataSet dt = BlPrintGroup.GetPrintGroups(sc.LanguageId);
             if (dt != null)
             {
                 BlPrintGroupDesc blPrGroup;
                 foreach (DataRow dr in dt.Tables[0].Rows)
                 {
+                    if (cmbPrinter.Items.Count > 0 && ((BlPrintGroupDesc)cmbPrinter.Items[cmbPrinter.Items.Count - 1]).PrintGroupId == (int)dr["PrintGroupId"])
+                        continue; // one row per label type of the group
                     blPrGroup = new BlPrintGroupDesc();
                     blPrGroup.PrintGroupDesc = dr["PrintGroupDesc"].ToString();
                     blPrGroup.PrintGroupId = (int)dr["PrintGroupId"];
@@ -62,10 +91,6 @@ namespace StoreManApp.PresentationLayer.Forms
             }
 
             dt.Dispose(); dt = null;
-
-            txtPrintDescr.Text = sPrintDescr;
-
-            SetFormTeksten();
         }
 
         private void butCancel_Click(object sender, EventArgs e)
