@@ -115,7 +115,7 @@ CREATE TABLE CharTypeDesc (
     IsDeleted           char(1)      NOT NULL DEFAULT 'F',
     PRIMARY KEY (CharTypeId, LanguageId)
 );
--- The char types of an item, in Sequence (1 = columns of the matrix, 2 = rows, 3 = tabs).
+-- The char types of an item, in Sequence (1 = size, the columns of the matrix; 2 = colour, its tabs).
 CREATE TABLE ItemCharType (
     ItemId              integer      NOT NULL REFERENCES Item,
     CharTypeId          integer      NOT NULL REFERENCES CharType,
