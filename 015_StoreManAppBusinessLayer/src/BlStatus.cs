@@ -28,6 +28,8 @@ namespace StoreManApp.BusinessLayer
 		public int StatusId { get { return nStatusId; } set { nStatusId = value; } }
 		public string StatusSystemCode { get { return sStatusSystemCode; } set { sStatusSystemCode = value; } }
 		public string StatusDesc { get { return sStatusDesc; } set { sStatusDesc = value; } }
+		/// <summary>The statuses loaded by LoadStatusDescs (StatusId, StatusSystemCode, StatusDesc).</summary>
+		public DataSet StatusDescs { get { return dsStatusDescs; } }
 		#endregion
 
 		public bool LoadById()
