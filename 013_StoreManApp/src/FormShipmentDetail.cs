@@ -112,8 +112,6 @@ namespace StoreManApp
 				shipmentId = BlShipment.AddIntShipment(shipmentNr, "", BlStore.GetCurrentStoreId(), DateTime.Today, -1, -1);
 				BlTransactionStatus.AddTransactionNewStatus(shipmentId, sc.EmployeeId, NC("Shipment"), "");
 			}
-			if (returnStatus != null)
-				returnStatus.SelectedId = shipmentId;
 
 			// De matrix haalt zijn teksten uit de tekstentabel van de presentatielaag
 			LORROLIOResourceManager matrixTeksten = new LORROLIOResourceManager(typeof(EnterByMatrixWithTab).Assembly);
@@ -388,16 +386,15 @@ namespace StoreManApp
 			// Een nieuwe verzending zonder opdracht en zonder aantallen blijft niet bestaan
 			if (isOpen && shipmentOrderId == -1 && grdModels.DataRows.Count == 0)
 				BlShipment.DeleteShipment(shipmentId);
+			FormShipmentMain main = new FormShipmentMain();
+			main.MdiParent = this.MdiParent;
 			if (returnStatus != null)
 			{
-				FormShipmentMain main = new FormShipmentMain();
-				main.MdiParent = this.MdiParent;
-				main.Size = returnStatus.WindowSize;
-				main.Location = returnStatus.WindowLocation;
+				returnStatus.SelectedId = shipmentId;
 				main.AutoFill = true;
 				main.EntryStatus = returnStatus;
-				main.Show();
 			}
+			main.Show();
 			this.Close();
 		}
 		#endregion

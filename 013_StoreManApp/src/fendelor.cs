@@ -76,6 +76,8 @@ namespace StoreManApp
 				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
 			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
+				Item("&Externe ontvangsten", SF.LEVTRANS, delegate { ShowChild(typeof(FormReceiptExtMain)); }),
+				Item("&Interne ontvangsten", SF.FILTRAN_RECEIPT, delegate { ShowChild(typeof(FormReceiptIntMain)); }),
 				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
