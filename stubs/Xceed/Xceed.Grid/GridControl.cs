@@ -392,8 +392,6 @@ namespace Xceed.Grid
 			suppress++;
 			try
 			{
-				// Removing every column drops the rows of a jagged array (they are not bound): added again below.
-				object[][] array = dgv.Rows.Count > 0 ? dataSource as object[][] : null;
 				dgv.Columns.Clear();
 				foreach (Column c in displayOrder)
 				{
@@ -403,13 +401,6 @@ namespace Xceed.Grid
 					c.dgvColumn = col;
 					dgv.Columns.Add(col);
 					ApplyColumn(c);
-				}
-				if (array != null && dgv.Rows.Count == 0)
-				{
-					foreach (object[] item in array)
-						dgv.Rows[dgv.Rows.Add()].Tag = item;
-					rowCache = null;
-					ReapplyRows();
 				}
 			}
 			finally { suppress--; }
