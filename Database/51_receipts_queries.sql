@@ -321,9 +321,9 @@ $$ LANGUAGE sql;
 -- to receive apart from this receipt, and what this receipt holds; @Met0Regels 'F' leaves out
 -- items without amounts on the receipt.
 CREATE FUNCTION Receipt_RowsPerItem(p_ReceiptId integer, p_Met0Regels varchar)
-RETURNS TABLE (ItemId integer, BrandName varchar, MdseNumber varchar, ModelName varchar, AmtOrdered integer, AmtToReceive integer,
-               AmtReceived integer, AmtCorrected integer) AS $$
-    SELECT i.ItemId, b.BrandName, ms.MdseNumber, m.ModelName,
+RETURNS TABLE (ItemId integer, BrandId integer, BrandName varchar, MdseNumber varchar, ModelId integer, ModelName varchar, AmtOrdered integer,
+               AmtToReceive integer, AmtReceived integer, AmtCorrected integer) AS $$
+    SELECT i.ItemId, b.BrandId, b.BrandName, ms.MdseNumber, m.ModelId, m.ModelName,
            coalesce(sum(n.AmtOrdered), 0)::integer,
            coalesce(sum(greatest(NoticeRowLeft(n.ReceiptNoticeRowId, p_ReceiptId), 0)), 0)::integer,
            coalesce(sum(rr.AmtReceived), 0)::integer, coalesce(sum(rr.AmtCorrected), 0)::integer
@@ -333,7 +333,7 @@ RETURNS TABLE (ItemId integer, BrandName varchar, MdseNumber varchar, ModelName 
     JOIN Brand b ON b.BrandId = m.BrandId JOIN MdseStructure ms ON ms.MdseId = i.MdseId
     LEFT JOIN ReceiptRow rr ON rr.ReceiptId = p_ReceiptId AND rr.SkuId = k.SkuId
     LEFT JOIN (ReceiptNoticeRow n JOIN Receipt r2 ON r2.ReceiptNoticeId = n.ReceiptNoticeId AND r2.ReceiptId = p_ReceiptId) ON n.SkuId = k.SkuId
-    GROUP BY i.ItemId, b.BrandName, ms.MdseNumber, m.ModelName
+    GROUP BY i.ItemId, b.BrandId, b.BrandName, ms.MdseNumber, m.ModelId, m.ModelName
     HAVING p_Met0Regels = 'T' OR coalesce(sum(rr.AmtReceived), 0) <> 0 OR coalesce(sum(rr.AmtCorrected), 0) <> 0
     ORDER BY b.BrandName, m.ModelName, i.ItemId
 $$ LANGUAGE sql STABLE;
@@ -416,7 +416,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1221, 'Receipt_GetReceiptNoticeListByOntvangenVan',
  'SELECT n.ReceiptNoticeId, n.InternalNr, n.ExternalOrderNr, n.OrderDate, n.PlannedReceivingDate FROM ReceiptNotice n
   WHERE n.IntExt = @InternExtern AND n.TargetStoreId = @StoreId AND n.StatusId = StatusIdOf(@StatusSystemCode) AND n.IsDeleted = ''F''
-    AND (@ThirdPartyId = -1 OR n.ThirdPartyId = @ThirdPartyId) AND (@SourceStoreId = -1 OR n.SourceStoreId = @SourceStoreId)
+    AND (@ThirdPartyId::integer IS NULL OR n.ThirdPartyId = @ThirdPartyId) AND (@SourceStoreId::integer IS NULL OR n.SourceStoreId = @SourceStoreId)
   ORDER BY n.OrderDate, n.InternalNr', 0, 5),
 (1222, 'Receipt_InsReceiptDetail', 'Receipt_InsReceiptDetail', 2, 2),
 (1224, 'ReceiptNotice_GetReceiptNoticeInfo',
