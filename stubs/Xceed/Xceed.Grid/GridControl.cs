@@ -392,6 +392,9 @@ namespace Xceed.Grid
 			suppress++;
 			try
 			{
+				// Clearing the columns drops the rows of a jagged array: they are added again.
+				object[][] array = dataSource as object[][];
+				bool rowsOfArray = array != null && dgv.Rows.Count > 0;
 				dgv.Columns.Clear();
 				foreach (Column c in displayOrder)
 				{
@@ -401,6 +404,13 @@ namespace Xceed.Grid
 					c.dgvColumn = col;
 					dgv.Columns.Add(col);
 					ApplyColumn(c);
+				}
+				if (rowsOfArray && dgv.Rows.Count == 0)
+				{
+					foreach (object[] item in array)
+						dgv.Rows[dgv.Rows.Add()].Tag = item;
+					rowCache = null;
+					ReapplyRows();
 				}
 			}
 			finally { suppress--; }
