@@ -311,6 +311,9 @@ namespace StoreManApp
 				}
 			}
 			vullen = false;
+			// Zonder gekozen model: de matrix van het model waarop de lijst staat
+			if (matrix.ItemId == -1 && GeselecteerdModel() != -1)
+				matrix.ItemId = GeselecteerdModel();
 		}
 
 		private int GeselecteerdModel()
