@@ -77,6 +77,10 @@ namespace StoreManApp
 			ToolStripMenuItem stock = Menu("&Voorraad", SF.STOCKINFO,
 				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { PrintLabels(); }));
+			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
+				Item("&Externe ontvangsten", SF.LEVTRANS, delegate { ShowChild(typeof(FormReceiptExtMain)); }),
+				Item("&Interne ontvangsten", SF.FILTRAN_RECEIPT, delegate { ShowChild(typeof(FormReceiptIntMain)); }),
+				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }),
@@ -98,7 +102,7 @@ namespace StoreManApp
 				}),
 				Item("&Over StoreMan", SF.HELP_ABOUT, delegate { new FrmSpash2().ShowDialog(this); }));
 			mainMenu.MdiWindowListItem = window;
-			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, term, settings, window, help });
+			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, goods, term, settings, window, help });
 		}
 
 		private ToolStripMenuItem Menu(string text, object functionId, params ToolStripItem[] items)
