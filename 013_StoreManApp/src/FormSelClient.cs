@@ -82,7 +82,6 @@ namespace StoreManApp
         {
             get
             {
-                mClientTable = int.Parse(Properties["ClientTable"].ToString());
                 return mClientTable;
             }
             set
