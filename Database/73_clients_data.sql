@@ -23,3 +23,8 @@ SELECT setval(pg_get_serial_sequence('client', 'clientid'), 2);
 INSERT INTO ClientLocalData (ClientId, IsBlocked, BlockedReason, IdCardNumber) VALUES
     (1, 'F', NULL, 'NL1234567'),
     (2, 'T', 'Huurartikel niet teruggebracht', NULL);
+
+-- Transfer requests (56_transferreq_schema.sql): the statuses the main screen selects on.
+INSERT INTO StatusGroup (StatusGroupCode, StatusId) VALUES
+    ('SelectTransferRequest', 2), ('SelectTransferRequest', 4), ('SelectTransferRequest', 5),
+    ('TransferRequest', 2), ('TransferRequest', 4), ('TransferRequest', 5);
