@@ -96,6 +96,58 @@ RETURNS TABLE (TransferRequestRowId integer, SkuId integer, SkuNumber varchar, S
     ORDER BY r.TransferRequestRowId
 $$ LANGUAGE sql STABLE;
 
+-- 6520: the matrix of one model (EnterByMatrix, the receipts' column contract): one row per SKU of the
+-- item with the tab value (colour); HorizontalValue = the size, CharValueList = the values of the item's
+-- other char types (sequence 2 and up) joined by '»'; AmtReceived = the requested amount,
+-- ReceiptRowId = the transfer request row.
+CREATE FUNCTION TransferReq_MatrixRows(p_ItemId integer, p_TransferRequestId integer, p_CharTypeIdTab integer,
+    p_CharValueTab varchar, p_CharTypeIdHorz integer)
+RETURNS TABLE (CharValueList varchar, HorizontalValue varchar, TabValue varchar, SkuId integer, SkuSerialId integer,
+               AmtOrdered integer, AmtNotYetReceived integer, AmtReceived integer, AmtCorrected integer,
+               ReceiptRowId integer, OrderRowId integer) AS $$
+    SELECT coalesce((SELECT string_agg(coalesce(SkuCharOf(k.SkuId, c.CharTypeId), ''), '»' ORDER BY c.Sequence)
+                     FROM ItemCharType c WHERE c.ItemId = k.ItemId AND c.Sequence >= 2 AND c.IsDeleted = 'F'), '')::varchar,
+           coalesce(SkuCharOf(k.SkuId, p_CharTypeIdHorz), '')::varchar, coalesce(SkuCharOf(k.SkuId, p_CharTypeIdTab), '')::varchar,
+           k.SkuId, coalesce(n.SkuSerialId, -1), 0, 0,
+           coalesce((SELECT sum(r.AmtRequested)::integer FROM TransferRequestRow r
+                     WHERE r.TransferRequestId = p_TransferRequestId AND r.SkuId = k.SkuId AND r.IsDeleted = 'F'), 0),
+           0,
+           coalesce((SELECT min(r.TransferRequestRowId) FROM TransferRequestRow r
+                     WHERE r.TransferRequestId = p_TransferRequestId AND r.SkuId = k.SkuId AND r.IsDeleted = 'F'), -1),
+           -1
+    FROM Sku k LEFT JOIN SkuNumberView n ON n.SkuId = k.SkuId
+    WHERE k.ItemId = p_ItemId AND k.IsDeleted = 'F'
+      AND (coalesce(p_CharTypeIdTab, -1) = -1 OR coalesce(p_CharValueTab, '') = '' OR SkuCharOf(k.SkuId, p_CharTypeIdTab) = p_CharValueTab)
+    ORDER BY 1, 2
+$$ LANGUAGE sql STABLE;
+
+-- 6526: one matrix cell: the requested amount of a SKU (a new row when TransferRequestRowId is -1).
+CREATE FUNCTION TransferReq_MatrixUpdate(Itemid integer, TransferRequestId integer, SkuId integer, TransferRequestRowId integer,
+    AmtRequested integer, CharTypeStr varchar, CharValueStr varchar)
+RETURNS TABLE ("Type" varchar, "Code" varchar, "Message" varchar, "NewTransferRequestRowId" integer) AS $$
+DECLARE
+    v_row integer := TransferReq_MatrixUpdate.TransferRequestRowId;
+BEGIN
+    IF coalesce(TransferReq_MatrixUpdate.SkuId, -1) = -1 THEN
+        RETURN QUERY SELECT 'Error'::varchar, '1'::varchar, 'Geen artikel voor deze combinatie'::varchar, -1;
+        RETURN;
+    END IF;
+    IF coalesce(v_row, -1) = -1 THEN
+        INSERT INTO TransferRequestRow (TransferRequestId, SkuId, SkuNumber, AmtRequested)
+        SELECT TransferReq_MatrixUpdate.TransferRequestId, n.SkuId, n.SkuNumber, coalesce(TransferReq_MatrixUpdate.AmtRequested, 0)
+        FROM SkuNumberView n WHERE n.SkuId = TransferReq_MatrixUpdate.SkuId
+        RETURNING TransferRequestRow.TransferRequestRowId INTO v_row;
+    ELSE
+        UPDATE TransferRequestRow r SET AmtRequested = coalesce(TransferReq_MatrixUpdate.AmtRequested, 0)
+        WHERE r.TransferRequestRowId = v_row;
+        UPDATE TransferRequestRow r SET IsDeleted = 'T'
+        WHERE r.TransferRequestId = TransferReq_MatrixUpdate.TransferRequestId AND r.SkuId = TransferReq_MatrixUpdate.SkuId
+          AND r.TransferRequestRowId <> v_row;
+    END IF;
+    RETURN QUERY SELECT 'OK'::varchar, '0'::varchar, ''::varchar, v_row;
+END
+$$ LANGUAGE plpgsql;
+
 INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
 (6501, 'TransferRequest_LoadById',
  'SELECT TransferRequestId AS "TransferRequestId", TransferRequestNr AS "TransferRequestNr", UITransferRequestNr AS "UITransferRequestNr"
@@ -165,6 +217,18 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
          ModelName AS "ModelName", CharValue1 AS "CharValue1", CharValue2 AS "CharValue2", AmtRequested AS "AmtRequested",
          Remark AS "Remark", SkuId AS "SkuId", ItemId AS "ItemId"
   FROM TransferReq_Rows(@TransferRequestId, @LanguageId)', 0, 2),
+-- The matrix (EnterByMatrix, EnterByMatrixWithTab).
+(6520, 'TransferRequest_GetTransferRequestRowsPerMatrix',
+ 'SELECT CharValueList AS "CharValueList", HorizontalValue AS "HorizontalValue", TabValue AS "TabValue", SkuId AS "SkuId",
+         SkuSerialId AS "SkuSerialId", AmtOrdered AS "AmtOrdered", AmtNotYetReceived AS "AmtNotYetReceived", AmtReceived AS "AmtReceived",
+         AmtCorrected AS "AmtCorrected", ReceiptRowId AS "ReceiptRowId", OrderRowId AS "OrderRowId"
+  FROM TransferReq_MatrixRows(@ItemId, @TransferRequestId, @CharTypeIdTab, @CharValueTab, @CharTypeIdHorz)', 0, 5),
+(6525, 'TransferRequest_TransferRequestDeleteAmounts',
+ 'UPDATE TransferRequestRow r SET IsDeleted = ''T'' FROM Sku k
+  WHERE k.SkuId = r.SkuId AND r.TransferRequestId = @TransferRequestId AND k.ItemId = @ItemId
+    AND (coalesce(@CharTypeIdTab::integer, -1) = -1 OR coalesce(@CharValueTab::varchar, '''') = ''''
+         OR SkuCharOf(k.SkuId, @CharTypeIdTab::integer) = @CharValueTab::varchar)', 0, 4),
+(6526, 'TransferRequest_MatrixUpdate', 'TransferReq_MatrixUpdate', 2, 7),
 (6527, 'TransferRequest_ClientLoadByClientNo',
  'SELECT * FROM ClientRow(@LanguageId) WHERE ClientNumber = @ClientNo', 0, 2),
 (6528, 'TransferRequest_ClientLoadByClientId',
