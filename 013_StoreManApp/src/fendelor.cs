@@ -76,6 +76,7 @@ namespace StoreManApp
 				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
 			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
+				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }),
 				Item("&Doorvoeropdrachten", (SF)0, delegate { ShowChild(typeof(FormTransferReqMain)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
