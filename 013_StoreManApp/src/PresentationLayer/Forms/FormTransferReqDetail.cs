@@ -425,7 +425,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			Xceed.Grid.DataRow row = grdRegels.CurrentRow as Xceed.Grid.DataRow;
 			if (row == null)
 			{
-				MessageBox.Show(GetString("EERSTEENRIJSELECTEREN"));
+				MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
 				return;
 			}
 			BlTransferRequest.DelTransferRequestRow(Convert.ToInt32(row.Cells[NC("TransferRequestRowId")].Value));
@@ -528,16 +528,8 @@ namespace StoreManApp.PresentationLayer.Forms
 			FormTransferReqMain main = new FormTransferReqMain();
 			main.MdiParent = this.MdiParent;
 			if (returnStatus != null)
-			{
 				returnStatus.SelectedId = transferRequestId;
-				main.EntryStatus = returnStatus;
-				if (returnStatus.WindowSize.Width > 0)
-				{
-					main.StartPosition = FormStartPosition.Manual;
-					main.Size = returnStatus.WindowSize;
-					main.Location = returnStatus.WindowLocation;
-				}
-			}
+			main.EntryStatus = returnStatus;
 			main.AutoFill = true;
 			main.Show();
 			this.Close();
