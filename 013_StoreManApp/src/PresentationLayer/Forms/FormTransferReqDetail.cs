@@ -358,6 +358,11 @@ namespace StoreManApp.PresentationLayer.Forms
 		/// </summary>
 		private bool Opslaan()
 		{
+			// A central client number typed without Enter counts too; an unknown one is refused.
+			BlClient typed;
+			if (rbCentraal.Checked && txtKlantNr.Text.Trim().Length > 0 && txtKlantNr.Text.Trim() != clientNumber
+				&& !LoadCentralClient(txtKlantNr.Text.Trim(), out typed))
+				return false;
 			if (clientId == -1 && localClientId == -1)
 			{
 				MessageBox.Show(GetString("KIESEERSTEENKLANT"));
