@@ -379,7 +379,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			{
 				BlTransferRequest.ChgTransferReqClient(transferRequestId, localClientId, clientId, clientNumber, clientName);
 			}
-			BlTransferRequest.ChgTransferReq(transferRequestId, dtDatum.Value, action, statusIdClientAction, (int)numSnooze.Value);
+			BlTransferRequest.ChgTransferReq(transferRequestId, dtDatum.Value, action, statusIdClientAction, Getal(numSnooze));
 			LoadRequest();
 			return true;
 		}
@@ -389,6 +389,18 @@ namespace StoreManApp.PresentationLayer.Forms
 			Opslaan();
 		}
 		#endregion
+
+		/// <summary>
+		/// Het getal dat een NumericUpDown toont: onder Mono staat getypte tekst nog niet in Value
+		/// wanneer daarna een knop geklikt wordt.
+		/// </summary>
+		private static int Getal(NumericUpDown box)
+		{
+			decimal typed;
+			if (decimal.TryParse(box.Text, out typed))
+				return (int)Math.Max(box.Minimum, Math.Min(box.Maximum, typed));
+			return (int)box.Value;
+		}
 
 		#region Articles
 		private void butToevoegen_Click(object sender, EventArgs e)
@@ -409,9 +421,10 @@ namespace StoreManApp.PresentationLayer.Forms
 			// A new request is saved with its first article.
 			if (transferRequestId == -1 && !Opslaan())
 				return;
-			BlTransferRequest.AddTransferRequestRow(transferRequestId, rec.SkuNumber, (int)numAantal.Value, string.Empty);
+			BlTransferRequest.AddTransferRequestRow(transferRequestId, rec.SkuNumber, Getal(numAantal), string.Empty);
 			txtArtikelNr.Clear();
 			numAantal.Value = 1;
+			numAantal.Text = "1";
 			FillRows();
 			txtArtikelNr.Focus();
 		}
