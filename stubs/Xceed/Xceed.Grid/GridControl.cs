@@ -392,8 +392,9 @@ namespace Xceed.Grid
 			suppress++;
 			try
 			{
-				// Removing every column drops the rows of a jagged array (they are not bound): added again below.
-				object[][] array = dgv.Rows.Count > 0 ? dataSource as object[][] : null;
+				// Clearing the columns drops the rows of a jagged array: they are added again.
+				object[][] array = dataSource as object[][];
+				bool rowsOfArray = array != null && dgv.Rows.Count > 0;
 				dgv.Columns.Clear();
 				foreach (Column c in displayOrder)
 				{
@@ -404,7 +405,7 @@ namespace Xceed.Grid
 					dgv.Columns.Add(col);
 					ApplyColumn(c);
 				}
-				if (array != null && dgv.Rows.Count == 0)
+				if (rowsOfArray && dgv.Rows.Count == 0)
 				{
 					foreach (object[] item in array)
 						dgv.Rows[dgv.Rows.Add()].Tag = item;

@@ -1,71 +1,43 @@
 using System;
-using System.Collections;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
-using StoreManApp.DataLayer;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
 	/// <summary>
-	/// Overzicht van de interne verzendingen: zoeken op datum, status, opdrachtnummer, voor- en
-	/// via-filiaal en werknemer (BlShipmentCrit), een nieuwe verzending aanmaken of de details van
-	/// een verzending openen (FormShipmentDetail); de details keren met StatusShipmentMain terug.
+	/// Hoofdscherm van de interne verzendingen: de lijst op de criteria van BlShipmentCrit (datum,
+	/// status, verzendopdracht, voor- en via-filiaal, eigen verzendingen), met Nieuw en Details naar
+	/// FormShipmentDetail, dat het met een StatusShipmentMain weer opent.
 	/// </summary>
-	public class FormShipmentMain : StoreManBaseForm
+	public class FormShipmentMain : FormTransactionMainBase
 	{
-		private System.ComponentModel.IContainer components = null;
-		private Label lblVanaf;
-		private DateTimePicker dtVanaf;
-		private Label lblTot;
-		private DateTimePicker dtTot;
-		private Label lblStatus;
-		private ComboBox cbStatus;
-		private Label lblOpdracht;
-		private TextBox tbOpdracht;
-		private Label lblVoor;
-		private TextBox tbVoor;
-		private Label lblVia;
-		private TextBox tbVia;
-		private Label lblWerknemer;
-		private ComboBox cbWerknemer;
-		private Button butWeergeven;
-		private Xceed.Grid.GridControl grdShipments;
-		private Button butNieuw;
-		private Button butDetails;
-		private Button butSluiten;
+		private System.Windows.Forms.Label lblVanaf;
+		private System.Windows.Forms.DateTimePicker dtVanaf;
+		private System.Windows.Forms.Label lblTot;
+		private System.Windows.Forms.DateTimePicker dtTot;
+		private System.Windows.Forms.Label lblStatus;
+		private System.Windows.Forms.ComboBox cmbStatus;
+		private System.Windows.Forms.Label lblInternNr;
+		private System.Windows.Forms.TextBox txtInternNr;
+		private System.Windows.Forms.Label lblVoorFiliaal;
+		private System.Windows.Forms.TextBox txtVoorFiliaal;
+		private System.Windows.Forms.Button butVoorFiliaal;
+		private System.Windows.Forms.Label lblViaFiliaal;
+		private System.Windows.Forms.TextBox txtViaFiliaal;
+		private System.Windows.Forms.Button butViaFiliaal;
+		private System.Windows.Forms.CheckBox chkEigen;
 
-		private bool autoFill;
 		private StatusShipmentMain entryStatus;
-		private ArrayList idsArray;
+		private BlStatus blStatus;
 
 		public FormShipmentMain()
 		{
-			InitializeComponent();
-			autoFill = false;
+			InitializeCriteria();
+			Name = "FormShipmentMain";
 			entryStatus = null;
-			idsArray = new ArrayList();
-			if (!DesignMode)
-			{
-				HasState = true;
-				stateSVC.AddManagedGrid(grdShipments);
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
-		}
-
-		#region Properties
-		public bool AutoFill
-		{
-			get { return autoFill; }
-			set { autoFill = value; }
+			blStatus = new BlStatus();
 		}
 
 		public StatusShipmentMain EntryStatus
@@ -74,389 +46,220 @@ namespace StoreManApp.PresentationLayer.Forms
 			set { entryStatus = value; }
 		}
 
-		public ArrayList IdsArray
+		protected override string IdColumn
 		{
-			get { return idsArray; }
-		}
-		#endregion
-
-		public override void SetInitialState()
-		{
-			base.SetInitialState();
-			this.Size = new Size(780, 480);
+			get { return "ShipmentId"; }
 		}
 
-		private void FormShipmentMain_Load(object sender, EventArgs e)
+		protected override void OnLoad(EventArgs e)
 		{
 			Text = GetString("INTERNEVERZENDINGEN");
 			lblVanaf.Text = GetString("DATUMVANAF");
-			lblTot.Text = GetString("VERZENDINGTOTDATUM");
-			lblStatus.Text = GetString("STATUS:");
-			lblOpdracht.Text = GetString("VERZENDOPDRACHT");
-			lblVoor.Text = GetString("VOOR");
-			lblVia.Text = GetString("VIA");
-			lblWerknemer.Text = GetString("WERKNEMER");
-			butWeergeven.Text = GetString("&TONEN");
-			butNieuw.Text = GetString("NIEUW");
-			butDetails.Text = GetString("VERZENDINGDETAILS");
-			butSluiten.Text = GetString("SLUITEN");
+			lblTot.Text = GetString("DATUMTOT");
+			lblStatus.Text = GetString("STATUS");
+			lblInternNr.Text = GetString("VERZENDOPDRACHT");
+			lblVoorFiliaal.Text = GetString("VOORFILIAAL");
+			lblViaFiliaal.Text = GetString("VERSTURENVIAFILIAAL");
+			chkEigen.Text = GetString("ALLEENEIGENVERZENDINGEN");
 
-			SecurityCache sc = SecurityCache.GetInstance();
 			BlShipmentCrit crits = new BlShipmentCrit();
-
-			DataTable statuses = new DlStatus().GetStatusOfGroup(sc.LanguageId, crits.StatusGroupCode, true).Tables[0];
-			DataRow alle = statuses.NewRow();
-			alle["StatusDesc"] = GetString("ALLE");
-			statuses.Rows.InsertAt(alle, 0);
-			cbStatus.DisplayMember = NC("StatusDesc");
-			cbStatus.ValueMember = NC("StatusSystemCode");
-			cbStatus.DataSource = statuses;
-
-			DataTable employees = BlEmployee.GetAllIdAndShortName().Tables[0];
-			DataRow iedereen = employees.NewRow();
-			iedereen["EmployeeId"] = -1;
-			iedereen["EmpName"] = GetString("ALLE");
-			employees.Rows.InsertAt(iedereen, 0);
-			cbWerknemer.DisplayMember = NC("EmpName");
-			cbWerknemer.ValueMember = NC("EmployeeId");
-			cbWerknemer.DataSource = employees;
-
-			if (entryStatus != null && entryStatus.ScreenCrits != null)
-				crits = entryStatus.ScreenCrits;
-			else
-				crits.FromDate = DateTime.Today.AddMonths(-1);
-			dtVanaf.Value = crits.FromDate;
-			dtTot.Value = crits.ToDate;
-			if (crits.StatusSystemCode != null)
-				cbStatus.SelectedValue = crits.StatusSystemCode;
-			tbOpdracht.Text = crits.InternalNr == "*" ? "" : crits.InternalNr;
-			tbVoor.Text = crits.TargetStoreCode == "*" ? "" : crits.TargetStoreCode;
-			tbVia.Text = crits.ReceivingStoreCode == "*" ? "" : crits.ReceivingStoreCode;
-			cbWerknemer.SelectedValue = crits.EmployeeId;
-
-			butNieuw.Enabled = sc.HasAccess2(318);
-			if (autoFill)
-				FillGrid();
+			blStatus.LoadStatusDescs(SecurityCache.GetInstance().LanguageId, crits.StatusGroupCode);
+			cmbStatus.Items.Add(GetString("ALLE"));
+			foreach (DataRow row in blStatus.StatusDescs.Tables[0].Rows)
+				cmbStatus.Items.Add(row["StatusDesc"].ToString());
+			cmbStatus.SelectedIndex = 0;
+			dtVanaf.Value = DateTime.Today.AddMonths(-1);
+			dtTot.Value = DateTime.Today;
+			butNieuw.Enabled = SecurityCache.GetInstance().HasAccess2(318);
+			base.OnLoad(e);
 		}
 
 		private BlShipmentCrit GetCriteria()
 		{
 			BlShipmentCrit crits = new BlShipmentCrit();
+			if (cmbStatus.SelectedIndex > 0)
+				crits.StatusSystemCode = blStatus.StatusDescs.Tables[0].Rows[cmbStatus.SelectedIndex - 1]["StatusSystemCode"].ToString();
 			crits.FromDate = dtVanaf.Value.Date;
 			crits.ToDate = dtTot.Value.Date;
-			if (cbStatus.SelectedValue != null && cbStatus.SelectedValue != DBNull.Value)
-				crits.StatusSystemCode = (string)cbStatus.SelectedValue;
-			if (tbOpdracht.Text.Trim() != "")
-				crits.InternalNr = tbOpdracht.Text.Trim();
-			if (tbVoor.Text.Trim() != "")
-				crits.TargetStoreCode = tbVoor.Text.Trim();
-			if (tbVia.Text.Trim() != "")
-				crits.ReceivingStoreCode = tbVia.Text.Trim();
-			if (cbWerknemer.SelectedValue != null)
-				crits.EmployeeId = Convert.ToInt32(cbWerknemer.SelectedValue);
+			if (txtInternNr.Text.Trim() != "")
+				crits.InternalNr = txtInternNr.Text.Trim();
+			if (txtVoorFiliaal.Text.Trim() != "")
+				crits.TargetStoreCode = txtVoorFiliaal.Text.Trim();
+			if (txtViaFiliaal.Text.Trim() != "")
+				crits.ReceivingStoreCode = txtViaFiliaal.Text.Trim();
+			if (chkEigen.Checked)
+				crits.EmployeeId = SecurityCache.GetInstance().EmployeeId;
 			return crits;
 		}
 
-		private void FillGrid()
+		protected override DataTable GetList()
 		{
-			Cursor = Cursors.WaitCursor;
-			try
-			{
-				DataSet ds = BlShipment.GetIntShipmentsByCriteria(GetCriteria());
-				DataView dataView = new DataView(ds.Tables[NC("IntShipment")]);
-				grdShipments.DataSource = dataView;
-				foreach (string kolom in new string[] { "ShipmentId", "ShipmentNr", "ShipmentOrderId", "TargetStoreId", "TargetStoreName",
-					"ReceivingStoreId", "ReceivingStoreName", "SourceStoreId", "StatusSystemCode" })
-				{
-					grdShipments.Columns[kolom].Visible = false;
-				}
-				grdShipments.Columns[NC("UIShipmentNr")].Title = GetString("VERZENDING");
-				grdShipments.Columns[NC("InternalNr")].Title = GetString("VERZENDOPDRACHT");
-				grdShipments.Columns[NC("ShipmentDate")].Title = GetString("DATUM1");
-				grdShipments.Columns[NC("ShipmentDate")].FormatSpecifier = NC("d");
-				grdShipments.Columns[NC("TargetStoreNumber")].Title = GetString("VOOR");
-				grdShipments.Columns[NC("ReceivingStoreNumber")].Title = GetString("VIA");
-				grdShipments.Columns[NC("StatusDesc")].Title = GetString("STATUS:");
-				grdShipments.Columns[NC("AmtShipped")].Title = GetString("VERZONDEN");
-				grdShipments.Columns[NC("AmtCorrected")].Title = GetString("GECORRIGEERD");
-				stateSVC.RestoreGridState(grdShipments);
-
-				idsArray.Clear();
-				foreach (DataRowView row in dataView)
-					idsArray.Add(Convert.ToInt32(row[NC("ShipmentId")]));
-
-				// Terug uit de details: de laatst getoonde verzending weer selecteren
-				if (entryStatus != null)
-				{
-					foreach (Xceed.Grid.DataRow row in grdShipments.DataRows)
-					{
-						if (Convert.ToInt32(row.Cells[NC("ShipmentId")].Value) == entryStatus.SelectedId)
-						{
-							grdShipments.CurrentRow = row;
-							break;
-						}
-					}
-				}
-			}
-			finally
-			{
-				Cursor = Cursors.Default;
-			}
+			return BlShipment.GetIntShipmentsByCriteria(GetCriteria()).Tables[NC("IntShipment")];
 		}
 
-		private StatusShipmentMain MakeReturnStatus(int shipmentId)
+		protected override void FormatGrid()
+		{
+			foreach (string hidden in new string[] { "ShipmentNr", "ShipmentOrderId", "TargetStoreId", "ReceivingStoreId",
+				"ReceivingStoreName", "SourceStoreId", "StatusSystemCode" })
+			{
+				if (grdMain.Columns.IndexOf(hidden) >= 0)
+					grdMain.Columns[hidden].Visible = false;
+			}
+			SetTitle("UIShipmentNr", GetString("VERZENDING"));
+			SetTitle("InternalNr", GetString("VERZENDOPDRACHT"));
+			SetTitle("ShipmentDate", GetString("DATUM1"));
+			SetTitle("TargetStoreNumber", GetString("VOORFILIAAL"));
+			SetTitle("TargetStoreName", GetString("NAAM"));
+			SetTitle("ReceivingStoreNumber", GetString("VIA"));
+			SetTitle("StatusDesc", GetString("STATUS"));
+			SetTitle("AmtShipped", GetString("VERZONDEN"));
+			SetTitle("AmtCorrected", GetString("GECORRIGEERD"));
+			if (grdMain.Columns.IndexOf("ShipmentDate") >= 0)
+				grdMain.Columns["ShipmentDate"].FormatSpecifier = NC("d");
+		}
+
+		private void SetTitle(string column, string title)
+		{
+			if (grdMain.Columns.IndexOf(column) >= 0 && title != null)
+				grdMain.Columns[column].Title = title;
+		}
+
+		protected override void RestoreCriteria()
+		{
+			if (entryStatus == null)
+				return;
+			RestoreWindow(entryStatus.WindowLocation, entryStatus.WindowSize);
+			BlShipmentCrit crits = entryStatus.ScreenCrits;
+			if (crits == null)
+				return;
+			dtVanaf.Value = crits.FromDate;
+			dtTot.Value = crits.ToDate;
+			DataTable statuses = blStatus.StatusDescs.Tables[0];
+			for (int i = 0; i < statuses.Rows.Count; i++)
+			{
+				if (statuses.Rows[i]["StatusSystemCode"].ToString() == crits.StatusSystemCode)
+					cmbStatus.SelectedIndex = i + 1;
+			}
+			txtInternNr.Text = crits.InternalNr == "*" ? "" : crits.InternalNr;
+			txtVoorFiliaal.Text = crits.TargetStoreCode == "*" ? "" : crits.TargetStoreCode;
+			txtViaFiliaal.Text = crits.ReceivingStoreCode == "*" ? "" : crits.ReceivingStoreCode;
+			chkEigen.Checked = crits.EmployeeId != -1;
+		}
+
+		protected override int RestoreSelectedId
+		{
+			get { return entryStatus == null ? -1 : entryStatus.SelectedId; }
+		}
+
+		protected override void OpenDetail(int id)
 		{
 			StatusShipmentMain status = new StatusShipmentMain();
-			status.WindowSize = this.Size;
 			status.WindowLocation = this.Location;
+			status.WindowSize = this.Size;
 			status.ScreenCrits = GetCriteria();
-			status.SelectedId = shipmentId;
-			status.ReturnForm = NC("FormShipmentMain");
-			return status;
+			status.SelectedId = id;
+			status.ReturnForm = GetType().Name;
+
+			FormShipmentDetail detail = new FormShipmentDetail();
+			detail.ReturnStatus = status;
+			detail.ShipmentId = id;
+			ShowDetail(detail);
 		}
 
-		private void OpenDetails(int shipmentId)
+		private void butVoorFiliaal_Click(object sender, EventArgs e)
 		{
-			FormShipmentDetail details = new FormShipmentDetail();
-			details.MdiParent = this.MdiParent;
-			details.ReturnStatus = MakeReturnStatus(shipmentId);
-			details.ShipmentId = shipmentId;
-			details.Show();
-			this.Close();
+			FiliaalKiezen(txtVoorFiliaal);
 		}
 
-		private void butWeergeven_Click(object sender, EventArgs e)
+		private void butViaFiliaal_Click(object sender, EventArgs e)
 		{
-			FillGrid();
+			FiliaalKiezen(txtViaFiliaal);
 		}
 
-		private void butNieuw_Click(object sender, EventArgs e)
+		private void FiliaalKiezen(TextBox txt)
 		{
-			OpenDetails(-1);
+			FormStoreSelBrowse browse = new FormStoreSelBrowse();
+			if (browse.ShowDialog(this) == DialogResult.OK)
+				txt.Text = browse.StoreNumber;
+			browse.Dispose();
 		}
 
-		private void butDetails_Click(object sender, EventArgs e)
+		private void InitializeCriteria()
 		{
-			Xceed.Grid.DataRow row = grdShipments.CurrentRow as Xceed.Grid.DataRow;
-			if (row == null)
-			{
-				MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
-				return;
-			}
-			OpenDetails(Convert.ToInt32(row.Cells[NC("ShipmentId")].Value));
-		}
+			this.lblVanaf = new System.Windows.Forms.Label();
+			this.dtVanaf = new System.Windows.Forms.DateTimePicker();
+			this.lblTot = new System.Windows.Forms.Label();
+			this.dtTot = new System.Windows.Forms.DateTimePicker();
+			this.lblStatus = new System.Windows.Forms.Label();
+			this.cmbStatus = new System.Windows.Forms.ComboBox();
+			this.lblInternNr = new System.Windows.Forms.Label();
+			this.txtInternNr = new System.Windows.Forms.TextBox();
+			this.lblVoorFiliaal = new System.Windows.Forms.Label();
+			this.txtVoorFiliaal = new System.Windows.Forms.TextBox();
+			this.butVoorFiliaal = new System.Windows.Forms.Button();
+			this.lblViaFiliaal = new System.Windows.Forms.Label();
+			this.txtViaFiliaal = new System.Windows.Forms.TextBox();
+			this.butViaFiliaal = new System.Windows.Forms.Button();
+			this.chkEigen = new System.Windows.Forms.CheckBox();
 
-		private void butSluiten_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			this.lblVanaf = new Label();
-			this.dtVanaf = new DateTimePicker();
-			this.lblTot = new Label();
-			this.dtTot = new DateTimePicker();
-			this.lblStatus = new Label();
-			this.cbStatus = new ComboBox();
-			this.lblOpdracht = new Label();
-			this.tbOpdracht = new TextBox();
-			this.lblVoor = new Label();
-			this.tbVoor = new TextBox();
-			this.lblVia = new Label();
-			this.tbVia = new TextBox();
-			this.lblWerknemer = new Label();
-			this.cbWerknemer = new ComboBox();
-			this.butWeergeven = new Button();
-			this.grdShipments = new Xceed.Grid.GridControl();
-			this.butNieuw = new Button();
-			this.butDetails = new Button();
-			this.butSluiten = new Button();
-			((System.ComponentModel.ISupportInitialize)(this.grdShipments)).BeginInit();
-			this.SuspendLayout();
-			// 
-			// lblVanaf
-			// 
-			this.lblVanaf.Location = new Point(8, 12);
-			this.lblVanaf.Name = "lblVanaf";
-			this.lblVanaf.Size = new Size(90, 16);
-			this.lblVanaf.Text = "Datum vanaf";
-			// 
-			// dtVanaf
-			// 
-			this.dtVanaf.Format = DateTimePickerFormat.Short;
-			this.dtVanaf.Location = new Point(100, 8);
-			this.dtVanaf.Name = "dtVanaf";
-			this.dtVanaf.Size = new Size(100, 20);
+			this.lblVanaf.Location = new System.Drawing.Point(8, 10);
+			this.lblVanaf.Size = new System.Drawing.Size(90, 16);
+			this.dtVanaf.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.dtVanaf.Location = new System.Drawing.Point(100, 6);
+			this.dtVanaf.Size = new System.Drawing.Size(100, 20);
 			this.dtVanaf.TabIndex = 0;
-			// 
-			// lblTot
-			// 
-			this.lblTot.Location = new Point(210, 12);
-			this.lblTot.Name = "lblTot";
-			this.lblTot.Size = new Size(30, 16);
-			this.lblTot.Text = "t/m";
-			// 
-			// dtTot
-			// 
-			this.dtTot.Format = DateTimePickerFormat.Short;
-			this.dtTot.Location = new Point(244, 8);
-			this.dtTot.Name = "dtTot";
-			this.dtTot.Size = new Size(100, 20);
+			this.lblTot.Location = new System.Drawing.Point(8, 36);
+			this.lblTot.Size = new System.Drawing.Size(90, 16);
+			this.dtTot.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.dtTot.Location = new System.Drawing.Point(100, 32);
+			this.dtTot.Size = new System.Drawing.Size(100, 20);
 			this.dtTot.TabIndex = 1;
-			// 
-			// lblStatus
-			// 
-			this.lblStatus.Location = new Point(360, 12);
-			this.lblStatus.Name = "lblStatus";
-			this.lblStatus.Size = new Size(70, 16);
-			this.lblStatus.Text = "Status:";
-			// 
-			// cbStatus
-			// 
-			this.cbStatus.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.cbStatus.Location = new Point(432, 8);
-			this.cbStatus.Name = "cbStatus";
-			this.cbStatus.Size = new Size(130, 21);
-			this.cbStatus.TabIndex = 2;
-			// 
-			// lblWerknemer
-			// 
-			this.lblWerknemer.Location = new Point(572, 12);
-			this.lblWerknemer.Name = "lblWerknemer";
-			this.lblWerknemer.Size = new Size(70, 16);
-			this.lblWerknemer.Text = "Werknemer";
-			// 
-			// cbWerknemer
-			// 
-			this.cbWerknemer.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.cbWerknemer.Location = new Point(644, 8);
-			this.cbWerknemer.Name = "cbWerknemer";
-			this.cbWerknemer.Size = new Size(120, 21);
-			this.cbWerknemer.TabIndex = 3;
-			// 
-			// lblOpdracht
-			// 
-			this.lblOpdracht.Location = new Point(8, 42);
-			this.lblOpdracht.Name = "lblOpdracht";
-			this.lblOpdracht.Size = new Size(90, 16);
-			this.lblOpdracht.Text = "Verzendopdracht";
-			// 
-			// tbOpdracht
-			// 
-			this.tbOpdracht.Location = new Point(100, 38);
-			this.tbOpdracht.Name = "tbOpdracht";
-			this.tbOpdracht.Size = new Size(100, 20);
-			this.tbOpdracht.TabIndex = 4;
-			// 
-			// lblVoor
-			// 
-			this.lblVoor.Location = new Point(210, 42);
-			this.lblVoor.Name = "lblVoor";
-			this.lblVoor.Size = new Size(30, 16);
-			this.lblVoor.Text = "Voor";
-			// 
-			// tbVoor
-			// 
-			this.tbVoor.Location = new Point(244, 38);
-			this.tbVoor.Name = "tbVoor";
-			this.tbVoor.Size = new Size(50, 20);
-			this.tbVoor.TabIndex = 5;
-			// 
-			// lblVia
-			// 
-			this.lblVia.Location = new Point(304, 42);
-			this.lblVia.Name = "lblVia";
-			this.lblVia.Size = new Size(30, 16);
-			this.lblVia.Text = "Via";
-			// 
-			// tbVia
-			// 
-			this.tbVia.Location = new Point(338, 38);
-			this.tbVia.Name = "tbVia";
-			this.tbVia.Size = new Size(50, 20);
-			this.tbVia.TabIndex = 6;
-			// 
-			// butWeergeven
-			// 
-			this.butWeergeven.Location = new Point(432, 37);
-			this.butWeergeven.Name = "butWeergeven";
-			this.butWeergeven.Size = new Size(90, 23);
-			this.butWeergeven.TabIndex = 7;
-			this.butWeergeven.Text = "Tonen";
-			this.butWeergeven.Click += new EventHandler(this.butWeergeven_Click);
-			// 
-			// grdShipments
-			// 
-			this.grdShipments.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
-			this.grdShipments.FixedHeaderRows.Add(new Xceed.Grid.ColumnManagerRow());
-			this.grdShipments.Location = new Point(8, 68);
-			this.grdShipments.Name = "grdShipments";
-			this.grdShipments.ReadOnly = true;
-			this.grdShipments.Size = new Size(756, 332);
-			this.grdShipments.TabIndex = 8;
-			// 
-			// butNieuw
-			// 
-			this.butNieuw.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-			this.butNieuw.Location = new Point(8, 410);
-			this.butNieuw.Name = "butNieuw";
-			this.butNieuw.Size = new Size(90, 23);
-			this.butNieuw.TabIndex = 9;
-			this.butNieuw.Text = "Nieuw";
-			this.butNieuw.Click += new EventHandler(this.butNieuw_Click);
-			// 
-			// butDetails
-			// 
-			this.butDetails.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-			this.butDetails.Location = new Point(104, 410);
-			this.butDetails.Name = "butDetails";
-			this.butDetails.Size = new Size(90, 23);
-			this.butDetails.TabIndex = 10;
-			this.butDetails.Text = "Details";
-			this.butDetails.Click += new EventHandler(this.butDetails_Click);
-			// 
-			// butSluiten
-			// 
-			this.butSluiten.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-			this.butSluiten.Location = new Point(674, 410);
-			this.butSluiten.Name = "butSluiten";
-			this.butSluiten.Size = new Size(90, 23);
-			this.butSluiten.TabIndex = 11;
-			this.butSluiten.Text = "Sluiten";
-			this.butSluiten.Click += new EventHandler(this.butSluiten_Click);
-			// 
-			// FormShipmentMain
-			// 
-			this.AcceptButton = this.butWeergeven;
-			this.ClientSize = new Size(772, 442);
-			this.Controls.Add(this.lblVanaf);
-			this.Controls.Add(this.dtVanaf);
-			this.Controls.Add(this.lblTot);
-			this.Controls.Add(this.dtTot);
-			this.Controls.Add(this.lblStatus);
-			this.Controls.Add(this.cbStatus);
-			this.Controls.Add(this.lblWerknemer);
-			this.Controls.Add(this.cbWerknemer);
-			this.Controls.Add(this.lblOpdracht);
-			this.Controls.Add(this.tbOpdracht);
-			this.Controls.Add(this.lblVoor);
-			this.Controls.Add(this.tbVoor);
-			this.Controls.Add(this.lblVia);
-			this.Controls.Add(this.tbVia);
-			this.Controls.Add(this.butWeergeven);
-			this.Controls.Add(this.grdShipments);
-			this.Controls.Add(this.butNieuw);
-			this.Controls.Add(this.butDetails);
-			this.Controls.Add(this.butSluiten);
-			this.Name = "FormShipmentMain";
-			this.Text = "Interne verzendingen";
-			this.Load += new EventHandler(this.FormShipmentMain_Load);
-			((System.ComponentModel.ISupportInitialize)(this.grdShipments)).EndInit();
-			this.ResumeLayout(false);
-			this.PerformLayout();
+			this.lblStatus.Location = new System.Drawing.Point(8, 62);
+			this.lblStatus.Size = new System.Drawing.Size(90, 16);
+			this.cmbStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbStatus.Location = new System.Drawing.Point(100, 58);
+			this.cmbStatus.Name = "cmbStatus";
+			this.cmbStatus.Size = new System.Drawing.Size(100, 21);
+			this.cmbStatus.TabIndex = 2;
+			this.lblInternNr.Location = new System.Drawing.Point(216, 10);
+			this.lblInternNr.Size = new System.Drawing.Size(120, 16);
+			this.txtInternNr.Location = new System.Drawing.Point(338, 6);
+			this.txtInternNr.Name = "txtInternNr";
+			this.txtInternNr.Size = new System.Drawing.Size(100, 20);
+			this.txtInternNr.TabIndex = 3;
+			this.lblVoorFiliaal.Location = new System.Drawing.Point(216, 36);
+			this.lblVoorFiliaal.Size = new System.Drawing.Size(120, 16);
+			this.txtVoorFiliaal.Location = new System.Drawing.Point(338, 32);
+			this.txtVoorFiliaal.Name = "txtVoorFiliaal";
+			this.txtVoorFiliaal.Size = new System.Drawing.Size(70, 20);
+			this.txtVoorFiliaal.TabIndex = 4;
+			this.butVoorFiliaal.Location = new System.Drawing.Point(410, 31);
+			this.butVoorFiliaal.Name = "butVoorFiliaal";
+			this.butVoorFiliaal.Size = new System.Drawing.Size(24, 22);
+			this.butVoorFiliaal.TabIndex = 5;
+			this.butVoorFiliaal.Text = "...";
+			this.butVoorFiliaal.Click += new System.EventHandler(this.butVoorFiliaal_Click);
+			this.lblViaFiliaal.Location = new System.Drawing.Point(216, 62);
+			this.lblViaFiliaal.Size = new System.Drawing.Size(120, 16);
+			this.txtViaFiliaal.Location = new System.Drawing.Point(338, 58);
+			this.txtViaFiliaal.Name = "txtViaFiliaal";
+			this.txtViaFiliaal.Size = new System.Drawing.Size(70, 20);
+			this.txtViaFiliaal.TabIndex = 6;
+			this.butViaFiliaal.Location = new System.Drawing.Point(410, 57);
+			this.butViaFiliaal.Name = "butViaFiliaal";
+			this.butViaFiliaal.Size = new System.Drawing.Size(24, 22);
+			this.butViaFiliaal.TabIndex = 7;
+			this.butViaFiliaal.Text = "...";
+			this.butViaFiliaal.Click += new System.EventHandler(this.butViaFiliaal_Click);
+			this.chkEigen.Location = new System.Drawing.Point(448, 6);
+			this.chkEigen.Name = "chkEigen";
+			this.chkEigen.Size = new System.Drawing.Size(180, 20);
+			this.chkEigen.TabIndex = 8;
+
+			this.pnlCriteria.Controls.AddRange(new System.Windows.Forms.Control[] {
+				this.lblVanaf, this.dtVanaf, this.lblTot, this.dtTot, this.lblStatus, this.cmbStatus,
+				this.lblInternNr, this.txtInternNr, this.lblVoorFiliaal, this.txtVoorFiliaal, this.butVoorFiliaal,
+				this.lblViaFiliaal, this.txtViaFiliaal, this.butViaFiliaal, this.chkEigen });
 		}
-		#endregion
 	}
 }
