@@ -80,7 +80,8 @@ namespace StoreManApp
 			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
 				Item("&Externe ontvangsten", SF.LEVTRANS, delegate { ShowChild(typeof(FormReceiptExtMain)); }),
 				Item("&Interne ontvangsten", SF.FILTRAN_RECEIPT, delegate { ShowChild(typeof(FormReceiptIntMain)); }),
-				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }));
+				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }),
+				Item("&Doorvoeropdrachten", (SF)0, delegate { ShowChild(typeof(FormTransferReqMain)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }),
