@@ -75,6 +75,10 @@ namespace StoreManApp
 				Item("&Inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(FormInventoryMain)); }),
 				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
+			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
+				Item("Ve&rhuur", 0, delegate { ShowChild(typeof(PresentationLayer.FormRentalMain)); }),
+				Item("Verhuur&retour", 0, delegate { ShowChild(typeof(FormRentalReturnMain)); }),
+				Item("Lijst openstaande verh&uur", 0, delegate { ShowChild(typeof(FormRentalReport)); }));
 			ToolStripMenuItem term = Menu("&Terminal", SF.TERM,
 				Item("Scan&overzicht", SF.TERM_REPORT, delegate { ShowChild(typeof(FormScanOverview)); }),
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }));
@@ -95,7 +99,7 @@ namespace StoreManApp
 				}),
 				Item("&Over StoreMan", SF.HELP_ABOUT, delegate { new FrmSpash2().ShowDialog(this); }));
 			mainMenu.MdiWindowListItem = window;
-			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, term, settings, window, help });
+			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, goods, term, settings, window, help });
 		}
 
 		private ToolStripMenuItem Menu(string text, object functionId, params ToolStripItem[] items)
