@@ -314,12 +314,12 @@ namespace StoreManApp
 			// 
 			this.lblKlantnummer.Location = new System.Drawing.Point(8, 12);
 			this.lblKlantnummer.Name = "lblKlantnummer";
-			this.lblKlantnummer.Size = new System.Drawing.Size(80, 16);
+			this.lblKlantnummer.Size = new System.Drawing.Size(90, 16);
 			this.lblKlantnummer.Text = "Klantnummer";
 			// 
 			// tbKlantNr
 			// 
-			this.tbKlantNr.Location = new System.Drawing.Point(90, 8);
+			this.tbKlantNr.Location = new System.Drawing.Point(100, 8);
 			this.tbKlantNr.Name = "tbKlantNr";
 			this.tbKlantNr.Size = new System.Drawing.Size(80, 20);
 			this.tbKlantNr.TabIndex = 0;
@@ -327,7 +327,7 @@ namespace StoreManApp
 			// 
 			// btnZoekKlant
 			// 
-			this.btnZoekKlant.Location = new System.Drawing.Point(172, 7);
+			this.btnZoekKlant.Location = new System.Drawing.Point(182, 7);
 			this.btnZoekKlant.Name = "btnZoekKlant";
 			this.btnZoekKlant.Size = new System.Drawing.Size(24, 22);
 			this.btnZoekKlant.TabIndex = 1;
@@ -337,14 +337,14 @@ namespace StoreManApp
 			// lblKlantDetails
 			// 
 			this.lblKlantDetails.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.lblKlantDetails.Location = new System.Drawing.Point(204, 6);
+			this.lblKlantDetails.Location = new System.Drawing.Point(214, 6);
 			this.lblKlantDetails.Name = "lblKlantDetails";
 			this.lblKlantDetails.Size = new System.Drawing.Size(260, 50);
 			// 
 			// lblPASGeblokkeerd
 			// 
 			this.lblPASGeblokkeerd.ForeColor = System.Drawing.Color.Red;
-			this.lblPASGeblokkeerd.Location = new System.Drawing.Point(204, 60);
+			this.lblPASGeblokkeerd.Location = new System.Drawing.Point(214, 60);
 			this.lblPASGeblokkeerd.Name = "lblPASGeblokkeerd";
 			this.lblPASGeblokkeerd.Size = new System.Drawing.Size(260, 16);
 			this.lblPASGeblokkeerd.Text = "LET OP: KLANTPAS GEBLOKKEERD";
@@ -354,12 +354,12 @@ namespace StoreManApp
 			// 
 			this.lblRetourNr.Location = new System.Drawing.Point(480, 8);
 			this.lblRetourNr.Name = "lblRetourNr";
-			this.lblRetourNr.Size = new System.Drawing.Size(90, 16);
+			this.lblRetourNr.Size = new System.Drawing.Size(100, 16);
 			this.lblRetourNr.Text = "Retournummer";
 			// 
 			// lblRetourNrWaarde
 			// 
-			this.lblRetourNrWaarde.Location = new System.Drawing.Point(575, 8);
+			this.lblRetourNrWaarde.Location = new System.Drawing.Point(585, 8);
 			this.lblRetourNrWaarde.Name = "lblRetourNrWaarde";
 			this.lblRetourNrWaarde.Size = new System.Drawing.Size(120, 16);
 			// 
@@ -372,7 +372,7 @@ namespace StoreManApp
 			// 
 			// lblDatumWaarde
 			// 
-			this.lblDatumWaarde.Location = new System.Drawing.Point(575, 28);
+			this.lblDatumWaarde.Location = new System.Drawing.Point(585, 28);
 			this.lblDatumWaarde.Name = "lblDatumWaarde";
 			this.lblDatumWaarde.Size = new System.Drawing.Size(120, 16);
 			// 
@@ -385,7 +385,7 @@ namespace StoreManApp
 			// 
 			// lblStatusWaarde
 			// 
-			this.lblStatusWaarde.Location = new System.Drawing.Point(575, 48);
+			this.lblStatusWaarde.Location = new System.Drawing.Point(585, 48);
 			this.lblStatusWaarde.Name = "lblStatusWaarde";
 			this.lblStatusWaarde.Size = new System.Drawing.Size(120, 16);
 			// 

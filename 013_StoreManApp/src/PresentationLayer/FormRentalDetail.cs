@@ -461,12 +461,12 @@ namespace StoreManApp.PresentationLayer
 			// 
 			this.lblKlantnummer.Location = new System.Drawing.Point(8, 12);
 			this.lblKlantnummer.Name = "lblKlantnummer";
-			this.lblKlantnummer.Size = new System.Drawing.Size(80, 16);
+			this.lblKlantnummer.Size = new System.Drawing.Size(90, 16);
 			this.lblKlantnummer.Text = "Klantnummer";
 			// 
 			// tbKlantNr
 			// 
-			this.tbKlantNr.Location = new System.Drawing.Point(90, 8);
+			this.tbKlantNr.Location = new System.Drawing.Point(100, 8);
 			this.tbKlantNr.Name = "tbKlantNr";
 			this.tbKlantNr.Size = new System.Drawing.Size(80, 20);
 			this.tbKlantNr.TabIndex = 0;
@@ -474,7 +474,7 @@ namespace StoreManApp.PresentationLayer
 			// 
 			// btnZoekKlant
 			// 
-			this.btnZoekKlant.Location = new System.Drawing.Point(172, 7);
+			this.btnZoekKlant.Location = new System.Drawing.Point(182, 7);
 			this.btnZoekKlant.Name = "btnZoekKlant";
 			this.btnZoekKlant.Size = new System.Drawing.Size(24, 22);
 			this.btnZoekKlant.TabIndex = 1;
@@ -484,7 +484,7 @@ namespace StoreManApp.PresentationLayer
 			// btnKlantgegevens
 			// 
 			this.btnKlantgegevens.Enabled = false;
-			this.btnKlantgegevens.Location = new System.Drawing.Point(90, 34);
+			this.btnKlantgegevens.Location = new System.Drawing.Point(100, 34);
 			this.btnKlantgegevens.Name = "btnKlantgegevens";
 			this.btnKlantgegevens.Size = new System.Drawing.Size(106, 23);
 			this.btnKlantgegevens.TabIndex = 2;
@@ -494,14 +494,14 @@ namespace StoreManApp.PresentationLayer
 			// lblKlantDetails
 			// 
 			this.lblKlantDetails.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.lblKlantDetails.Location = new System.Drawing.Point(204, 6);
+			this.lblKlantDetails.Location = new System.Drawing.Point(214, 6);
 			this.lblKlantDetails.Name = "lblKlantDetails";
 			this.lblKlantDetails.Size = new System.Drawing.Size(260, 50);
 			// 
 			// lblPASGeblokkeerd
 			// 
 			this.lblPASGeblokkeerd.ForeColor = System.Drawing.Color.Red;
-			this.lblPASGeblokkeerd.Location = new System.Drawing.Point(204, 60);
+			this.lblPASGeblokkeerd.Location = new System.Drawing.Point(214, 60);
 			this.lblPASGeblokkeerd.Name = "lblPASGeblokkeerd";
 			this.lblPASGeblokkeerd.Size = new System.Drawing.Size(260, 16);
 			this.lblPASGeblokkeerd.Text = "LET OP: KLANTPAS GEBLOKKEERD";
@@ -509,27 +509,27 @@ namespace StoreManApp.PresentationLayer
 			// 
 			// lblVerhuurNr
 			// 
-			this.lblVerhuurNr.Location = new System.Drawing.Point(480, 8);
+			this.lblVerhuurNr.Location = new System.Drawing.Point(486, 8);
 			this.lblVerhuurNr.Name = "lblVerhuurNr";
-			this.lblVerhuurNr.Size = new System.Drawing.Size(90, 16);
+			this.lblVerhuurNr.Size = new System.Drawing.Size(100, 16);
 			this.lblVerhuurNr.Text = "Verhuurnummer";
 			// 
 			// lblVerhuurNrWaarde
 			// 
-			this.lblVerhuurNrWaarde.Location = new System.Drawing.Point(575, 8);
+			this.lblVerhuurNrWaarde.Location = new System.Drawing.Point(590, 8);
 			this.lblVerhuurNrWaarde.Name = "lblVerhuurNrWaarde";
 			this.lblVerhuurNrWaarde.Size = new System.Drawing.Size(120, 16);
 			// 
 			// lblStatus
 			// 
-			this.lblStatus.Location = new System.Drawing.Point(480, 28);
+			this.lblStatus.Location = new System.Drawing.Point(486, 28);
 			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.Size = new System.Drawing.Size(90, 16);
 			this.lblStatus.Text = "Status:";
 			// 
 			// lblStatusWaarde
 			// 
-			this.lblStatusWaarde.Location = new System.Drawing.Point(575, 28);
+			this.lblStatusWaarde.Location = new System.Drawing.Point(590, 28);
 			this.lblStatusWaarde.Name = "lblStatusWaarde";
 			this.lblStatusWaarde.Size = new System.Drawing.Size(120, 16);
 			// 
@@ -537,13 +537,13 @@ namespace StoreManApp.PresentationLayer
 			// 
 			this.lblVerhuurtype.Location = new System.Drawing.Point(8, 88);
 			this.lblVerhuurtype.Name = "lblVerhuurtype";
-			this.lblVerhuurtype.Size = new System.Drawing.Size(80, 16);
+			this.lblVerhuurtype.Size = new System.Drawing.Size(90, 16);
 			this.lblVerhuurtype.Text = "Verhuurtype";
 			// 
 			// cmbVerhuurtype
 			// 
 			this.cmbVerhuurtype.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbVerhuurtype.Location = new System.Drawing.Point(90, 84);
+			this.cmbVerhuurtype.Location = new System.Drawing.Point(100, 84);
 			this.cmbVerhuurtype.Name = "cmbVerhuurtype";
 			this.cmbVerhuurtype.Size = new System.Drawing.Size(106, 21);
 			this.cmbVerhuurtype.TabIndex = 3;
@@ -551,7 +551,7 @@ namespace StoreManApp.PresentationLayer
 			// 
 			// lblRetourdatum
 			// 
-			this.lblRetourdatum.Location = new System.Drawing.Point(204, 88);
+			this.lblRetourdatum.Location = new System.Drawing.Point(214, 88);
 			this.lblRetourdatum.Name = "lblRetourdatum";
 			this.lblRetourdatum.Size = new System.Drawing.Size(80, 16);
 			this.lblRetourdatum.Text = "Retourdatum";
@@ -559,14 +559,14 @@ namespace StoreManApp.PresentationLayer
 			// dtRetourdatum
 			// 
 			this.dtRetourdatum.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtRetourdatum.Location = new System.Drawing.Point(286, 84);
+			this.dtRetourdatum.Location = new System.Drawing.Point(296, 84);
 			this.dtRetourdatum.Name = "dtRetourdatum";
 			this.dtRetourdatum.Size = new System.Drawing.Size(100, 20);
 			this.dtRetourdatum.TabIndex = 4;
 			// 
 			// butDatumWijzigen
 			// 
-			this.butDatumWijzigen.Location = new System.Drawing.Point(392, 83);
+			this.butDatumWijzigen.Location = new System.Drawing.Point(402, 83);
 			this.butDatumWijzigen.Name = "butDatumWijzigen";
 			this.butDatumWijzigen.Size = new System.Drawing.Size(72, 23);
 			this.butDatumWijzigen.TabIndex = 5;
@@ -577,12 +577,12 @@ namespace StoreManApp.PresentationLayer
 			// 
 			this.lblArtikelnummer.Location = new System.Drawing.Point(8, 118);
 			this.lblArtikelnummer.Name = "lblArtikelnummer";
-			this.lblArtikelnummer.Size = new System.Drawing.Size(80, 16);
+			this.lblArtikelnummer.Size = new System.Drawing.Size(90, 16);
 			this.lblArtikelnummer.Text = "Artikelnummer";
 			// 
 			// tbArtikelnummer
 			// 
-			this.tbArtikelnummer.Location = new System.Drawing.Point(90, 114);
+			this.tbArtikelnummer.Location = new System.Drawing.Point(100, 114);
 			this.tbArtikelnummer.Name = "tbArtikelnummer";
 			this.tbArtikelnummer.Size = new System.Drawing.Size(150, 20);
 			this.tbArtikelnummer.TabIndex = 6;
@@ -590,7 +590,7 @@ namespace StoreManApp.PresentationLayer
 			// 
 			// nudAantal
 			// 
-			this.nudAantal.Location = new System.Drawing.Point(246, 114);
+			this.nudAantal.Location = new System.Drawing.Point(256, 114);
 			this.nudAantal.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
 			this.nudAantal.Name = "nudAantal";
 			this.nudAantal.Size = new System.Drawing.Size(44, 20);
@@ -599,7 +599,7 @@ namespace StoreManApp.PresentationLayer
 			// 
 			// butToevoegen
 			// 
-			this.butToevoegen.Location = new System.Drawing.Point(296, 113);
+			this.butToevoegen.Location = new System.Drawing.Point(306, 113);
 			this.butToevoegen.Name = "butToevoegen";
 			this.butToevoegen.Size = new System.Drawing.Size(90, 23);
 			this.butToevoegen.TabIndex = 8;
@@ -631,9 +631,9 @@ namespace StoreManApp.PresentationLayer
 			// butGereed
 			// 
 			this.butGereed.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butGereed.Location = new System.Drawing.Point(330, 424);
+			this.butGereed.Location = new System.Drawing.Point(268, 424);
 			this.butGereed.Name = "butGereed";
-			this.butGereed.Size = new System.Drawing.Size(96, 23);
+			this.butGereed.Size = new System.Drawing.Size(110, 23);
 			this.butGereed.TabIndex = 11;
 			this.butGereed.Text = "Verhuur gereed";
 			this.butGereed.Click += new System.EventHandler(this.butGereed_Click);
@@ -641,9 +641,9 @@ namespace StoreManApp.PresentationLayer
 			// butAnnuleren
 			// 
 			this.butAnnuleren.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butAnnuleren.Location = new System.Drawing.Point(432, 424);
+			this.butAnnuleren.Location = new System.Drawing.Point(384, 424);
 			this.butAnnuleren.Name = "butAnnuleren";
-			this.butAnnuleren.Size = new System.Drawing.Size(96, 23);
+			this.butAnnuleren.Size = new System.Drawing.Size(120, 23);
 			this.butAnnuleren.TabIndex = 12;
 			this.butAnnuleren.Text = "Verhuur annuleren";
 			this.butAnnuleren.Click += new System.EventHandler(this.butAnnuleren_Click);
@@ -651,9 +651,9 @@ namespace StoreManApp.PresentationLayer
 			// butCorrigeren
 			// 
 			this.butCorrigeren.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butCorrigeren.Location = new System.Drawing.Point(534, 424);
+			this.butCorrigeren.Location = new System.Drawing.Point(510, 424);
 			this.butCorrigeren.Name = "butCorrigeren";
-			this.butCorrigeren.Size = new System.Drawing.Size(106, 23);
+			this.butCorrigeren.Size = new System.Drawing.Size(130, 23);
 			this.butCorrigeren.TabIndex = 13;
 			this.butCorrigeren.Text = "Restant corrigeren";
 			this.butCorrigeren.Click += new System.EventHandler(this.butCorrigeren_Click);
