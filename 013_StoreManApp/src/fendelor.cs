@@ -76,6 +76,8 @@ namespace StoreManApp
 				Item("&Status inventarisatie", SF.INVENTORY, delegate { ShowChild(typeof(StatusInventoryMain)); }),
 				Item("&Etiketten afdrukken", SF.INFO_STOCK_INFO, delegate { ShowChild(typeof(FormPrintGroupManage)); }));
 			ToolStripMenuItem goods = Menu("&Goederenstroom", 0,
+				Item("&Externe ontvangsten", SF.LEVTRANS, delegate { ShowChild(typeof(FormReceiptExtMain)); }),
+				Item("&Interne ontvangsten", SF.FILTRAN_RECEIPT, delegate { ShowChild(typeof(FormReceiptIntMain)); }),
 				Item("Ve&rhuur", 0, delegate { ShowChild(typeof(PresentationLayer.FormRentalMain)); }),
 				Item("Verhuur&retour", 0, delegate { ShowChild(typeof(FormRentalReturnMain)); }),
 				Item("Lijst openstaande verh&uur", 0, delegate { ShowChild(typeof(FormRentalReport)); }));
