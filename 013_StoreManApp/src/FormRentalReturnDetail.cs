@@ -286,8 +286,6 @@ namespace StoreManApp
 				main.EntryStatus = returnStatus;
 				main.EntryStatus.SelectedId = rentalReturnId;
 				main.Show();
-				main.Size = returnStatus.WindowSize;
-				main.Location = returnStatus.WindowLocation;
 			}
 			this.Close();
 		}

@@ -419,8 +419,6 @@ namespace StoreManApp.PresentationLayer
 				main.EntryStatus = returnStatus;
 				main.EntryStatus.SelectedId = rentalId;
 				main.Show();
-				main.Size = returnStatus.WindowSize;
-				main.Location = returnStatus.WindowLocation;
 			}
 			this.Close();
 		}

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
@@ -14,9 +13,8 @@ using StoreManApp.PresentationLayer.Forms;
 
 namespace StoreManApp.PresentationLayer
 {
-	public class FormRentalMain : StoreManBaseForm
+	public class FormRentalMain : FormTransactionMainBase
 	{
-		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label lblKlant;
 		private System.Windows.Forms.TextBox tbKlant;
 		private System.Windows.Forms.Button btnZoekKlant;
@@ -29,41 +27,17 @@ namespace StoreManApp.PresentationLayer
 		private System.Windows.Forms.ComboBox cmbStatus;
 		private System.Windows.Forms.Label lblMedewerker;
 		private System.Windows.Forms.ComboBox cmbMedewerker;
-		private System.Windows.Forms.Button butWeergeven;
-		private Xceed.Grid.GridControl grdRentals;
-		private System.Windows.Forms.Button butNieuw;
-		private System.Windows.Forms.Button butDetails;
-		private System.Windows.Forms.Button butSluiten;
 
-		private bool autoFill;
 		private StatusRentalMain entryStatus;
 		private DlSelClient selClient;
+		private BlStatus blStatus;
 
 		public FormRentalMain()
 		{
-			InitializeComponent();
-			autoFill = false;
+			InitializeCriteria();
 			entryStatus = null;
 			selClient = new DlSelClient();
-			if (!DesignMode)
-			{
-				HasState = true;
-				stateSVC.AddManagedGrid(grdRentals);
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
-		}
-
-		#region Properties
-		public bool AutoFill
-		{
-			get { return autoFill; }
-			set { autoFill = value; }
+			blStatus = new BlStatus();
 		}
 
 		public StatusRentalMain EntryStatus
@@ -71,37 +45,27 @@ namespace StoreManApp.PresentationLayer
 			get { return entryStatus; }
 			set { entryStatus = value; }
 		}
-		#endregion
 
-		public override void SetInitialState()
+		protected override string IdColumn
 		{
-			base.SetInitialState();
-			this.Size = new Size(760, 460);
+			get { return "RentalId"; }
 		}
 
-		private void FormRentalMain_Load(object sender, EventArgs e)
+		protected override void OnLoad(EventArgs e)
 		{
-			int languageId = SecurityCache.GetInstance().LanguageId;
 			Text = GetString("VERHUUROVERZICHT");
 			lblKlant.Text = GetString("KLANTNUMMER");
 			btnAlleKlanten.Text = GetString("ALLE");
 			lblVanaf.Text = GetString("DATUMVANAF");
 			lblTm.Text = GetString("DATUMTM");
-			lblStatus.Text = GetString("STATUS:");
+			lblStatus.Text = GetString("STATUS");
 			lblMedewerker.Text = GetString("WERKNEMER");
-			butWeergeven.Text = GetString("WEERGEVEN");
-			butNieuw.Text = GetString("NIEUW");
-			butDetails.Text = GetString("DETAILS");
-			butSluiten.Text = GetString("SLUITEN");
 
-			DataTable statuses = new DlStatus().GetStatusOfGroup(languageId, NC("SelectRental"), true).Tables[0];
-			DataRow alle = statuses.NewRow();
-			alle[NC("StatusSystemCode")] = "";
-			alle[NC("StatusDesc")] = GetString("ALLE");
-			statuses.Rows.InsertAt(alle, 0);
-			cmbStatus.DataSource = statuses;
-			cmbStatus.DisplayMember = NC("StatusDesc");
-			cmbStatus.ValueMember = NC("StatusSystemCode");
+			blStatus.LoadStatusDescs(SecurityCache.GetInstance().LanguageId, NC("SelectRental"));
+			cmbStatus.Items.Add(GetString("ALLE"));
+			foreach (DataRow row in blStatus.StatusDescs.Tables[0].Rows)
+				cmbStatus.Items.Add(row["StatusDesc"].ToString());
+			cmbStatus.SelectedIndex = 0;
 
 			DataTable employees = BlEmployee.GetAllIdAndShortName().Tables[0];
 			DataRow iedereen = employees.NewRow();
@@ -112,19 +76,10 @@ namespace StoreManApp.PresentationLayer
 			cmbMedewerker.DisplayMember = NC("EmpName");
 			cmbMedewerker.ValueMember = NC("EmployeeId");
 
-			BlRentalCrit crits = new BlRentalCrit();
-			if (autoFill && entryStatus != null && entryStatus.ScreenCrits != null)
-				crits = entryStatus.ScreenCrits;
-			else
-				crits.FromDate = DateTime.Today.AddMonths(-1);
-			dtVanaf.Value = crits.FromDate;
-			dtTm.Value = crits.ToDate;
-			cmbStatus.SelectedValue = crits.StatusSystemCode == null ? "" : crits.StatusSystemCode;
-			cmbMedewerker.SelectedValue = crits.EmployeeId;
-			selClient = crits.selClient;
+			dtVanaf.Value = DateTime.Today.AddMonths(-1);
+			dtTm.Value = DateTime.Today;
 			ToonKlant();
-			if (autoFill)
-				FillGrid();
+			base.OnLoad(e);
 		}
 
 		private void ToonKlant()
@@ -161,98 +116,77 @@ namespace StoreManApp.PresentationLayer
 			BlRentalCrit crits = new BlRentalCrit();
 			crits.FromDate = dtVanaf.Value.Date;
 			crits.ToDate = dtTm.Value.Date;
-			string statusCode = cmbStatus.SelectedValue as string;
-			crits.StatusSystemCode = string.IsNullOrEmpty(statusCode) ? null : statusCode;
-			crits.EmployeeId = cmbMedewerker.SelectedValue == null ? -1 : Convert.ToInt32(cmbMedewerker.SelectedValue);
+			if (cmbStatus.SelectedIndex > 0)
+				crits.StatusSystemCode = blStatus.StatusDescs.Tables[0].Rows[cmbStatus.SelectedIndex - 1]["StatusSystemCode"].ToString();
+			if (cmbMedewerker.SelectedValue != null)
+				crits.EmployeeId = Convert.ToInt32(cmbMedewerker.SelectedValue);
 			crits.selClient = selClient;
 			return crits;
 		}
 
-		private void FillGrid()
+		protected override DataTable GetList()
 		{
-			Cursor = Cursors.WaitCursor;
-			try
-			{
-				DataSet ds = BlRental.GetRentalsByCriteria(GetCriteria());
-				grdRentals.DataSource = new DataView(ds.Tables[NC("Rental")]);
-				grdRentals.Columns[NC("RentalId")].Visible = false;
-				grdRentals.Columns[NC("StatusSystemCode")].Visible = false;
-				grdRentals.Columns[NC("ClientId")].Visible = false;
-				grdRentals.Columns[NC("RentalContractId")].Visible = false;
-				grdRentals.Columns[NC("UIRentalNr")].Title = GetString("VERHUURNUMMER");
-				grdRentals.Columns[NC("ClientNumber")].Title = GetString("KLANTNUMMER");
-				grdRentals.Columns[NC("ClientName")].Title = GetString("NAAM");
-				grdRentals.Columns[NC("Status")].Title = GetString("STATUS:");
-				grdRentals.Columns[NC("CreationDate")].Title = GetString("DATUM1");
-				grdRentals.Columns[NC("ActualRentalDate")].Title = GetString("VERHUURDATUM");
-				grdRentals.Columns[NC("ExpReturnDate")].Title = GetString("RETOURDATUM");
-				grdRentals.Columns[NC("AmtRented")].Title = GetString("AANTAL");
-				grdRentals.Columns[NC("UIRentalContractNr")].Title = GetString("CONTRACTNUMMER");
-				stateSVC.RestoreGridState(grdRentals);
-
-				if (entryStatus != null)
-				{
-					foreach (Xceed.Grid.DataRow row in grdRentals.DataRows)
-					{
-						if (Convert.ToInt32(row.Cells[NC("RentalId")].Value) == entryStatus.SelectedId)
-						{
-							grdRentals.CurrentRow = row;
-							break;
-						}
-					}
-				}
-			}
-			finally
-			{
-				Cursor = Cursors.Default;
-			}
+			return BlRental.GetRentalsByCriteria(GetCriteria()).Tables[NC("Rental")];
 		}
 
-		private void OpenDetails(int rentalId)
+		protected override void FormatGrid()
+		{
+			grdMain.Columns[NC("StatusSystemCode")].Visible = false;
+			grdMain.Columns[NC("ClientId")].Visible = false;
+			grdMain.Columns[NC("RentalContractId")].Visible = false;
+			grdMain.Columns[NC("UIRentalNr")].Title = GetString("VERHUURNUMMER");
+			grdMain.Columns[NC("ClientNumber")].Title = GetString("KLANTNUMMER");
+			grdMain.Columns[NC("ClientName")].Title = GetString("NAAM");
+			grdMain.Columns[NC("Status")].Title = GetString("STATUS");
+			grdMain.Columns[NC("CreationDate")].Title = GetString("DATUM1");
+			grdMain.Columns[NC("ActualRentalDate")].Title = GetString("VERHUURDATUM");
+			grdMain.Columns[NC("ExpReturnDate")].Title = GetString("RETOURDATUM");
+			grdMain.Columns[NC("AmtRented")].Title = GetString("AANTAL");
+			grdMain.Columns[NC("UIRentalContractNr")].Title = GetString("CONTRACTNUMMER");
+		}
+
+		protected override void RestoreCriteria()
+		{
+			if (entryStatus == null)
+				return;
+			RestoreWindow(entryStatus.WindowLocation, entryStatus.WindowSize);
+			BlRentalCrit crits = entryStatus.ScreenCrits;
+			if (crits == null)
+				return;
+			dtVanaf.Value = crits.FromDate;
+			dtTm.Value = crits.ToDate;
+			DataTable statuses = blStatus.StatusDescs.Tables[0];
+			for (int i = 0; i < statuses.Rows.Count; i++)
+			{
+				if (statuses.Rows[i]["StatusSystemCode"].ToString() == crits.StatusSystemCode)
+					cmbStatus.SelectedIndex = i + 1;
+			}
+			cmbMedewerker.SelectedValue = crits.EmployeeId;
+			selClient = crits.selClient;
+			ToonKlant();
+		}
+
+		protected override int RestoreSelectedId
+		{
+			get { return entryStatus == null ? -1 : entryStatus.SelectedId; }
+		}
+
+		protected override void OpenDetail(int id)
 		{
 			StatusRentalMain status = new StatusRentalMain();
-			status.WindowSize = this.Size;
 			status.WindowLocation = this.Location;
+			status.WindowSize = this.Size;
 			status.ScreenCrits = GetCriteria();
-			status.SelectedId = rentalId;
+			status.SelectedId = id;
 			status.ReturnForm = NC("FormRentalMain");
 
 			FormRentalDetail details = new FormRentalDetail();
-			details.MdiParent = this.MdiParent;
 			details.ReturnStatus = status;
-			details.RentalId = rentalId;
-			details.Show();
-			this.Close();
+			details.RentalId = id;
+			ShowDetail(details);
 		}
 
-		private void butWeergeven_Click(object sender, EventArgs e)
-		{
-			FillGrid();
-		}
-
-		private void butNieuw_Click(object sender, EventArgs e)
-		{
-			OpenDetails(-1);
-		}
-
-		private void butDetails_Click(object sender, EventArgs e)
-		{
-			Xceed.Grid.DataRow row = grdRentals.CurrentRow as Xceed.Grid.DataRow;
-			if (row == null)
-			{
-				MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
-				return;
-			}
-			OpenDetails(Convert.ToInt32(row.Cells[NC("RentalId")].Value));
-		}
-
-		private void butSluiten_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
+		private void InitializeCriteria()
 		{
 			this.lblKlant = new System.Windows.Forms.Label();
 			this.tbKlant = new System.Windows.Forms.TextBox();
@@ -266,13 +200,6 @@ namespace StoreManApp.PresentationLayer
 			this.cmbStatus = new System.Windows.Forms.ComboBox();
 			this.lblMedewerker = new System.Windows.Forms.Label();
 			this.cmbMedewerker = new System.Windows.Forms.ComboBox();
-			this.butWeergeven = new System.Windows.Forms.Button();
-			this.grdRentals = new Xceed.Grid.GridControl();
-			this.butNieuw = new System.Windows.Forms.Button();
-			this.butDetails = new System.Windows.Forms.Button();
-			this.butSluiten = new System.Windows.Forms.Button();
-			((System.ComponentModel.ISupportInitialize)(this.grdRentals)).BeginInit();
-			this.SuspendLayout();
 			// 
 			// lblKlant
 			// 
@@ -342,7 +269,7 @@ namespace StoreManApp.PresentationLayer
 			this.lblStatus.Location = new System.Drawing.Point(380, 12);
 			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.Size = new System.Drawing.Size(70, 16);
-			this.lblStatus.Text = "Status:";
+			this.lblStatus.Text = "Status";
 			// 
 			// cmbStatus
 			// 
@@ -366,86 +293,11 @@ namespace StoreManApp.PresentationLayer
 			this.cmbMedewerker.Name = "cmbMedewerker";
 			this.cmbMedewerker.Size = new System.Drawing.Size(130, 21);
 			this.cmbMedewerker.TabIndex = 5;
-			// 
-			// butWeergeven
-			// 
-			this.butWeergeven.Location = new System.Drawing.Point(600, 34);
-			this.butWeergeven.Name = "butWeergeven";
-			this.butWeergeven.Size = new System.Drawing.Size(90, 23);
-			this.butWeergeven.TabIndex = 6;
-			this.butWeergeven.Text = "Weergeven";
-			this.butWeergeven.Click += new System.EventHandler(this.butWeergeven_Click);
-			// 
-			// grdRentals
-			// 
-			this.grdRentals.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-				| System.Windows.Forms.AnchorStyles.Left)
-				| System.Windows.Forms.AnchorStyles.Right)));
-			this.grdRentals.FixedHeaderRows.Add(new Xceed.Grid.ColumnManagerRow());
-			this.grdRentals.Location = new System.Drawing.Point(8, 66);
-			this.grdRentals.Name = "grdRentals";
-			this.grdRentals.ReadOnly = true;
-			this.grdRentals.Size = new System.Drawing.Size(728, 310);
-			this.grdRentals.TabIndex = 7;
-			// 
-			// butNieuw
-			// 
-			this.butNieuw.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.butNieuw.Location = new System.Drawing.Point(8, 386);
-			this.butNieuw.Name = "butNieuw";
-			this.butNieuw.Size = new System.Drawing.Size(90, 23);
-			this.butNieuw.TabIndex = 8;
-			this.butNieuw.Text = "Nieuw";
-			this.butNieuw.Click += new System.EventHandler(this.butNieuw_Click);
-			// 
-			// butDetails
-			// 
-			this.butDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.butDetails.Location = new System.Drawing.Point(104, 386);
-			this.butDetails.Name = "butDetails";
-			this.butDetails.Size = new System.Drawing.Size(90, 23);
-			this.butDetails.TabIndex = 9;
-			this.butDetails.Text = "Details";
-			this.butDetails.Click += new System.EventHandler(this.butDetails_Click);
-			// 
-			// butSluiten
-			// 
-			this.butSluiten.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butSluiten.Location = new System.Drawing.Point(646, 386);
-			this.butSluiten.Name = "butSluiten";
-			this.butSluiten.Size = new System.Drawing.Size(90, 23);
-			this.butSluiten.TabIndex = 10;
-			this.butSluiten.Text = "Sluiten";
-			this.butSluiten.Click += new System.EventHandler(this.butSluiten_Click);
-			// 
-			// FormRentalMain
-			// 
-			this.AcceptButton = this.butWeergeven;
-			this.ClientSize = new System.Drawing.Size(744, 418);
-			this.Controls.Add(this.lblKlant);
-			this.Controls.Add(this.tbKlant);
-			this.Controls.Add(this.btnZoekKlant);
-			this.Controls.Add(this.btnAlleKlanten);
-			this.Controls.Add(this.lblVanaf);
-			this.Controls.Add(this.dtVanaf);
-			this.Controls.Add(this.lblTm);
-			this.Controls.Add(this.dtTm);
-			this.Controls.Add(this.lblStatus);
-			this.Controls.Add(this.cmbStatus);
-			this.Controls.Add(this.lblMedewerker);
-			this.Controls.Add(this.cmbMedewerker);
-			this.Controls.Add(this.butWeergeven);
-			this.Controls.Add(this.grdRentals);
-			this.Controls.Add(this.butNieuw);
-			this.Controls.Add(this.butDetails);
-			this.Controls.Add(this.butSluiten);
+			this.pnlCriteria.Controls.AddRange(new System.Windows.Forms.Control[] {
+				this.lblKlant, this.tbKlant, this.btnZoekKlant, this.btnAlleKlanten, this.lblVanaf, this.dtVanaf,
+				this.lblTm, this.dtTm, this.lblStatus, this.cmbStatus, this.lblMedewerker, this.cmbMedewerker });
 			this.Name = "FormRentalMain";
 			this.Text = "Verhuur";
-			this.Load += new System.EventHandler(this.FormRentalMain_Load);
-			((System.ComponentModel.ISupportInitialize)(this.grdRentals)).EndInit();
-			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
-		#endregion
 	}
 }

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
@@ -13,9 +12,8 @@ using StoreManApp.DataLayer;
 
 namespace StoreManApp.PresentationLayer.Forms
 {
-	public class FormRentalReturnMain : StoreManBaseForm
+	public class FormRentalReturnMain : FormTransactionMainBase
 	{
-		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Label lblKlant;
 		private System.Windows.Forms.TextBox tbKlant;
 		private System.Windows.Forms.Button btnZoekKlant;
@@ -28,41 +26,17 @@ namespace StoreManApp.PresentationLayer.Forms
 		private System.Windows.Forms.ComboBox cmbStatus;
 		private System.Windows.Forms.Label lblMedewerker;
 		private System.Windows.Forms.ComboBox cmbMedewerker;
-		private System.Windows.Forms.Button butWeergeven;
-		private Xceed.Grid.GridControl grdReturns;
-		private System.Windows.Forms.Button butNieuw;
-		private System.Windows.Forms.Button butDetails;
-		private System.Windows.Forms.Button butSluiten;
 
-		private bool autoFill;
 		private StatusRentalReturnMain entryStatus;
 		private DlSelClient selClient;
+		private BlStatus blStatus;
 
 		public FormRentalReturnMain()
 		{
-			InitializeComponent();
-			autoFill = false;
+			InitializeCriteria();
 			entryStatus = null;
 			selClient = new DlSelClient();
-			if (!DesignMode)
-			{
-				HasState = true;
-				stateSVC.AddManagedGrid(grdReturns);
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-				components.Dispose();
-			base.Dispose(disposing);
-		}
-
-		#region Properties
-		public bool AutoFill
-		{
-			get { return autoFill; }
-			set { autoFill = value; }
+			blStatus = new BlStatus();
 		}
 
 		public StatusRentalReturnMain EntryStatus
@@ -70,37 +44,27 @@ namespace StoreManApp.PresentationLayer.Forms
 			get { return entryStatus; }
 			set { entryStatus = value; }
 		}
-		#endregion
 
-		public override void SetInitialState()
+		protected override string IdColumn
 		{
-			base.SetInitialState();
-			this.Size = new Size(760, 460);
+			get { return "RentalReturnId"; }
 		}
 
-		private void FormRentalReturnMain_Load(object sender, EventArgs e)
+		protected override void OnLoad(EventArgs e)
 		{
-			int languageId = SecurityCache.GetInstance().LanguageId;
 			Text = GetString("VERHUURRETOUROVERZICHT");
 			lblKlant.Text = GetString("KLANTNUMMER");
 			btnAlleKlanten.Text = GetString("ALLE");
 			lblVanaf.Text = GetString("DATUMVANAF");
 			lblTm.Text = GetString("DATUMTM");
-			lblStatus.Text = GetString("STATUS:");
+			lblStatus.Text = GetString("STATUS");
 			lblMedewerker.Text = GetString("WERKNEMER");
-			butWeergeven.Text = GetString("WEERGEVEN");
-			butNieuw.Text = GetString("NIEUW");
-			butDetails.Text = GetString("DETAILS");
-			butSluiten.Text = GetString("SLUITEN");
 
-			DataTable statuses = new DlStatus().GetStatusOfGroup(languageId, NC("SelectRentalReturn"), true).Tables[0];
-			DataRow alle = statuses.NewRow();
-			alle[NC("StatusSystemCode")] = "";
-			alle[NC("StatusDesc")] = GetString("ALLE");
-			statuses.Rows.InsertAt(alle, 0);
-			cmbStatus.DataSource = statuses;
-			cmbStatus.DisplayMember = NC("StatusDesc");
-			cmbStatus.ValueMember = NC("StatusSystemCode");
+			blStatus.LoadStatusDescs(SecurityCache.GetInstance().LanguageId, NC("SelectRentalReturn"));
+			cmbStatus.Items.Add(GetString("ALLE"));
+			foreach (DataRow row in blStatus.StatusDescs.Tables[0].Rows)
+				cmbStatus.Items.Add(row["StatusDesc"].ToString());
+			cmbStatus.SelectedIndex = 0;
 
 			DataTable employees = BlEmployee.GetAllIdAndShortName().Tables[0];
 			DataRow iedereen = employees.NewRow();
@@ -111,19 +75,10 @@ namespace StoreManApp.PresentationLayer.Forms
 			cmbMedewerker.DisplayMember = NC("EmpName");
 			cmbMedewerker.ValueMember = NC("EmployeeId");
 
-			BlRentalReturnCrit crits = new BlRentalReturnCrit();
-			if (autoFill && entryStatus != null && entryStatus.ScreenCrits != null)
-				crits = entryStatus.ScreenCrits;
-			else
-				crits.FromDate = DateTime.Today.AddMonths(-1);
-			dtVanaf.Value = crits.FromDate;
-			dtTm.Value = crits.ToDate;
-			cmbStatus.SelectedValue = crits.StatusSystemCode == null ? "" : crits.StatusSystemCode;
-			cmbMedewerker.SelectedValue = crits.EmployeeId;
-			selClient = crits.selClient;
+			dtVanaf.Value = DateTime.Today.AddMonths(-1);
+			dtTm.Value = DateTime.Today;
 			ToonKlant();
-			if (autoFill)
-				FillGrid();
+			base.OnLoad(e);
 		}
 
 		private void ToonKlant()
@@ -160,96 +115,75 @@ namespace StoreManApp.PresentationLayer.Forms
 			BlRentalReturnCrit crits = new BlRentalReturnCrit();
 			crits.FromDate = dtVanaf.Value.Date;
 			crits.ToDate = dtTm.Value.Date;
-			string statusCode = cmbStatus.SelectedValue as string;
-			crits.StatusSystemCode = string.IsNullOrEmpty(statusCode) ? null : statusCode;
-			crits.EmployeeId = cmbMedewerker.SelectedValue == null ? -1 : Convert.ToInt32(cmbMedewerker.SelectedValue);
+			if (cmbStatus.SelectedIndex > 0)
+				crits.StatusSystemCode = blStatus.StatusDescs.Tables[0].Rows[cmbStatus.SelectedIndex - 1]["StatusSystemCode"].ToString();
+			if (cmbMedewerker.SelectedValue != null)
+				crits.EmployeeId = Convert.ToInt32(cmbMedewerker.SelectedValue);
 			crits.selClient = selClient;
 			return crits;
 		}
 
-		private void FillGrid()
+		protected override DataTable GetList()
 		{
-			Cursor = Cursors.WaitCursor;
-			try
-			{
-				DataSet ds = BlRentalReturn.GetRentalReturnsByCriteria(GetCriteria());
-				grdReturns.DataSource = new DataView(ds.Tables[NC("RentalReturn")]);
-				grdReturns.Columns[NC("RentalReturnId")].Visible = false;
-				grdReturns.Columns[NC("RentalReturnNr")].Visible = false;
-				grdReturns.Columns[NC("StatusSystemCode")].Visible = false;
-				grdReturns.Columns[NC("ClientId")].Visible = false;
-				grdReturns.Columns[NC("UIRentalReturnNr")].Title = GetString("RETOURNUMMER");
-				grdReturns.Columns[NC("ClientNumber")].Title = GetString("KLANTNUMMER");
-				grdReturns.Columns[NC("ClientName")].Title = GetString("NAAM");
-				grdReturns.Columns[NC("Status")].Title = GetString("STATUS:");
-				grdReturns.Columns[NC("RentalReturnDate")].Title = GetString("DATUM1");
-				grdReturns.Columns[NC("AmtReturned")].Title = GetString("RETOUR");
-				grdReturns.Columns[NC("Fine")].Title = GetString("BEDRAG");
-				stateSVC.RestoreGridState(grdReturns);
-
-				if (entryStatus != null)
-				{
-					foreach (Xceed.Grid.DataRow row in grdReturns.DataRows)
-					{
-						if (Convert.ToInt32(row.Cells[NC("RentalReturnId")].Value) == entryStatus.SelectedId)
-						{
-							grdReturns.CurrentRow = row;
-							break;
-						}
-					}
-				}
-			}
-			finally
-			{
-				Cursor = Cursors.Default;
-			}
+			return BlRentalReturn.GetRentalReturnsByCriteria(GetCriteria()).Tables[NC("RentalReturn")];
 		}
 
-		private void OpenDetails(int rentalReturnId)
+		protected override void FormatGrid()
+		{
+			grdMain.Columns[NC("RentalReturnNr")].Visible = false;
+			grdMain.Columns[NC("StatusSystemCode")].Visible = false;
+			grdMain.Columns[NC("ClientId")].Visible = false;
+			grdMain.Columns[NC("UIRentalReturnNr")].Title = GetString("RETOURNUMMER");
+			grdMain.Columns[NC("ClientNumber")].Title = GetString("KLANTNUMMER");
+			grdMain.Columns[NC("ClientName")].Title = GetString("NAAM");
+			grdMain.Columns[NC("Status")].Title = GetString("STATUS");
+			grdMain.Columns[NC("RentalReturnDate")].Title = GetString("DATUM1");
+			grdMain.Columns[NC("AmtReturned")].Title = GetString("RETOUR");
+			grdMain.Columns[NC("Fine")].Title = GetString("BEDRAG");
+		}
+
+		protected override void RestoreCriteria()
+		{
+			if (entryStatus == null)
+				return;
+			RestoreWindow(entryStatus.WindowLocation, entryStatus.WindowSize);
+			BlRentalReturnCrit crits = entryStatus.ScreenCrits;
+			if (crits == null)
+				return;
+			dtVanaf.Value = crits.FromDate;
+			dtTm.Value = crits.ToDate;
+			DataTable statuses = blStatus.StatusDescs.Tables[0];
+			for (int i = 0; i < statuses.Rows.Count; i++)
+			{
+				if (statuses.Rows[i]["StatusSystemCode"].ToString() == crits.StatusSystemCode)
+					cmbStatus.SelectedIndex = i + 1;
+			}
+			cmbMedewerker.SelectedValue = crits.EmployeeId;
+			selClient = crits.selClient;
+			ToonKlant();
+		}
+
+		protected override int RestoreSelectedId
+		{
+			get { return entryStatus == null ? -1 : entryStatus.SelectedId; }
+		}
+
+		protected override void OpenDetail(int id)
 		{
 			StatusRentalReturnMain status = new StatusRentalReturnMain();
-			status.WindowSize = this.Size;
 			status.WindowLocation = this.Location;
+			status.WindowSize = this.Size;
 			status.ScreenCrits = GetCriteria();
-			status.SelectedId = rentalReturnId;
+			status.SelectedId = id;
 			status.ReturnForm = NC("FormRentalReturnMain");
 
 			FormRentalReturnDetail details = new FormRentalReturnDetail();
-			details.MdiParent = this.MdiParent;
 			details.ReturnStatus = status;
-			details.RentalReturnId = rentalReturnId;
-			details.Show();
-			this.Close();
+			details.RentalReturnId = id;
+			ShowDetail(details);
 		}
 
-		private void butWeergeven_Click(object sender, EventArgs e)
-		{
-			FillGrid();
-		}
-
-		private void butNieuw_Click(object sender, EventArgs e)
-		{
-			OpenDetails(-1);
-		}
-
-		private void butDetails_Click(object sender, EventArgs e)
-		{
-			Xceed.Grid.DataRow row = grdReturns.CurrentRow as Xceed.Grid.DataRow;
-			if (row == null)
-			{
-				MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
-				return;
-			}
-			OpenDetails(Convert.ToInt32(row.Cells[NC("RentalReturnId")].Value));
-		}
-
-		private void butSluiten_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
+		private void InitializeCriteria()
 		{
 			this.lblKlant = new System.Windows.Forms.Label();
 			this.tbKlant = new System.Windows.Forms.TextBox();
@@ -263,13 +197,6 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.cmbStatus = new System.Windows.Forms.ComboBox();
 			this.lblMedewerker = new System.Windows.Forms.Label();
 			this.cmbMedewerker = new System.Windows.Forms.ComboBox();
-			this.butWeergeven = new System.Windows.Forms.Button();
-			this.grdReturns = new Xceed.Grid.GridControl();
-			this.butNieuw = new System.Windows.Forms.Button();
-			this.butDetails = new System.Windows.Forms.Button();
-			this.butSluiten = new System.Windows.Forms.Button();
-			((System.ComponentModel.ISupportInitialize)(this.grdReturns)).BeginInit();
-			this.SuspendLayout();
 			// 
 			// lblKlant
 			// 
@@ -339,7 +266,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.lblStatus.Location = new System.Drawing.Point(380, 12);
 			this.lblStatus.Name = "lblStatus";
 			this.lblStatus.Size = new System.Drawing.Size(70, 16);
-			this.lblStatus.Text = "Status:";
+			this.lblStatus.Text = "Status";
 			// 
 			// cmbStatus
 			// 
@@ -363,86 +290,11 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.cmbMedewerker.Name = "cmbMedewerker";
 			this.cmbMedewerker.Size = new System.Drawing.Size(130, 21);
 			this.cmbMedewerker.TabIndex = 5;
-			// 
-			// butWeergeven
-			// 
-			this.butWeergeven.Location = new System.Drawing.Point(600, 34);
-			this.butWeergeven.Name = "butWeergeven";
-			this.butWeergeven.Size = new System.Drawing.Size(90, 23);
-			this.butWeergeven.TabIndex = 6;
-			this.butWeergeven.Text = "Weergeven";
-			this.butWeergeven.Click += new System.EventHandler(this.butWeergeven_Click);
-			// 
-			// grdReturns
-			// 
-			this.grdReturns.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-				| System.Windows.Forms.AnchorStyles.Left)
-				| System.Windows.Forms.AnchorStyles.Right)));
-			this.grdReturns.FixedHeaderRows.Add(new Xceed.Grid.ColumnManagerRow());
-			this.grdReturns.Location = new System.Drawing.Point(8, 66);
-			this.grdReturns.Name = "grdReturns";
-			this.grdReturns.ReadOnly = true;
-			this.grdReturns.Size = new System.Drawing.Size(728, 310);
-			this.grdReturns.TabIndex = 7;
-			// 
-			// butNieuw
-			// 
-			this.butNieuw.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.butNieuw.Location = new System.Drawing.Point(8, 386);
-			this.butNieuw.Name = "butNieuw";
-			this.butNieuw.Size = new System.Drawing.Size(90, 23);
-			this.butNieuw.TabIndex = 8;
-			this.butNieuw.Text = "Nieuw";
-			this.butNieuw.Click += new System.EventHandler(this.butNieuw_Click);
-			// 
-			// butDetails
-			// 
-			this.butDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.butDetails.Location = new System.Drawing.Point(104, 386);
-			this.butDetails.Name = "butDetails";
-			this.butDetails.Size = new System.Drawing.Size(90, 23);
-			this.butDetails.TabIndex = 9;
-			this.butDetails.Text = "Details";
-			this.butDetails.Click += new System.EventHandler(this.butDetails_Click);
-			// 
-			// butSluiten
-			// 
-			this.butSluiten.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butSluiten.Location = new System.Drawing.Point(646, 386);
-			this.butSluiten.Name = "butSluiten";
-			this.butSluiten.Size = new System.Drawing.Size(90, 23);
-			this.butSluiten.TabIndex = 10;
-			this.butSluiten.Text = "Sluiten";
-			this.butSluiten.Click += new System.EventHandler(this.butSluiten_Click);
-			// 
-			// FormRentalReturnMain
-			// 
-			this.AcceptButton = this.butWeergeven;
-			this.ClientSize = new System.Drawing.Size(744, 418);
-			this.Controls.Add(this.lblKlant);
-			this.Controls.Add(this.tbKlant);
-			this.Controls.Add(this.btnZoekKlant);
-			this.Controls.Add(this.btnAlleKlanten);
-			this.Controls.Add(this.lblVanaf);
-			this.Controls.Add(this.dtVanaf);
-			this.Controls.Add(this.lblTm);
-			this.Controls.Add(this.dtTm);
-			this.Controls.Add(this.lblStatus);
-			this.Controls.Add(this.cmbStatus);
-			this.Controls.Add(this.lblMedewerker);
-			this.Controls.Add(this.cmbMedewerker);
-			this.Controls.Add(this.butWeergeven);
-			this.Controls.Add(this.grdReturns);
-			this.Controls.Add(this.butNieuw);
-			this.Controls.Add(this.butDetails);
-			this.Controls.Add(this.butSluiten);
+			this.pnlCriteria.Controls.AddRange(new System.Windows.Forms.Control[] {
+				this.lblKlant, this.tbKlant, this.btnZoekKlant, this.btnAlleKlanten, this.lblVanaf, this.dtVanaf,
+				this.lblTm, this.dtTm, this.lblStatus, this.cmbStatus, this.lblMedewerker, this.cmbMedewerker });
 			this.Name = "FormRentalReturnMain";
 			this.Text = "Verhuurretour";
-			this.Load += new System.EventHandler(this.FormRentalReturnMain_Load);
-			((System.ComponentModel.ISupportInitialize)(this.grdReturns)).EndInit();
-			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
-		#endregion
 	}
 }
