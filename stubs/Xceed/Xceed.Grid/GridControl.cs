@@ -1063,7 +1063,9 @@ namespace Xceed.Grid
 			CellRow row = FooterRow(e.RowIndex);
 			if (row == null) return;
 			Cell cell = row.GetCell((Column)footer.Columns[e.ColumnIndex].Tag);
-			cell.Value = footer.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			// An edit left empty gives no value: the insertion row is then not being edited.
+			object value = footer.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			cell.Value = value == null || "".Equals(value) ? DBNull.Value : value;
 		}
 
 		private void Footer_KeyDown(object sender, KeyEventArgs e)
