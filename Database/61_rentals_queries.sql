@@ -152,15 +152,17 @@ $$ LANGUAGE sql;
 -- LPRtDue: the open rentals due between two dates, of one client (number) or all ('*').
 CREATE FUNCTION LP_RentalsDue(p_From timestamp, p_Till timestamp, p_LanguageId integer, p_Client varchar) RETURNS TABLE (line text) AS $$
     SELECT line FROM (
-        SELECT 0 AS k, '' AS s, 'Openstaande verhuur, terug tussen ' || to_char(p_From, 'DD-MM-YYYY') || ' en ' || to_char(p_Till, 'DD-MM-YYYY') AS line
-        UNION ALL SELECT 1, '', rpad('Klant', 24) || rpad('Verhuur', 9) || rpad('Terug op', 11) || rpad('Aantal', 7) || 'Artikel'
-        UNION ALL SELECT 2, '', repeat('-', 70)
+        SELECT 0 AS k, '' AS s, 'Openstaande verhuur' AS line
+        UNION ALL SELECT 1, '', 'terug tussen ' || to_char(p_From, 'DD-MM-YYYY') || ' en ' || to_char(p_Till, 'DD-MM-YYYY')
+        UNION ALL SELECT 2, '', rpad('Klant', 22) || rpad('Verhuur', 9) || rpad('Terug op', 11) || 'Aantal'
+        UNION ALL SELECT 3, '', '  Artikel'
+        UNION ALL SELECT 4, '', repeat('-', 48)
         UNION ALL
-        SELECT 3, o.ClientNumber || to_char(o.ExpReturnDate, 'YYYYMMDD') || lpad(o.RentalRowId::text, 10, '0'),
-               rpad(left(coalesce(o.ClientNumber, '') || ' ' || coalesce(o.ClientName, ''), 23), 24) || rpad(o.UIRentalNr, 9)
-               || rpad(to_char(o.ExpReturnDate, 'DD-MM-YYYY'), 11) || rpad(o.AmtOpen::text, 7)
-               || coalesce(n.SkuNumber, u.SkuNumber, '') || ' ' || coalesce(RentalSkuDesc(ss.SkuId), '')
-        FROM RentalOutstanding o LEFT JOIN SkuSerial ss ON ss.SkuSerialId = o.SkuSerialId
+        SELECT 5, o.ClientNumber || to_char(o.ExpReturnDate, 'YYYYMMDD') || lpad(o.RentalRowId::text, 10, '0') || v.n,
+               CASE v.n WHEN 1 THEN rpad(left(coalesce(o.ClientNumber, '') || ' ' || coalesce(o.ClientName, ''), 21), 22) || rpad(o.UIRentalNr, 9)
+                                    || rpad(to_char(o.ExpReturnDate, 'DD-MM-YYYY'), 11) || o.AmtOpen
+                        ELSE left('  ' || coalesce(n.SkuNumber, u.SkuNumber, '') || ' ' || coalesce(RentalSkuDesc(ss.SkuId), ''), 48) END
+        FROM RentalOutstanding o CROSS JOIN (VALUES (1), (2)) v(n) LEFT JOIN SkuSerial ss ON ss.SkuSerialId = o.SkuSerialId
              LEFT JOIN SkuNumberView n ON n.SkuId = ss.SkuId LEFT JOIN UnknownSku u ON u.UnknownSkuId = o.UnknownSkuId
         WHERE o.ExpReturnDate::date BETWEEN p_From::date AND p_Till::date
           AND (coalesce(p_Client, '*') IN ('*', '') OR o.ClientNumber = p_Client)

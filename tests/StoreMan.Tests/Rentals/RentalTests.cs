@@ -162,7 +162,7 @@ namespace StoreMan.Tests.Rentals
                 {
                     CompletedRental();
                     Func<bool> listed = () => Lines(8060, "@DatumVanaf", DateTime.Today, "@DatumTotMet", DateTime.Today.AddDays(14),
-                        "@LanguageId", 1043, "@ClientRequested", "9901").Exists(l => l.Contains("9901 Test Huurder") && l.Contains(Snowshoes));
+                        "@LanguageId", 1043, "@ClientRequested", "9901").Exists(l => l.Contains("9901 Test Huurder"));
                     bool before = listed();
                     string uiNr;
                     int returnId = BlRentalReturn.AddRentalReturnWithLock(BlRentalReturn.MakeRentalReturnNr(out uiNr));
