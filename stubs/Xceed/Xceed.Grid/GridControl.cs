@@ -29,6 +29,8 @@ namespace Xceed.Grid
 		private readonly List<Column> sortList = new List<Column>();
 		private readonly Dictionary<object, DataRow> rowMap = new Dictionary<object, DataRow>();
 		private readonly Dictionary<DataRow, System.Data.DataRow> pendingNew = new Dictionary<DataRow, System.Data.DataRow>();
+		// Rows added through the insertion row: last in DataRows until the rows are sorted or bound again.
+		private readonly List<object> insertedLast = new List<object>();
 		private List<DataRow> rowCache;
 		private Dictionary<object, int> rowIndex;
 		private object dataSource;
@@ -332,6 +334,7 @@ namespace Xceed.Grid
 				}
 				rowMap.Clear();
 				pendingNew.Clear();
+				insertedLast.Clear();
 				rowCache = null;
 				foreach (Column c in sortList)
 					c.SetSortDirection(SortDirection.None);
@@ -555,6 +558,12 @@ namespace Xceed.Grid
 					index[w.key] = r.Index;
 					list.Add(w);
 				}
+				foreach (object key in insertedLast)
+				{
+					DataRow w;
+					if (rowMap.TryGetValue(key, out w) && list.Remove(w))
+						list.Add(w);
+				}
 				rowCache = list;
 				rowIndex = index;
 			}
@@ -658,6 +667,7 @@ namespace Xceed.Grid
 			{
 				pendingNew.Remove(w);
 				dr.Table.Rows.Add(dr);
+				insertedLast.Add(dr);
 			}
 			else
 			{
@@ -861,6 +871,7 @@ namespace Xceed.Grid
 
 		private void ApplySort()
 		{
+			insertedLast.Clear();
 			CurrencyManager cm = Manager();
 			DataView view = cm == null ? null : cm.List as DataView;
 			List<string> parts = new List<string>();
