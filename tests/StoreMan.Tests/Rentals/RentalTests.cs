@@ -45,6 +45,12 @@ namespace StoreMan.Tests.Rentals
         }
 
         [Fact]
+        public void CorrectedRentalIsNoLongerOutstanding()
+        {
+            Assert.Equal("Corrected 0", Run(p => p.Correct()));
+        }
+
+        [Fact]
         public void NotRentableArticleAndEmptyRentalAreRefused()
         {
             Assert.Equal("False True refused", Run(p => p.Refusals()));
@@ -189,6 +195,21 @@ namespace StoreMan.Tests.Rentals
                     var rental = new BlRental();
                     rental.LoadById(rentalId);
                     return rental.Status + " " + new BlRentalReturn().AmtRentedByClient(ClientId);
+                }
+                finally
+                {
+                    Cleanup();
+                }
+            }
+
+            /// <summary>Correcting the remainder of a handed-out rental (PlRental.RentalCorrection).</summary>
+            public string Correct()
+            {
+                try
+                {
+                    int rentalId = CompletedRental();
+                    string status = BlRental.RentalCorrection(rentalId, "beheer", "kwijt");
+                    return status + " " + new BlRentalReturn().AmtRentedByClient(ClientId);
                 }
                 finally
                 {
