@@ -250,6 +250,8 @@ namespace Xceed.Grid
 			grid.CommitRowEdit(row);
 			foreach (Cell c in CellsInternal())
 				c.ClearValue();
+			// The row is in the grid: the insertion row is no longer being edited when RowInserted comes.
+			IsBeingEdited = false;
 			RowInserted?.Invoke(this, new RowInsertedEventArgs(row));
 			grid.RefreshFooter();
 		}

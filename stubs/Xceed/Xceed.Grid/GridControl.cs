@@ -1091,11 +1091,17 @@ namespace Xceed.Grid
 				FooterRow(footer.CurrentCell.RowIndex).CancelEdit();
 		}
 
+		private int footerMoving;
+
 		private void EndInsertion(int rowIndex)
 		{
 			InsertionRow row = FooterRow(rowIndex) as InsertionRow;
 			if (row != null && row.IsBeingEdited)
-				row.EndEdit();
+			{
+				footerMoving++;
+				try { row.EndEdit(); }
+				finally { footerMoving--; }
+			}
 		}
 
 		// ------------------------------------------------------------------ cells: look, editing, events
@@ -1332,8 +1338,16 @@ namespace Xceed.Grid
 					foreach (DataGridViewColumn col in footer.Columns)
 						if (col.Tag == cell.ParentColumn && col.Visible)
 						{
+							DataGridViewCell target = footer.Rows[i].Cells[col.Index];
+							// Asked while the footer moves its current cell (a row's RowInserted after
+							// Enter): the move ends first, then the cell is edited.
+							if (footerMoving > 0 && footer.IsHandleCreated)
+							{
+								footer.BeginInvoke(new MethodInvoker(() => { footer.Focus(); footer.CurrentCell = target; footer.BeginEdit(true); }));
+								return;
+							}
 							footer.Focus();
-							footer.CurrentCell = footer.Rows[i].Cells[col.Index];
+							footer.CurrentCell = target;
 							footer.BeginEdit(true);
 							return;
 						}
