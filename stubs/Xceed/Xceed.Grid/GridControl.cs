@@ -29,6 +29,8 @@ namespace Xceed.Grid
 		private readonly List<Column> sortList = new List<Column>();
 		private readonly Dictionary<object, DataRow> rowMap = new Dictionary<object, DataRow>();
 		private readonly Dictionary<DataRow, System.Data.DataRow> pendingNew = new Dictionary<DataRow, System.Data.DataRow>();
+		// Rows added through the insertion row: last in DataRows until the rows are sorted or bound again.
+		private readonly List<object> insertedLast = new List<object>();
 		private List<DataRow> rowCache;
 		private Dictionary<object, int> rowIndex;
 		private object dataSource;
@@ -332,6 +334,7 @@ namespace Xceed.Grid
 				}
 				rowMap.Clear();
 				pendingNew.Clear();
+				insertedLast.Clear();
 				rowCache = null;
 				foreach (Column c in sortList)
 					c.SetSortDirection(SortDirection.None);
@@ -556,6 +559,12 @@ namespace Xceed.Grid
 					index[w.key] = r.Index;
 					list.Add(w);
 				}
+				foreach (object key in insertedLast)
+				{
+					DataRow w;
+					if (rowMap.TryGetValue(key, out w) && list.Remove(w))
+						list.Add(w);
+				}
 				rowCache = list;
 				rowIndex = index;
 			}
@@ -659,6 +668,7 @@ namespace Xceed.Grid
 			{
 				pendingNew.Remove(w);
 				dr.Table.Rows.Add(dr);
+				insertedLast.Add(dr);
 			}
 			else
 			{
@@ -862,6 +872,7 @@ namespace Xceed.Grid
 
 		private void ApplySort()
 		{
+			insertedLast.Clear();
 			CurrencyManager cm = Manager();
 			DataView view = cm == null ? null : cm.List as DataView;
 			List<string> parts = new List<string>();
@@ -1064,7 +1075,9 @@ namespace Xceed.Grid
 			CellRow row = FooterRow(e.RowIndex);
 			if (row == null) return;
 			Cell cell = row.GetCell((Column)footer.Columns[e.ColumnIndex].Tag);
-			cell.Value = footer.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			// An edit left empty gives no value: the insertion row is then not being edited.
+			object value = footer.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+			cell.Value = value == null || "".Equals(value) ? DBNull.Value : value;
 		}
 
 		private void Footer_KeyDown(object sender, KeyEventArgs e)
@@ -1079,11 +1092,17 @@ namespace Xceed.Grid
 				FooterRow(footer.CurrentCell.RowIndex).CancelEdit();
 		}
 
+		private int footerMoving;
+
 		private void EndInsertion(int rowIndex)
 		{
 			InsertionRow row = FooterRow(rowIndex) as InsertionRow;
 			if (row != null && row.IsBeingEdited)
-				row.EndEdit();
+			{
+				footerMoving++;
+				try { row.EndEdit(); }
+				finally { footerMoving--; }
+			}
 		}
 
 		// ------------------------------------------------------------------ cells: look, editing, events
@@ -1320,8 +1339,16 @@ namespace Xceed.Grid
 					foreach (DataGridViewColumn col in footer.Columns)
 						if (col.Tag == cell.ParentColumn && col.Visible)
 						{
+							DataGridViewCell target = footer.Rows[i].Cells[col.Index];
+							// Asked while the footer moves its current cell (a row's RowInserted after
+							// Enter): the move ends first, then the cell is edited.
+							if (footerMoving > 0 && footer.IsHandleCreated)
+							{
+								footer.BeginInvoke(new MethodInvoker(() => { footer.Focus(); footer.CurrentCell = target; footer.BeginEdit(true); }));
+								return;
+							}
 							footer.Focus();
-							footer.CurrentCell = footer.Rows[i].Cells[col.Index];
+							footer.CurrentCell = target;
 							footer.BeginEdit(true);
 							return;
 						}
