@@ -446,3 +446,58 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1289, 'Receipt_MakeCorrectionReceipt', 'Receipt_MakeCorrection', 2, 3),
 (1229, 'ReceiptNotice_FIFOReceipt', 'Receipt_FIFO', 2, 5),
 (1305, 'Receipt_CountOpenReceipts', 'Receipt_CountOpen', 2, 2);
+
+-- Line-printer reports of a receipt and of a notice (PrintStockMan: LPExtRecpt, LPIntRecpt,
+-- LPExtRecNt, LPIntRecNt; BoRepDef rows in 71_receipts_data.sql): a header, then per model
+-- (@Details 0) or per article (@Details 1) the amounts.
+CREATE FUNCTION LP_ReceiptLines(p_ReceiptId integer, p_LanguageId integer, p_Details integer) RETURNS SETOF varchar AS $$
+    SELECT line FROM (
+        SELECT 0 AS k, ''::varchar AS o, (CASE r.IntExt WHEN 'E' THEN 'Externe ontvangst ' ELSE 'Interne ontvangst ' END) || r.UIReceiptNr
+               || '  ' || StatusText(r.StatusId, p_LanguageId) AS line FROM Receipt r WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 1, '', 'Van: ' || coalesce(t.ThirdPartyCode || ' ' || t.ThirdPartyName, s.StoreNumber || ' ' || s.StoreName, '')
+               || '  Voor filiaal: ' || coalesce(ts.StoreNumber, '') FROM Receipt r LEFT JOIN ThirdParty t ON t.ThirdPartyId = r.ThirdPartyId
+               LEFT JOIN Store s ON s.StoreId = r.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = r.TargetStoreId WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 2, '', 'Order/pakbon: ' || coalesce(r.InternalNr, '') || '  Datum: ' || to_char(r.ReceivedDate, 'DD-MM-YYYY')
+               FROM Receipt r WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 3, '', repeat('-', 56)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 44) || lpad(x.received::varchar, 6) || lpad(x.corrected::varchar, 6) FROM (
+            SELECT CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
+                       || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
+                   (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') ELSE '' END)::varchar AS o,
+                   sum(rr.AmtReceived)::integer AS received, sum(rr.AmtCorrected)::integer AS corrected
+            FROM ReceiptRow rr JOIN Sku k ON k.SkuId = rr.SkuId JOIN Item i ON i.ItemId = k.ItemId JOIN Model m ON m.ModelId = i.ModelId
+            JOIN Brand b ON b.BrandId = m.BrandId
+            LEFT JOIN SkuSerial ss ON ss.SkuSerialId = rr.SkuSerialId LEFT JOIN SkuAlias n ON n.SkuAliasId = ss.PreferredSkuAliasId
+            WHERE rr.ReceiptId = p_ReceiptId AND (rr.AmtReceived <> 0 OR rr.AmtCorrected <> 0)
+            GROUP BY 1, 2) x
+        UNION ALL SELECT 5, '', repeat('-', 56)
+        UNION ALL SELECT 6, '', rpad('Totaal', 44) || lpad(coalesce(sum(rr.AmtReceived), 0)::varchar, 6) || lpad(coalesce(sum(rr.AmtCorrected), 0)::varchar, 6)
+               FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId) l
+    ORDER BY k, o
+$$ LANGUAGE sql STABLE;
+CREATE FUNCTION LP_ReceiptNoticeLines(p_ReceiptNoticeId integer, p_LanguageId integer, p_Details integer) RETURNS SETOF varchar AS $$
+    SELECT line FROM (
+        SELECT 0 AS k, ''::varchar AS o, (CASE n.IntExt WHEN 'E' THEN 'Order ' ELSE 'Pakbon ' END) || n.InternalNr
+               || '  ' || StatusText(n.StatusId, p_LanguageId) AS line FROM ReceiptNotice n WHERE n.ReceiptNoticeId = p_ReceiptNoticeId
+        UNION ALL SELECT 1, '', 'Van: ' || coalesce(t.ThirdPartyCode || ' ' || t.ThirdPartyName, s.StoreNumber || ' ' || s.StoreName, '')
+               || '  Voor filiaal: ' || coalesce(ts.StoreNumber, '') FROM ReceiptNotice n LEFT JOIN ThirdParty t ON t.ThirdPartyId = n.ThirdPartyId
+               LEFT JOIN Store s ON s.StoreId = n.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = n.TargetStoreId WHERE n.ReceiptNoticeId = p_ReceiptNoticeId
+        UNION ALL SELECT 3, '', rpad('', 40) || lpad('Best.', 6) || lpad('Ontv.', 6) || lpad('Rest', 6)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 40) || lpad(x.ordered::varchar, 6) || lpad((x.ordered - x.lft)::varchar, 6) || lpad(x.lft::varchar, 6) FROM (
+            SELECT CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
+                       || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
+                   (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') ELSE '' END)::varchar AS o,
+                   sum(nr.AmtOrdered)::integer AS ordered, sum(greatest(NoticeRowLeft(nr.ReceiptNoticeRowId, -1), 0))::integer AS lft
+            FROM ReceiptNoticeRow nr JOIN Sku k ON k.SkuId = nr.SkuId JOIN Item i ON i.ItemId = k.ItemId JOIN Model m ON m.ModelId = i.ModelId
+            JOIN Brand b ON b.BrandId = m.BrandId
+            LEFT JOIN SkuSerial ss ON ss.SkuSerialId = (SELECT min(x.SkuSerialId) FROM SkuSerial x WHERE x.SkuId = k.SkuId)
+            LEFT JOIN SkuAlias a ON a.SkuAliasId = ss.PreferredSkuAliasId
+            WHERE nr.ReceiptNoticeId = p_ReceiptNoticeId GROUP BY 1, 2) x) l
+    ORDER BY k, o
+$$ LANGUAGE sql STABLE;
+
+INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+(8020, 'LP_ExtReceipt', 'SELECT LP_ReceiptLines(@ReceiptId, @languageId, @Details) AS line', 0, 3),
+(8021, 'LP_IntReceipt', 'SELECT LP_ReceiptLines(@ReceiptId, @languageId, @Details) AS line', 0, 3),
+(8022, 'LP_ExtReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3),
+(8023, 'LP_IntReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3);

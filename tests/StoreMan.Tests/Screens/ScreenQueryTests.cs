@@ -21,7 +21,7 @@ namespace StoreMan.Tests.Screens
         public void ReportCentreListsGroupsReportsAndLinePrinterLines()
         {
             string tree = Run(p => p.ReportTree());
-            Assert.Equal("Medewerkers[Werknemers:ReportTypeCrystalReport Werknemers (bonprinter):ReportTypeLinePrinterReport] Terminal[]", tree);
+            Assert.Equal("Medewerkers[Werknemers:ReportTypeCrystalReport Werknemers (bonprinter):ReportTypeLinePrinterReport] Terminal[] Goederenstroom[Externe ontvangst:ReportTypeCrystalReport]", tree);
             Assert.Equal("Nr    Aanmeldnaam     Naam", Run(p => p.LinePrinterReport("LPEmployee")));
         }
 
