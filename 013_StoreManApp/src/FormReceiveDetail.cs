@@ -5,7 +5,7 @@
  * store, target store, internal number, external order and packing numbers), taking over an open
  * receipt notice through FormInternalReceiptNoticeInfo, the model overview (one row per model)
  * that opens the matrix of a model, complete (a receipt without a notice is first spread over the
- * open notices by FIFO), cancel, print and labels. The matrix reports each change through
+ * open notices by FIFO), cancel and print. The matrix reports each change through
  * Wijziging(nr, bChgReceipt).
  */
 namespace StoreManApp
@@ -69,7 +69,6 @@ namespace StoreManApp
 		private Button butAnnuleren;
 		private Button butAfdrukken;
 		private CheckBox cbArtikelInfo;
-		private Button butEtiketten;
 		private Button butTerug;
 		private ContextMenuStrip cmOrders;
 
@@ -159,7 +158,6 @@ namespace StoreManApp
 			butAnnuleren.Text = GetString("ONTVANGSTANNULEREN1");
 			butAfdrukken.Text = GetString("AFDRUKKEN");
 			cbArtikelInfo.Text = GetString("METARTIKELINFO");
-			butEtiketten.Text = GetString("ETIKETTEN");
 			butTerug.Text = GetString("TERUG");
 
 			cmbLeverancier.Visible = externeOntvangst;
@@ -249,7 +247,6 @@ namespace StoreManApp
 			butOrderKiezen.Enabled = !readOnly && receiptNoticeId == -1;
 			butOrderInfo.Enabled = rotbInternNr.Text != "";
 			butAfdrukken.Enabled = receiptId != -1;
-			butEtiketten.Enabled = receiptId != -1;
 		}
 
 		/// <summary>
@@ -631,38 +628,6 @@ namespace StoreManApp
 				NC("Reports"), NC("ReportDetails"), cbArtikelInfo.Checked ? NC("T") : NC("F"));
 		}
 
-		/// <summary>
-		/// Etiketten van de ontvangst: alle modellen of de gekozen regel van het modeloverzicht.
-		/// </summary>
-		private void butEtiketten_Click(object sender, EventArgs e)
-		{
-			FormLabelPrintReceiptOptions options = new FormLabelPrintReceiptOptions();
-			if (options.ShowDialog(this) == DialogResult.OK)
-			{
-				string items = "";
-				Xceed.Grid.DataRow row = grdModellen.CurrentRow as Xceed.Grid.DataRow;
-				if (options.PrintSelection == PrintSelections.PrintSelectedLines && row != null)
-					items = row.Cells["ItemId"].Value.ToString();
-				string what;
-				switch (options.PrintAmountSelection)
-				{
-					case PrintAmountSelections.PrintStillToReceive: what = NC("S"); break;
-					case PrintAmountSelections.PrintTotalReceivedOnNotice: what = NC("T"); break;
-					case PrintAmountSelections.PrintTotalReceiptNotice: what = NC("N"); break;
-					default: what = NC("R"); break;
-				}
-				BlPrintJob printJob = new BlPrintJob();
-				if (printJob.GenerateFromReceipt(receiptId, 1, what, items))
-				{
-					FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress();
-					progress.PrintJob = printJob;
-					progress.ShowDialog(this);
-					progress.Dispose();
-				}
-			}
-			options.Dispose();
-		}
-
 		private void butTerug_Click(object sender, EventArgs e)
 		{
 			SluitMatrix();
@@ -734,7 +699,6 @@ namespace StoreManApp
 			this.butAnnuleren = new Button();
 			this.butAfdrukken = new Button();
 			this.cbArtikelInfo = new CheckBox();
-			this.butEtiketten = new Button();
 			this.butTerug = new Button();
 			this.cmOrders = new ContextMenuStrip();
 			((System.ComponentModel.ISupportInitialize)(this.grdModellen)).BeginInit();
@@ -812,7 +776,7 @@ namespace StoreManApp
 			this.pnlKnoppen.Size = new Size(764, 36);
 			this.pnlKnoppen.Name = "pnlKnoppen";
 			Place(butGereed, 8, 6, 90); Place(butAnnuleren, 104, 6, 130); Place(butAfdrukken, 240, 6, 90);
-			Place(cbArtikelInfo, 336, 8, 120); Place(butEtiketten, 460, 6, 90); Place(butTerug, 672, 6, 90);
+			Place(cbArtikelInfo, 336, 8, 120); Place(butTerug, 672, 6, 90);
 			this.butTerug.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.butGereed.Name = "butGereed";
 			this.butGereed.Click += new EventHandler(this.butGereed_Click);
@@ -822,11 +786,9 @@ namespace StoreManApp
 			this.butAfdrukken.Click += new EventHandler(this.butAfdrukken_Click);
 			this.cbArtikelInfo.Name = "cbArtikelInfo";
 			this.cbArtikelInfo.CheckedChanged += new EventHandler(this.cbArtikelInfo_CheckedChanged);
-			this.butEtiketten.Name = "butEtiketten";
-			this.butEtiketten.Click += new EventHandler(this.butEtiketten_Click);
 			this.butTerug.Name = "butTerug";
 			this.butTerug.Click += new EventHandler(this.butTerug_Click);
-			this.pnlKnoppen.Controls.AddRange(new Control[] { butGereed, butAnnuleren, butAfdrukken, cbArtikelInfo, butEtiketten, butTerug });
+			this.pnlKnoppen.Controls.AddRange(new Control[] { butGereed, butAnnuleren, butAfdrukken, cbArtikelInfo, butTerug });
 			// 
 			// FormReceiveDetail
 			// 
