@@ -318,14 +318,15 @@ CREATE FUNCTION Receipt_CountOpen(InExt varchar, OUT Count integer) AS $$
 $$ LANGUAGE sql;
 
 -- The model overview of a receipt (1226): per item what was ordered on its notice, what is still
--- to receive apart from this receipt, and what this receipt holds; @Met0Regels 'F' leaves out
+-- to receive (on an open receipt: apart from this receipt), and what this receipt holds; @Met0Regels 'F' leaves out
 -- items without amounts on the receipt.
 CREATE FUNCTION Receipt_RowsPerItem(p_ReceiptId integer, p_Met0Regels varchar)
 RETURNS TABLE (ItemId integer, BrandId integer, BrandName varchar, MdseNumber varchar, ModelId integer, ModelName varchar, AmtOrdered integer,
                AmtToReceive integer, AmtReceived integer, AmtCorrected integer) AS $$
     SELECT i.ItemId, b.BrandId, b.BrandName, ms.MdseNumber, m.ModelId, m.ModelName,
            coalesce(sum(n.AmtOrdered), 0)::integer,
-           coalesce(sum(greatest(NoticeRowLeft(n.ReceiptNoticeRowId, p_ReceiptId), 0)), 0)::integer,
+           coalesce(sum(greatest(NoticeRowLeft(n.ReceiptNoticeRowId, CASE WHEN r2.StatusId IN (StatusIdOf('New'), StatusIdOf('Changed'))
+                                                                          THEN p_ReceiptId ELSE -1 END), 0)), 0)::integer,
            coalesce(sum(rr.AmtReceived), 0)::integer, coalesce(sum(rr.AmtCorrected), 0)::integer
     FROM (SELECT rr.SkuId FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId AND rr.SkuId IS NOT NULL
           UNION SELECT n.SkuId FROM ReceiptNoticeRow n JOIN Receipt r ON r.ReceiptNoticeId = n.ReceiptNoticeId WHERE r.ReceiptId = p_ReceiptId) k
