@@ -94,7 +94,7 @@ namespace StoreMan.Tests.Fendelor
                     typeof(StoreManApp.fendelor).GetMethod("SecureMenu", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(main, new object[] { menu.Items, cache });
                     var info = (ToolStripMenuItem)menu.Items[1];
-                    var settings = (ToolStripMenuItem)menu.Items[4];
+                    var settings = (ToolStripMenuItem)menu.Items[5];
                     return info.Text + ":" + info.Enabled + " " + settings.Text + ":" + settings.Enabled + " "
                         + settings.DropDownItems[2].Text + ":" + settings.DropDownItems[2].Enabled + " "
                         + info.DropDownItems[0].Text + ":" + info.DropDownItems[0].Enabled;
