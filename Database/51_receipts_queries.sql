@@ -460,8 +460,8 @@ CREATE FUNCTION LP_ReceiptLines(p_ReceiptId integer, p_LanguageId integer, p_Det
                LEFT JOIN Store s ON s.StoreId = r.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = r.TargetStoreId WHERE r.ReceiptId = p_ReceiptId
         UNION ALL SELECT 2, '', 'Order/pakbon: ' || coalesce(r.InternalNr, '') || '  Datum: ' || to_char(r.ReceivedDate, 'DD-MM-YYYY')
                FROM Receipt r WHERE r.ReceiptId = p_ReceiptId
-        UNION ALL SELECT 3, '', repeat('-', 56)
-        UNION ALL SELECT 4, x.o, rpad(x.label, 44) || lpad(x.received::varchar, 6) || lpad(x.corrected::varchar, 6) FROM (
+        UNION ALL SELECT 3, '', repeat('-', 48)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 36) || lpad(x.received::varchar, 6) || lpad(x.corrected::varchar, 6) FROM (
             SELECT CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
                        || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
                    (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') ELSE '' END)::varchar AS o,
@@ -471,8 +471,8 @@ CREATE FUNCTION LP_ReceiptLines(p_ReceiptId integer, p_LanguageId integer, p_Det
             LEFT JOIN SkuSerial ss ON ss.SkuSerialId = rr.SkuSerialId LEFT JOIN SkuAlias n ON n.SkuAliasId = ss.PreferredSkuAliasId
             WHERE rr.ReceiptId = p_ReceiptId AND (rr.AmtReceived <> 0 OR rr.AmtCorrected <> 0)
             GROUP BY 1, 2) x
-        UNION ALL SELECT 5, '', repeat('-', 56)
-        UNION ALL SELECT 6, '', rpad('Totaal', 44) || lpad(coalesce(sum(rr.AmtReceived), 0)::varchar, 6) || lpad(coalesce(sum(rr.AmtCorrected), 0)::varchar, 6)
+        UNION ALL SELECT 5, '', repeat('-', 48)
+        UNION ALL SELECT 6, '', rpad('Totaal', 36) || lpad(coalesce(sum(rr.AmtReceived), 0)::varchar, 6) || lpad(coalesce(sum(rr.AmtCorrected), 0)::varchar, 6)
                FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId) l
     ORDER BY k, o
 $$ LANGUAGE sql STABLE;
@@ -483,8 +483,8 @@ CREATE FUNCTION LP_ReceiptNoticeLines(p_ReceiptNoticeId integer, p_LanguageId in
         UNION ALL SELECT 1, '', 'Van: ' || coalesce(t.ThirdPartyCode || ' ' || t.ThirdPartyName, s.StoreNumber || ' ' || s.StoreName, '')
                || '  Voor filiaal: ' || coalesce(ts.StoreNumber, '') FROM ReceiptNotice n LEFT JOIN ThirdParty t ON t.ThirdPartyId = n.ThirdPartyId
                LEFT JOIN Store s ON s.StoreId = n.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = n.TargetStoreId WHERE n.ReceiptNoticeId = p_ReceiptNoticeId
-        UNION ALL SELECT 3, '', rpad('', 40) || lpad('Best.', 6) || lpad('Ontv.', 6) || lpad('Rest', 6)
-        UNION ALL SELECT 4, x.o, rpad(x.label, 40) || lpad(x.ordered::varchar, 6) || lpad((x.ordered - x.lft)::varchar, 6) || lpad(x.lft::varchar, 6) FROM (
+        UNION ALL SELECT 3, '', rpad('', 32) || lpad('Best', 5) || lpad('Ontv', 5) || lpad('Rest', 5)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 32) || lpad(x.ordered::varchar, 5) || lpad((x.ordered - x.lft)::varchar, 5) || lpad(x.lft::varchar, 5) FROM (
             SELECT CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
                        || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
                    (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') ELSE '' END)::varchar AS o,
