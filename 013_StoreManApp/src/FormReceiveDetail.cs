@@ -570,7 +570,6 @@ namespace StoreManApp
 			if (receiptNoticeId == -1)
 			{
 				string internNrMetOpenReceipt;
-				BlStore store = new BlStore();
 				int targetStoreId = VoorFiliaalId();
 				DataSet fifo = externeOntvangst
 					? BlReceiptNotice.FIFOExtReceipt(receiptId, LeverancierId(), targetStoreId, out internNrMetOpenReceipt)
