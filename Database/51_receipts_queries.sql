@@ -502,3 +502,53 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (8021, 'LP_IntReceipt', 'SELECT LP_ReceiptLines(@ReceiptId, @languageId, @Details) AS line', 0, 3),
 (8022, 'LP_ExtReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3),
 (8023, 'LP_IntReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3);
+
+-- Labels of a receipt (1714) or of a notice (1715, @ReceiptId -1): a print job with one line per
+-- article number of the receipt and its notice (or of the notice), PrintAmt = the amount of
+-- @WhatToPrint (FormLabelPrintReceiptOptions' PrintAmountSelection: '0' still to receive, '1'
+-- received on this receipt, '2' received in total on the notice (with this receipt), '3' the
+-- notice's total) times @NumCopies; @ItemIdCollection: the chosen ItemIds, comma separated
+-- (empty: all). No amount: no job, PrintJobId NULL.
+CREATE FUNCTION PrintJob_FromReceipt(p_ReceiptId integer, p_ReceiptNoticeId integer, p_EmployeeId integer, p_Desc varchar,
+                                     p_AutoRelease varchar, p_PrintGroupId integer, p_NumCopies integer, p_What varchar,
+                                     p_Items varchar) RETURNS integer AS $$
+DECLARE
+    v_notice integer := p_ReceiptNoticeId;
+    v_job integer;
+BEGIN
+    IF p_ReceiptId <> -1 THEN
+        SELECT r.ReceiptNoticeId INTO v_notice FROM Receipt r WHERE r.ReceiptId = p_ReceiptId;
+    END IF;
+    INSERT INTO PrintJob (PrintJobEmployee, PrintJobDesc, PrintJobAutorelease, PrintGroupId)
+    VALUES (p_EmployeeId, p_Desc, coalesce(p_AutoRelease, 'T'), p_PrintGroupId) RETURNING PrintJobId INTO v_job;
+    INSERT INTO PrintJobLine (PrintJobId, LineSequence, SkuSerialId, PrintAmt)
+    SELECT v_job, row_number() OVER (ORDER BY a.ItemId, a.SkuId), a.SkuSerialId, a.Amt * greatest(coalesce(p_NumCopies, 1), 1)
+    FROM (SELECT s.ItemId, s.SkuId,
+                 (SELECT min(ss.SkuSerialId) FROM SkuSerial ss WHERE ss.SkuId = s.SkuId AND ss.PreferredSkuAliasId IS NOT NULL AND ss.IsDeleted = 'F') AS SkuSerialId,
+                 coalesce(CASE p_What
+                     WHEN '0' THEN (SELECT greatest(NoticeRowLeft(n.ReceiptNoticeRowId, -1), 0) FROM ReceiptNoticeRow n
+                                    WHERE n.ReceiptNoticeId = v_notice AND n.SkuId = s.SkuId)
+                     WHEN '1' THEN (SELECT sum(rr.AmtReceived) FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId AND rr.SkuId = s.SkuId)
+                     WHEN '2' THEN (SELECT sum(rr.AmtReceived) FROM ReceiptRow rr JOIN Receipt r ON r.ReceiptId = rr.ReceiptId
+                                    WHERE rr.SkuId = s.SkuId AND (r.ReceiptId = p_ReceiptId OR (r.ReceiptNoticeId = v_notice
+                                          AND r.StatusId IN (StatusIdOf('Completed'), StatusIdOf('Corrected')))))
+                     WHEN '3' THEN (SELECT n.AmtOrdered FROM ReceiptNoticeRow n WHERE n.ReceiptNoticeId = v_notice AND n.SkuId = s.SkuId)
+                 END, 0)::integer AS Amt
+          FROM Sku s
+          WHERE s.SkuId IN (SELECT rr.SkuId FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId
+                            UNION SELECT n.SkuId FROM ReceiptNoticeRow n WHERE n.ReceiptNoticeId = v_notice)
+            AND (coalesce(p_Items, '') = '' OR s.ItemId = ANY (string_to_array(replace(p_Items, ' ', ''), ',')::integer[]))) a
+    WHERE a.Amt > 0 AND a.SkuSerialId IS NOT NULL;
+    IF NOT FOUND THEN
+        DELETE FROM PrintJob WHERE PrintJobId = v_job;
+        RETURN NULL;
+    END IF;
+    RETURN v_job;
+END
+$$ LANGUAGE plpgsql;
+
+INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+(1714, 'PrintJob_GenerateFromReceipt',
+ 'SELECT PrintJob_FromReceipt(@ReceiptId, NULL, @EmployeeId, @Desc, @AutoRelease, @PrintGroupId, @NumCopies, @WhatToPrint, @ItemIdCollection) AS PrintJobId', 0, 8),
+(1715, 'PrintJob_GenerateFromReceiptNotice',
+ 'SELECT PrintJob_FromReceipt(-1, @ReceiptNoticeId, @EmployeeId, @Desc, @AutoRelease, @PrintGroupId, @NumCopies, @WhatToPrint, @ItemIdCollection) AS PrintJobId', 0, 8);

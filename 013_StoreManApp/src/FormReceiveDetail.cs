@@ -5,7 +5,7 @@
  * store, target store, internal number, external order and packing numbers), taking over an open
  * receipt notice through FormInternalReceiptNoticeInfo, the model overview (one row per model)
  * that opens the matrix of a model, complete (a receipt without a notice is first spread over the
- * open notices by FIFO), cancel and print. The matrix reports each change through
+ * open notices by FIFO), cancel, print and labels. The matrix reports each change through
  * Wijziging(nr, bChgReceipt).
  */
 namespace StoreManApp
@@ -68,6 +68,7 @@ namespace StoreManApp
 		private Button butGereed;
 		private Button butAnnuleren;
 		private Button butAfdrukken;
+		private Button butEtiketten;
 		private CheckBox cbArtikelInfo;
 		private Button butTerug;
 		private ContextMenuStrip cmOrders;
@@ -157,6 +158,7 @@ namespace StoreManApp
 			butGereed.Text = GetString("VOLTOOIEN");
 			butAnnuleren.Text = GetString("ONTVANGSTANNULEREN1");
 			butAfdrukken.Text = GetString("AFDRUKKEN");
+			butEtiketten.Text = GetString("ETIKETTEN");
 			cbArtikelInfo.Text = GetString("METARTIKELINFO");
 			butTerug.Text = GetString("TERUG");
 
@@ -247,6 +249,7 @@ namespace StoreManApp
 			butOrderKiezen.Enabled = !readOnly && receiptNoticeId == -1;
 			butOrderInfo.Enabled = rotbInternNr.Text != "";
 			butAfdrukken.Enabled = receiptId != -1;
+			butEtiketten.Enabled = receiptId != -1;
 		}
 
 		/// <summary>
@@ -557,7 +560,7 @@ namespace StoreManApp
 		}
 		#endregion
 
-		#region Voltooien, annuleren, afdrukken, terug
+		#region Voltooien, annuleren, afdrukken, etiketten, terug
 		/// <summary>
 		/// Voltooien; een ontvangst zonder bericht wordt eerst FIFO over de openstaande berichten
 		/// verdeeld: de zo gemaakte ontvangsten worden getoond en voltooid.
@@ -618,6 +621,56 @@ namespace StoreManApp
 			printing.FMdiParent = this.MdiParent;
 			printing.ACARM = this.ACARM;
 			printing.Print();
+		}
+
+		/// <summary>
+		/// Etiketten van de ontvangst: welke regels (alle of de geselecteerde modellen) en welke aantallen,
+		/// dan etiketsoorten, aantal per etiket en printer; de printopdracht komt als XML in de spoolmap.
+		/// </summary>
+		private void butEtiketten_Click(object sender, EventArgs e)
+		{
+			FormLabelPrintReceiptOptions receiptOptions = new FormLabelPrintReceiptOptions();
+			DialogResult result = receiptOptions.ShowDialog(this);
+			receiptOptions.Dispose();
+			if (result != DialogResult.OK)
+				return;
+			string itemIds = "";
+			if (receiptOptions.PrintSelection == PrintSelections.PrintSelectedLines)
+			{
+				foreach (Xceed.Grid.Row row in grdModellen.SelectedRows)
+				{
+					if (row is Xceed.Grid.DataRow)
+						itemIds += (itemIds == "" ? "" : ",") + ((Xceed.Grid.DataRow)row).Cells["ItemId"].Value;
+				}
+				if (itemIds == "")
+				{
+					MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
+					return;
+				}
+			}
+			using (FormLabelPrintOptions options = new FormLabelPrintOptions())
+			{
+				if (options.ShowDialog(this) != DialogResult.OK || options.PrintGroupId == -1)
+					return;
+				BlPrintJob job = new BlPrintJob();
+				job.PrintJobEmployee = SecurityCache.GetInstance().EmployeeId;
+				job.PrintJobDesc = job.Description = options.PrintDescription;
+				job.PrintJobAutorelease = options.PrintAutoRelease ? NC("T") : NC("F");
+				job.PrintGroupId = options.PrintGroupId;
+				job.GenerateFromReceipt(receiptId, options.PrintsPerLabel, ((int)receiptOptions.PrintAmountSelection).ToString(), itemIds);
+				if (job.PrintJobId == -1)
+				{
+					MessageBox.Show(GetString("GEENETIKETTEN"));
+					return;
+				}
+				int[] labelTypes = options.GetSelectedLabelTypeIds();
+				job.LabelTypeFilter = delegate(int labelTypeId, string labelCode) { return Array.IndexOf(labelTypes, labelTypeId) >= 0; };
+				using (FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress())
+				{
+					progress.PrintJob = job;
+					progress.ShowDialog(this);
+				}
+			}
 		}
 
 		private void cbArtikelInfo_CheckedChanged(object sender, EventArgs e)
@@ -697,6 +750,7 @@ namespace StoreManApp
 			this.butGereed = new Button();
 			this.butAnnuleren = new Button();
 			this.butAfdrukken = new Button();
+			this.butEtiketten = new Button();
 			this.cbArtikelInfo = new CheckBox();
 			this.butTerug = new Button();
 			this.cmOrders = new ContextMenuStrip();
@@ -775,7 +829,7 @@ namespace StoreManApp
 			this.pnlKnoppen.Size = new Size(764, 36);
 			this.pnlKnoppen.Name = "pnlKnoppen";
 			Place(butGereed, 8, 6, 90); Place(butAnnuleren, 104, 6, 130); Place(butAfdrukken, 240, 6, 90);
-			Place(cbArtikelInfo, 336, 8, 120); Place(butTerug, 672, 6, 90);
+			Place(cbArtikelInfo, 336, 8, 120); Place(butEtiketten, 462, 6, 90); Place(butTerug, 672, 6, 90);
 			this.butTerug.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.butGereed.Name = "butGereed";
 			this.butGereed.Click += new EventHandler(this.butGereed_Click);
@@ -783,11 +837,13 @@ namespace StoreManApp
 			this.butAnnuleren.Click += new EventHandler(this.butAnnuleren_Click);
 			this.butAfdrukken.Name = "butAfdrukken";
 			this.butAfdrukken.Click += new EventHandler(this.butAfdrukken_Click);
+			this.butEtiketten.Name = "butEtiketten";
+			this.butEtiketten.Click += new EventHandler(this.butEtiketten_Click);
 			this.cbArtikelInfo.Name = "cbArtikelInfo";
 			this.cbArtikelInfo.CheckedChanged += new EventHandler(this.cbArtikelInfo_CheckedChanged);
 			this.butTerug.Name = "butTerug";
 			this.butTerug.Click += new EventHandler(this.butTerug_Click);
-			this.pnlKnoppen.Controls.AddRange(new Control[] { butGereed, butAnnuleren, butAfdrukken, cbArtikelInfo, butTerug });
+			this.pnlKnoppen.Controls.AddRange(new Control[] { butGereed, butAnnuleren, butAfdrukken, cbArtikelInfo, butEtiketten, butTerug });
 			// 
 			// FormReceiveDetail
 			// 

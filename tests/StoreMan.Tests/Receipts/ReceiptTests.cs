@@ -6,6 +6,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Xml;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.Tools.Licensing;
 using StoreManApp.BusinessLayer;
@@ -37,6 +38,12 @@ namespace StoreMan.Tests.Receipts
         public void CancelledReceiptIsNoLongerOpen()
         {
             Assert.Equal("+1 Cancelled +0", Run(p => p.Cancel()));
+        }
+
+        [Fact]
+        public void LabelsOfACompletedReceiptCarryTheAmountsReceivedOnIt()
+        {
+            Assert.Equal("1 SH40x20 8710001000428=5 8710001001426=2", Run(p => p.LabelsReceived()));
         }
 
         static string Run(Func<Probe, string> test)
@@ -150,6 +157,49 @@ namespace StoreMan.Tests.Receipts
                 }
                 finally
                 {
+                    Remove(receiptId);
+                }
+            }
+
+            /// <summary>
+            /// On ORD-1001 5 of Sprint 42 black and 2 of Marathon 42 black received and completed; labels
+            /// "received on this receipt" (PrintAmountSelection 1) of all lines, shelf labels only: the spool file.
+            /// </summary>
+            public string LabelsReceived()
+            {
+                int stock2 = Stock(2), stock5 = Stock(5);
+                string spool = Path.Combine(Path.GetTempPath(), "ReceiptTests-" + Guid.NewGuid());
+                Directory.CreateDirectory(spool);
+                SecurityCache.GetInstance().LanguageId = 1043;
+                int groupId = new BlPrintGroup { SystemCode = "Standard", PrintSpoolDir = spool }.Insert();
+                var job = new BlPrintJob { PrintJobEmployee = 1, PrintJobDesc = "ReceiptTests", PrintJobAutorelease = "T", PrintGroupId = groupId };
+                int receiptId = NewExtReceipt();
+                try
+                {
+                    BlReceipt.InsReceiptDetail(receiptId, 1);
+                    Receive(1, receiptId, 2, 5, 0, 6);
+                    Receive(2, receiptId, 5, 2, 0, 3);
+                    int status;
+                    BlReceiptNotice.CompleteReceipt(receiptId, "beheer", "ReceiptTests", out status);
+                    job.GenerateFromReceipt(receiptId, 1, "1", "");
+                    job.LabelTypeFilter = (type, code) => type == 1;
+                    Assert.True(job.GenerateXml());
+                    string[] files = Directory.GetFiles(spool, "*.xml");
+                    var xml = new XmlDocument();
+                    xml.Load(files[0]);
+                    string labels = "";
+                    foreach (XmlElement label in xml.SelectNodes("/printjob/labels/label[@type='print']"))
+                        labels += " " + label.SelectSingleNode("values/value[@key='skunumber']").InnerText + "=" + label.SelectSingleNode("options/quantity").InnerText;
+                    return files.Length + " " + xml.SelectSingleNode("/printjob/destination/labeltype").InnerText + labels;
+                }
+                finally
+                {
+                    if (job.PrintJobId != -1)
+                        job.Remove();
+                    Sql("DELETE FROM PrintGroup WHERE PrintGroupId = " + groupId);
+                    Directory.Delete(spool, true);
+                    Sql("UPDATE SkuInStock SET InStockAmt = " + stock2 + " WHERE StorageDepotId = 2 AND SkuId = 2; UPDATE SkuInStock SET InStockAmt = "
+                        + stock5 + " WHERE StorageDepotId = 2 AND SkuId = 5");
                     Remove(receiptId);
                 }
             }
