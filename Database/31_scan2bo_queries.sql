@@ -159,20 +159,23 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1268, 'Scan2Bo_DeleteSession', 'DELETE FROM Scan2Bo WHERE SessionId = @SessionId', 0, 1),
 (1269, 'Scan2Bo_SessionExists', 'Scan2Bo_SessionExists', 2, 2),
 (1270, 'Scan2Bo_PostProcess', 'Scan2Bo_PostProcess', 2, 3),
--- the transfers waiting for the user's answer: headers (with their article lines) that are new or kept for later
+-- the transfers waiting for the user's answer: headers (with their article lines) that are new or kept for later,
+-- not those waiting for the scan correction (an error number or a correction: 45_scan_queries.sql)
 (1618, 'Scan2Bo_CountRetryLines',
  'SELECT (count(*) FILTER (WHERE c.ScanMessageCode = ''F''))::integer AS "IS_Regels",
          (count(*) FILTER (WHERE c.ScanMessageCode = ''J''))::integer AS "IR_Regels",
          (count(*) FILTER (WHERE c.ScanMessageCode = ''O''))::integer AS "ER_Regels"
   FROM Scan2Bo s JOIN ScanMessageCode c ON c.ScanMessageCodeId = s.ScanMessageCodeId
        JOIN Scan2BoStatus st ON st.Scan2BoStatusId = s.ProcessingStatus
-  WHERE s.IsDeleted = ''F'' AND st.StatusSystemCode IN (''new'', ''Retry Later'')', 0, 0),
+  WHERE s.IsDeleted = ''F'' AND st.StatusSystemCode IN (''new'', ''Retry Later'')
+    AND s.ErrorNumber IS NULL AND s.CorrectionStatus IS NULL', 0, 0),
 (1619, 'Scan2Bo_ChgLineStatus',
  'UPDATE Scan2Bo SET ProcessingStatus = (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE lower(StatusSystemCode) = lower(@StatusSystemCode))
   WHERE Scan2BoId IN (SELECT l.Scan2BoId FROM Scan2BoLineHeader l JOIN Scan2Bo h ON h.Scan2BoId = l.HeaderId
                           JOIN ScanMessageCode hc ON hc.ScanMessageCodeId = h.ScanMessageCodeId
                           JOIN Scan2BoStatus hs ON hs.Scan2BoStatusId = h.ProcessingStatus
-                      WHERE hc.ScanMessageCode = @MsgCode AND hs.StatusSystemCode IN (''new'', ''Retry Later'') AND h.IsDeleted = ''F'')', 0, 2),
+                      WHERE hc.ScanMessageCode = @MsgCode AND hs.StatusSystemCode IN (''new'', ''Retry Later'') AND h.IsDeleted = ''F''
+                        AND h.ErrorNumber IS NULL AND h.CorrectionStatus IS NULL)', 0, 2),
 (7100, 'ExportSession_AddExportSessionByWinForms', 'ExportSession_Add', 2, 3),
 (7101, 'ExportSession_AddTxtLine', 'INSERT INTO ExportSessionTxt (ExportSessionId, Txt) VALUES (@SessionId, @Txt)', 0, 2),
 (7102, 'ExportSession_ChgStatus',

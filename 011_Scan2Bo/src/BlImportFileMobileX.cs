@@ -312,6 +312,14 @@ namespace Scan2Bo
 						case 'V':
 
 							volgnr = BlScan2BoMessage.MessageNo(NC("OngeldigeMsgCode"));
+							if (Serienr == "")
+							{
+								// before the block's Q line there is no session to flag the line on: the file is refused
+								BestandFout = volgnr;
+								FoutStr = LineType.ToString();
+								LineType = '-';
+								break;
+							}
 							SesErr[SesErr.Count-1] = volgnr;
 							
 							NaarExportSessionTxt(OntvangstNr, line);

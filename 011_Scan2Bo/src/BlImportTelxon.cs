@@ -306,6 +306,14 @@ namespace Scan2Bo
 						case 'U':
 						case 'V':
 
+							if (oudeSerNr == "")
+							{
+								// no session of this block to flag the line on: the file is refused
+								BestandFout = BlScan2BoMessage.MessageNo(NC ("OngeldigeMsgCode"));
+								FoutStr = CodeIn.ToString();
+								CodeIn = '-';
+								break;
+							}
 							if (ExpSes.SesSerNr == "")
 							{
 								ExpSes.SesSerNr = MakeSSNR (line, SerNr);

@@ -3367,7 +3367,7 @@ namespace FendelorConfig
 
 			cfgs.Add(7);
 			kies.Add("SoundDirectory");
-			vals.Add("C:\\StoreMan\\StoreMan\\StoreMan\\Sounds");
+			vals.Add("Sounds");
 
 			cfgs.Add(7);
 			kies.Add("MultimediaEvents");

@@ -200,6 +200,10 @@ namespace LORROLIO.Support.PresentationLayer
 			// separator.
 			if (sDir==null || sDir==String.Empty)
 				sDir=String.Empty;
+			else if (!System.IO.Path.IsPathRooted(sDir))
+				// A relative folder (the shipped "Sounds") is the program's own subfolder, wherever
+				// the program is started from; Mono's SoundPlayer takes no relative location.
+				sDir=System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, sDir);
 
 			return sDir+"\\"+sSoundName;
 		}
