@@ -4,7 +4,8 @@
 
 -- Processing status of a Scan2Bo line. Waiting: being imported; new: imported, to be processed;
 -- Retry Later / Retry Never: the user's answer for transfers that are not processed automatically;
--- Completed / Rejected: processed by the post-processor (query 1270).
+-- Completed: booked by the post-processor (query 1270), which leaves a transfer it can't book at
+-- Retry Later with its error number for the scan correction.
 CREATE TABLE Scan2BoStatus (
     Scan2BoStatusId     integer      NOT NULL PRIMARY KEY,
     StatusSystemCode    varchar(30)  NOT NULL UNIQUE,
@@ -50,7 +51,7 @@ INSERT INTO ScanMessageCodeDesc (ScanMessageCodeDescId, ScanMessageCodeId, Langu
     (11, 6, 1043, 'Inventarisatieblok'),          (12, 6, 1033, 'Inventory block'),
     (13, 7, 1043, 'Artikel'),                     (14, 7, 1033, 'Article');
 
--- Errors of the import (MessageNo by system code, text per language); 13-15 are the post-processor's.
+-- Errors of the import (MessageNo by system code, text per language).
 CREATE TABLE Scan2BoMessage (
     MessageNo           integer      NOT NULL PRIMARY KEY,
     MsgSystemCode       varchar(30)  NOT NULL UNIQUE,
@@ -65,8 +66,7 @@ CREATE TABLE Scan2BoMessageTxt (
 INSERT INTO Scan2BoMessage (MessageNo, MsgSystemCode) VALUES
     (1, 'GeenU_regel'), (2, 'GeenQ_regel'), (3, 'GeenC_regel'), (4, 'GeenS_regel'), (5, 'GeenVS_regel'),
     (6, 'VersieFout'), (7, 'RegellengteFout'), (8, 'OnbekendeMsgCode'), (9, 'OngeldigeMsgCode'),
-    (10, 'OngeldigeDatum'), (11, 'VeldNietNumeriek'), (12, 'VoorAnderFiliaal'),
-    (13, 'GeenArtikelcode'), (14, 'OngeldigAantal'), (15, 'GeenFiliaal');
+    (10, 'OngeldigeDatum'), (11, 'VeldNietNumeriek'), (12, 'VoorAnderFiliaal');
 INSERT INTO Scan2BoMessageTxt (MessageNo, LanguageId, MessageText) VALUES
     (1, 1043, 'Het bestand begint niet met een U-regel'),     (1, 1033, 'The file does not start with a U line'),
     (2, 1043, 'Transactie zonder voorafgaande Q-regel'),      (2, 1033, 'Transaction without a preceding Q line'),
@@ -79,10 +79,7 @@ INSERT INTO Scan2BoMessageTxt (MessageNo, LanguageId, MessageText) VALUES
     (9, 1043, 'Ongeldige berichtcode'),                       (9, 1033, 'Invalid message code'),
     (10, 1043, 'Ongeldige datum'),                            (10, 1033, 'Invalid date'),
     (11, 1043, 'Veld is niet numeriek'),                      (11, 1033, 'Field is not numeric'),
-    (12, 1043, 'Opdracht voor een ander filiaal'),            (12, 1033, 'Order for another store'),
-    (13, 1043, 'Artikelregel zonder artikelcode'),            (13, 1033, 'Article line without a scan code'),
-    (14, 1043, 'Ongeldig aantal'),                            (14, 1033, 'Invalid amount'),
-    (15, 1043, 'Filiaaltransactie zonder ander filiaal'),     (15, 1033, 'Store transfer without the other store');
+    (12, 1043, 'Opdracht voor een ander filiaal'),            (12, 1033, 'Order for another store');
 
 -- One row per scanned line. SessionId: the Scan2BoId of the session's SS line (every line of a
 -- session carries it). The M_ columns hold the line's fields as read from the file.

@@ -45,19 +45,22 @@ BEGIN
                                                                 WHEN 'O' THEN 'AutoTransmitER' END), false);
 END $$ LANGUAGE plpgsql STABLE;
 
--- 1270: processes the waiting lines, of all sessions (SessionIdParm -1) or of one.
---  * lines the user chose not to keep (Retry Never) are deleted (IsDeleted 'T');
---  * taken are the lines in status new, and lines kept for later (Retry Later) once the business
---    option of their transaction says they go on automatically;
---  * a line is rejected when it came with an error number, when its transaction header is rejected,
---    when a store transfer lacks the other store (F: target, J: source; GeenFiliaal), when an article
---    line has no scan code (GeenArtikelcode) or no amount above 0 (OngeldigAantal); every other taken
---    line is Completed, a rejected one Rejected with the message number in ErrorNumber; a header
---    with a rejected line is Rejected too (with that line's number), as the scan overview shows headers;
---  * the SS and SE lines of a session taken get Completed, or Rejected if one of its lines is.
--- Returns, last, one row per session taken: its article lines processed (AmountOK) and rejected
--- (AmountNOK), its first line taken, its transactions, its import date and Result: 0, or the first
--- error number. ReturnValue: the number of article lines rejected.
+-- 1270: processes the waiting scanned transfers, of all sessions (SessionIdParm -1) or of one.
+--  * lines the user chose not to keep (Retry Never) are deleted (IsDeleted 'T'), and so are the
+--    lines of a transfer put back in the scan correction (CorrectionStatus 4);
+--  * taken are the transfers (F, J, O, I header lines with their article lines) in status new, and
+--    those kept for later (Retry Later) once the business option of their kind says they go on
+--    automatically, or when they wait for the scan correction (an error number or a correction);
+--  * each is checked (Scan2Bo_CheckTransfer, 76_scan2bo_postprocess.sql): a good one, or one corrected or approved in Fendelor,
+--    is booked (Scan2Bo_BookTransfer; an inventory block I books nothing here) and its lines become
+--    Completed, the header without error number or correction; a failed one stays at Retry Later
+--    with the error number on its header, for Fendelor's Terminal > Scancorrectie;
+--  * lines of a booked transfer that the scan correction set back with its session (3117, 1267)
+--    become Completed again, without booking twice;
+--  * the SS and SE lines of a session are Completed when all of it is, else Retry Later.
+-- Returns, last, one row per session taken: its article lines booked (AmountOK) and left for the
+-- correction (AmountNOK), its first line taken, its transactions, its import date and Result: 0,
+-- or the first error number. ReturnValue: the number of article lines left for the correction.
 CREATE FUNCTION Scan2Bo_PostProcess(SessionIdParm integer, LanguageId integer DEFAULT NULL,
     OUT ReturnValue integer, OUT Sessions refcursor) AS $$
 DECLARE
@@ -65,56 +68,59 @@ DECLARE
     v_new integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'new');
     v_later integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'Retry Later');
     v_never integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'Retry Never');
-    v_busy integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'In Progress');
     v_done integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'Completed');
-    v_rej integer := (SELECT Scan2BoStatusId FROM Scan2BoStatus WHERE StatusSystemCode = 'Rejected');
+    v_err integer;
+    v_h record;
 BEGIN
+    UPDATE Scan2Bo s SET ProcessingStatus = v_never
+    FROM Scan2BoLineHeader l JOIN Scan2Bo h ON h.Scan2BoId = l.HeaderId
+    WHERE l.Scan2BoId = s.Scan2BoId AND h.CorrectionStatus = 4 AND h.ProcessingStatus = v_later
+      AND s.IsDeleted = 'F' AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm);
     UPDATE Scan2Bo s SET IsDeleted = 'T'
     WHERE s.ProcessingStatus = v_never AND s.IsDeleted = 'F' AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm);
 
-    UPDATE Scan2Bo s SET ProcessingStatus = v_busy, ProcessingDate = v_run
-    FROM Scan2BoLineHeader l, Scan2Bo h, ScanMessageCode hc
-    WHERE l.Scan2BoId = s.Scan2BoId AND h.Scan2BoId = l.HeaderId AND hc.ScanMessageCodeId = h.ScanMessageCodeId
-      AND s.IsDeleted = 'F' AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm)
-      AND (s.ProcessingStatus = v_new OR s.ProcessingStatus = v_later AND Scan2Bo_AutoTransmit(hc.ScanMessageCode));
+    UPDATE Scan2Bo s SET ProcessingStatus = v_done
+    FROM Scan2BoLineHeader l JOIN Scan2Bo h ON h.Scan2BoId = l.HeaderId
+    WHERE l.Scan2BoId = s.Scan2BoId AND s.ProcessingStatus = v_later AND s.IsDeleted = 'F'
+      AND h.ProcessingDate IS NOT NULL AND h.ErrorNumber IS NULL AND h.CorrectionStatus IS NULL
+      AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm);
 
-    UPDATE Scan2Bo s SET ErrorNumber = (SELECT MessageNo FROM Scan2BoMessage WHERE MsgSystemCode = 'GeenFiliaal')
-    FROM ScanMessageCode c
-    WHERE c.ScanMessageCodeId = s.ScanMessageCodeId AND s.ProcessingDate = v_run AND s.ErrorNumber IS NULL
-      AND (c.ScanMessageCode = 'F' AND coalesce(trim(s.M_TargetStoreNr), '') = ''
-        OR c.ScanMessageCode = 'J' AND coalesce(trim(s.M_SourceStoreNr), '') = '');
-
-    UPDATE Scan2Bo s SET ErrorNumber = coalesce(h.ErrorNumber,
-            CASE WHEN coalesce(trim(s.M_ScanCode), '') = '' THEN (SELECT MessageNo FROM Scan2BoMessage WHERE MsgSystemCode = 'GeenArtikelcode')
-                 WHEN coalesce(s.M_Amount, 0) <= 0 THEN (SELECT MessageNo FROM Scan2BoMessage WHERE MsgSystemCode = 'OngeldigAantal') END)
-    FROM ScanMessageCode c, Scan2BoLineHeader l LEFT JOIN Scan2Bo h ON h.Scan2BoId = l.HeaderId
-    WHERE c.ScanMessageCodeId = s.ScanMessageCodeId AND l.Scan2BoId = s.Scan2BoId AND c.ScanMessageCode = 'A'
-      AND s.ProcessingDate = v_run AND s.ErrorNumber IS NULL;
-
-    UPDATE Scan2Bo h SET ErrorNumber = (SELECT min(a.ErrorNumber) FROM Scan2BoLineHeader l JOIN Scan2Bo a ON a.Scan2BoId = l.Scan2BoId
-                                        WHERE l.HeaderId = h.Scan2BoId AND a.ProcessingDate = v_run)
-    WHERE h.ProcessingDate = v_run AND h.ErrorNumber IS NULL
-      AND h.Scan2BoId IN (SELECT l.HeaderId FROM Scan2BoLineHeader l);
-
-    UPDATE Scan2Bo s SET ProcessingStatus = CASE WHEN s.ErrorNumber IS NULL THEN v_done ELSE v_rej END
-    WHERE s.ProcessingDate = v_run;
+    FOR v_h IN SELECT s.Scan2BoId, c.ScanMessageCode
+             FROM Scan2Bo s JOIN ScanMessageCode c ON c.ScanMessageCodeId = s.ScanMessageCodeId
+             WHERE c.ScanMessageCode IN ('F', 'J', 'O', 'I') AND s.IsDeleted = 'F' AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm)
+               AND (s.ProcessingStatus = v_new
+                    OR s.ProcessingStatus = v_later AND (Scan2Bo_AutoTransmit(c.ScanMessageCode) OR s.ErrorNumber IS NOT NULL
+                                                         OR s.CorrectionStatus IS NOT NULL))
+             ORDER BY s.Scan2BoId
+    LOOP
+        v_err := Scan2Bo_CheckTransfer(v_h.Scan2BoId);
+        IF v_err IS NULL THEN
+            PERFORM Scan2Bo_BookTransfer(v_h.Scan2BoId);
+        END IF;
+        UPDATE Scan2Bo s SET ProcessingStatus = CASE WHEN v_err IS NULL THEN v_done ELSE v_later END, ProcessingDate = v_run
+        FROM Scan2BoLineHeader l
+        WHERE l.Scan2BoId = s.Scan2BoId AND l.HeaderId = v_h.Scan2BoId AND s.IsDeleted = 'F';
+        UPDATE Scan2Bo SET ErrorNumber = v_err, CorrectionStatus = NULL WHERE Scan2BoId = v_h.Scan2BoId;
+    END LOOP;
 
     UPDATE Scan2Bo s SET ProcessingStatus =
-            CASE WHEN EXISTS (SELECT 1 FROM Scan2Bo r WHERE r.SessionId = s.SessionId AND r.ProcessingStatus = v_rej AND r.IsDeleted = 'F')
-                 THEN v_rej ELSE v_done END
+            CASE WHEN EXISTS (SELECT 1 FROM Scan2Bo r JOIN ScanMessageCode rc ON rc.ScanMessageCodeId = r.ScanMessageCodeId
+                              WHERE r.SessionId = s.SessionId AND r.IsDeleted = 'F' AND rc.ScanMessageCode NOT IN ('SS', 'SE')
+                                AND r.ProcessingStatus <> v_done)
+                 THEN v_later ELSE v_done END
     FROM ScanMessageCode c
     WHERE c.ScanMessageCodeId = s.ScanMessageCodeId AND c.ScanMessageCode IN ('SS', 'SE') AND s.IsDeleted = 'F'
-      AND s.SessionId IN (SELECT t.SessionId FROM Scan2Bo t WHERE t.ProcessingDate = v_run);
+      AND s.ProcessingStatus IN (v_new, v_later) AND (SessionIdParm = -1 OR s.SessionId = SessionIdParm);
 
     SELECT count(*) INTO ReturnValue
     FROM Scan2Bo s JOIN ScanMessageCode c ON c.ScanMessageCodeId = s.ScanMessageCodeId
-    WHERE s.ProcessingDate = v_run AND c.ScanMessageCode = 'A' AND s.ProcessingStatus = v_rej;
+    WHERE s.ProcessingDate = v_run AND c.ScanMessageCode = 'A' AND s.ProcessingStatus = v_later;
 
     OPEN Sessions FOR
         SELECT s.SessionId AS "SessionId",
                min(s.Scan2BoId) AS "Scan2BoId",
                (count(*) FILTER (WHERE c.ScanMessageCode = 'A' AND s.ProcessingStatus = v_done))::integer AS "AmountOK",
-               (count(*) FILTER (WHERE c.ScanMessageCode = 'A' AND s.ProcessingStatus = v_rej))::integer AS "AmountNOK",
+               (count(*) FILTER (WHERE c.ScanMessageCode = 'A' AND s.ProcessingStatus = v_later))::integer AS "AmountNOK",
                string_agg(DISTINCT (SELECT d.ScanMessageCodeDesc FROM ScanMessageCodeDesc d
                                     WHERE d.ScanMessageCodeId = c.ScanMessageCodeId
                                     ORDER BY d.LanguageId = Scan2Bo_PostProcess.LanguageId DESC, d.LanguageId = 1043 DESC LIMIT 1), ', ')
