@@ -318,14 +318,15 @@ CREATE FUNCTION Receipt_CountOpen(InExt varchar, OUT Count integer) AS $$
 $$ LANGUAGE sql;
 
 -- The model overview of a receipt (1226): per item what was ordered on its notice, what is still
--- to receive apart from this receipt, and what this receipt holds; @Met0Regels 'F' leaves out
+-- to receive (on an open receipt: apart from this receipt), and what this receipt holds; @Met0Regels 'F' leaves out
 -- items without amounts on the receipt.
 CREATE FUNCTION Receipt_RowsPerItem(p_ReceiptId integer, p_Met0Regels varchar)
 RETURNS TABLE (ItemId integer, BrandId integer, BrandName varchar, MdseNumber varchar, ModelId integer, ModelName varchar, AmtOrdered integer,
                AmtToReceive integer, AmtReceived integer, AmtCorrected integer) AS $$
     SELECT i.ItemId, b.BrandId, b.BrandName, ms.MdseNumber, m.ModelId, m.ModelName,
            coalesce(sum(n.AmtOrdered), 0)::integer,
-           coalesce(sum(greatest(NoticeRowLeft(n.ReceiptNoticeRowId, p_ReceiptId), 0)), 0)::integer,
+           coalesce(sum(greatest(NoticeRowLeft(n.ReceiptNoticeRowId, CASE WHEN r2.StatusId IN (StatusIdOf('New'), StatusIdOf('Changed'))
+                                                                          THEN p_ReceiptId ELSE -1 END), 0)), 0)::integer,
            coalesce(sum(rr.AmtReceived), 0)::integer, coalesce(sum(rr.AmtCorrected), 0)::integer
     FROM (SELECT rr.SkuId FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId AND rr.SkuId IS NOT NULL
           UNION SELECT n.SkuId FROM ReceiptNoticeRow n JOIN Receipt r ON r.ReceiptNoticeId = n.ReceiptNoticeId WHERE r.ReceiptId = p_ReceiptId) k
@@ -446,3 +447,108 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1289, 'Receipt_MakeCorrectionReceipt', 'Receipt_MakeCorrection', 2, 3),
 (1229, 'ReceiptNotice_FIFOReceipt', 'Receipt_FIFO', 2, 5),
 (1305, 'Receipt_CountOpenReceipts', 'Receipt_CountOpen', 2, 2);
+
+-- Line-printer reports of a receipt and of a notice (PrintStockMan: LPExtRecpt, LPIntRecpt,
+-- LPExtRecNt, LPIntRecNt; BoRepDef rows in 71_receipts_data.sql): a header, then per model
+-- (@Details 0) or per article (@Details 1) the amounts.
+CREATE FUNCTION LP_ReceiptLines(p_ReceiptId integer, p_LanguageId integer, p_Details integer) RETURNS SETOF varchar AS $$
+    SELECT line FROM (
+        SELECT 0 AS k, ''::varchar AS o, (CASE r.IntExt WHEN 'E' THEN 'Externe ontvangst ' ELSE 'Interne ontvangst ' END) || r.UIReceiptNr
+               || '  ' || StatusText(r.StatusId, p_LanguageId) AS line FROM Receipt r WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 1, '', 'Van: ' || coalesce(t.ThirdPartyCode || ' ' || t.ThirdPartyName, s.StoreNumber || ' ' || s.StoreName, '')
+               || '  Voor filiaal: ' || coalesce(ts.StoreNumber, '') FROM Receipt r LEFT JOIN ThirdParty t ON t.ThirdPartyId = r.ThirdPartyId
+               LEFT JOIN Store s ON s.StoreId = r.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = r.TargetStoreId WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 2, '', 'Order/pakbon: ' || coalesce(r.InternalNr, '') || '  Datum: ' || to_char(r.ReceivedDate, 'DD-MM-YYYY')
+               FROM Receipt r WHERE r.ReceiptId = p_ReceiptId
+        UNION ALL SELECT 3, '', repeat('-', 48)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 36) || lpad(x.received::varchar, 6) || lpad(x.corrected::varchar, 6) FROM (
+            SELECT CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
+                       || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
+                   (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(n.SkuNumber, '') ELSE '' END)::varchar AS o,
+                   sum(rr.AmtReceived)::integer AS received, sum(rr.AmtCorrected)::integer AS corrected
+            FROM ReceiptRow rr JOIN Sku k ON k.SkuId = rr.SkuId JOIN Item i ON i.ItemId = k.ItemId JOIN Model m ON m.ModelId = i.ModelId
+            JOIN Brand b ON b.BrandId = m.BrandId
+            LEFT JOIN SkuSerial ss ON ss.SkuSerialId = rr.SkuSerialId LEFT JOIN SkuAlias n ON n.SkuAliasId = ss.PreferredSkuAliasId
+            WHERE rr.ReceiptId = p_ReceiptId AND (rr.AmtReceived <> 0 OR rr.AmtCorrected <> 0)
+            GROUP BY 1, 2) x
+        UNION ALL SELECT 5, '', repeat('-', 48)
+        UNION ALL SELECT 6, '', rpad('Totaal', 36) || lpad(coalesce(sum(rr.AmtReceived), 0)::varchar, 6) || lpad(coalesce(sum(rr.AmtCorrected), 0)::varchar, 6)
+               FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId) l
+    ORDER BY k, o
+$$ LANGUAGE sql STABLE;
+CREATE FUNCTION LP_ReceiptNoticeLines(p_ReceiptNoticeId integer, p_LanguageId integer, p_Details integer) RETURNS SETOF varchar AS $$
+    SELECT line FROM (
+        SELECT 0 AS k, ''::varchar AS o, (CASE n.IntExt WHEN 'E' THEN 'Order ' ELSE 'Pakbon ' END) || n.InternalNr
+               || '  ' || StatusText(n.StatusId, p_LanguageId) AS line FROM ReceiptNotice n WHERE n.ReceiptNoticeId = p_ReceiptNoticeId
+        UNION ALL SELECT 1, '', 'Van: ' || coalesce(t.ThirdPartyCode || ' ' || t.ThirdPartyName, s.StoreNumber || ' ' || s.StoreName, '')
+               || '  Voor filiaal: ' || coalesce(ts.StoreNumber, '') FROM ReceiptNotice n LEFT JOIN ThirdParty t ON t.ThirdPartyId = n.ThirdPartyId
+               LEFT JOIN Store s ON s.StoreId = n.SourceStoreId LEFT JOIN Store ts ON ts.StoreId = n.TargetStoreId WHERE n.ReceiptNoticeId = p_ReceiptNoticeId
+        UNION ALL SELECT 3, '', rpad('', 32) || lpad('Best', 5) || lpad('Ontv', 5) || lpad('Rest', 5)
+        UNION ALL SELECT 4, x.o, rpad(x.label, 32) || lpad(x.ordered::varchar, 5) || lpad((x.ordered - x.lft)::varchar, 5) || lpad(x.lft::varchar, 5) FROM (
+            SELECT CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') || ' ' ELSE '' END || b.BrandName || ' ' || m.ModelName
+                       || CASE WHEN p_Details = 1 THEN ' ' || coalesce(SkuCharOf(k.SkuId, 1), '') || ' ' || coalesce(SkuCharOf(k.SkuId, 2), '') ELSE '' END AS label,
+                   (b.BrandName || m.ModelName || CASE WHEN p_Details = 1 THEN coalesce(a.SkuNumber, '') ELSE '' END)::varchar AS o,
+                   sum(nr.AmtOrdered)::integer AS ordered, sum(greatest(NoticeRowLeft(nr.ReceiptNoticeRowId, -1), 0))::integer AS lft
+            FROM ReceiptNoticeRow nr JOIN Sku k ON k.SkuId = nr.SkuId JOIN Item i ON i.ItemId = k.ItemId JOIN Model m ON m.ModelId = i.ModelId
+            JOIN Brand b ON b.BrandId = m.BrandId
+            LEFT JOIN SkuSerial ss ON ss.SkuSerialId = (SELECT min(x.SkuSerialId) FROM SkuSerial x WHERE x.SkuId = k.SkuId)
+            LEFT JOIN SkuAlias a ON a.SkuAliasId = ss.PreferredSkuAliasId
+            WHERE nr.ReceiptNoticeId = p_ReceiptNoticeId GROUP BY 1, 2) x) l
+    ORDER BY k, o
+$$ LANGUAGE sql STABLE;
+
+INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+(8020, 'LP_ExtReceipt', 'SELECT LP_ReceiptLines(@ReceiptId, @languageId, @Details) AS line', 0, 3),
+(8021, 'LP_IntReceipt', 'SELECT LP_ReceiptLines(@ReceiptId, @languageId, @Details) AS line', 0, 3),
+(8022, 'LP_ExtReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3),
+(8023, 'LP_IntReceiptNotice', 'SELECT LP_ReceiptNoticeLines(@ReceiptNoticeId, @languageId, @Details) AS line', 0, 3);
+
+-- Labels of a receipt (1714) or of a notice (1715, @ReceiptId -1): a print job with one line per
+-- article number of the receipt and its notice (or of the notice), PrintAmt = the amount of
+-- @WhatToPrint (FormLabelPrintReceiptOptions' PrintAmountSelection: '0' still to receive, '1'
+-- received on this receipt, '2' received in total on the notice (with this receipt), '3' the
+-- notice's total) times @NumCopies; @ItemIdCollection: the chosen ItemIds, comma separated
+-- (empty: all). No amount: no job, PrintJobId NULL.
+CREATE FUNCTION PrintJob_FromReceipt(p_ReceiptId integer, p_ReceiptNoticeId integer, p_EmployeeId integer, p_Desc varchar,
+                                     p_AutoRelease varchar, p_PrintGroupId integer, p_NumCopies integer, p_What varchar,
+                                     p_Items varchar) RETURNS integer AS $$
+DECLARE
+    v_notice integer := p_ReceiptNoticeId;
+    v_job integer;
+BEGIN
+    IF p_ReceiptId <> -1 THEN
+        SELECT r.ReceiptNoticeId INTO v_notice FROM Receipt r WHERE r.ReceiptId = p_ReceiptId;
+    END IF;
+    INSERT INTO PrintJob (PrintJobEmployee, PrintJobDesc, PrintJobAutorelease, PrintGroupId)
+    VALUES (p_EmployeeId, p_Desc, coalesce(p_AutoRelease, 'T'), p_PrintGroupId) RETURNING PrintJobId INTO v_job;
+    INSERT INTO PrintJobLine (PrintJobId, LineSequence, SkuSerialId, PrintAmt)
+    SELECT v_job, row_number() OVER (ORDER BY a.ItemId, a.SkuId), a.SkuSerialId, a.Amt * greatest(coalesce(p_NumCopies, 1), 1)
+    FROM (SELECT s.ItemId, s.SkuId,
+                 (SELECT min(ss.SkuSerialId) FROM SkuSerial ss WHERE ss.SkuId = s.SkuId AND ss.PreferredSkuAliasId IS NOT NULL AND ss.IsDeleted = 'F') AS SkuSerialId,
+                 coalesce(CASE p_What
+                     WHEN '0' THEN (SELECT greatest(NoticeRowLeft(n.ReceiptNoticeRowId, -1), 0) FROM ReceiptNoticeRow n
+                                    WHERE n.ReceiptNoticeId = v_notice AND n.SkuId = s.SkuId)
+                     WHEN '1' THEN (SELECT sum(rr.AmtReceived) FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId AND rr.SkuId = s.SkuId)
+                     WHEN '2' THEN (SELECT sum(rr.AmtReceived) FROM ReceiptRow rr JOIN Receipt r ON r.ReceiptId = rr.ReceiptId
+                                    WHERE rr.SkuId = s.SkuId AND (r.ReceiptId = p_ReceiptId OR (r.ReceiptNoticeId = v_notice
+                                          AND r.StatusId IN (StatusIdOf('Completed'), StatusIdOf('Corrected')))))
+                     WHEN '3' THEN (SELECT n.AmtOrdered FROM ReceiptNoticeRow n WHERE n.ReceiptNoticeId = v_notice AND n.SkuId = s.SkuId)
+                 END, 0)::integer AS Amt
+          FROM Sku s
+          WHERE s.SkuId IN (SELECT rr.SkuId FROM ReceiptRow rr WHERE rr.ReceiptId = p_ReceiptId
+                            UNION SELECT n.SkuId FROM ReceiptNoticeRow n WHERE n.ReceiptNoticeId = v_notice)
+            AND (coalesce(p_Items, '') = '' OR s.ItemId = ANY (string_to_array(replace(p_Items, ' ', ''), ',')::integer[]))) a
+    WHERE a.Amt > 0 AND a.SkuSerialId IS NOT NULL;
+    IF NOT FOUND THEN
+        DELETE FROM PrintJob WHERE PrintJobId = v_job;
+        RETURN NULL;
+    END IF;
+    RETURN v_job;
+END
+$$ LANGUAGE plpgsql;
+
+INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+(1714, 'PrintJob_GenerateFromReceipt',
+ 'SELECT PrintJob_FromReceipt(@ReceiptId, NULL, @EmployeeId, @Desc, @AutoRelease, @PrintGroupId, @NumCopies, @WhatToPrint, @ItemIdCollection) AS PrintJobId', 0, 8),
+(1715, 'PrintJob_GenerateFromReceiptNotice',
+ 'SELECT PrintJob_FromReceipt(-1, @ReceiptNoticeId, @EmployeeId, @Desc, @AutoRelease, @PrintGroupId, @NumCopies, @WhatToPrint, @ItemIdCollection) AS PrintJobId', 0, 8);

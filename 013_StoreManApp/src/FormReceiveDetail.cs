@@ -68,8 +68,8 @@ namespace StoreManApp
 		private Button butGereed;
 		private Button butAnnuleren;
 		private Button butAfdrukken;
-		private CheckBox cbArtikelInfo;
 		private Button butEtiketten;
+		private CheckBox cbArtikelInfo;
 		private Button butTerug;
 		private ContextMenuStrip cmOrders;
 
@@ -158,8 +158,8 @@ namespace StoreManApp
 			butGereed.Text = GetString("VOLTOOIEN");
 			butAnnuleren.Text = GetString("ONTVANGSTANNULEREN1");
 			butAfdrukken.Text = GetString("AFDRUKKEN");
-			cbArtikelInfo.Text = GetString("METARTIKELINFO");
 			butEtiketten.Text = GetString("ETIKETTEN");
+			cbArtikelInfo.Text = GetString("METARTIKELINFO");
 			butTerug.Text = GetString("TERUG");
 
 			cmbLeverancier.Visible = externeOntvangst;
@@ -560,7 +560,7 @@ namespace StoreManApp
 		}
 		#endregion
 
-		#region Voltooien, annuleren, afdrukken, terug
+		#region Voltooien, annuleren, afdrukken, etiketten, terug
 		/// <summary>
 		/// Voltooien; een ontvangst zonder bericht wordt eerst FIFO over de openstaande berichten
 		/// verdeeld: de zo gemaakte ontvangsten worden getoond en voltooid.
@@ -573,7 +573,6 @@ namespace StoreManApp
 			if (receiptNoticeId == -1)
 			{
 				string internNrMetOpenReceipt;
-				BlStore store = new BlStore();
 				int targetStoreId = VoorFiliaalId();
 				DataSet fifo = externeOntvangst
 					? BlReceiptNotice.FIFOExtReceipt(receiptId, LeverancierId(), targetStoreId, out internNrMetOpenReceipt)
@@ -624,43 +623,61 @@ namespace StoreManApp
 			printing.Print();
 		}
 
+		/// <summary>
+		/// Etiketten van de ontvangst: welke regels (alle of de geselecteerde modellen) en welke aantallen,
+		/// dan etiketsoorten, aantal per etiket en printer; de printopdracht komt als XML in de spoolmap.
+		/// </summary>
+		private void butEtiketten_Click(object sender, EventArgs e)
+		{
+			FormLabelPrintReceiptOptions receiptOptions = new FormLabelPrintReceiptOptions();
+			DialogResult result = receiptOptions.ShowDialog(this);
+			receiptOptions.Dispose();
+			if (result != DialogResult.OK)
+				return;
+			string itemIds = "";
+			if (receiptOptions.PrintSelection == PrintSelections.PrintSelectedLines)
+			{
+				foreach (Xceed.Grid.Row row in grdModellen.SelectedRows)
+				{
+					if (row is Xceed.Grid.DataRow)
+						itemIds += (itemIds == "" ? "" : ",") + ((Xceed.Grid.DataRow)row).Cells["ItemId"].Value;
+				}
+				if (itemIds == "")
+				{
+					MessageBox.Show(GetString("SELECTEEREERSTEENRIJ"));
+					return;
+				}
+			}
+			using (FormLabelPrintOptions options = new FormLabelPrintOptions())
+			{
+				if (options.ShowDialog(this) != DialogResult.OK || options.PrintGroupId == -1)
+					return;
+				BlPrintJob job = new BlPrintJob();
+				job.PrintJobEmployee = SecurityCache.GetInstance().EmployeeId;
+				job.PrintJobDesc = job.Description = options.PrintDescription;
+				job.PrintJobAutorelease = options.PrintAutoRelease ? NC("T") : NC("F");
+				job.PrintGroupId = options.PrintGroupId;
+				job.GenerateFromReceipt(receiptId, options.PrintsPerLabel, ((int)receiptOptions.PrintAmountSelection).ToString(), itemIds);
+				if (job.PrintJobId == -1)
+				{
+					MessageBox.Show(GetString("GEENETIKETTEN"));
+					return;
+				}
+				int[] labelTypes = options.GetSelectedLabelTypeIds();
+				job.LabelTypeFilter = delegate(int labelTypeId, string labelCode) { return Array.IndexOf(labelTypes, labelTypeId) >= 0; };
+				using (FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress())
+				{
+					progress.PrintJob = job;
+					progress.ShowDialog(this);
+				}
+			}
+		}
+
 		private void cbArtikelInfo_CheckedChanged(object sender, EventArgs e)
 		{
 			AppSettingsStoreMan apStoreMan = new AppSettingsStoreMan();
 			apStoreMan.SetValue(AppSettings.SettingType.Default, SecurityCache.GetInstance().EmployeeId,
 				NC("Reports"), NC("ReportDetails"), cbArtikelInfo.Checked ? NC("T") : NC("F"));
-		}
-
-		/// <summary>
-		/// Etiketten van de ontvangst: alle modellen of de gekozen regel van het modeloverzicht.
-		/// </summary>
-		private void butEtiketten_Click(object sender, EventArgs e)
-		{
-			FormLabelPrintReceiptOptions options = new FormLabelPrintReceiptOptions();
-			if (options.ShowDialog(this) == DialogResult.OK)
-			{
-				string items = "";
-				Xceed.Grid.DataRow row = grdModellen.CurrentRow as Xceed.Grid.DataRow;
-				if (options.PrintSelection == PrintSelections.PrintSelectedLines && row != null)
-					items = row.Cells["ItemId"].Value.ToString();
-				string what;
-				switch (options.PrintAmountSelection)
-				{
-					case PrintAmountSelections.PrintStillToReceive: what = NC("S"); break;
-					case PrintAmountSelections.PrintTotalReceivedOnNotice: what = NC("T"); break;
-					case PrintAmountSelections.PrintTotalReceiptNotice: what = NC("N"); break;
-					default: what = NC("R"); break;
-				}
-				BlPrintJob printJob = new BlPrintJob();
-				if (printJob.GenerateFromReceipt(receiptId, 1, what, items))
-				{
-					FormPrintLabelsWithProgress progress = new FormPrintLabelsWithProgress();
-					progress.PrintJob = printJob;
-					progress.ShowDialog(this);
-					progress.Dispose();
-				}
-			}
-			options.Dispose();
 		}
 
 		private void butTerug_Click(object sender, EventArgs e)
@@ -733,8 +750,8 @@ namespace StoreManApp
 			this.butGereed = new Button();
 			this.butAnnuleren = new Button();
 			this.butAfdrukken = new Button();
-			this.cbArtikelInfo = new CheckBox();
 			this.butEtiketten = new Button();
+			this.cbArtikelInfo = new CheckBox();
 			this.butTerug = new Button();
 			this.cmOrders = new ContextMenuStrip();
 			((System.ComponentModel.ISupportInitialize)(this.grdModellen)).BeginInit();
@@ -812,7 +829,7 @@ namespace StoreManApp
 			this.pnlKnoppen.Size = new Size(764, 36);
 			this.pnlKnoppen.Name = "pnlKnoppen";
 			Place(butGereed, 8, 6, 90); Place(butAnnuleren, 104, 6, 130); Place(butAfdrukken, 240, 6, 90);
-			Place(cbArtikelInfo, 336, 8, 120); Place(butEtiketten, 460, 6, 90); Place(butTerug, 672, 6, 90);
+			Place(cbArtikelInfo, 336, 8, 120); Place(butEtiketten, 462, 6, 90); Place(butTerug, 672, 6, 90);
 			this.butTerug.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.butGereed.Name = "butGereed";
 			this.butGereed.Click += new EventHandler(this.butGereed_Click);
@@ -820,10 +837,10 @@ namespace StoreManApp
 			this.butAnnuleren.Click += new EventHandler(this.butAnnuleren_Click);
 			this.butAfdrukken.Name = "butAfdrukken";
 			this.butAfdrukken.Click += new EventHandler(this.butAfdrukken_Click);
-			this.cbArtikelInfo.Name = "cbArtikelInfo";
-			this.cbArtikelInfo.CheckedChanged += new EventHandler(this.cbArtikelInfo_CheckedChanged);
 			this.butEtiketten.Name = "butEtiketten";
 			this.butEtiketten.Click += new EventHandler(this.butEtiketten_Click);
+			this.cbArtikelInfo.Name = "cbArtikelInfo";
+			this.cbArtikelInfo.CheckedChanged += new EventHandler(this.cbArtikelInfo_CheckedChanged);
 			this.butTerug.Name = "butTerug";
 			this.butTerug.Click += new EventHandler(this.butTerug_Click);
 			this.pnlKnoppen.Controls.AddRange(new Control[] { butGereed, butAnnuleren, butAfdrukken, cbArtikelInfo, butEtiketten, butTerug });

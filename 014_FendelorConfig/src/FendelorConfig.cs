@@ -43,7 +43,7 @@ namespace FendelorConfig
 		/// Holds the XML of the file read last. On save only its second table, the key/value rows,
 		/// is rebuilt, and the first row of its first table serves as the parent of those rows.
 		/// </summary>
-		DataSet dsConfig;
+		DataSet dsConfig = new DataSet();
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.Button btnSave;
@@ -2750,7 +2750,12 @@ namespace FendelorConfig
 			// An empty string means the dialog was cancelled, and the Shown handler answers that
 			// by exiting.
 			if (BoDir == "")
+			{
+				// Nothing was read, so nothing is pending: Save is still enabled as the designer
+				// left it, and the Closing handler would otherwise ask to save on the way out.
+				btnSave.Enabled = false;
 				return false;
+			}
 			
 
 			// Clears the status text that the registry lookup or a failed check left behind before
