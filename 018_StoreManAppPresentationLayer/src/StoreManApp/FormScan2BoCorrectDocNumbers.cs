@@ -67,7 +67,7 @@ namespace StoreManApp
 		private void butOK_Click(object sender, EventArgs e)
 		{
 			Process process = new Process();
-			process.StartInfo.FileName = Application.StartupPath + "\\Scan2BoPostProc.exe";
+			process.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "Scan2BoPostProc.exe");
 			try
 			{
 				process.Start();
