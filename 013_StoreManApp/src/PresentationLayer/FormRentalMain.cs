@@ -5,39 +5,20 @@
  */
 using System;
 using System.Data;
-using System.Windows.Forms;
-using LORROLIO.Support.BusinessLayer;
 using StoreManApp.BusinessLayer;
-using StoreManApp.DataLayer;
 using StoreManApp.PresentationLayer.Forms;
 
 namespace StoreManApp.PresentationLayer
 {
-	public class FormRentalMain : FormTransactionMainBase
+	public class FormRentalMain : FormRentalMainBase
 	{
-		private System.Windows.Forms.Label lblKlant;
-		private System.Windows.Forms.TextBox tbKlant;
-		private System.Windows.Forms.Button btnZoekKlant;
-		private System.Windows.Forms.Button btnAlleKlanten;
-		private System.Windows.Forms.Label lblVanaf;
-		private System.Windows.Forms.DateTimePicker dtVanaf;
-		private System.Windows.Forms.Label lblTm;
-		private System.Windows.Forms.DateTimePicker dtTm;
-		private System.Windows.Forms.Label lblStatus;
-		private System.Windows.Forms.ComboBox cmbStatus;
-		private System.Windows.Forms.Label lblMedewerker;
-		private System.Windows.Forms.ComboBox cmbMedewerker;
-
 		private StatusRentalMain entryStatus;
-		private DlSelClient selClient;
-		private BlStatus blStatus;
 
 		public FormRentalMain()
 		{
-			InitializeCriteria();
+			this.Name = "FormRentalMain";
+			this.Text = "Verhuur";
 			entryStatus = null;
-			selClient = new DlSelClient();
-			blStatus = new BlStatus();
 		}
 
 		public StatusRentalMain EntryStatus
@@ -51,76 +32,20 @@ namespace StoreManApp.PresentationLayer
 			get { return "RentalId"; }
 		}
 
-		protected override void OnLoad(EventArgs e)
+		protected override string TitleKey
 		{
-			Text = GetString("VERHUUROVERZICHT");
-			lblKlant.Text = GetString("KLANTNUMMER");
-			btnAlleKlanten.Text = GetString("ALLE");
-			lblVanaf.Text = GetString("DATUMVANAF");
-			lblTm.Text = GetString("DATUMTM");
-			lblStatus.Text = GetString("STATUS");
-			lblMedewerker.Text = GetString("WERKNEMER");
-
-			blStatus.LoadStatusDescs(SecurityCache.GetInstance().LanguageId, NC("SelectRental"));
-			cmbStatus.Items.Add(GetString("ALLE"));
-			foreach (DataRow row in blStatus.StatusDescs.Tables[0].Rows)
-				cmbStatus.Items.Add(row["StatusDesc"].ToString());
-			cmbStatus.SelectedIndex = 0;
-
-			DataTable employees = BlEmployee.GetAllIdAndShortName().Tables[0];
-			DataRow iedereen = employees.NewRow();
-			iedereen[NC("EmployeeId")] = -1;
-			iedereen[NC("EmpName")] = GetString("ALLE");
-			employees.Rows.InsertAt(iedereen, 0);
-			cmbMedewerker.DataSource = employees;
-			cmbMedewerker.DisplayMember = NC("EmpName");
-			cmbMedewerker.ValueMember = NC("EmployeeId");
-
-			dtVanaf.Value = DateTime.Today.AddMonths(-1);
-			dtTm.Value = DateTime.Today;
-			ToonKlant();
-			base.OnLoad(e);
+			get { return "VERHUUROVERZICHT"; }
 		}
 
-		private void ToonKlant()
+		protected override string StatusGroupCode
 		{
-			if (selClient.ClientId == -1)
-				tbKlant.Text = "*";
-			else
-				tbKlant.Text = selClient.ClientNumber + " " + selClient.ClientName;
-		}
-
-		private void btnZoekKlant_Click(object sender, EventArgs e)
-		{
-			FormSelClient form = new FormSelClient();
-			form.ClientTable = BlClient.RENTALCLIENT;
-			if (form.ShowDialog() == DialogResult.OK)
-			{
-				selClient = new DlSelClient();
-				selClient.ClientId = form.Id;
-				selClient.ClientNumber = form.ClientNumber;
-				selClient.ClientName = form.ClientName;
-				ToonKlant();
-			}
-			form.Dispose();
-		}
-
-		private void btnAlleKlanten_Click(object sender, EventArgs e)
-		{
-			selClient = new DlSelClient();
-			ToonKlant();
+			get { return "SelectRental"; }
 		}
 
 		private BlRentalCrit GetCriteria()
 		{
 			BlRentalCrit crits = new BlRentalCrit();
-			crits.FromDate = dtVanaf.Value.Date;
-			crits.ToDate = dtTm.Value.Date;
-			if (cmbStatus.SelectedIndex > 0)
-				crits.StatusSystemCode = blStatus.StatusDescs.Tables[0].Rows[cmbStatus.SelectedIndex - 1]["StatusSystemCode"].ToString();
-			if (cmbMedewerker.SelectedValue != null)
-				crits.EmployeeId = Convert.ToInt32(cmbMedewerker.SelectedValue);
-			crits.selClient = selClient;
+			ReadCriteria(out crits.FromDate, out crits.ToDate, ref crits.StatusSystemCode, ref crits.EmployeeId, out crits.selClient);
 			return crits;
 		}
 
@@ -129,15 +54,10 @@ namespace StoreManApp.PresentationLayer
 			return BlRental.GetRentalsByCriteria(GetCriteria()).Tables[NC("Rental")];
 		}
 
-		protected override void FormatGrid()
+		protected override void FormatOwnColumns()
 		{
-			grdMain.Columns[NC("StatusSystemCode")].Visible = false;
-			grdMain.Columns[NC("ClientId")].Visible = false;
 			grdMain.Columns[NC("RentalContractId")].Visible = false;
 			grdMain.Columns[NC("UIRentalNr")].Title = GetString("VERHUURNUMMER");
-			grdMain.Columns[NC("ClientNumber")].Title = GetString("KLANTNUMMER");
-			grdMain.Columns[NC("ClientName")].Title = GetString("NAAM");
-			grdMain.Columns[NC("Status")].Title = GetString("STATUS");
 			grdMain.Columns[NC("CreationDate")].Title = GetString("DATUM1");
 			grdMain.Columns[NC("ActualRentalDate")].Title = GetString("VERHUURDATUM");
 			grdMain.Columns[NC("ExpReturnDate")].Title = GetString("RETOURDATUM");
@@ -151,19 +71,8 @@ namespace StoreManApp.PresentationLayer
 				return;
 			RestoreWindow(entryStatus.WindowLocation, entryStatus.WindowSize);
 			BlRentalCrit crits = entryStatus.ScreenCrits;
-			if (crits == null)
-				return;
-			dtVanaf.Value = crits.FromDate;
-			dtTm.Value = crits.ToDate;
-			DataTable statuses = blStatus.StatusDescs.Tables[0];
-			for (int i = 0; i < statuses.Rows.Count; i++)
-			{
-				if (statuses.Rows[i]["StatusSystemCode"].ToString() == crits.StatusSystemCode)
-					cmbStatus.SelectedIndex = i + 1;
-			}
-			cmbMedewerker.SelectedValue = crits.EmployeeId;
-			selClient = crits.selClient;
-			ToonKlant();
+			if (crits != null)
+				ShowCriteria(crits.FromDate, crits.ToDate, crits.StatusSystemCode, crits.EmployeeId, crits.selClient);
 		}
 
 		protected override int RestoreSelectedId
@@ -184,120 +93,6 @@ namespace StoreManApp.PresentationLayer
 			details.ReturnStatus = status;
 			details.RentalId = id;
 			ShowDetail(details);
-		}
-
-		private void InitializeCriteria()
-		{
-			this.lblKlant = new System.Windows.Forms.Label();
-			this.tbKlant = new System.Windows.Forms.TextBox();
-			this.btnZoekKlant = new System.Windows.Forms.Button();
-			this.btnAlleKlanten = new System.Windows.Forms.Button();
-			this.lblVanaf = new System.Windows.Forms.Label();
-			this.dtVanaf = new System.Windows.Forms.DateTimePicker();
-			this.lblTm = new System.Windows.Forms.Label();
-			this.dtTm = new System.Windows.Forms.DateTimePicker();
-			this.lblStatus = new System.Windows.Forms.Label();
-			this.cmbStatus = new System.Windows.Forms.ComboBox();
-			this.lblMedewerker = new System.Windows.Forms.Label();
-			this.cmbMedewerker = new System.Windows.Forms.ComboBox();
-			// 
-			// lblKlant
-			// 
-			this.lblKlant.Location = new System.Drawing.Point(8, 12);
-			this.lblKlant.Name = "lblKlant";
-			this.lblKlant.Size = new System.Drawing.Size(80, 16);
-			this.lblKlant.Text = "Klantnummer";
-			// 
-			// tbKlant
-			// 
-			this.tbKlant.Location = new System.Drawing.Point(90, 8);
-			this.tbKlant.Name = "tbKlant";
-			this.tbKlant.ReadOnly = true;
-			this.tbKlant.Size = new System.Drawing.Size(180, 20);
-			this.tbKlant.TabStop = false;
-			// 
-			// btnZoekKlant
-			// 
-			this.btnZoekKlant.Location = new System.Drawing.Point(272, 7);
-			this.btnZoekKlant.Name = "btnZoekKlant";
-			this.btnZoekKlant.Size = new System.Drawing.Size(24, 22);
-			this.btnZoekKlant.TabIndex = 0;
-			this.btnZoekKlant.Text = "...";
-			this.btnZoekKlant.Click += new System.EventHandler(this.btnZoekKlant_Click);
-			// 
-			// btnAlleKlanten
-			// 
-			this.btnAlleKlanten.Location = new System.Drawing.Point(298, 7);
-			this.btnAlleKlanten.Name = "btnAlleKlanten";
-			this.btnAlleKlanten.Size = new System.Drawing.Size(50, 22);
-			this.btnAlleKlanten.TabIndex = 1;
-			this.btnAlleKlanten.Text = "Alle";
-			this.btnAlleKlanten.Click += new System.EventHandler(this.btnAlleKlanten_Click);
-			// 
-			// lblVanaf
-			// 
-			this.lblVanaf.Location = new System.Drawing.Point(8, 40);
-			this.lblVanaf.Name = "lblVanaf";
-			this.lblVanaf.Size = new System.Drawing.Size(80, 16);
-			this.lblVanaf.Text = "Datum vanaf";
-			// 
-			// dtVanaf
-			// 
-			this.dtVanaf.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtVanaf.Location = new System.Drawing.Point(90, 36);
-			this.dtVanaf.Name = "dtVanaf";
-			this.dtVanaf.Size = new System.Drawing.Size(100, 20);
-			this.dtVanaf.TabIndex = 2;
-			// 
-			// lblTm
-			// 
-			this.lblTm.Location = new System.Drawing.Point(200, 40);
-			this.lblTm.Name = "lblTm";
-			this.lblTm.Size = new System.Drawing.Size(60, 16);
-			this.lblTm.Text = "Datum t/m";
-			// 
-			// dtTm
-			// 
-			this.dtTm.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-			this.dtTm.Location = new System.Drawing.Point(262, 36);
-			this.dtTm.Name = "dtTm";
-			this.dtTm.Size = new System.Drawing.Size(100, 20);
-			this.dtTm.TabIndex = 3;
-			// 
-			// lblStatus
-			// 
-			this.lblStatus.Location = new System.Drawing.Point(380, 12);
-			this.lblStatus.Name = "lblStatus";
-			this.lblStatus.Size = new System.Drawing.Size(70, 16);
-			this.lblStatus.Text = "Status";
-			// 
-			// cmbStatus
-			// 
-			this.cmbStatus.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbStatus.Location = new System.Drawing.Point(452, 8);
-			this.cmbStatus.Name = "cmbStatus";
-			this.cmbStatus.Size = new System.Drawing.Size(130, 21);
-			this.cmbStatus.TabIndex = 4;
-			// 
-			// lblMedewerker
-			// 
-			this.lblMedewerker.Location = new System.Drawing.Point(380, 40);
-			this.lblMedewerker.Name = "lblMedewerker";
-			this.lblMedewerker.Size = new System.Drawing.Size(70, 16);
-			this.lblMedewerker.Text = "Werknemer";
-			// 
-			// cmbMedewerker
-			// 
-			this.cmbMedewerker.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cmbMedewerker.Location = new System.Drawing.Point(452, 36);
-			this.cmbMedewerker.Name = "cmbMedewerker";
-			this.cmbMedewerker.Size = new System.Drawing.Size(130, 21);
-			this.cmbMedewerker.TabIndex = 5;
-			this.pnlCriteria.Controls.AddRange(new System.Windows.Forms.Control[] {
-				this.lblKlant, this.tbKlant, this.btnZoekKlant, this.btnAlleKlanten, this.lblVanaf, this.dtVanaf,
-				this.lblTm, this.dtTm, this.lblStatus, this.cmbStatus, this.lblMedewerker, this.cmbMedewerker });
-			this.Name = "FormRentalMain";
-			this.Text = "Verhuur";
 		}
 	}
 }
