@@ -264,6 +264,13 @@ namespace StoreManApp.PresentationLayer.Forms
 
 		private void tbKlantNr_Leave(object sender, System.EventArgs e)
 		{
+			// Under Mono the main window's activation (when a message box closes) raises Leave
+			// again while the focus stays here.
+			if (ActiveControl == tbKlantNr)
+			{
+				return;
+			};
+
 			if (tbKlantNr.Text.Trim() == "*")
 			{
 				this.vulOsClientInfo("*");
@@ -273,6 +280,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			if (this.LeesClient() == false)
 			{
 				tbKlantNr.Focus();
+				return;
 			};
 
 			if (currentClient != null)
