@@ -1,10 +1,10 @@
 /*
  * The rental return screen that hosts GrdRentalReturnRowsPerArticle. A new return starts with the
  * client (number or FormZoekOsClient): the client's open return is taken up again, otherwise a new
- * return gets the client's outstanding rental rows. The grid reports amount changes (the status is
- * read again and shown), asks the tooltip of its "on hold" button, reports completion and
- * cancellation, and goes back to the rental return overview (ReturnStatus) through PerArticleKlaar
- * or Sluiten.
+ * return is made; either gets the client's outstanding rental rows it does not hold yet. The grid
+ * reports amount changes (the status is read again and shown), asks the tooltip of its "on hold"
+ * button, reports completion and cancellation, and goes back to the rental return overview
+ * (ReturnStatus) through PerArticleKlaar or Sluiten.
  */
 namespace StoreManApp
 {
@@ -167,7 +167,8 @@ namespace StoreManApp
 		}
 
 		/// <summary>
-		/// The client's open return, else a new return with the client's outstanding rental rows.
+		/// The client's open return, else a new return; either gets the client's outstanding rental rows
+		/// that it does not hold yet.
 		/// </summary>
 		private void KiesKlant(string clientNr)
 		{
@@ -193,8 +194,8 @@ namespace StoreManApp
 				string uiNr;
 				int nr = BlRentalReturn.MakeRentalReturnNr(out uiNr);
 				openId = BlRentalReturn.AddRentalReturnWithLock(nr);
-				BlRentalReturn.AddRentalReturnRowsByClient(openId, client.ClientId);
 			}
+			BlRentalReturn.AddRentalReturnRowsByClient(openId, client.ClientId);
 			rentalReturnId = openId;
 			tbKlantNr.ReadOnly = true;
 			btnZoekKlant.Enabled = false;

@@ -1,12 +1,14 @@
 // Rentals and rental returns as the rental screens and GrdRentalReturnRowsPerArticle run them
 // through the business layer against the database (Database/60, 61, 74; stubs/SqlServer/start.sh
 // loads it), with the program's own build/Fendelor.exe.config. The rentals belong to a client id
-// of their own (no client row needed) and are removed afterwards.
+// of their own (a client row only where the return screen looks the number up) and are removed
+// afterwards.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using LORROLIO.Support.DataLayer.QueryManager;
 using LORROLIO.Support.Tools.Licensing;
@@ -18,7 +20,7 @@ namespace StoreMan.Tests.Rentals
     [Collection("Rentals")]
     public class RentalTests
     {
-        const string Ski = "8790090000180", Snowshoes = "8790091000001", Shoe = "8710001000411";
+        const string Ski = "8790090000180", Ski195 = "8790090000195", Snowshoes = "8790091000001", Shoe = "8710001000411";
 
         [Fact]
         public void RentalOfTwoArticlesIsCompletedAndListed()
@@ -30,6 +32,12 @@ namespace StoreMan.Tests.Rentals
         public void ReturnOnTimeAndOverdueFinesTheDaysOverdueAndPrintsTheReceipt()
         {
             Assert.Equal("0/0.00 3/7.50 Completed 0 | Retourbon verhuur | Totaal boete 7.50", Run(p => p.Return()));
+        }
+
+        [Fact]
+        public void TakenUpReturnGetsTheClientsNewRentals()
+        {
+            Assert.Equal("2 3 True", Run(p => p.TakeUpReturn()));
         }
 
         [Fact]
@@ -160,6 +168,38 @@ namespace StoreMan.Tests.Rentals
                 }
             }
 
+            /// <summary>FormRentalReturnDetail with the client's number: a new return, left, and taken up
+            /// again after the client has rented one more article.</summary>
+            public string TakeUpReturn()
+            {
+                try
+                {
+                    Sql("INSERT INTO Client (ClientId, ClientNumber, LastName) VALUES (9901, '9901', 'Test Huurder')");
+                    CompletedRental();
+                    int first = ReturnOfClient();
+                    int rentalId = NewRental();
+                    int unknown;
+                    BlRental.AddRentalRow(rentalId, Ski195, 1, Day, "", "", out unknown);
+                    BlRental.CompleteRental(rentalId, "beheer", "");
+                    int rows = BlRentalReturn.GetRentalReturnRowsPerArticle(first, 1043).Tables[0].Rows.Count;
+                    int takenUp = ReturnOfClient();
+                    return rows + " " + BlRentalReturn.GetRentalReturnRowsPerArticle(takenUp, 1043).Tables[0].Rows.Count + " " + (takenUp == first);
+                }
+                finally
+                {
+                    Cleanup();
+                }
+            }
+
+            static int ReturnOfClient()
+            {
+                using (var form = new StoreManApp.FormRentalReturnDetail())
+                {
+                    typeof(StoreManApp.FormRentalReturnDetail).GetMethod("KiesKlant", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "9901" });
+                    return form.RentalReturnId;
+                }
+            }
+
             /// <summary>LPRtDue (FormRentalReport): the snowshoes due in a week are listed between
             /// today and two weeks; a completed return takes them off.</summary>
             public string OpenRentalsList()
@@ -271,7 +311,8 @@ namespace StoreMan.Tests.Rentals
                     + "DELETE FROM TransactionStatus WHERE EntityType = 'Rental' AND EntityId IN (" + rentals + ");"
                     + "DELETE FROM RentalRow WHERE RentalId IN (" + rentals + ");"
                     + "DELETE FROM Rental WHERE RentalId IN (" + rentals + ");"
-                    + "DELETE FROM RentalContract WHERE ClientId = 9901");
+                    + "DELETE FROM RentalContract WHERE ClientId = 9901;"
+                    + "DELETE FROM Client WHERE ClientId = 9901");
             }
 
             static void Sql(string statement)
