@@ -168,7 +168,8 @@ CREATE FUNCTION LP_RentalsDue(p_From timestamp, p_Till timestamp, p_LanguageId i
           AND (coalesce(p_Client, '*') IN ('*', '') OR o.ClientNumber = p_Client)
     ) x ORDER BY k, s
 $$ LANGUAGE sql STABLE;
--- The rental return receipt: what came back, the days overdue and the fines (@Type Original/Copy).
+-- The rental return receipt: what came back, the days overdue (up to the return date once completed)
+-- and the fines (@Type Original/Copy).
 CREATE FUNCTION LP_RentalReturnReceipt(p_RentalReturnId integer, p_EmployeeId integer, p_LanguageId integer, p_Type varchar) RETURNS TABLE (line text) AS $$
     SELECT line FROM (
         SELECT 0 AS k, 0 AS s, 'Retourbon verhuur ' || rr.UIRentalReturnNr || CASE WHEN p_Type = 'Copy' THEN ' (kopie)' ELSE '' END AS line
@@ -183,8 +184,10 @@ CREATE FUNCTION LP_RentalReturnReceipt(p_RentalReturnId integer, p_EmployeeId in
         UNION ALL SELECT 4, 0, repeat('-', 48)
         UNION ALL
         SELECT 5, x.RentalReturnRowId, rpad(coalesce(n.SkuNumber, u.SkuNumber, ''), 16) || rpad(r.UIRentalNr, 9) || rpad(x.AmtReturned::text, 7)
-               || rpad(greatest(0, current_date - rw.ExpReturnDate::date)::text, 8) || to_char(x.Fine, 'FM999990.00')
-        FROM RentalReturnRow x JOIN RentalRow rw ON rw.RentalRowId = x.RentalRowId JOIN Rental r ON r.RentalId = rw.RentalId
+               || rpad(greatest(0, CASE WHEN rr.StatusId = StatusIdOf('Completed') THEN rr.RentalReturnDate::date ELSE current_date END
+                                   - rw.ExpReturnDate::date)::text, 8) || to_char(x.Fine, 'FM999990.00')
+        FROM RentalReturnRow x JOIN RentalReturn rr ON rr.RentalReturnId = x.RentalReturnId
+             JOIN RentalRow rw ON rw.RentalRowId = x.RentalRowId JOIN Rental r ON r.RentalId = rw.RentalId
              LEFT JOIN SkuSerial ss ON ss.SkuSerialId = rw.SkuSerialId LEFT JOIN SkuNumberView n ON n.SkuId = ss.SkuId
              LEFT JOIN UnknownSku u ON u.UnknownSkuId = rw.UnknownSkuId
         WHERE x.RentalReturnId = p_RentalReturnId AND x.AmtReturned > 0
