@@ -217,7 +217,7 @@ namespace LORROLIO.Support
                 return false;
             }
 
-            string[]        Files = Directory.GetFiles(plugInPath, "*.dll");
+            string[]        Files = Array.FindAll(Directory.GetFiles(plugInPath), f => f.ToUpper().EndsWith(".DLL"));
             
             for (int i = 0; i < Files.Length; ++i)
             {
