@@ -430,7 +430,7 @@ namespace StoreManApp
 					ChangePassword chgpw = new ChangePassword();
 					//parameters instellen,laten zien
 					chgpw.lblGebruiker.Text = empIdAchternaam; 
-					chgpw.AskCurrentPassword = !HasAccess;
+					chgpw.AskCurrentPassword = !HasAccess || nEmpId == sc.EmployeeId;
 					// werk aan het wachtwoord
 					if(chgpw.ShowDialog() != DialogResult.Cancel)
 					{

@@ -1,6 +1,6 @@
-// Fendelor's logon retry and password change against the database (stubs/SqlServer/start.sh), with
-// the program's own build/Fendelor.exe.config. Start data: beheer/storeman holds every function
-// (also 5, change password), kassa/kassa is another employee.
+// Fendelor's logon retry, password change and user administration against the database
+// (stubs/SqlServer/start.sh), with the program's own build/Fendelor.exe.config. Start data:
+// beheer/storeman holds every function (also 5, change password), kassa/kassa is another employee.
 using System;
 using System.IO;
 using System.Reflection;
@@ -25,6 +25,20 @@ namespace StoreMan.Tests.Fendelor
         public void PasswordChangeNeedsTheCurrentPassword()
         {
             RunWithFendelorConfig(probe => Assert.Equal("refused refused accepted accepted", probe.ChangePasswords()));
+        }
+
+        /// <summary>Gebruikers, Wijzigen on the own account, Nieuw: the current password is asked and the new one logs on.</summary>
+        [Fact]
+        public void OwnPasswordChangeThroughUserAddForm()
+        {
+            RunWithFendelorConfig(probe => Assert.Equal("True True", probe.OwnPasswordThroughUserAddForm()));
+        }
+
+        /// <summary>Gebruikers, Wijzigen on the first row while the grid edits it: the new first name is stored.</summary>
+        [Fact]
+        public void FirstRowChangeIsStored()
+        {
+            RunWithFendelorConfig(probe => Assert.Equal("Anna StoreMan", probe.FirstRowFirstName()));
         }
 
         static void RunWithFendelorConfig(Action<Probe> test)
@@ -56,7 +70,86 @@ namespace StoreMan.Tests.Fendelor
         {
             static object Field(object o, string name)
             {
-                return typeof(FormLogon).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            }
+
+            /// <summary>
+            /// UserAdminForm's Wijzigen on its first row (beheer, the own account), which a click on its
+            /// current cell puts in an edit; a timer answers UserAddForm with answer, ChangePassword with
+            /// the passwords, and closes a message.
+            /// </summary>
+            static void ChangeFirstRow(Action<Form> answer, string current, string newPassword)
+            {
+                SecurityCache.GetInstance().EmployeeId = 1;
+                using (var admin = new StoreManApp.PresentationLayer.Forms.UserAdminForm())
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += delegate
+                    {
+                        foreach (Form form in Application.OpenForms)
+                        {
+                            if (!form.Visible || form == admin || form.Tag != null)
+                                continue;
+                            form.Tag = "answered";
+                            var password = form as StoreManApp.ChangePassword;
+                            if (form is StoreManApp.PresentationLayer.Forms.UserAddForm)
+                                form.BeginInvoke(new MethodInvoker(delegate { answer(form); }));
+                            else if (password == null)
+                                form.Close();
+                            else
+                            {
+                                if (password.txtPasswordOld.Enabled)
+                                    password.txtPasswordOld.Text = current;
+                                password.txtPasswordNew.Text = password.txtPasswordNew2.Text = newPassword;
+                                password.DialogResult = DialogResult.OK;
+                            }
+                            return;
+                        }
+                    };
+                    admin.Show();
+                    var grid = (DataGridView)((Control)Field(admin, "grdUsers")).Controls[0];
+                    grid.BeginEdit(true);
+                    grid.EndEdit(); // the cell's edit ends as the grid loses the focus, the row's stays
+                    timer.Start();
+                    admin.GetType().GetMethod("btnChange_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(admin, new object[] { null, EventArgs.Empty });
+                }
+            }
+
+            static void Click(Form form, string button)
+            {
+                ((Button)Field(form, button)).PerformClick();
+            }
+
+            static bool LogsOn(string password)
+            {
+                return new Security { Account = "beheer", Password = password }.ValidateAccount();
+            }
+
+            public string OwnPasswordThroughUserAddForm()
+            {
+                Action<Form> newPassword = delegate(Form form) { Click(form, "btnWwToekennen"); Click(form, "btnOK"); };
+                ChangeFirstRow(newPassword, "storeman", "nieuw");
+                bool changed = LogsOn("nieuw");
+                ChangeFirstRow(newPassword, "nieuw", "storeman");
+                return changed + " " + LogsOn("storeman");
+            }
+
+            static string FirstName()
+            {
+                var user = new global::LORROLIO.Support.DataLayer.Security { Account = "beheer" };
+                user.LoadByAccount();
+                return user.FirstName;
+            }
+
+            public string FirstRowFirstName()
+            {
+                string names = "";
+                foreach (string name in new[] { "Anna", "StoreMan" })
+                {
+                    ChangeFirstRow(delegate(Form form) { ((TextBox)Field(form, "tbVoornaam")).Text = name; Click(form, "btnOK"); }, null, null);
+                    names += (names.Length > 0 ? " " : "") + FirstName();
+                }
+                return names;
             }
 
             /// <summary>fendelor's own Logon; a timer types into the dialog each time it is shown.</summary>

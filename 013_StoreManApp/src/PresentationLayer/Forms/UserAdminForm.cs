@@ -1,8 +1,9 @@
 /*
- * User administration: a grid of the employees (statement 1019, the encoded password hidden) with
- * buttons to add a user and change the current one (UserAddForm), edit the roles (JobsForm) and
- * the extra functions (ExFuncForm) of the current one, and save the grid's changes through the
- * same statement. A right-click on a user resets that user's screens (function 10).
+ * User administration: a grid of the employees (statement 1019, the encoded password hidden, the
+ * login code, the password's key, read-only) with buttons to add a user and change the current one
+ * (UserAddForm), edit the roles (JobsForm) and the extra functions (ExFuncForm) of the current
+ * one, and save the grid's changes through the same statement. A right-click on a user resets that
+ * user's screens (function 10).
  */
 namespace StoreManApp.PresentationLayer.Forms
 {
@@ -83,6 +84,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			grdUsers.DataSource = dsUsers;
 			grdUsers.DataMember = "BoEmployee";
 			grdUsers.Columns["Password"].Visible = false;
+			grdUsers.Columns["LogName"].ReadOnly = true;
 			grdUsers.ContextMenu.MenuItems[0].Enabled = SecurityCache.GetInstance().HasAccess2(
 				(int)SecurityCache.SecurityFunctions.ADMIN_RIGHT_RESET_SCREEN_FOR_OTHER);
 		}
@@ -144,6 +146,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			{
 				return;
 			}
+			((Xceed.Grid.DataRow)grdUsers.CurrentRow).EndEdit();
 			object[] values = { user["EmployeeId"], user["LastName"], user["FirstName"], user["LogName"],
 				user["Password"], user["MsgLangId"] };
 			using (UserAddForm form = new UserAddForm(values))
