@@ -51,6 +51,7 @@ namespace StoreManApp
 		private int receivingStoreId;
 		private bool isOpen;
 		private bool vullen;
+		private string geweigerdFiliaal = "";
 		private StatusShipmentMain returnStatus;
 
 		public FormShipmentDetail()
@@ -262,12 +263,16 @@ namespace StoreManApp
 				BlStore store = new BlStore();
 				if (!store.GetStoreByNumber(tb.Text.Trim(), false))
 				{
-					MessageBox.Show(GetString("ONBEKENDFILIAALNUMMER") + tb.Text.Trim(), GetString("FOUT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					// het weer actief worden van het scherm na de melding valideert het vak opnieuw: een nummer wordt een keer gemeld
+					if (tb.Text.Trim() != geweigerdFiliaal)
+						MessageBox.Show(GetString("ONBEKENDFILIAALNUMMER") + tb.Text.Trim(), GetString("FOUT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					geweigerdFiliaal = tb.Text.Trim();
 					return false;
 				}
 				storeId = store.StoreId;
 				storeName = store.StoreName;
 			}
+			geweigerdFiliaal = "";
 			if (voor)
 			{
 				rotbVoorNaam.Text = storeName;
