@@ -148,7 +148,6 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Selecteer een klant";
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ClientBrowseForm_FormClosed);
 			this.Load += new System.EventHandler(this.ClientSelectionForm_Load);
 			((System.ComponentModel.ISupportInitialize)(this.grdClientBrowse)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataRowTemplate1)).EndInit();
@@ -297,11 +296,5 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.grdClientBrowse.Columns["Salutation"].VisibleIndex= teller++;
 		}
 		#endregion
-
-		private void ClientBrowseForm_FormClosed(object sender, FormClosedEventArgs e)
-		{
-			//grid dispose...
-			grdClientBrowse.Dispose();
-		}
 	}
 }

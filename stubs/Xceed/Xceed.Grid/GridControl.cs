@@ -113,9 +113,25 @@ namespace Xceed.Grid
 			footer.SelectionChanged += (s, e) => { foreach (Row r in footerRows.items) if (r is InsertionRow) r.OnIsSelectedChanged(); };
 		}
 
+		/// <summary>The inner grid: in a read-only grid Enter is the form's accept button, as in the Xceed grid.</summary>
+		private class View : DataGridView
+		{
+			protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+			{
+				GridControl grid = Parent as GridControl;
+				Form form = FindForm();
+				if (e.KeyData == Keys.Enter && grid != null && grid.ReadOnly && form != null && form.AcceptButton != null)
+				{
+					form.AcceptButton.PerformClick();
+					return true;
+				}
+				return base.ProcessDataGridViewKey(e);
+			}
+		}
+
 		private static DataGridView NewView()
 		{
-			DataGridView v = new DataGridView();
+			DataGridView v = new View();
 			v.AutoGenerateColumns = false;
 			v.AllowUserToAddRows = false;
 			v.AllowUserToDeleteRows = false;

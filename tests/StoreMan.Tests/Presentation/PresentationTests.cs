@@ -75,10 +75,43 @@ namespace StoreMan.Tests.Presentation
 			}
 		}
 
+		// ClientBrowseForm (several clients found by FormZoekOsClient) hands back the client chosen
+		// with Selecteren: Mono closes the form when the button sets its DialogResult, before Click.
+		[Fact]
+		public void ClientBrowse_SelecterenHandsBackTheChosenClient()
+		{
+			System.Data.DataTable clients = new System.Data.DataTable();
+			foreach (string c in new[] { "ClientNumber", "LastName", "FirstName", "StreetName", "StreetNo", "PostalCode", "AreaName", "PhoneNumber", "Salutation" })
+				clients.Columns.Add(c);
+			clients.Rows.Add("1001", "Jansen", "Piet", "Oudegracht", "12", "3511 AB", "Utrecht", "030-1234567", "Dhr.");
+			clients.Rows.Add("1002", "de Vries", "Anna", "Langestraat", "3", "3811 AA", "Amersfoort", "033-7654321", "Mevr.");
+			using (ClientBrowseForm browse = new ClientBrowseForm())
+			{
+				browse.ClientView = clients.DefaultView;
+				Timer choose = new Timer { Interval = 100 };
+				choose.Tick += delegate
+				{
+					choose.Stop();
+					Xceed.Grid.GridControl grid = (Xceed.Grid.GridControl)Get(browse, "grdClientBrowse");
+					grid.SelectedRows.Clear();
+					grid.SelectedRows.Add(grid.DataRows[1]);
+					((Button)Get(browse, "btnOk")).PerformClick();
+				};
+				choose.Start();
+				Assert.Equal(DialogResult.OK, browse.ShowDialog());
+				Assert.Equal("1002", browse.SelectedClientNr);
+			}
+		}
+
 		private static bool LeaveEdit(Xceed.Grid.Cell cell, int value)
 		{
 			object[] args = { value, false };
 			return (bool)typeof(Xceed.Grid.Cell).GetMethod("OnLeavingEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cell, args);
+		}
+
+		private static object Get(object o, string field)
+		{
+			return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		private static void Set(object o, string field, object value)
