@@ -16,11 +16,11 @@ INSERT INTO RentalTypeDesc (RentalTypeId, LanguageId, RentalTypeDesc) VALUES
 INSERT INTO OESI_Param (ParamName, DataType, IsSystem, DefaultValue, ParamValue, OesiParamDesc) VALUES
     ('RentalFinePrice', 'money', 'F', '2.50', '2.50', 'Boete verhuur per artikel per dag te laat');
 
--- LPRtDue: FormRentalReport (open rentals due between two dates); the rental return receipt is
--- the report the return grid prints, which asks for the report code '' (empty).
+-- LPRtDue: FormRentalReport (open rentals due between two dates); LPRtRecpt: the rental return
+-- receipt that the return grid prints.
 INSERT INTO BoRepDef (ReportId, ReportCode, ReportFileName, ReportFunctionId, GroupId, ReportSelCritModule, ReportDisplaySeq, RepTypeCode) VALUES
     (60, 'LPRtDue', '8060', NULL, NULL, NULL, 1, 'LP'),
-    (61, '', '8061', NULL, NULL, NULL, 2, 'LP');
+    (61, 'LPRtRecpt', '8061', NULL, NULL, NULL, 2, 'LP');
 INSERT INTO BoRepDefDesc (ReportId, MsgLangId, StrValue, DescLong) VALUES
     (60, 1043, 'Lijst openstaande verhuur', NULL), (60, 1033, 'Open rentals', NULL),
     (61, 1043, 'Retourbon verhuur', NULL), (61, 1033, 'Rental return receipt', NULL);

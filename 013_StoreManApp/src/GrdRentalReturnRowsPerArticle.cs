@@ -1325,7 +1325,7 @@ namespace StoreManApp
 				parm.Value = NC("Copy");
 			parms.Add(parm);
 
-			CrRep.ReportCode = "";
+			CrRep.ReportCode = NC("LPRtRecpt");
 			CrRep.Parameters = parms;
 			CrRep.PrintReport();
 
