@@ -620,7 +620,7 @@ namespace StoreManApp
 
 		private void ToonCaptionText(DataRow drIoi)
 		{
-			this.Text = GetString("VERZENDOPDRACHT") + " " + internalOrderNr + GetString("STATUS:") + drIoi["StatusDesc"] + GetString("AANTALVERZENDINGEN:") + drIoi["CountedShipments"];
+			this.Text = GetString("VERZENDOPDRACHT") + " " + internalOrderNr + " " + GetString("STATUS:") + " " + drIoi["StatusDesc"] + " " + GetString("AANTALVERZENDINGEN:") + " " + drIoi["CountedShipments"];
 		}
 
 		private void cbDetails_CheckedChanged(object sender, EventArgs e)
