@@ -5,6 +5,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Windows.Forms;
 using LORROLIO.Support.Tools.Licensing;
 using StoreManApp.BusinessLayer;
 using Xunit;
@@ -42,6 +43,14 @@ namespace StoreMan.Tests.TransferRequests
 		public void ClientAddressChangesAndTheClientIsBlockedWithAReason()
 		{
 			Assert.Equal("14 Amersfoort Nederland|True Niet betaald|False", Run(p => p.ChangeAndBlockClient()));
+		}
+
+		// Klantgegevens (FormClientDetail) opens with every control of the client inside the dialog and
+		// wide enough to use, in standard and in rental mode (Mono's fonts scale the control larger).
+		[Fact]
+		public void ClientDetailOpensWithEveryControlInside()
+		{
+			Assert.Equal("|", Run(p => p.ClientDetailControlsOutside(false) + "|" + p.ClientDetailControlsOutside(true)));
 		}
 
 		static string Run(Func<Probe, string> test)
@@ -197,6 +206,24 @@ namespace StoreMan.Tests.TransferRequests
 					client.IsBlocked = false;
 					client.BlockedReason = "";
 					client.UpdOSTClient();
+				}
+			}
+
+			/// <summary>The visible controls of client 1001's detail dialog that lie outside it or are narrower than 20 pixels.</summary>
+			public string ClientDetailControlsOutside(bool rentalMode)
+			{
+				var client = new BlClient();
+				client.ClientLoadByClientNo("1001", 1043);
+				using (var form = new StoreManApp.PresentationLayer.Forms.FormClientDetail { RentalMode = rentalMode })
+				{
+					form.BlClientObject = client;
+					form.Show();
+					Control detail = form.Controls[0].Controls[0];
+					string outside = "";
+					foreach (Control c in detail.Controls)
+						if (c.Visible && (!detail.ClientRectangle.Contains(c.Bounds) || c.Width < 20))
+							outside += c.Name + " ";
+					return outside.Trim();
 				}
 			}
 

@@ -262,10 +262,12 @@ namespace StoreManApp.PresentationLayer.Forms
 		public override void SetInitialState()
 		{
 			this.WindowState = FormWindowState.Normal;
+			// de maten van het ontwerp, geschaald zoals de lettertypes de klantgegevens schaalden (de OK-knop is 75 x 23 in het ontwerp)
+			float x = DetailCtrl.ClientDetailCtrlBtnOk.Width / 75f, y = DetailCtrl.ClientDetailCtrlBtnOk.Height / 23f;
 			if (RentalMode)
-				this.Size = new Size(396, 371);
+				this.Size = new Size((int)(396 * x), (int)(371 * y));
 			else
-				this.Size = new Size(396, 310);
+				this.Size = new Size((int)(396 * x), (int)(310 * y));
 		}
 	}
 
