@@ -208,7 +208,10 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
     LEFT JOIN ItemCharType c ON c.ItemId = k.ItemId AND c.CharTypeId = r.CharTypeId
   WHERE v.SkuId = @SkuId AND v.IsDeleted = ''F'' AND @LanguageId::integer IS NOT NULL', 0, 2),
 (6409, 'Sku_DataSetGetSkuNumbersByItem', 'SELECT * FROM SkusOfItem(@ItemId, @LanguageId)', 0, 2),
-(6410, 'Sku_ZoekSkusByDesc', 'SELECT * FROM SkuSearch(NULL, @Zoekstr, @LanguageId, @Max)', 0, 3),
+-- 6410: one row per article (FormZoekViaArtikelGrid adds its own SkuId column, -1: no article number chosen).
+(6410, 'Sku_ZoekSkusByDesc',
+ 'SELECT DISTINCT ItemId, BrandId, ModelId, BrandCode, SkuDesc, MdseNumber, MdseDesc, ModelName, BrandName
+  FROM SkuSearch(NULL, @Zoekstr, @LanguageId, 0) ORDER BY SkuDesc, ItemId LIMIT nullif(@Max, 0)', 0, 3),
 (6411, 'Sku_ZoekSkusBySkuNumber', 'SELECT * FROM SkuSearch(@Zoekstr, NULL, @LanguageId, @Max)', 0, 3),
 (6412, 'Sku_ZoekItemsExt',
  'SELECT ii.ItemId, ii.BrandId, ii.BrandCode, ii.ModelId, ii.MdseNumber, coalesce(MdseDescText(ii.MdseId, @LanguageId), '''') AS MdseDesc,
@@ -244,8 +247,10 @@ CREATE FUNCTION Item_ExistTrackables(OUT "Count" integer) AS $$
 $$ LANGUAGE sql STABLE;
 
 INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementType, XQueryNumParam) VALUES
+-- 1079: the groups of a model's articles, one row per article (BlMdseStrArray: the ItemId that FormArtgrSel chooses).
 (1079, 'MdseStructure_GetMdseOfModel',
- 'SELECT g.* FROM MdseGroups(@LanguageId) g WHERE g.MdseId IN (SELECT i.MdseId FROM Item i WHERE i.ModelId = @ModelId) ORDER BY g.MdseNumber', 0, 2),
+ 'SELECT g.*, i.ItemId FROM MdseGroups(@LanguageId) g JOIN Item i ON i.MdseId = g.MdseId
+  WHERE i.ModelId = @ModelId ORDER BY g.MdseNumber, i.ItemId', 0, 2),
 (1132, 'MdseStructure_GetMdseOfLevel',
  'SELECT g.* FROM MdseGroups(@LanguageId) g
   WHERE CASE WHEN @Level::integer <= 0 THEN g.ParentId IS NULL ELSE g.MdseLevelId = @Level::integer END ORDER BY g.MdseNumber', 0, 2),

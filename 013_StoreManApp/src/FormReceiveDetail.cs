@@ -542,7 +542,7 @@ namespace StoreManApp
 			if (models.ShowDialog(this) == DialogResult.OK)
 			{
 				FormArtgrSel artgr = new FormArtgrSel(models.ModelId);
-				if (artgr.ShowDialog(this) == DialogResult.OK)
+				if (artgr.ShowDialog(this) == DialogResult.OK || artgr.GeenKeus)
 				{
 					BlItem item = new BlItem();
 					BlMdseStructure mdse = new BlMdseStructure();
