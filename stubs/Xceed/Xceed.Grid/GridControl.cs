@@ -93,6 +93,7 @@ namespace Xceed.Grid
 			dgv.MouseDown += (s, e) => OnMouseDown(Translate(dgv, e));
 			dgv.MouseUp += Dgv_MouseUp;
 			dgv.MouseMove += (s, e) => OnMouseMove(Translate(dgv, e));
+			dgv.MouseLeave += (s, e) => OnMouseLeave(e);
 			dgv.Click += (s, e) => OnClick(e);
 			dgv.DoubleClick += (s, e) => OnDoubleClick(e);
 			dgv.KeyDown += (s, e) => OnKeyDown(e);

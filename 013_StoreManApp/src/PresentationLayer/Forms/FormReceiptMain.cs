@@ -238,6 +238,8 @@ namespace StoreManApp.PresentationLayer.Forms
 			this.txtVoorFiliaal = new System.Windows.Forms.TextBox();
 			this.chkEigen = new System.Windows.Forms.CheckBox();
 			this.toolTip = new System.Windows.Forms.ToolTip();
+			// Mono shows a tooltip only on the active form, which for an MDI child is the main window.
+			this.toolTip.ShowAlways = true;
 
 			this.lblVanaf.Location = new System.Drawing.Point(8, 10);
 			this.lblVanaf.Size = new System.Drawing.Size(90, 16);
