@@ -1183,10 +1183,6 @@ namespace StoreManApp.PresentationLayer
 									new EnteringEditEventHandler(this.EnterByMatrix_EnteringEdit);
 								gridMatrixData.DataRows[j].Cells[i].ValueChanged +=
 									new EventHandler(this.EnterByMatrixCell_ValueChanged);
-								gridMatrixData.DataRows[j].Cells[i].LeavingEdit +=
-									new LeavingEditEventHandler(this.EnterByMatrixCell_LeavingEdit);
-								gridMatrixData.DataRows[j].Cells[i].ValidationError +=
-									new CellValidationErrorEventHandler(this.EnterByMatrix_ValidationError);
 							}
 
 							// Set validation rules for entered cell values

@@ -98,7 +98,7 @@ namespace Xceed.Grid
 			dgv.DoubleClick += (s, e) => OnDoubleClick(e);
 			dgv.KeyDown += (s, e) => OnKeyDown(e);
 			dgv.KeyUp += (s, e) => OnKeyUp(e);
-			dgv.KeyPress += (s, e) => OnKeyPress(e);
+			dgv.KeyPress += (s, e) => { TypeIntoEditor(e); OnKeyPress(e); };
 
 			footer.CellFormatting += Footer_CellFormatting;
 			footer.CellBeginEdit += Footer_CellBeginEdit;
@@ -1242,17 +1242,19 @@ namespace Xceed.Grid
 		private void HostEditor(DataGridView view, int columnIndex, int rowIndex, Cell cell, object editor)
 		{
 			Control ctl = editor is ICellEditor ? ((ICellEditor)editor).Control : editor as Control;
-			if (ctl == null) return;
+			// The inner grid asks again for the cell it is already editing (before and after the key that started it).
+			if (ctl == null || (ctl == hosted && cell == hostedCell)) return;
 			EndHostedEdit(true);
 			if (ctl.Parent != view)
 			{
 				view.Controls.Add(ctl);
 				ctl.Leave += (s, e) => { if (hosted == s) EndHostedEdit(true); };
-				ctl.KeyDown += (s, e) =>
+				// PreviewKeyDown: Mono's text box raises no KeyDown for Enter and Escape.
+				ctl.PreviewKeyDown += (s, e) =>
 				{
 					if (hosted != s) return;
-					if (e.KeyCode == Keys.Enter) { EndHostedEdit(true); e.Handled = true; }
-					else if (e.KeyCode == Keys.Escape) { EndHostedEdit(false); e.Handled = true; }
+					if (e.KeyCode == Keys.Enter) EndHostedEdit(true);
+					else if (e.KeyCode == Keys.Escape) EndHostedEdit(false);
 				};
 			}
 			ctl.Bounds = view.GetCellDisplayRectangle(columnIndex, rowIndex, false);
@@ -1276,12 +1278,24 @@ namespace Xceed.Grid
 			ctl.Focus();
 		}
 
+		/// <summary>The key that started a cell's own text editor goes into it (the inner grid gets that key, not the editor).</summary>
+		private void TypeIntoEditor(KeyPressEventArgs e)
+		{
+			TextBoxBase box = hosted as TextBoxBase;
+			if (box == null || char.IsControl(e.KeyChar))
+				return;
+			e.Handled = true;
+			if (!(box is Editors.GridNumericTextBox) || ((Editors.GridNumericTextBox)box).Takes(e.KeyChar))
+				box.SelectedText = e.KeyChar.ToString();
+		}
+
 		private void EndHostedEdit(bool commit)
 		{
 			if (hosted == null) return;
 			Control ctl = hosted;
 			Cell cell = hostedCell;
 			object editor = hostedEditor;
+			bool focused = ctl.ContainsFocus;
 			hosted = null;
 			hostedCell = null;
 			hostedEditor = null;
@@ -1309,7 +1323,8 @@ namespace Xceed.Grid
 				}
 			}
 			ctl.Visible = false;
-			if (ctl.ContainsFocus)
+			// Also when a message box (a refused value) took the focus: the hidden editor would get it back.
+			if (focused || ctl.ContainsFocus)
 				dgv.Focus();
 		}
 

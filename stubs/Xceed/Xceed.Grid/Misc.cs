@@ -132,19 +132,22 @@ namespace Xceed.Grid.Editors
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			char c = e.KeyChar;
+			e.Handled = !Takes(e.KeyChar);
+			base.OnKeyPress(e);
+		}
+
+		internal bool Takes(char c)
+		{
 			string sep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 			if (char.IsControl(c))
-				;
+				return true;
 			else if (char.IsDigit(c))
-				e.Handled = Text.Length - SelectionLength >= Length + (Text.Contains(sep) ? sep.Length : 0);
+				return Text.Length - SelectionLength < Length + (Text.Contains(sep) ? sep.Length : 0);
 			else if (c.ToString() == sep)
-				e.Handled = Decimals == 0 || Text.Contains(sep);
+				return Decimals != 0 && !Text.Contains(sep);
 			else if (c == '-')
-				e.Handled = AllowedSigns == Signs.PositiveOrZero || SelectionStart != 0 || Text.StartsWith("-");
-			else
-				e.Handled = true;
-			base.OnKeyPress(e);
+				return AllowedSigns != Signs.PositiveOrZero && SelectionStart == 0 && !Text.StartsWith("-");
+			return false;
 		}
 	}
 }

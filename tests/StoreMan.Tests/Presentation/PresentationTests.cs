@@ -42,15 +42,16 @@ namespace StoreMan.Tests.Presentation
 			}
 		}
 
-		// Leaving a cell of the receipt matrix checks the amounts before anything is saved: with 5
-		// ordered and 3 received, correcting 3 is refused, 2 is let through.
+		// A correction over what is left to receive (5 ordered, 3 received, 3 corrected), ended as the grid
+		// ends an edit: refused once, and the cell shows what is stored again.
 		[Fact]
-		public void EnterByMatrix_RefusesCorrectingMoreThanIsLeft()
+		public void EnterByMatrix_RefusedCorrectionShowsWhatIsStored()
 		{
 			using (Form host = new Form())
 			{
 				EnterByMatrix matrix = new EnterByMatrix();
 				matrix.StateSVC = new LORROLIOWinStateSVC();
+				matrix.ResourceManager = new LORROLIOResourceManager(typeof(StoreManApp.GrdReceiptViaModelMatrix).Assembly);
 				host.Controls.Add(matrix);
 				object[][] cells = { new object[] { 5 }, new object[] { 3 }, new object[] { 0 } };
 				MatrixCellTag[,] tags = new MatrixCellTag[3, 1];
@@ -65,13 +66,21 @@ namespace StoreMan.Tests.Presentation
 				Invoke(matrix, "GridApplyFormating", true);
 
 				Xceed.Grid.Cell corrected = grid.DataRows[2].Cells[0];
-				Assert.True(LeaveEdit(corrected, 2));
 				// The refusal shows a message box: close it when it comes up.
+				int messages = 0;
 				Timer closer = new Timer { Interval = 100 };
-				closer.Tick += delegate { foreach (Form f in Application.OpenForms) if (f != host && f.Modal) f.Close(); };
+				closer.Tick += delegate { foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) if (f != host && f.Modal) { messages++; f.Close(); } };
 				closer.Start();
-				Assert.False(LeaveEdit(corrected, 3));
-				closer.Stop();
+				try
+				{
+					Assert.True(LeaveEdit(corrected, 3));
+					corrected.Value = 3;
+				}
+				finally
+				{
+					closer.Stop();
+				}
+				Assert.Equal("1 0 0", messages + " " + corrected.Value + " " + tags[2, 0].Amount);
 			}
 		}
 
