@@ -101,25 +101,32 @@ CREATE FUNCTION InventorySelectionCandidates(p_SelectionId integer) RETURNS TABL
 $$ LANGUAGE sql STABLE;
 
 -- The SKU list of an inventory (1162): selected SKUs and counted ones, with stock and counts.
--- p_SelectionId / p_BlockId -1 = all; p_Top 0 = all rows.
+-- p_SelectionId / p_BlockId -1 = all; p_Top 0 = all rows. p_InventoryId NULL with a block (a parked
+-- block): the block's inventory, with the counts of that block alone.
 CREATE FUNCTION InventorySkuList(p_InventoryId integer, p_SelectionId integer, p_BlockId integer, p_LanguageId integer, p_Top integer)
 RETURNS TABLE (InventoryId integer, InventorySelectionId integer, InventorySelectionNr integer, InventoryBlockId integer,
                InventoryBlockNr integer, SkuNumber varchar, BrandName varchar, ModelName varchar, MdseNumber varchar, SkuDesc varchar,
                KenmerkMain1 varchar, KenmerkMain2 varchar, KenmerkWaarden varchar, KenmerkDesc1 varchar, KenmerkDesc2 varchar,
                Kenmerken varchar, InStockAmt integer, AmtCounted integer, DateCounted timestamp, BlockString varchar, IsTrackable varchar,
                SkuId integer, MdseId integer, SkuSerialId integer, UnknownSkuId integer) AS $$
-    WITH rows AS (
+    WITH inv AS (SELECT coalesce(p_InventoryId, (SELECT b.InventoryId FROM InventoryBlock b WHERE b.InventoryBlockId = p_BlockId)) AS InventoryId),
+    rows AS (
         SELECT coalesce(sel.SkuSerialId, c.SkuSerialId) AS SkuSerialId, c.UnknownSkuId,
                sel.InventorySelectionId, sel.InStockAmt, c.AmtCounted, c.DateCounted, c.BlockString
         FROM (SELECT s.SkuSerialId, min(s.InventorySelectionId) AS InventorySelectionId, max(s.InStockAmt) AS InStockAmt
               FROM InventorySelectionSku s
-              WHERE s.InventoryId = p_InventoryId AND s.IsDeleted = 'F' AND (p_SelectionId = -1 OR s.InventorySelectionId = p_SelectionId)
+              WHERE s.InventoryId = (SELECT InventoryId FROM inv) AND s.IsDeleted = 'F' AND (p_SelectionId = -1 OR s.InventorySelectionId = p_SelectionId)
               GROUP BY s.SkuSerialId) sel
-             FULL JOIN (SELECT * FROM InventoryCounted ic WHERE ic.InventoryId = p_InventoryId) c ON c.SkuSerialId = sel.SkuSerialId
+             FULL JOIN (SELECT * FROM InventoryCounted ic WHERE ic.InventoryId = p_InventoryId
+                        UNION ALL
+                        SELECT b.InventoryId, bs.SkuSerialId, bs.UnknownSkuId, sum(bs.AmtCounted)::integer, max(bs.DateCounted), b.InventoryBlockNr::text
+                        FROM InventoryBlock b JOIN InventoryBlockSku bs ON bs.InventoryBlockId = b.InventoryBlockId AND bs.IsDeleted = 'F'
+                        WHERE p_InventoryId IS NULL AND b.InventoryBlockId = p_BlockId
+                        GROUP BY b.InventoryId, b.InventoryBlockNr, bs.SkuSerialId, bs.UnknownSkuId) c ON c.SkuSerialId = sel.SkuSerialId
         WHERE (p_SelectionId = -1 OR sel.InventorySelectionId IS NOT NULL)
           AND (p_BlockId = -1 OR EXISTS (SELECT 1 FROM InventoryBlockSku bs WHERE bs.InventoryBlockId = p_BlockId AND bs.IsDeleted = 'F'
                                          AND (bs.SkuSerialId = coalesce(sel.SkuSerialId, c.SkuSerialId) OR bs.UnknownSkuId = c.UnknownSkuId))))
-    SELECT p_InventoryId, r.InventorySelectionId, s.InventorySelectionNr,
+    SELECT (SELECT InventoryId FROM inv), r.InventorySelectionId, s.InventorySelectionNr,
            CASE WHEN p_BlockId = -1 THEN NULL ELSE p_BlockId END,
            (SELECT InventoryBlockNr FROM InventoryBlock WHERE InventoryBlockId = p_BlockId),
            coalesce(n.SkuNumber, u.SkuNumber, ''), coalesce(ii.BrandName, ''), coalesce(ii.ModelName, ''), coalesce(ii.MdseNumber, ''),

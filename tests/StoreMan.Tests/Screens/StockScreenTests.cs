@@ -1,6 +1,6 @@
 // Fendelor's Voorraad menu as its screens run it through the business layer against the database
 // (stubs/SqlServer/start.sh loads Database/), with the program's own build/Fendelor.exe.config:
-// a label job from print group to XML spool file, and the status change of an inventory block.
+// a label job from print group to XML spool file, the status change of an inventory block and a parked block's list.
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -27,6 +27,12 @@ namespace StoreMan.Tests.Screens
         public void InventoryBlocksParkChangeAndDeleteWithTheirStatusHistory()
         {
             Assert.Equal("Changed Changed Deleted New Gewijzigd|Open Gewijzigd", Run(p => p.InventoryStatusChange()));
+        }
+
+        [Fact]
+        public void ParkedBlockListsItsOwnArticlesAndCounts()
+        {
+            Assert.Equal("8720002000415x1 8710001000411x2", Run(p => p.ParkedBlockList()));
         }
 
         static string Run(Func<Probe, string> test)
@@ -133,6 +139,38 @@ namespace StoreMan.Tests.Screens
                 finally
                 {
                     Sql("DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + created.InventoryId
+                        + "; DELETE FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
+                        + "; DELETE FROM Inventory WHERE InventoryId = " + created.InventoryId);
+                }
+            }
+
+            /// <summary>
+            /// Counts in the first two blocks of a new inventory (411 x 2 and 415 x 1 in the first, 411 x 5 in the
+            /// second), the first parked: its article list as FormInventoryBlockDetail asks for it (no inventory).
+            /// </summary>
+            public string ParkedBlockList()
+            {
+                var created = new DlInventory { InventoryDesc = "StockScreenTests", CreationDate = DateTime.Now, UserIdManager = 1, InventoryReasonId = 1, IsForInfoOnly = "F" };
+                int numBlocks = 2;
+                Assert.True(created.CreateInventory(ref numBlocks));
+                try
+                {
+                    var inventory = new BlInventory();
+                    Assert.True(inventory.LoadById(created.InventoryId, 1043));
+                    DataTable blocks = inventory.GetBlockCountInfo().Tables["InventoryBlocks"];
+                    int first = (int)blocks.Rows[0]["InventoryBlockId"], second = (int)blocks.Rows[1]["InventoryBlockId"];
+                    Sql("INSERT INTO InventoryBlockSku (InventoryBlockId, AmtCounted, SkuSerialId) SELECT b, a, SkuSerialId FROM SkuNumberView "
+                        + "JOIN (VALUES (" + first + ", 2, '8710001000411'), (" + first + ", 1, '8720002000415'), (" + second + ", 5, '8710001000411')) v(b, a, n) ON n = SkuNumber");
+                    Assert.True(new BlInventoryBlock { InventoryBlockId = first, InventoryId = inventory.InventoryId }.StatusChange("Parked"));
+                    string result = "";
+                    foreach (DataRow row in BlInventorySelectionSku.GetInventorySkuSelection(-1, -1, first, 1043).Tables["InvSkuSelList"].Rows)
+                        result += " " + row["SkuNumber"] + "x" + row["AmtCounted"];
+                    return result.Trim();
+                }
+                finally
+                {
+                    Sql("DELETE FROM InventoryBlockSku WHERE InventoryBlockId IN (SELECT InventoryBlockId FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
+                        + "); DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + created.InventoryId
                         + "; DELETE FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
                         + "; DELETE FROM Inventory WHERE InventoryId = " + created.InventoryId);
                 }
