@@ -2,9 +2,19 @@
 -- BlPrintSequence): what was sold from the shop floor and can be refilled from the stock room.
 -- Tables: 40_screens_schema.sql.
 
+-- The value of the field at place p_Pos of the print sequence 'SalesRepl' when that field sorts in
+-- direction p_Dir (A/D); NULL otherwise.
+CREATE FUNCTION SalesReplSortValue(p_Pos integer, p_Dir varchar, p_Brand varchar, p_Model varchar, p_Mdse varchar, p_Sku varchar)
+RETURNS varchar AS $$
+    SELECT CASE ps.FieldName WHEN 'BrandName' THEN p_Brand WHEN 'ModelName' THEN p_Model WHEN 'MdseNumber' THEN p_Mdse ELSE p_Sku END
+    FROM (SELECT FieldName, SortDirection, row_number() OVER (ORDER BY Sequence) AS pos FROM PrintSequence
+          WHERE EntityType = 'SalesRepl' AND IsIncluded = 'T' AND IsDeleted = 'F') ps
+    WHERE ps.pos = p_Pos AND ps.SortDirection = p_Dir
+$$ LANGUAGE sql STABLE;
+
 -- The replenishment lines of the current store: SKUs sold from the shop floor (SoldAmt) with
--- stock in the stock room; SortKey orders them by the fields of the print sequence 'SalesRepl'
--- (ascending), then brand, model, number.
+-- stock in the stock room; SortKey (the line's place, zero-padded) orders them by the fields of the
+-- print sequence 'SalesRepl' in their SortDirection, then brand, model, number.
 CREATE FUNCTION SalesReplenishment(p_LanguageId integer)
 RETURNS TABLE (SkuId integer, SkuNumber varchar, BrandName varchar, ModelName varchar, MdseNumber varchar, SkuDesc varchar,
                CharValues varchar, SoldAmt integer, ShopAmt integer, RoomAmt integer, RefillAmt integer, SortKey text) AS $$
@@ -12,10 +22,16 @@ RETURNS TABLE (SkuId integer, SkuNumber varchar, BrandName varchar, ModelName va
            coalesce((SELECT string_agg(r.CharValue, ' ' ORDER BY r.CharTypeId) FROM SkuCharValue v JOIN CharRefValue r ON r.CharRefValueId = v.CharRefValueId
                      WHERE v.SkuId = k.SkuId), ''),
            shop.SoldAmt, shop.InStockAmt, room.InStockAmt, least(shop.SoldAmt, room.InStockAmt),
-           coalesce((SELECT string_agg(CASE ps.FieldName WHEN 'BrandName' THEN ii.BrandName WHEN 'ModelName' THEN ii.ModelName
-                                                         WHEN 'MdseNumber' THEN ii.MdseNumber ELSE n.SkuNumber END, '|' ORDER BY ps.Sequence)
-                     FROM PrintSequence ps WHERE ps.EntityType = 'SalesRepl' AND ps.IsIncluded = 'T' AND ps.IsDeleted = 'F'), '')
-           || '|' || ii.BrandName || '|' || ii.ModelName || '|' || n.SkuNumber
+           lpad((row_number() OVER (ORDER BY
+               SalesReplSortValue(1, 'A', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber),
+               SalesReplSortValue(1, 'D', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber) DESC,
+               SalesReplSortValue(2, 'A', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber),
+               SalesReplSortValue(2, 'D', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber) DESC,
+               SalesReplSortValue(3, 'A', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber),
+               SalesReplSortValue(3, 'D', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber) DESC,
+               SalesReplSortValue(4, 'A', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber),
+               SalesReplSortValue(4, 'D', ii.BrandName, ii.ModelName, ii.MdseNumber, n.SkuNumber) DESC,
+               ii.BrandName, ii.ModelName, n.SkuNumber))::text, 9, '0')
     FROM SkuInStock shop JOIN StorageDepot ds ON ds.StorageDepotId = shop.StorageDepotId AND ds.IsSalesFloor = 'T'
          JOIN SkuInStock room ON room.SkuId = shop.SkuId
          JOIN StorageDepot dr ON dr.StorageDepotId = room.StorageDepotId AND dr.IsSalesFloor = 'F' AND dr.StoreId = ds.StoreId

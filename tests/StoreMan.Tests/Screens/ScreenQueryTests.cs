@@ -46,6 +46,12 @@ namespace StoreMan.Tests.Screens
             Assert.Equal("138 True False 15", Run(p => p.TakeScanSession()));
         }
 
+        [Fact]
+        public void SalesReplenishmentFollowsTheSortDirection()
+        {
+            Assert.Equal("Nordkap Velox > Velox Nordkap", Run(p => p.SalesReplenishmentBrands()));
+        }
+
         static string Run(Func<Probe, string> test)
         {
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = FendelorConfig() };
@@ -105,6 +111,46 @@ namespace StoreMan.Tests.Screens
                     qm.Dispose();
                     return line;
                 }
+            }
+
+            /// <summary>
+            /// Brand first in the sort order of Aanvuloverzicht verkopen as its Sortering sets it, ascending and
+            /// then flipped: the brands of report LPSalesRpl's lines, run as FormLinePrintPreview runs it.
+            /// </summary>
+            public string SalesReplenishmentBrands()
+            {
+                BlPrintSequence.AddOrUpdate("BrandName", 1, "A", "SalesRepl");
+                try
+                {
+                    string ascending = SalesReplenishmentBrandOrder();
+                    BlPrintSequence.FlipSortSequence("BrandName", "SalesRepl");
+                    return ascending + " > " + SalesReplenishmentBrandOrder();
+                }
+                finally
+                {
+                    BlPrintSequence.Remove("BrandName", "SalesRepl");
+                }
+            }
+
+            static string SalesReplenishmentBrandOrder()
+            {
+                var report = new BlReport();
+                report.ReportCode = "LPSalesRpl";
+                report.LoadByCode();
+                var qm = new XQueryManagerFormsDirect();
+                var statement = qm.GetStatement(int.Parse(report.ReportFileName));
+                statement.m_XQueryCommand.Parameters.Add(new SqlParameter("@languageId", SqlDbType.Int) { Value = 1043 });
+                statement.m_XQueryCommand.Parameters.Add(new SqlParameter("@Details", SqlDbType.Int) { Value = 0 });
+                string brands = "";
+                using (var reader = statement.m_XQueryCommand.ExecuteReader())
+                    while (reader.Read())
+                    {
+                        string line = reader[0].ToString();
+                        if (line.Length > 16 && char.IsDigit(line[0]) && !brands.EndsWith(" " + line.Substring(16).Split(' ')[0]))
+                            brands += " " + line.Substring(16).Split(' ')[0];
+                    }
+                qm.Dispose();
+                return brands.Trim();
             }
 
             public string ArticleSearch(string skuNumber)
