@@ -103,7 +103,7 @@ namespace StoreManApp
             // 
             // btnSortering
             // 
-            this.btnSortering.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnSortering.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSortering.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.btnSortering.Location = new System.Drawing.Point(11, 55);
             this.btnSortering.Name = "btnSortering";
@@ -262,7 +262,8 @@ namespace StoreManApp
 		#region State*
 		public override void SetInitialState()
 			{
-				Size = new System.Drawing.Size(272, 120);
+				// not narrower than the buttons' row as the form scaled it to its font (Mono's is wider)
+				Size = new System.Drawing.Size(Math.Max(272, Width), 120);
 
 				// Always call the State Machine after setting 
 				// Initial State
