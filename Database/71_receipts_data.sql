@@ -53,4 +53,4 @@ INSERT INTO BoRepDefDesc (ReportId, MsgLangId, StrValue, DescLong) VALUES
 INSERT INTO BoRepSelCrit (ReportId, SelCritSequence, SelCritStrPart) VALUES
     (20, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'), (22, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'),
     (24, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'), (26, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'),
-    (28, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'), (28, 2, ' and {Receipt.UIReceiptNr} = "@@ReceiptNr@@"');
+    (28, 1, '{StatusDesc.LanguageId} = @@LanguageId@@'), (28, 2, '{Receipt.UIReceiptNr} = "@@ReceiptNr@@"');
