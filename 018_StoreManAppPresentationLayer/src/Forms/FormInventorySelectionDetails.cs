@@ -73,13 +73,14 @@ namespace StoreManApp.PresentationLayer.Forms
 			if (screenMode == ScreenModes.Review)
 			{
 				BlInventorySelection sel = new BlInventorySelection();
+				BlMdseStructure mdse = new BlMdseStructure();
 				if (sel.LoadById(inventorySelectionId))
 				{
 					lblSelectie.Text = string.Format("{0} {1}\n{2}: {3}\n{4}: {5}\n{6}: {7}\n{8}: {9} {10} {11} {12}",
 						GetString("SELECTIE1"), sel.InventorySelectionNr,
 						GetString("MERK"), sel.BrandName,
 						GetString("MODEL"), sel.ModelName,
-						GetString("ARTIKELGROEP"), sel.MdseId == -1 ? string.Empty : sel.MdseId.ToString(),
+						GetString("ARTIKELGROEP"), sel.MdseId == -1 || !mdse.LoadById(sel.MdseId) ? string.Empty : mdse.MdseNumber,
 						GetString("KENMERKEN"), sel.CharRefValue1, sel.CharRefValue2, sel.CharRefValue3, sel.CharRefValue4);
 					chkOok0.Checked = sel.Include0Stock;
 				}
