@@ -264,7 +264,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
   FROM InventoryBlockSku WHERE InventoryBlockSkuId = @InventoryBlockSkuId', 0, 1),
 -- Inventory selections.
 (1161, 'InventorySelection_GetInventorySelections',
- 'SELECT s.InventorySelectionNr AS volgorde, s.InventorySelectionId, s.InventorySelectionNr, s.MdseId, coalesce(m.MdseNumber, '''') AS MdseNumber,
+ 'SELECT 1 AS volgorde, s.InventorySelectionId, s.InventorySelectionNr, s.MdseId, coalesce(m.MdseNumber, '''') AS MdseNumber,
          coalesce(s.BrandName, '''') AS BrandName, coalesce(s.ModelName, '''') AS ModelName,
          coalesce(CASE WHEN ct.ForItemLookup = ''T'' THEN s.CharRefValue1 END, '''') AS "ItemLookupCode",
          coalesce(concat_ws('', '', CASE WHEN s.CharRefValue1 IS NOT NULL THEN CharTypeText(s.CharTypeId1, @languageid) || '': '' || s.CharRefValue1 END,
