@@ -221,6 +221,12 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (6413, 'Sku_GetBrandModelMDSEofSkuById',
  'SELECT ii.BrandName, ii.ModelName, ii.MdseNumber, ii.BrandId, ii.ModelId, ii.MdseId
   FROM Sku k JOIN ItemInfo ii ON ii.ItemId = k.ItemId WHERE k.SkuId = @SkuId', 0, 1),
+-- The price in the current store and the value of the item's horizontal (matrix: sequence 1) char type.
+(6418, 'Sku_GetSkuPriceWithHorzCharValue',
+ 'SELECT p.SellingPrice, p.DiscountPrice, coalesce(k.SkuDesc, i.ItemDesc, '''') AS SkuDesc,
+         SkuCharOf(k.SkuId, (SELECT c.CharTypeId FROM ItemCharType c WHERE c.ItemId = k.ItemId AND c.Sequence = 1)) AS "HorzValue"
+  FROM Sku k JOIN Item i ON i.ItemId = k.ItemId LEFT JOIN SkuPrice p ON p.SkuId = k.SkuId AND p.StoreId = CurrentStoreId()
+  WHERE k.SkuId = @SkuId', 0, 1),
 -- Whether stock figures may be shown (business option ShowStock; no option = yes).
 (1156, 'VrdInfo_GetIsVrdInfoAllowed',
  'SELECT coalesce((SELECT BusOptionValue FROM BusOption WHERE BusOptionSystemCode = ''ShowStock''), ''T'') AS "ShowStockAllowed"', 0, 0);

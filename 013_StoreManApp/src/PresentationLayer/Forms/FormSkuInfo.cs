@@ -49,7 +49,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			BoSkuDetailedInfo info = BlSku.GetSkuDetailedInfo(nSkuId, nStoreId, SecurityCache.GetInstance().LanguageId);
 			Add("Omschrijving", info.SkuDesc);
-			Add("Kenmerk", info.HorzCharValue);
+			Add("Kenmerk", new DlSku().GetSkuPriceWithHorzCharValue(nSkuId).HorzCharValue);
 			Add("Verkoopprijs", info.SellingPrice.ToString("N2"));
 			if (info.DiscountPrice != decimal.MaxValue) // GetSkuDetailedInfo: no promotion
 			{
