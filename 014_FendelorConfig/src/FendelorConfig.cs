@@ -3159,17 +3159,16 @@ namespace FendelorConfig
 		}
 
 		/// <summary>
-		/// A cancelled dialog returns an empty string and changes nothing. Otherwise the result
-		/// replaces BoDir, and the files are reloaded only when the folder held the main config.
+		/// A cancelled dialog, or a folder without the main config, changes nothing. Otherwise the
+		/// result replaces BoDir and the files are reloaded.
 		/// </summary>
 		private void btnBrowse_Click(object sender, System.EventArgs e)
 		{
 			string boDir = BrowseConfigDir();
-			if (boDir != "")
+			if (boDir != "" && boDir != "~")
 			{
 				BoDir = boDir;
-				if (BoDir != "~")
-					LeesConfigs();
+				LeesConfigs();
 			}
 		}
 		/// <summary>
