@@ -113,13 +113,9 @@ namespace StoreMan.Tests.Screens
             /// </summary>
             public string InventoryStatusChange()
             {
-                var created = new DlInventory { InventoryDesc = "StockScreenTests", CreationDate = DateTime.Now, UserIdManager = 1, InventoryReasonId = 1, IsForInfoOnly = "F" };
-                int numBlocks = 3;
-                Assert.True(created.CreateInventory(ref numBlocks));
+                BlInventory inventory = NewInventory(3);
                 try
                 {
-                    var inventory = new BlInventory();
-                    Assert.True(inventory.LoadById(created.InventoryId, 1043));
                     DataTable blocks = inventory.GetBlockCountInfo().Tables["InventoryBlocks"];
                     var first = new BlInventoryBlock { InventoryBlockId = (int)blocks.Rows[0]["InventoryBlockId"], InventoryId = inventory.InventoryId };
                     var second = new BlInventoryBlock { InventoryBlockId = (int)blocks.Rows[1]["InventoryBlockId"], InventoryId = inventory.InventoryId };
@@ -138,9 +134,7 @@ namespace StoreMan.Tests.Screens
                 }
                 finally
                 {
-                    Sql("DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + created.InventoryId
-                        + "; DELETE FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
-                        + "; DELETE FROM Inventory WHERE InventoryId = " + created.InventoryId);
+                    DeleteInventory(inventory.InventoryId);
                 }
             }
 
@@ -150,13 +144,9 @@ namespace StoreMan.Tests.Screens
             /// </summary>
             public string ParkedBlockList()
             {
-                var created = new DlInventory { InventoryDesc = "StockScreenTests", CreationDate = DateTime.Now, UserIdManager = 1, InventoryReasonId = 1, IsForInfoOnly = "F" };
-                int numBlocks = 2;
-                Assert.True(created.CreateInventory(ref numBlocks));
+                BlInventory inventory = NewInventory(2);
                 try
                 {
-                    var inventory = new BlInventory();
-                    Assert.True(inventory.LoadById(created.InventoryId, 1043));
                     DataTable blocks = inventory.GetBlockCountInfo().Tables["InventoryBlocks"];
                     int first = (int)blocks.Rows[0]["InventoryBlockId"], second = (int)blocks.Rows[1]["InventoryBlockId"];
                     Sql("INSERT INTO InventoryBlockSku (InventoryBlockId, AmtCounted, SkuSerialId) SELECT b, a, SkuSerialId FROM SkuNumberView "
@@ -169,11 +159,26 @@ namespace StoreMan.Tests.Screens
                 }
                 finally
                 {
-                    Sql("DELETE FROM InventoryBlockSku WHERE InventoryBlockId IN (SELECT InventoryBlockId FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
-                        + "); DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + created.InventoryId
-                        + "; DELETE FROM InventoryBlock WHERE InventoryId = " + created.InventoryId
-                        + "; DELETE FROM Inventory WHERE InventoryId = " + created.InventoryId);
+                    DeleteInventory(inventory.InventoryId);
                 }
+            }
+
+            /// <summary>A new inventory of the given number of blocks, loaded as the inventory screen loads it.</summary>
+            static BlInventory NewInventory(int numBlocks)
+            {
+                var created = new DlInventory { InventoryDesc = "StockScreenTests", CreationDate = DateTime.Now, UserIdManager = 1, InventoryReasonId = 1, IsForInfoOnly = "F" };
+                Assert.True(created.CreateInventory(ref numBlocks));
+                var inventory = new BlInventory();
+                Assert.True(inventory.LoadById(created.InventoryId, 1043));
+                return inventory;
+            }
+
+            static void DeleteInventory(int inventoryId)
+            {
+                Sql("DELETE FROM InventoryBlockSku WHERE InventoryBlockId IN (SELECT InventoryBlockId FROM InventoryBlock WHERE InventoryId = " + inventoryId
+                    + "); DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + inventoryId
+                    + "; DELETE FROM InventoryBlock WHERE InventoryId = " + inventoryId
+                    + "; DELETE FROM Inventory WHERE InventoryId = " + inventoryId);
             }
 
             static void Sql(string statement)
