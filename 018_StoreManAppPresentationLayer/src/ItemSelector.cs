@@ -819,6 +819,7 @@ namespace StoreManApp.PresentationLayer
                 return;
 
             StatusIsItemSelected = false;
+            sBrandCode = txtBrand.Text.Trim();
 			this.ParentForm.AcceptButton = butBrand;
 			CheckResetStatus();
 		}
@@ -829,6 +830,7 @@ namespace StoreManApp.PresentationLayer
                 return;
 
             StatusIsItemSelected = false;
+            sMDSENumber = txtMDSEStructure.Text.Trim();
 			this.ParentForm.AcceptButton = butArtgr;
 			CheckResetStatus();
         }
@@ -839,6 +841,7 @@ namespace StoreManApp.PresentationLayer
                 return;
 
             StatusIsItemSelected = false;
+            sModel = txtModel.Text.Trim();
 			this.ParentForm.AcceptButton = butModel;
 			CheckResetStatus();
         }
@@ -849,6 +852,7 @@ namespace StoreManApp.PresentationLayer
                 return;
 
             StatusIsItemSelected = false;
+            sCharValue = txtSerie.Text.Trim();
 			this.ParentForm.AcceptButton = butSerie;
 			CheckResetStatus();
 		}

@@ -100,13 +100,21 @@ namespace StoreManApp.PresentationLayer.Forms
 				BlInventorySelection sel = new BlInventorySelection();
 				sel.InventoryId = inventoryId;
 				int skuCount = 0;
-				// the article group chosen (ItemSelector fills MdseId only with an item)
-				int mdseId = itemSelector.MdseId;
+				// the article group and brand as typed or chosen (ItemSelector fills MdseId only with an item)
+				int mdseId = -1;
 				if (itemSelector.MdseNumber.Length > 0)
 					foreach (System.Data.DataRow row in new BlMdseStructure().LoadByCodePart(itemSelector.MdseNumber, SecurityCache.GetInstance().LanguageId).Tables[0].Rows)
 						if (row["MdseNumber"].ToString().Trim() == itemSelector.MdseNumber)
 							mdseId = (int)row["MdseId"];
-				if (sel.CreateNew(itemSelector.BrandName, itemSelector.ModelName, mdseId,
+				string brandName = itemSelector.BrandCode.Length > 0 ? null : string.Empty;
+				if (brandName == null)
+					foreach (System.Data.DataRow row in new BlBrand().GetBrandsDs(false).Tables[0].Rows)
+						if (row["BrandCode"].ToString().Trim() == itemSelector.BrandCode)
+							brandName = row["BrandName"].ToString().Trim();
+				// an unknown article group or brand selects nothing, never every article
+				if ((itemSelector.MdseNumber.Length > 0 && mdseId == -1) || brandName == null)
+					MessageBox.Show(GetString("GEENGEGEVENSBESCHIKBAAR"));
+				else if (sel.CreateNew(brandName, itemSelector.ModelName, mdseId,
 					itemSelector.CharTypeId, itemSelector.CharValue, -1, null, -1, null, -1, null,
 					chkOok0.Checked, ref skuCount))
 				{

@@ -577,6 +577,7 @@ namespace StoreManApp.PresentationLayer.Forms
 
             System.Data.DataView dvGrid = new DataView(DsSelections.Tables["InvSkuSelList"]);
             grdSkuList.DataSource = dvGrid;
+            grdSkuList.Visible = true; // the initial state, set before the articles were read, hid it
             grdSkuList.Columns["InventoryId"].Visible = false;
             grdSkuList.Columns["InventorySelectionId"].Visible = false;
             grdSkuList.Columns["InventoryBlockId"].Visible = false;

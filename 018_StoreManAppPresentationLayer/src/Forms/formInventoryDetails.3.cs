@@ -402,6 +402,8 @@ namespace StoreManApp.PresentationLayer.Forms
 				miSelectionsSkuList.Enabled = false;
 				miSelectionsDelete.Enabled = false;
 			}
+			else // the row that the grid selects on loading: no SelectedRowsChanged tells of it
+				grdSelections_SelectedRowsChanged(grdSelections, EventArgs.Empty);
 			SelectionsFooter();
 			stateSVC.RestoreGridState(grdSelections);
 			SetAccessStatus();

@@ -1,15 +1,18 @@
 // Fendelor's Voorraad menu as its screens run it through the business layer against the database
 // (stubs/SqlServer/start.sh loads Database/), with the program's own build/Fendelor.exe.config:
-// a label job from print group to XML spool file, the status change of an inventory block and a parked block's list.
+// a label job from print group to XML spool file, the status change of an inventory block, a parked block's list
+// and a new selection of a typed article group.
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
 using LORROLIO.Support.BusinessLayer;
 using LORROLIO.Support.Tools.Licensing;
 using StoreManApp.BusinessLayer;
 using StoreManApp.DataLayer;
+using StoreManApp.PresentationLayer.Forms;
 using Xunit;
 
 namespace StoreMan.Tests.Screens
@@ -33,6 +36,12 @@ namespace StoreMan.Tests.Screens
         public void ParkedBlockListsItsOwnArticlesAndCounts()
         {
             Assert.Equal("8720002000415x1 8710001000411x2", Run(p => p.ParkedBlockList()));
+        }
+
+        [Fact]
+        public void NewSelectionTakesTheTypedArticleGroupOnOk()
+        {
+            Assert.Equal("1010 6", Run(p => p.TypedArticleGroupSelection("1010")));
         }
 
         static string Run(Func<Probe, string> test)
@@ -163,6 +172,30 @@ namespace StoreMan.Tests.Screens
                 }
             }
 
+            /// <summary>
+            /// Nieuwe selectie (FormInventorySelectionDetails) of a new inventory with the article group typed into
+            /// the selector, no "...": the stored selection's group and number of articles.
+            /// </summary>
+            public string TypedArticleGroupSelection(string mdseNumber)
+            {
+                BlInventory inventory = NewInventory(1);
+                try
+                {
+                    using (var form = new FormInventorySelectionDetails { InventoryId = inventory.InventoryId })
+                    {
+                        form.Show();
+                        form.Controls.Find("txtMDSEStructure", true)[0].Text = mdseNumber;
+                        ((Button)form.Controls.Find("butOK", true)[0]).PerformClick();
+                    }
+                    DataRow row = new BlInventorySelection().GetInventorySelections(inventory.InventoryId, 1043).Tables["InvSelectionList"].Rows[0];
+                    return row["MdseNumber"] + " " + row["Artikelen_In_Selectie"];
+                }
+                finally
+                {
+                    DeleteInventory(inventory.InventoryId);
+                }
+            }
+
             /// <summary>A new inventory of the given number of blocks, loaded as the inventory screen loads it.</summary>
             static BlInventory NewInventory(int numBlocks)
             {
@@ -175,7 +208,8 @@ namespace StoreMan.Tests.Screens
 
             static void DeleteInventory(int inventoryId)
             {
-                Sql("DELETE FROM InventoryBlockSku WHERE InventoryBlockId IN (SELECT InventoryBlockId FROM InventoryBlock WHERE InventoryId = " + inventoryId
+                Sql("DELETE FROM InventorySelectionSku WHERE InventoryId = " + inventoryId + "; DELETE FROM InventorySelection WHERE InventoryId = " + inventoryId + ";"
+                    + "DELETE FROM InventoryBlockSku WHERE InventoryBlockId IN (SELECT InventoryBlockId FROM InventoryBlock WHERE InventoryId = " + inventoryId
                     + "); DELETE FROM TransactionStatus WHERE EntityType = 'Inventory' AND EntityId = " + inventoryId
                     + "; DELETE FROM InventoryBlock WHERE InventoryId = " + inventoryId
                     + "; DELETE FROM Inventory WHERE InventoryId = " + inventoryId);

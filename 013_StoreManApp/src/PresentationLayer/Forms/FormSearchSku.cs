@@ -670,7 +670,9 @@ namespace StoreManApp.PresentationLayer.Forms
                 }
             }
 
-            Size = new Size(744, 480);
+            // de maten van het ontwerp, geschaald zoals de lettertypes de knoppen schaalden (Selecteer is 96 x 23 in het ontwerp)
+            float x = butSelFuzzy.Width / 96f, y = butSelFuzzy.Height / 23f;
+            Size = new Size((int)(744 * x), (int)(480 * y));
             base.SetInitialState();
         }
 
