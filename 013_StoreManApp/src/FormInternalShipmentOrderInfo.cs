@@ -444,6 +444,8 @@ namespace StoreManApp
 		{
 			btnAccept.Visible = true;
 			btnClose.Text = GetString("ANNULEREN");
+			// Annuleren links naast de overnameknop (in het ontwerp lag die over de rechterkant van Annuleren)
+			btnClose.Location = new Point(btnAccept.Left - btnClose.Width - (btnClose.Left - btnRestVerwijderen.Right), btnClose.Top);
 			btnRestVerwijderen.Visible = false;
 		}
 
@@ -530,7 +532,9 @@ namespace StoreManApp
 		public override void SetInitialState()
 		{
 			base.SetInitialState();
-			this.Size = new System.Drawing.Size(641, 472);
+			// de maten van het ontwerp, geschaald zoals de lettertypes de knoppen schaalden (Afdrukken is 75 x 23 in het ontwerp)
+			float x = btnPrint.Width / 75f, y = btnPrint.Height / 23f;
+			this.Size = new System.Drawing.Size((int)(641 * x), (int)(472 * y));
 			if (Modal && (StartPosition == FormStartPosition.CenterParent))
 			{
 				Location = new Point(StartPosX, StartPosY);
@@ -620,7 +624,7 @@ namespace StoreManApp
 
 		private void ToonCaptionText(DataRow drIoi)
 		{
-			this.Text = GetString("VERZENDOPDRACHT") + " " + internalOrderNr + GetString("STATUS:") + drIoi["StatusDesc"] + GetString("AANTALVERZENDINGEN:") + drIoi["CountedShipments"];
+			this.Text = GetString("VERZENDOPDRACHT") + " " + internalOrderNr + GetString("STATUS:") + " " + drIoi["StatusDesc"] + GetString("AANTALVERZENDINGEN:") + drIoi["CountedShipments"];
 		}
 
 		private void cbDetails_CheckedChanged(object sender, EventArgs e)

@@ -1,7 +1,8 @@
 /*
  * The rental return screen that hosts GrdRentalReturnRowsPerArticle. A new return starts with the
  * client (number or FormZoekOsClient): the client's open return is taken up again, otherwise a new
- * return is made; either gets the client's outstanding rental rows it does not hold yet. The grid
+ * return is made; either gets the client's outstanding rental rows it does not hold yet, and so does
+ * an open return shown from the overview. The grid
  * reports amount changes (the status is read again and shown), asks the tooltip of its "on hold"
  * button, reports completion and cancellation, and goes back to the rental return overview
  * (ReturnStatus) through PerArticleKlaar or Sluiten.
@@ -141,6 +142,10 @@ namespace StoreManApp
 			{
 				tbKlantNr.ReadOnly = true;
 				btnZoekKlant.Enabled = false;
+				// a return that is still open gets the client's rentals made since it was left
+				LeesRetour();
+				if (clientId != -1 && (status == NC("New") || status == NC("Changed")))
+					BlRentalReturn.AddRentalReturnRowsByClient(rentalReturnId, clientId);
 				ToonRetour(false);
 			}
 		}

@@ -161,7 +161,7 @@ namespace StoreManApp
 			dtDatum.Value = (DateTime)dr["ShipmentDate"];
 			dtDatum.ValueChanged += new EventHandler(this.dtDatum_ValueChanged);
 			isOpen = (string)dr["StatusSystemCode"] == NC("New") || (string)dr["StatusSystemCode"] == NC("Changed");
-			this.Text = GetString("VERZENDING") + " " + rotbShipmentNr.Text + " " + GetString("STATUS:") + " " + rotbStatus.Text;
+			this.Text = GetString("VERZENDING") + " " + rotbShipmentNr.Text + GetString("STATUS:") + " " + rotbStatus.Text;
 
 			SecurityCache sc = SecurityCache.GetInstance();
 			dtDatum.Enabled = isOpen;

@@ -41,6 +41,12 @@ namespace StoreMan.Tests.Rentals
         }
 
         [Fact]
+        public void ReturnOpenedThroughDetailsGetsTheClientsNewRentals()
+        {
+            Assert.Equal("2 3", Run(p => p.DetailsReturn()));
+        }
+
+        [Fact]
         public void OpenRentalsListShowsTheClientsRentalDue()
         {
             Assert.Equal("True False", Run(p => p.OpenRentalsList()));
@@ -184,6 +190,30 @@ namespace StoreMan.Tests.Rentals
                     int rows = BlRentalReturn.GetRentalReturnRowsPerArticle(first, 1043).Tables[0].Rows.Count;
                     int takenUp = ReturnOfClient();
                     return rows + " " + BlRentalReturn.GetRentalReturnRowsPerArticle(takenUp, 1043).Tables[0].Rows.Count + " " + (takenUp == first);
+                }
+                finally
+                {
+                    Cleanup();
+                }
+            }
+
+            /// <summary>A new return left on Terug and opened again from the overview (Details) after the
+            /// client has rented one more article.</summary>
+            public string DetailsReturn()
+            {
+                try
+                {
+                    Sql("INSERT INTO Client (ClientId, ClientNumber, LastName) VALUES (9901, '9901', 'Test Huurder')");
+                    CompletedRental();
+                    int returnId = ReturnOfClient();
+                    int rentalId = NewRental();
+                    int unknown;
+                    BlRental.AddRentalRow(rentalId, Ski195, 1, Day, "", "", out unknown);
+                    BlRental.CompleteRental(rentalId, "beheer", "");
+                    int rows = BlRentalReturn.GetRentalReturnRowsPerArticle(returnId, 1043).Tables[0].Rows.Count;
+                    using (var form = new StoreManApp.FormRentalReturnDetail { RentalReturnId = returnId })
+                        form.Show();
+                    return rows + " " + BlRentalReturn.GetRentalReturnRowsPerArticle(returnId, 1043).Tables[0].Rows.Count;
                 }
                 finally
                 {
