@@ -91,6 +91,32 @@ namespace StoreManApp.PresentationLayer.Forms
 			GlobalSettings.GetInstance().ShowFormName(this);
 		}
 
+		/// <summary>
+		/// Mono schaalt de schermen naar de lettertypes in OnCreateControl en vergroot daarbij een tabblad
+		/// voordat het de controls erop schaalt: de rechts verankerde knoppen van een tabblad schoven zo
+		/// voorgoed buiten het tabblad. Zolang er geschaald wordt, liggen de tabbladen stil.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			System.Collections.Generic.List<TabPage> pages = new System.Collections.Generic.List<TabPage>();
+			TabPagesOf(this, pages);
+			foreach (TabPage page in pages)
+				page.SuspendLayout();
+			base.OnCreateControl();
+			foreach (TabPage page in pages)
+				page.ResumeLayout();
+		}
+
+		private static void TabPagesOf(Control parent, System.Collections.Generic.List<TabPage> pages)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is TabPage)
+					pages.Add((TabPage)control);
+				TabPagesOf(control, pages);
+			}
+		}
+
 		private void StateSVC_LoadState(object sender, bool success)
 		{
 			stateLoaded = success;
