@@ -1,6 +1,7 @@
 namespace StoreManApp.PresentationLayer.Forms
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Windows.Forms;
 	using LORROLIO.Support.BusinessLayer;
 	using LORROLIO.Support.Tools;
@@ -98,7 +99,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		/// </summary>
 		protected override void OnCreateControl()
 		{
-			System.Collections.Generic.List<TabPage> pages = new System.Collections.Generic.List<TabPage>();
+			List<TabPage> pages = new List<TabPage>();
 			TabPagesOf(this, pages);
 			foreach (TabPage page in pages)
 				page.SuspendLayout();
@@ -107,7 +108,7 @@ namespace StoreManApp.PresentationLayer.Forms
 				page.ResumeLayout();
 		}
 
-		private static void TabPagesOf(Control parent, System.Collections.Generic.List<TabPage> pages)
+		private static void TabPagesOf(Control parent, List<TabPage> pages)
 		{
 			foreach (Control control in parent.Controls)
 			{

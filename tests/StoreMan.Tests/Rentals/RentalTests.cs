@@ -180,16 +180,10 @@ namespace StoreMan.Tests.Rentals
             {
                 try
                 {
-                    Sql("INSERT INTO Client (ClientId, ClientNumber, LastName) VALUES (9901, '9901', 'Test Huurder')");
-                    CompletedRental();
-                    int first = ReturnOfClient();
-                    int rentalId = NewRental();
-                    int unknown;
-                    BlRental.AddRentalRow(rentalId, Ski195, 1, Day, "", "", out unknown);
-                    BlRental.CompleteRental(rentalId, "beheer", "");
-                    int rows = BlRentalReturn.GetRentalReturnRowsPerArticle(first, 1043).Tables[0].Rows.Count;
+                    int first = ReturnLeftBeforeANewRental();
+                    int rows = ReturnRows(first);
                     int takenUp = ReturnOfClient();
-                    return rows + " " + BlRentalReturn.GetRentalReturnRowsPerArticle(takenUp, 1043).Tables[0].Rows.Count + " " + (takenUp == first);
+                    return rows + " " + ReturnRows(takenUp) + " " + (takenUp == first);
                 }
                 finally
                 {
@@ -203,22 +197,35 @@ namespace StoreMan.Tests.Rentals
             {
                 try
                 {
-                    Sql("INSERT INTO Client (ClientId, ClientNumber, LastName) VALUES (9901, '9901', 'Test Huurder')");
-                    CompletedRental();
-                    int returnId = ReturnOfClient();
-                    int rentalId = NewRental();
-                    int unknown;
-                    BlRental.AddRentalRow(rentalId, Ski195, 1, Day, "", "", out unknown);
-                    BlRental.CompleteRental(rentalId, "beheer", "");
-                    int rows = BlRentalReturn.GetRentalReturnRowsPerArticle(returnId, 1043).Tables[0].Rows.Count;
+                    int returnId = ReturnLeftBeforeANewRental();
+                    int rows = ReturnRows(returnId);
                     using (var form = new StoreManApp.FormRentalReturnDetail { RentalReturnId = returnId })
                         form.Show();
-                    return rows + " " + BlRentalReturn.GetRentalReturnRowsPerArticle(returnId, 1043).Tables[0].Rows.Count;
+                    return rows + " " + ReturnRows(returnId);
                 }
                 finally
                 {
                     Cleanup();
                 }
+            }
+
+            /// <summary>The test client's return of a completed rental, left as it is, and one more rental
+            /// (ski 195) completed after it: the return.</summary>
+            static int ReturnLeftBeforeANewRental()
+            {
+                Sql("INSERT INTO Client (ClientId, ClientNumber, LastName) VALUES (9901, '9901', 'Test Huurder')");
+                CompletedRental();
+                int returnId = ReturnOfClient();
+                int rentalId = NewRental();
+                int unknown;
+                BlRental.AddRentalRow(rentalId, Ski195, 1, Day, "", "", out unknown);
+                BlRental.CompleteRental(rentalId, "beheer", "");
+                return returnId;
+            }
+
+            static int ReturnRows(int returnId)
+            {
+                return BlRentalReturn.GetRentalReturnRowsPerArticle(returnId, 1043).Tables[0].Rows.Count;
             }
 
             static int ReturnOfClient()
