@@ -574,7 +574,9 @@ namespace StoreManApp
     {
       base.SetInitialState();
       // De volgende twee properties moeten als eerste worden gezet in deze volgorde, anders doet het resizen niet goed
-      this.Size = new Size(641, 472);
+      // de maten van het ontwerp, geschaald zoals de lettertypes de knoppen schaalden (Afdrukken is 75 x 23 in het ontwerp)
+      float x = btnPrint.Width / 75f, y = btnPrint.Height / 23f;
+      this.Size = new Size((int)(641 * x), (int)(472 * y));
       if (this.Modal == true && this.StartPosition == FormStartPosition.CenterParent)
         this.Location = new Point(StartPosX, StartPosY);
       if (GRor != null)

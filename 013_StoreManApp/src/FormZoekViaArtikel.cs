@@ -569,6 +569,8 @@ namespace StoreManApp
       lblArtCode.Text = this.GetString("ARTIKELNUMMER");
       lblOmschrijving.Text = this.GetString("AG2lblOmschrijving");
       rbToonMaximaal.Text = this.GetString("AG2lblToonMax");
+      // het vak rechts naast zijn keuzerondje, dat met de lettertypes breder werd (in het ontwerp 4 punten ertussen)
+      nudToonMaximaal.Left = rbToonMaximaal.Right + 4;
       rbToonAlle.Text = this.GetString("TOONALLE");
       butGeavanceed.Text = this.GetString("AG2butGeavanceed");
       btnCancel.Text = this.GetString("AG2btnCancel");

@@ -1013,7 +1013,10 @@ namespace StoreManApp.PresentationLayer.Forms
         public override void SetInitialState()
         {
             base.SetInitialState();
-            this.Size = new Size(944, 360);
+            // de maten van het ontwerp, geschaald zoals de lettertypes de knoppen schaalden (Afdrukken is 104 x 23 in het ontwerp);
+            // niet lager dan MinimumSize, waar Mono een gezette Size niet aan houdt
+            float x = butSkuListPrint.Width / 104f, y = butSkuListPrint.Height / 23f;
+            this.Size = new Size((int)(944 * x), Math.Max((int)(360 * y), MinimumSize.Height));
 
             if (Owner != null)
                 this.Location = Owner.Location;

@@ -162,6 +162,10 @@ namespace StoreManApp.PresentationLayer.Forms
             label1.Text = GetString("KIESDEETIKETSOORTEN");
             label2.Text = GetString("AANTALAFDRUKKENPERETIKET");
             lblPerEtiket.Text = GetString("PERETIKET");
+            // het vak en "per etiket" rechts naast het label, dat met de lettertypes breder werd (in het ontwerp 6 punten ertussen)
+            int shift = label2.Right + 6 - numPrintsPerLabel.Left;
+            numPrintsPerLabel.Left += shift;
+            lblPerEtiket.Left += shift;
             label3.Text = GetString("PRINTER");
             label4.Text = GetString("OMSCHRIJVING");
             butCancel.Text = GetString("ANNULEREN");

@@ -342,7 +342,9 @@ namespace StoreManApp.PresentationLayer.Forms
         public override void SetInitialState()
         {
             base.SetInitialState();
-			this.Size = new Size(226, 488);
+            // de maten van het ontwerp, geschaald zoals de lettertypes de knoppen schaalden (Overzicht is 75 x 23 in het ontwerp)
+            float x = butOvz.Width / 75f, y = butOvz.Height / 23f;
+            this.Size = new Size((int)(226 * x), (int)(488 * y));
             this.Location = new System.Drawing.Point(10, 10);
         }
 

@@ -599,6 +599,9 @@ namespace StoreManApp.PresentationLayer.Forms
 			
 						tabControl1.Enabled = true;
 					}
+					// Vorige en Volgende, verborgen terwijl het scherm zijn maat kreeg, bleven op hun plaats: zet ze links van Terug zoals in het ontwerp
+					butNextInventory.Location = new System.Drawing.Point(butCloseScreen.Left - (592 - 504) * butCloseScreen.Width / 75, butCloseScreen.Top);
+					butPreviousInventory.Location = new System.Drawing.Point(butCloseScreen.Left - (592 - 424) * butCloseScreen.Width / 75, butCloseScreen.Top);
 
 					break;
 

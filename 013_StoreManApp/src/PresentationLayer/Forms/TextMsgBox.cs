@@ -179,45 +179,47 @@ namespace StoreManApp.PresentationLayer.Forms {
 		private void TextMsgBox_Load(object sender, System.EventArgs e) {
 			lblBijTextBox.Text = GetString("OMSCHRIJVING"); 
             btn3.Text = GetString("ANNULEREN");
-			// Buttons sit in slots at x 128, 210 and 292, filled from the right. For OK, the
+			// Buttons sit in slots at x 128, 210 and 292 of the design, scaled as the fonts scaled the
+			// buttons (75 wide in the design), filled from the right. For OK, the
 			// single button moves to 292. For OKCancel, the second button reads as cancel but
 			// still returns DialogResult.No, and the first returns Yes even when it is labelled
 			// OK.
+			float slot = btnJa.Width / 75f;
 			switch(knoppen){
 				case MessageBoxButtons.OK :{
                     btnJa.Text = GetString("OK");  
-                    btnJa.Left = 292;
+                    btnJa.Left = (int)(292 * slot);
                     btnNee.Visible = false;
                     btn3.Visible = false;
                 } break;
 				case MessageBoxButtons.OKCancel :{
                     btnJa.Text = GetString("OK");
                     btnNee.Text = GetString("ANNULEREN");				
-                    btnJa.Left = 210;
-                    btnNee.Left = 292;
+                    btnJa.Left = (int)(210 * slot);
+                    btnNee.Left = (int)(292 * slot);
                     btn3.Visible = false;
                 } break;
 				case MessageBoxButtons.YesNo :{
                     btnJa.Text = GetString("JA");
                     btnNee.Text = GetString("NEE");
-                    btnJa.Left = 210;
-                    btnNee.Left = 292;
+                    btnJa.Left = (int)(210 * slot);
+                    btnNee.Left = (int)(292 * slot);
                     btn3.Visible = false;
                 } break;
                 case MessageBoxButtons.YesNoCancel: {
                     btnJa.Text = GetString("JA");
                     btnNee.Text = GetString("NEE");
                     btn3.Text = GetString("ANNULEREN");
-                    btnJa.Left = 128;
-                    btnNee.Left = 210;
-                    btn3.Left = 292;
+                    btnJa.Left = (int)(128 * slot);
+                    btnNee.Left = (int)(210 * slot);
+                    btn3.Left = (int)(292 * slot);
                 } break;
 				// AbortRetryIgnore and RetryCancel fall back to the Yes/No layout.
 				default :{
                     btnJa.Text = GetString("JA");
                     btnNee.Text = GetString("NEE");
-                    btnJa.Left = 210;
-                    btnNee.Left = 292;
+                    btnJa.Left = (int)(210 * slot);
+                    btnNee.Left = (int)(292 * slot);
                     btn3.Visible = false;
                 } break;
 			} 
