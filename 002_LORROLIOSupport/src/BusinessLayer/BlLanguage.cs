@@ -95,14 +95,20 @@ namespace LORROLIO.Support.BusinessLayer
 		{
 			bool retVal = false;
 			DlLanguage dlLanguage = new DlLanguage();
-			dlLanguage.LanguageId = nLanguageId;
-			if (dlLanguage.LoadById ())
+			try
 			{
-				nLanguageId = dlLanguage.LanguageId;
-				sDescr = dlLanguage.Description;
-				bIsUILanguage = dlLanguage.IsUILanguage;
+				dlLanguage.LanguageId = nLanguageId;
+				if (dlLanguage.LoadById ())
+				{
+					nLanguageId = dlLanguage.LanguageId;
+					sDescr = dlLanguage.Description;
+					bIsUILanguage = dlLanguage.IsUILanguage;
+					retVal = true;
+				}
+			}
+			finally
+			{
 				dlLanguage.Dispose();
-				retVal = true;
 			}
 			return retVal;
 		}
