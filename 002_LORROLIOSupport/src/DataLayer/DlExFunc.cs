@@ -71,6 +71,7 @@ namespace LORROLIO.Support.DataLayer
 
 			SqlDataAdapter Command = new SqlDataAdapter(tmpCommand.m_XQueryCommand);
 			SqlCommandBuilder CommandBuilder = new SqlCommandBuilder(Command);
+			bool bResult = true;
 			try
 			{
 				Command.Update(theUpdatedDataset, "BoEmplFunctionExtra");
@@ -78,11 +79,12 @@ namespace LORROLIO.Support.DataLayer
 			catch( Exception e )
 			{
 				MessageBox.Show(e.Message);
+				bResult = false;
 			}
 			Command.Dispose();
 			QueryManager.Dispose();
 
-			return true;
+			return bResult;
 		}
 	}
 }
