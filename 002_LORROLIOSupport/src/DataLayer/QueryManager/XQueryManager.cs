@@ -20,7 +20,13 @@ namespace LORROLIO.Support.DataLayer.QueryManager
             if (this.m_DbTransaction != null)
             {
                 System.Diagnostics.Trace.WriteLine("XQueryManager Transaction", "XQueryManager has open transactions on destroy. Open Transactions are rolled back.");
-                Rollback();
+                try
+                {
+                    Rollback();
+                }
+                catch
+                {
+                }
             }
             m_QueryCache = null;
         }
@@ -152,8 +158,6 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 if (this.m_DbTransaction != null)
                 {
                     m_DbTransaction.Rollback(sName);
-                    m_DbTransaction.Dispose();
-                    m_DbTransaction = null;
                     return true;
                 }
                 else 
@@ -181,6 +185,10 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                     m_DbTransaction.Rollback();
                     m_DbTransaction.Dispose();
                     m_DbTransaction = null;
+                    if (m_bIsDisposing) 
+                    {
+                        Dispose();
+                    }
 					return true;
                 }
                 else 
@@ -211,6 +219,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 else 
                 {
                     m_Log.LogMessage("XQueryManager::Dispose: Querymanager engaged in transaction. Dispose delayed to end of transaction", 1);
+                    m_bIsDisposing = true;
                 }
             }
         }
@@ -257,6 +266,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 catch (InvalidOperationException) 
                 {
                     m_Log.LogMessage("InvalidOperationException on SqlConnection Internal", 1);
+                    m_DbInternal = null;
                 }
                 catch (SqlException e) 
                 {
@@ -287,7 +297,15 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 
                 if (dr.Read()) 
                 {
-                    s = new XQueryStatement(dr);
+                    try
+                    {
+                        s = new XQueryStatement(dr);
+                    }
+                    catch
+                    {
+                        dr.Close();
+                        throw;
+                    }
                 } 
                 else 
                 {
@@ -325,7 +343,15 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 SqlDataReader dr = c.ExecuteReader(System.Data.CommandBehavior.SingleRow);
                 if (dr.Read()) 
                 {
-                    s = new XQueryStatement(dr);
+                    try
+                    {
+                        s = new XQueryStatement(dr);
+                    }
+                    catch
+                    {
+                        dr.Close();
+                        throw;
+                    }
                 } 
                 else 
                 {
@@ -400,7 +426,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 }
                 s.m_XQueryCommand = new SqlCommand(s.m_XQueryStatement, conUse);
 				s.m_XQueryCommand.CommandTimeout = XQueryManager.nCachedCommandTimeout;
-				if (this.m_DbTransaction != null) {
+				if (this.m_DbTransaction != null && conUse == m_DbInternal) {
                     s.m_XQueryCommand.Transaction = m_DbTransaction;
                 }
                 if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.Text) 
@@ -472,7 +498,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                     dr.Close();
                 }
                 s.m_XQueryCommand = new SqlCommand(s.m_XQueryStatement, conUse);
-                if (this.m_DbTransaction != null) {
+                if (this.m_DbTransaction != null && conUse == m_DbInternal) {
                     s.m_XQueryCommand.Transaction = m_DbTransaction;
                 }
                 if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.Text) 
@@ -502,7 +528,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
             m_Log.LogMessage("XQueryManager: ExecuteReader by Id: " + nQueryId.ToString());
             SqlDataReader dr;
             XQueryStatement s = GetStatement(nQueryId);
-            dr = s.m_XQueryCommand.ExecuteReader(System.Data.CommandBehavior.Default);
+            dr = s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
             return dr;
         }
         /// <summary>
@@ -516,7 +542,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
             m_Log.LogMessage("XQueryManager: ExecuteReader by name: " + sQueryName);
             SqlDataReader dr;
             XQueryStatement s = GetStatement(sQueryName);
-            dr = s.m_XQueryCommand.ExecuteReader(System.Data.CommandBehavior.Default);
+            dr = s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
             return dr;
         }
 
@@ -769,9 +795,16 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 s.m_XQueryStatement = string.Copy(sStatement.m_XQueryStatement);
                 s.m_XQueryStatementType = sStatement.m_XQueryStatementType;
                 s.m_XQueryCommand = null;
-                writeIndex = m_StatementsCache.Add(s);
-                m_StatementsByName.Add(sStatement.m_XQueryName, writeIndex.ToString());
-                m_StatementsByNumber.Add(sStatement.m_XQueryId.ToString(), writeIndex.ToString());
+                lock (m_StatementsCache)
+                {
+                    if (m_StatementsByName.ContainsKey(sStatement.m_XQueryName) || m_StatementsByNumber.ContainsKey(sStatement.m_XQueryId.ToString()))
+                    {
+                        return;
+                    }
+                    writeIndex = m_StatementsCache.Add(s);
+                    m_StatementsByName.Add(sStatement.m_XQueryName, writeIndex.ToString());
+                    m_StatementsByNumber.Add(sStatement.m_XQueryId.ToString(), writeIndex.ToString());
+                }
             }
 
             public void Dispose()
@@ -848,11 +881,12 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 else
                 {
                     int nRetries = 1;
+                    TextWriter txtWriter = null;
                     while (nRetries<10) 
                     {
                         try 
                         {
-                            m_txtWriter = TextWriter.Synchronized(File.AppendText(this.m_sLogFilename));
+                            txtWriter = TextWriter.Synchronized(File.AppendText(this.m_sLogFilename));
                         }
                         catch
                         {
@@ -863,10 +897,10 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                     }
                     if (nRetries<10) 
                     {
-                        m_txtWriter.WriteLine(sMessage);
-                        m_txtWriter.Flush();
-                        m_txtWriter.Close();
-                        m_txtWriter = null;
+                        txtWriter.WriteLine(sMessage);
+                        txtWriter.Flush();
+                        txtWriter.Close();
+                        txtWriter = null;
                         return 0;
                     }
                     else 
