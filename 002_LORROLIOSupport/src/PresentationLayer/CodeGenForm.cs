@@ -124,6 +124,11 @@ namespace LORROLIO.Support.PresentationLayer
 		{
 			string sTable = txtTableName.Text;
 			string sTableNormalized;
+			if (sTable.Length < 2)
+			{
+				MessageBox.Show("Table name is too short.");
+				return;
+			}
 			sTableNormalized = sTable.Substring(2);
 			string sDlTargetName = txtOutputDir.Text + @"\Dl" + sTableNormalized + ".cs";
 			string sBlTargetName = txtOutputDir.Text + @"\Bl" + sTableNormalized + ".cs";
@@ -132,26 +137,41 @@ namespace LORROLIO.Support.PresentationLayer
 				MessageBox.Show(string.Format("{0} already exists.", sDlTargetName));
 				return;
 			}
+			if (File.Exists(sBlTargetName))
+			{
+				MessageBox.Show(string.Format("{0} already exists.", sBlTargetName));
+				return;
+			}
 			StreamWriter sr = File.CreateText(sDlTargetName);
-
-			//Generate DL
-			GenDlHeader(sr, sTable, sTableNormalized);
-			GenDlConstructor(sr, sTable, sTableNormalized);
-			GenDlProperties(sr, sTable, sTableNormalized);
-			GenDlLoadById(sr, sTable, sTableNormalized);
-			GenDlCloseClass(sr);
-			sr.Close();
+			try
+			{
+				//Generate DL
+				GenDlHeader(sr, sTable, sTableNormalized);
+				GenDlConstructor(sr, sTable, sTableNormalized);
+				GenDlProperties(sr, sTable, sTableNormalized);
+				GenDlLoadById(sr, sTable, sTableNormalized);
+				GenDlCloseClass(sr);
+			}
+			finally
+			{
+				sr.Close();
+			}
 
 			//Generate BL
 
 			sr = File.CreateText(sBlTargetName);
-
-			GenBlHeader(sr, sTable, sTableNormalized);
-			GenBlConstructor(sr, sTable, sTableNormalized);
-			GenBlProperties(sr, sTable, sTableNormalized);
-			GenBlLoadById(sr, sTable, sTableNormalized);
-			GenBlCloseClass(sr);
-			sr.Close();
+			try
+			{
+				GenBlHeader(sr, sTable, sTableNormalized);
+				GenBlConstructor(sr, sTable, sTableNormalized);
+				GenBlProperties(sr, sTable, sTableNormalized);
+				GenBlLoadById(sr, sTable, sTableNormalized);
+				GenBlCloseClass(sr);
+			}
+			finally
+			{
+				sr.Close();
+			}
 		}
 
 		//Generate Close the Class
@@ -198,6 +218,9 @@ namespace LORROLIO.Support.PresentationLayer
 
 			string sLoadOptionalParams;
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -251,9 +274,15 @@ namespace LORROLIO.Support.PresentationLayer
 				}
 
 			}
-			myReader.Close();
-
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 
 			sr.WriteLine(sLoadOptionalParams);
 			sr.WriteLine("\n\t\t\tmyReader = myStatement.m_XQueryCommand.ExecuteReader();");
@@ -285,6 +314,9 @@ namespace LORROLIO.Support.PresentationLayer
 			string sResult;
 
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			System.Data.SqlClient.SqlParameter param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -314,8 +346,15 @@ namespace LORROLIO.Support.PresentationLayer
 				}
 			}
 			sr.WriteLine(sResult);
-			myReader.Close();
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 		}
 
 		//Generate Constructor
@@ -330,6 +369,9 @@ namespace LORROLIO.Support.PresentationLayer
 			string sResult3;
 
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			System.Data.SqlClient.SqlParameter param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -353,8 +395,15 @@ namespace LORROLIO.Support.PresentationLayer
 			sResult3 += "\n\t\t}\n";
 			sr.WriteLine(sResult);
 			sr.WriteLine(sResult3);
-			myReader.Close();
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 		}
 
 		private string ConvertColumnDefault(string sSqlType)
@@ -367,7 +416,7 @@ namespace LORROLIO.Support.PresentationLayer
 					sRet = "-1";
 					break;
 				case ("bit"):
-					sRet = "0";
+					sRet = "false";
 					break;
 				case ("double"):
 					sRet = "0";
@@ -456,8 +505,10 @@ namespace LORROLIO.Support.PresentationLayer
 			switch (sSqlType)
 			{
 				case ("int"):
-				case ("bigint"):
 					sRet = "int";
+					break;
+				case ("bigint"):
+					sRet = "long";
 					break;
 				case ("bit"):
 					sRet = "bool";
@@ -520,6 +571,9 @@ namespace LORROLIO.Support.PresentationLayer
 
 			//Get columns
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			System.Data.SqlClient.SqlParameter param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -555,8 +609,15 @@ namespace LORROLIO.Support.PresentationLayer
 
 				}
 			}
-			myReader.Close();
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 			//External method
 			sr.WriteLine("\n\t\tpublic bool LoadById()");
 			sr.WriteLine("\t\t{");
@@ -599,6 +660,9 @@ namespace LORROLIO.Support.PresentationLayer
 			string sResult;
 
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			System.Data.SqlClient.SqlParameter param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -628,8 +692,15 @@ namespace LORROLIO.Support.PresentationLayer
 				}
 			}
 			sr.WriteLine(sResult);
-			myReader.Close();
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 		}
 
 		//Generate Constructor
@@ -644,6 +715,9 @@ namespace LORROLIO.Support.PresentationLayer
 			string sResult3;
 
 			QueryManager	= new XQueryManagerFormsDirect();
+			myReader = null;
+			try
+			{
 			MyStatement		= QueryManager.GetStatement(1114);
 			System.Data.SqlClient.SqlParameter param = MyStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@tablename";
@@ -667,8 +741,15 @@ namespace LORROLIO.Support.PresentationLayer
 			sResult3 += "\n\t\t}\n";
 			sr.WriteLine(sResult);
 			sr.WriteLine(sResult3);
-			myReader.Close();
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if (myReader != null)
+				{
+					myReader.Close();
+				}
+				QueryManager.Dispose();
+			}
 		}
 
 
