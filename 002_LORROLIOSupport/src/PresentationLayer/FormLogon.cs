@@ -57,7 +57,8 @@ namespace LORROLIO.Support.PresentationLayer
 			try
 			{
 				resourceStream = this.GetType().Assembly.GetManifestResourceStream(strImageName);
-				pictureBox1.Image = new System.Drawing.Bitmap(resourceStream);					
+				using (System.Drawing.Bitmap streamBitmap = new System.Drawing.Bitmap(resourceStream))
+					pictureBox1.Image = new System.Drawing.Bitmap(streamBitmap);
 			}
 			catch(Exception ex)
 			{				
@@ -101,6 +102,7 @@ namespace LORROLIO.Support.PresentationLayer
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.btnOK = new System.Windows.Forms.Button();
 			this.timer1 = new System.Timers.Timer();
+			this.components.Add(this.timer1);
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.timer1)).BeginInit();
 			this.SuspendLayout();
