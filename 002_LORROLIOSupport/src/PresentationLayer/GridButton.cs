@@ -73,7 +73,7 @@ namespace LORROLIO.Support.PresentationLayer
 
 		void Xceed.Grid.ICellEditor.SetControlValue(object value, System.IFormatProvider customFormatProvider)
 		{
-			Text=value.ToString();
+			Text=Convert.ToString(value);
 		}
 
 		bool Xceed.Grid.ICellEditor.IsActivationChar(char charCode)
