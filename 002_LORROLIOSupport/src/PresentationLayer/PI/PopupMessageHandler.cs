@@ -120,6 +120,11 @@ namespace LORROLIO.Support.PresentationLayer.PI {
     /// Sets and reset according to the message queue activity
     /// </summary>
     private ManualResetEvent hasPopups = new ManualResetEvent(false);
+
+    /// <summary>
+    /// Set when the handler is disposed so the message loop ends
+    /// </summary>
+    private volatile bool stopLoop = false;
     
     /// <summary>
     /// Show the creation time in the title bar
@@ -271,6 +276,10 @@ namespace LORROLIO.Support.PresentationLayer.PI {
         if(components != null) {
           components.Dispose();
         }
+        lock (this) {
+          stopLoop = true;
+        }
+        hasPopups.Set();
       }
       base.Dispose( disposing );
     }
@@ -295,7 +304,7 @@ namespace LORROLIO.Support.PresentationLayer.PI {
     private void setup() {
       messageThread = new Thread(new ThreadStart(messageLoop));
       messageThread.Name = "popMessageLoop";
-      // A background thread does not keep the process alive, so the endless loop ends with the
+      // A background thread does not keep the process alive, so the loop also ends with the
       // application.
       messageThread.IsBackground = true;
       messageThread.Start();
@@ -305,10 +314,13 @@ namespace LORROLIO.Support.PresentationLayer.PI {
     /// Removes expired boxes, shows queued ones and moves all visible boxes
     /// </summary>
     private void messageLoop() {
-      // There is no exit condition; each pass of this loop is one tick.
+      // The loop ends when the handler is disposed; each pass of this loop is one tick.
       while (true) {
         // wait until there is something to show
         hasPopups.WaitOne();
+        if (stopLoop) {
+          break;
+        }
 
         // collect the boxes that are expired or closed by the user
         ArrayList deadBoxes = new ArrayList();
@@ -349,12 +361,17 @@ namespace LORROLIO.Support.PresentationLayer.PI {
         }
         Thread.Sleep(timerInterval);
 
-        // With nothing visible the event is reset, so the next pass blocks in WaitOne instead of
+        // With nothing visible or queued the event is reset, so the next pass blocks in WaitOne instead of
         // spinning; the next AddMessage sets it again.
         if (activeBoxes.Count == 0) {
-          hasPopups.Reset();
+          lock (this) {
+            if (boxes.Count == 0 && !stopLoop) {
+              hasPopups.Reset();
+            }
+          }
         }
       }
+      hasPopups.Close();
     }
 
     #endregion
@@ -403,7 +420,9 @@ namespace LORROLIO.Support.PresentationLayer.PI {
       PopupInfo newPopup = new PopupInfo(text, pd, receiver, arg);
 
       if(showTimeInTitle) {
-          newPopup.Text = "Info " + DateTime.Now.ToLongTimeString();
+          newPopup.Text = title + " " + DateTime.Now.ToLongTimeString();
+        } else {
+          newPopup.Text = title;
         }
     
       // Determine how long to show the info box
@@ -454,7 +473,7 @@ namespace LORROLIO.Support.PresentationLayer.PI {
       // The step is capped at dropspeed: with top 1040, box bottom 1020 and dropspeed 5, the gap
       // is 20, so the box moves 5 down; with a gap of 3 it moves exactly 3 and lands flush on the
       // box below.
-      distance = Math.Abs((top - boxBottom)) > dropspeed ? dropspeed : (top - boxBottom);
+      distance = Math.Abs((top - boxBottom)) > dropspeed ? Math.Sign(top - boxBottom) * dropspeed : (top - boxBottom);
 
       //Get this boxes current position, calculate the new position, set the location and return
       Point newPosition = new Point(newBox.Location.X, newBox.Location.Y + distance);
