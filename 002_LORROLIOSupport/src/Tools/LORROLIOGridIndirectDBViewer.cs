@@ -89,6 +89,7 @@ namespace LORROLIO.Support.Tools
 					catch ( Exception )
 					{
 						sCurrentDisplayValue = "";
+						return;
 					}
 					if ( o == null )
 					{
@@ -111,7 +112,7 @@ namespace LORROLIO.Support.Tools
 							string.Format("Property {0} not defined on {1}",
 							this.sDisplayMemberName, dataObject.GetType().ToString()));
 					}
-					sCurrentDisplayValue = pi.GetValue( dataObject, null ).ToString();
+					sCurrentDisplayValue = Convert.ToString( pi.GetValue( dataObject, null ) );
 
 				}
 				else
@@ -301,8 +302,8 @@ namespace LORROLIO.Support.Tools
 			string text = value.ToString();
 			
 			using( Brush textBrush = new SolidBrush(cell.GetForeColorToPaint()))
+			using( StringFormat strFormat = new StringFormat() )
 			{
-				StringFormat strFormat = new StringFormat();
 				strFormat.FormatFlags = StringFormatFlags.NoWrap;
 				strFormat.Trimming = StringTrimming.EllipsisCharacter;
 				e.Graphics.DrawString (text, cell.Font, textBrush, e.DisplayRectangle, strFormat);
