@@ -303,7 +303,7 @@ namespace LORROLIO.Support.Tools
 		/// </summary>
 		public LORROLIOWinStateGridDataElement()
 		{
-			gCols = null;
+			gCols = new StringCollection();
 			gc = null;
 		}
 
@@ -314,7 +314,7 @@ namespace LORROLIO.Support.Tools
 		public LORROLIOWinStateGridDataElement(Xceed.Grid.GridControl g)
 		{
 			gc = g;
-			gCols = null;
+			gCols = new StringCollection();
 		}
 
 		/// <summary>
