@@ -53,7 +53,7 @@ namespace Garranix.Classes {
         /// <returns></returns>
         public static List<ushort> GetUInt8List(this ManagementBaseObject queryObj, string sKey) {
             try {
-                return queryObj[sKey].ToTypedList<ushort>();
+                return queryObj[sKey] is byte[] bytes ? bytes.Select(b => (ushort) b).ToList() : queryObj[sKey].ToTypedList<ushort>();
             }
             catch (Exception) {
                 return new List<ushort>();
@@ -470,12 +470,14 @@ namespace Garranix.Classes {
         public static Dictionary<string, string> ScanFormatted(string source, string format) {
             var oDictionary = new OrderedDictionary();
             var strings = new List<string>();
+            var keys = new List<string>();
             int start;
-            while ((start = format.IndexOf('{')) > -1 && format.IndexOf('}') > 0) {
+            while ((start = format.IndexOf('{')) > -1 && format.IndexOf('}', start) > start) {
                 var end = format.IndexOf('}', start);
                 if (end > -1 && end > start) {
                     var key = format.Substring(start + 1, (end - 1) - start);
-                    if (key.Length > 0) oDictionary.Add(key, null);
+                    keys.Add(key);
+                    if (key.Length > 0) oDictionary[key] = null;
                     format = format.Remove(start, end - (start - 1));
                     format = format.Insert(start, "|");
                 }
@@ -508,7 +510,7 @@ namespace Garranix.Classes {
                     if (l_pos == -1 || r_pos == -1) return null;
                     i = r_pos;
                     var value = source.Substring(l_pos, r_pos - l_pos);
-                    oDictionary[s] = value;
+                    if (keys[s].Length > 0) oDictionary[keys[s]] = value;
                 }
             }
             return oDictionary.Cast<DictionaryEntry>().ToDictionary(k => (string) k.Key, v => (string) v.Value);
