@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Reflection;
 using System.IO;
 using System.IO.Compression;
+using System.Collections.Generic;
 
 namespace Garranix.Classes.WMI
 {
@@ -14,10 +15,22 @@ namespace Garranix.Classes.WMI
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
         }
 
+        private static readonly Dictionary<string, Assembly> m_dictLoadedAssemblies = new Dictionary<string, Assembly>();
+
         private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             string m_strResourceFileName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
-            return LoadAssemblyFromResource(m_strResourceFileName);
+            lock (m_dictLoadedAssemblies)
+            {
+                Assembly cached;
+                if (!m_dictLoadedAssemblies.TryGetValue(m_strResourceFileName, out cached))
+                {
+                    cached = LoadAssemblyFromResource(m_strResourceFileName);
+                    if (cached != null)
+                        m_dictLoadedAssemblies[m_strResourceFileName] = cached;
+                }
+                return cached;
+            }
         }
         private static Assembly LoadAssemblyFromResource(string sResourceName)
         {
