@@ -72,13 +72,16 @@ namespace Garranix.Classes.WMI
         /// </summary>
         public static IEnumerable<Win32_Processor> Get()
         {
-            var searcher = new ManagementClass("Win32_Processor");
-            var result = new List<Win32_Processor>();
-            foreach (ManagementObject obj in searcher.GetInstances())
+            using (var searcher = new ManagementClass("Win32_Processor"))
+            using (var instances = searcher.GetInstances())
             {
-                result.Add(new Win32_Processor(obj));
+                var result = new List<Win32_Processor>();
+                foreach (ManagementObject obj in instances)
+                {
+                    result.Add(new Win32_Processor(obj));
+                }
+                return result;
             }
-            return result;
         }
     }
 
@@ -162,13 +165,16 @@ namespace Garranix.Classes.WMI
         /// </summary>
         public static IEnumerable<Win32_ComputerSystem> Get()
         {
-            var searcher = new ManagementClass("Win32_ComputerSystem");
-            var result = new List<Win32_ComputerSystem>();
-            foreach (ManagementObject obj in searcher.GetInstances())
+            using (var searcher = new ManagementClass("Win32_ComputerSystem"))
+            using (var instances = searcher.GetInstances())
             {
-                result.Add(new Win32_ComputerSystem(obj));
+                var result = new List<Win32_ComputerSystem>();
+                foreach (ManagementObject obj in instances)
+                {
+                    result.Add(new Win32_ComputerSystem(obj));
+                }
+                return result;
             }
-            return result;
         }
     }
 

@@ -89,7 +89,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementBaseObject
+    public class ManagementBaseObject : IDisposable
     {
         private PropertyDataCollection _properties;
 
@@ -109,6 +109,10 @@ namespace System.Management
         public object this[string propertyName]
         {
             get { return Properties[propertyName].Value; }
+        }
+
+        public void Dispose()
+        {
         }
     }
 
