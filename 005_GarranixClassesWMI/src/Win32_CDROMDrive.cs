@@ -63,8 +63,10 @@ namespace Garranix.Classes.WMI {
         }
 
         public static IEnumerable<Win32_CDROMDrive> Get() {
-            var mc = new ManagementClass("Win32_CDROMDrive");
-            return mc.GetInstances().Cast<ManagementObject>().Select(obj => new Win32_CDROMDrive(obj));
+            using (var mc = new ManagementClass("Win32_CDROMDrive"))
+            using (var instances = mc.GetInstances()) {
+                return instances.Cast<ManagementObject>().Select(obj => new Win32_CDROMDrive(obj)).ToList();
+            }
         }
     }
 }
