@@ -43,10 +43,12 @@ namespace Garranix.Classes.WMI {
         }
 
         public static IEnumerable<Win32_PhysicalMemory> Get() {
-            var cls = new ManagementClass("Win32_PhysicalMemory");
             var list = new List<Win32_PhysicalMemory>();
-            foreach (ManagementObject obj in cls.GetInstances())
-                list.Add(new Win32_PhysicalMemory(obj));
+            using (var cls = new ManagementClass("Win32_PhysicalMemory"))
+            using (var instances = cls.GetInstances()) {
+                foreach (ManagementObject obj in instances)
+                    list.Add(new Win32_PhysicalMemory(obj));
+            }
             return list;
         }
     }
