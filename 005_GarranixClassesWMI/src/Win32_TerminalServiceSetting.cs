@@ -295,8 +295,11 @@ namespace Garranix.Classes.WMI
         public static IEnumerable<Win32_TerminalServiceSetting> Get()
         {
             string path = (Environment.OSVersion.Version.Major < 6) ? @"root\CIMV2" : @"root\CIMV2\TerminalServices";
-            var mngmt = new ManagementClass(path, "Win32_TerminalServiceSetting", null);
-            return mngmt.GetInstances().Cast<ManagementObject>().Select(obj => new Win32_TerminalServiceSetting(obj)).ToList();
+            using (var mngmt = new ManagementClass(path, "Win32_TerminalServiceSetting", null))
+            using (var instances = mngmt.GetInstances())
+            {
+                return instances.Cast<ManagementObject>().Select(obj => new Win32_TerminalServiceSetting(obj)).ToList();
+            }
         } 
 
         
