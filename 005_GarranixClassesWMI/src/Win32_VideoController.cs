@@ -73,8 +73,10 @@ namespace Garranix.Classes.WMI {
         }
 
         public static IEnumerable<Win32_VideoController> Get() {
-            var mc = new ManagementClass("Win32_VideoController");
-            return mc.GetInstances().Cast<ManagementObject>().Select(obj => new Win32_VideoController(obj));
+            using (var mc = new ManagementClass("Win32_VideoController"))
+            using (var instances = mc.GetInstances()) {
+                return instances.Cast<ManagementObject>().Select(obj => new Win32_VideoController(obj)).ToList();
+            }
         }
     }
 }
