@@ -17,21 +17,25 @@ namespace Garranix.Classes
             {
                 var dResult = new Dictionary<string, WindowsFeature>();
 
-                var scope = new ManagementClass("Win32_OptionalFeature");
-
-                var listResult = scope.GetInstances();
-                // An enumeration error ends the loop early, and the features read so far are still
-                // returned.
-                foreach (ManagementObject obj in listResult.Cast<ManagementObject>().TryForEach(ex => TheLog.WriteLine(LogType.Error, "GetFeatures: {0}", ex)))
+                using (var scope = new ManagementClass("Win32_OptionalFeature"))
+                using (var listResult = scope.GetInstances())
                 {
-                    var sName = SafeParser.ToString(obj.Properties["Name"].Value, "");
-                    var sCaption = SafeParser.ToString(obj.Properties["Caption"].Value, "");
-                    // A missing or unparseable state defaults to 4 (Unknown). Other values are
-                    // cast unchecked into FeatureStatus.
-                    var iInstallState = SafeParser.ToInt(obj.Properties["InstallState"].Value, 4);
-                    // A duplicate or empty name makes Add throw, and the outer catch then discards
-                    // all results.
-                    dResult.Add(sName, new WindowsFeature(sName, sCaption, (FeatureStatus) iInstallState));
+                    // An enumeration error ends the loop early, and the features read so far are still
+                    // returned.
+                    foreach (ManagementObject obj in listResult.Cast<ManagementObject>().TryForEach(ex => TheLog.WriteLine(LogType.Error, "GetFeatures: {0}", ex)))
+                    {
+                        using (obj)
+                        {
+                            var sName = SafeParser.ToString(obj.Properties["Name"].Value, "");
+                            var sCaption = SafeParser.ToString(obj.Properties["Caption"].Value, "");
+                            // A missing or unparseable state defaults to 4 (Unknown). Other values are
+                            // cast unchecked into FeatureStatus.
+                            var iInstallState = SafeParser.ToInt(obj.Properties["InstallState"].Value, 4);
+                            // A duplicate or empty name makes Add throw, and the outer catch then discards
+                            // all results.
+                            dResult.Add(sName, new WindowsFeature(sName, sCaption, (FeatureStatus) iInstallState));
+                        }
+                    }
                 }
 
                 return dResult;
