@@ -43,7 +43,8 @@ namespace Garranix.Classes
             // Overwrites any existing file of this name in the temp folder.
             File.WriteAllLines(sTemp, lines);
 
-            var iRes = Tools.RunProcess(sSysocmgr, "/i:" + sFile + " /u:" + sTemp);
+            var iRes = Tools.RunProcess(sSysocmgr, "/i:\"" + sFile + "\" /u:\"" + sTemp + "\"");
+            File.Delete(sTemp);
             switch (iRes)
             {
                 case 0:
