@@ -68,10 +68,11 @@ namespace Garranix.Classes
             pInfo.CreateNoWindow = true;
 
             var p = Process.Start(pInfo);
-            // Stdout is read fully before stderr. A child that fills the stderr pipe first can
-            // block both processes.
+            // Stderr is read in the background while stdout is read, so neither pipe can fill
+            // and block both processes.
+            var errTask = p.StandardError.ReadToEndAsync();
             var sOut = p.StandardOutput.ReadToEnd();
-            var sError = p.StandardError.ReadToEnd();
+            var sError = errTask.Result;
 
             p.WaitForExit();
             try
