@@ -121,7 +121,7 @@ namespace Scan2Bo
 		}
         public virtual bool CheckInputFile()
         {
-            StreamReader sr1;
+            StreamReader sr1 = null;
 
             bool retval = true;
             md5hash = string.Empty;
@@ -201,8 +201,9 @@ namespace Scan2Bo
                    
                     sr1.Close();
                 }
-                catch (FileNotFoundException)
+                catch (FileNotFoundException exc)
                 {
+                    errorMessage = exc.Message;
                     if (theLabel != null)
                         theLabel.Text = errorMessage;
                     retval = false;
@@ -212,6 +213,11 @@ namespace Scan2Bo
 
                     MessageBox.Show(exc.Message, GetString("LEZENINVOERBESTANDMISLUKT"));
                     retval = false;
+                }
+                finally
+                {
+                    if (sr1 != null)
+                        sr1.Close();
                 }
             }
                       
@@ -245,7 +251,7 @@ namespace Scan2Bo
 		public virtual bool BackupInputFiles()
 		{
 			string shortFilename  = fileName.Substring(fileName.LastIndexOf('.') + 1);
-            string withoutFilename = fileName.Substring(0, fileName.LastIndexOf('.'));
+            string withoutFilename = fileName.LastIndexOf('.') >= 0 ? fileName.Substring(0, fileName.LastIndexOf('.')) : fileName;
 
             if(shortFilename.ToUpper() != NC("TXT")
             && shortFilename.ToUpper() != NC("DAT"))
