@@ -111,11 +111,17 @@ namespace Scan2Bo
         public bool LoadById()
         {
             DlScanMessage dlObject = new DlScanMessage();
-            dlObject.ScanMessageCodeId = nScanMessageCodeId;
-            dlObject.LanguageId = LanguageId;
-            dlObject.LoadById();
-            VulVariabelen(dlObject);
-            dlObject.Dispose();
+            try
+            {
+                dlObject.ScanMessageCodeId = nScanMessageCodeId;
+                dlObject.LanguageId = LanguageId;
+                dlObject.LoadById();
+                VulVariabelen(dlObject);
+            }
+            finally
+            {
+                dlObject.Dispose();
+            }
             return (nScanMessageCodeId != -1);
         }
         public bool LoadById(int nScanMessageCodeId, int nLanguageId)
@@ -127,11 +133,17 @@ namespace Scan2Bo
         public bool GetScanMessageByCode()
         {
             DlScanMessage dlObject = new DlScanMessage();
-            dlObject.ScanMessageCode = sScanMessageCode;
-            dlObject.LanguageId = LanguageId;
-            dlObject.GetScanMessageByCode();
-            VulVariabelen(dlObject);
-            dlObject.Dispose();
+            try
+            {
+                dlObject.ScanMessageCode = sScanMessageCode;
+                dlObject.LanguageId = LanguageId;
+                dlObject.GetScanMessageByCode();
+                VulVariabelen(dlObject);
+            }
+            finally
+            {
+                dlObject.Dispose();
+            }
             return (nScanMessageCodeId != -1);
         }
         public bool GetScanMessageByCode(string sScanMessageCode, int nLanguageId)
