@@ -67,15 +67,21 @@ namespace Scan2BoPostProc
 
 			//#region exec sp
 			//----------------------------
-			da.Fill(ds,"SessionIds");
+			try
+			{
+				da.Fill(ds,"SessionIds");
+			}
 			//----------------------------
 			//#endregion do query
 
 			//#region finish
 			//----------------------------
-			m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
-			da.Dispose();
-			base.QueryManager.Dispose();
+			finally
+			{
+				m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+				da.Dispose();
+				base.QueryManager.Dispose();
+			}
 			return ds;
 			//----------------------------
 			//#endregion finish
@@ -112,16 +118,24 @@ namespace Scan2BoPostProc
 
 			//#region exec sp
 			//----------------------------
-			reader = m_Query.m_XQueryCommand.ExecuteReader();
-			// Only one Read is done and the row content is unused; the statement is executed for
-			// its output parameter.
-			reader.Read();
-			reader.Close();
+			reader = null;
+			try
+			{
+				reader = m_Query.m_XQueryCommand.ExecuteReader();
+				// Only one Read is done and the row content is unused; the statement is executed for
+				// its output parameter.
+				reader.Read();
+			}
+			finally
+			{
+				if (reader != null)
+					reader.Close();
 
-			//#region finish
-			//----------------------------
-			m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
-			base.QueryManager.Dispose();
+				//#region finish
+				//----------------------------
+				m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+				base.QueryManager.Dispose();
+			}
 			// p still refers to the last parameter created, @ReturnValue; SqlClient fills output
 			// parameters only after the reader is closed, which is why the Close comes first.
 			int iRetVal = int.Parse(p.Value.ToString());
