@@ -226,6 +226,7 @@ namespace StoreManApp
 				 arlp.ShowReport();
 			 }
 			}
+			printerTypeForm.Dispose();
 
 		}
 		
@@ -306,6 +307,7 @@ namespace StoreManApp
 		{
 		 PresentationLayer.Forms.FormSalesReplSort frm = new PresentationLayer.Forms.FormSalesReplSort(); 
 			frm.ShowDialog();
+			frm.Dispose();
 
 		}
 	}
