@@ -217,6 +217,8 @@ namespace StoreManApp
                     ACARM.GetString("DBVerbindingFout") + e.Message);
 				Cursor = System.Windows.Forms.Cursors.Default;
 				nKlaar = 999;
+				qm.Dispose();
+				qm2.Dispose();
 				return;
 			}
 			qm2.GetString(1000);
@@ -489,7 +491,8 @@ namespace StoreManApp
 				s = this.GetType().Assembly.GetManifestResourceStream
 					(sBitmapName);
 
-				pictureBox1.Image = (Image)new Bitmap(s);
+				using (Bitmap tempImage = new Bitmap(s))
+					pictureBox1.Image = (Image)new Bitmap(tempImage);
 			}
 			catch (Exception ex) 
 			{ 
@@ -512,6 +515,8 @@ namespace StoreManApp
 		{
 			if( disposing )
 			{
+				timer1.Stop();
+				timer1.Dispose();
 				if(components != null)
 				{
 					components.Dispose();
