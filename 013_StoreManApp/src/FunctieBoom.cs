@@ -146,6 +146,10 @@ namespace StoreManApp
               break;
             }
           }
+          if (!treeNode.Checked && treeNode.FullPath != treeNode.Text)
+          {
+            this.CheckParentNodes(treeNode);
+          }
         }
       }
       else
