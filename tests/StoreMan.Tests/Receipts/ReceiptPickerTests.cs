@@ -28,6 +28,12 @@ namespace StoreMan.Tests.Receipts
             Assert.Equal("10 Schoenen: 1010 = Hardloopschoenen, 1020 = Wandelschoenen; chosen item 9026", Run(p => p.ArticleGroupTree()));
         }
 
+        [Fact]
+        public void DoubleClickOnAGroupWithoutArticleKeepsTheChoiceOpen()
+        {
+            Assert.Equal("None", Run(p => p.DoubleClickOnGroup()));
+        }
+
         static string Run(Func<Probe, string> test)
         {
             string config = null;
@@ -85,6 +91,20 @@ namespace StoreMan.Tests.Receipts
                 finally
                 {
                     Sql("DELETE FROM Item WHERE ItemId = 9026");
+                }
+            }
+
+            /// <summary>"Ander model van dit merk" for Velox Sprint, a double-click on the group 10 Schoenen, which holds no article itself.</summary>
+            public string DoubleClickOnGroup()
+            {
+                SecurityCache.GetInstance().LanguageId = 1043;
+                using (var form = new FormArtgrSel(1))
+                {
+                    Load(form, "FormArtgrSel_Load");
+                    TreeView tree = Field<TreeView>(form, "tvArtgr");
+                    tree.SelectedNode = tree.Nodes[0];
+                    Load(form, "tvArtgr_DoubleClick");
+                    return form.DialogResult.ToString();
                 }
             }
 

@@ -456,6 +456,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		private void tvArtgr_DoubleClick(object sender, System.EventArgs e)
 		{
 			SelecteerArtgr();
+			if (!btnOk.Enabled) return;
 			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
