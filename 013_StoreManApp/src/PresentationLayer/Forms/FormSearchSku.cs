@@ -930,7 +930,7 @@ namespace StoreManApp.PresentationLayer.Forms
             if (sZoek.IndexOf("*", 0) > -1)
             {
                 bAllemaal = true;
-                sSql = sZoek.Replace("*", ".*");
+                sSql = Regex.Escape(sZoek).Replace(@"\*", ".*");
                 if (!sZoek.StartsWith("*"))
                 {
                     sSql = "^" + sSql;
@@ -940,7 +940,7 @@ namespace StoreManApp.PresentationLayer.Forms
                     sSql = sSql + "$";
                 }
 
-                re = new Regex(sSql);
+                re = new Regex(sSql, RegexOptions.IgnoreCase);
             }
             else
             {
