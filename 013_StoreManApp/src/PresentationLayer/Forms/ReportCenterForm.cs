@@ -404,6 +404,7 @@ namespace StoreManApp.PresentationLayer.Forms
                 if (selCritPanelContent != null)
                 {
                     this.panelSelCrit.Controls.Remove(this.selCritPanelContent);
+                    this.selCritPanelContent.Dispose();
                     this.selCritPanelContent = null;
                 }
 
@@ -430,6 +431,7 @@ namespace StoreManApp.PresentationLayer.Forms
                 if (selCritPanelContent != null)
                 {
                     this.panelSelCrit.Controls.Remove(this.selCritPanelContent);
+                    this.selCritPanelContent.Dispose();
                     this.selCritPanelContent = null;
                 }
                 this.butTonen.Enabled = false;
