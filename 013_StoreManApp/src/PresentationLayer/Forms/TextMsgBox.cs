@@ -177,7 +177,7 @@ namespace StoreManApp.PresentationLayer.Forms {
         #endregion
 
 		private void TextMsgBox_Load(object sender, System.EventArgs e) {
-			lblBijTextBox.Text = GetString("OMSCHRIJVING"); 
+			lblBijTextBox.Text = bijTextBox != null ? bijTextBox : GetString("OMSCHRIJVING"); 
             btn3.Text = GetString("ANNULEREN");
 			// Buttons sit in slots at x 128, 210 and 292 of the design, scaled as the fonts scaled the
 			// buttons (75 wide in the design), filled from the right. For OK, the
