@@ -172,7 +172,11 @@ namespace StoreManApp.PresentationLayer
 			{
 				BusinessLayer.BlRepSelCrit selCrit = selCrits["EmployeeId"];
 
-				sb.Append(NC(" and ("));
+				if (sb.Length > 0)
+				{
+					sb.Append(NC(" and "));
+				}
+				sb.Append(NC("("));
 				bool isFirst = true;
 
 				foreach (object row in lstEmployee.SelectedItems)
