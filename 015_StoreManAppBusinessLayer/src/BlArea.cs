@@ -134,6 +134,7 @@ namespace StoreManApp.BusinessLayer
 				int Result = -1;
 				DlArea objDa = new DlArea();
 				Result=objDa.LoadAreaIdByName(AreaName);
+				objDa.Dispose();
 				return Result;
 			}
 			/// <summary>
@@ -144,7 +145,9 @@ namespace StoreManApp.BusinessLayer
 			public DataSet GetAreaDs(bool IncludeDeleteds)
 			{
 				DlArea objDa = new DlArea();
-				return objDa.GetAreaDS(IncludeDeleteds);
+				DataSet dsArea = objDa.GetAreaDS(IncludeDeleteds);
+				objDa.Dispose();
+				return dsArea;
 			}
 		#endregion
 	}
