@@ -130,11 +130,14 @@ namespace StoreManApp.BusinessLayer
                 DlBrand objDa = new DlBrand();
                 if (this.IncludeAll != true)
                 {
-                    return objDa.GetBrandsDS(IncludeDeleteds);
+                    DataSet dsAll = objDa.GetBrandsDS(IncludeDeleteds);
+                    objDa.Dispose();
+                    return dsAll;
                 }
                 else
                 {
                     DataSet ds = objDa.GetBrandsDS(IncludeDeleteds);
+                    objDa.Dispose();
                     if (ds != null)
                     {
                         DataView dv = new DataView(ds.Tables["Brands"]);
@@ -168,7 +171,9 @@ namespace StoreManApp.BusinessLayer
             public static DataSet LoadByCriteria(string sBrand, string sModel, string sMDSENumber, string sCharValue, int nCharTypeId, int nLanguageId, bool IncludeDeleteds)
             {
                 DlBrand objDa = new DlBrand();
-                return objDa.LoadByCriteria(sBrand, sModel, sMDSENumber, sCharValue, nCharTypeId, nLanguageId, IncludeDeleteds);
+                DataSet ds = objDa.LoadByCriteria(sBrand, sModel, sMDSENumber, sCharValue, nCharTypeId, nLanguageId, IncludeDeleteds);
+                objDa.Dispose();
+                return ds;
             }
 		#endregion
 	}
