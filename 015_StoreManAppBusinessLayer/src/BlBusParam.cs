@@ -156,6 +156,8 @@ namespace StoreManApp.BusinessLayer
 
 			DataSet ds = dl.LoadAll();
 
+			dl.Dispose();
+
 			return ds;
 		}
 
@@ -163,6 +165,7 @@ namespace StoreManApp.BusinessLayer
 		{
 			DlBusParam dl = new DlBusParam();
 			DataSet ds = dl.LoadAllWithDescr(languageId);
+			dl.Dispose();
 			return ds;
 		}
 
@@ -182,6 +185,7 @@ namespace StoreManApp.BusinessLayer
 				dl = new DlBusParam();
 
 				DataSet ds = dl.LoadAll();
+				dl.Dispose();
 
 				foreach (DataRow dr in ds.Tables[ "BusParam" ].Rows)
 				{
