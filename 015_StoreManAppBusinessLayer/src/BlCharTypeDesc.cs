@@ -141,7 +141,9 @@ namespace StoreManApp.BusinessLayer
 			public DataSet GetCharTypes()
 			{
 				DlCharTypeDesc objDa = new DlCharTypeDesc();
-				return objDa.GetCharTypes(nLanguageId, false);
+				DataSet ds = objDa.GetCharTypes(nLanguageId, false);
+				objDa.Dispose();
+				return ds;
 			}
 			/// <summary>
 			/// Get all CharTypes for a language 
