@@ -205,8 +205,11 @@ namespace StoreManApp.BusinessLayer
 				rkSub.Close();
 				rkSoftware.Close();
 			}
-			else
+			else {
 				sValue = String.Empty;
+				if (rkLORROLIO != null) rkLORROLIO.Close();
+				if (rkSoftware != null) rkSoftware.Close();
+			}
 			
 			return sValue;
 		}
@@ -271,8 +274,11 @@ namespace StoreManApp.BusinessLayer
 				rkSub.Close();
 				rkSoftware.Close();
 			}
-			else
+			else {
 				sValue = String.Empty;
+				if (rkLORROLIO != null) rkLORROLIO.Close();
+				if (rkSoftware != null) rkSoftware.Close();
+			}
 			
 			return sValue;
 			
@@ -385,8 +391,14 @@ namespace StoreManApp.BusinessLayer
 				rkSub.Close();
 				rkSoftware.Close();
 			}
-			else
+			else {
 				sValue = String.Empty;
+				if (rkAppPaths != null) rkAppPaths.Close();
+				if (rkCurrentVersion != null) rkCurrentVersion.Close();
+				if (rkWindows != null) rkWindows.Close();
+				if (rkMicrosoft != null) rkMicrosoft.Close();
+				if (rkSoftware != null) rkSoftware.Close();
+			}
 			
 			return sValue;
 		}
