@@ -540,6 +540,10 @@ namespace StoreManApp.BusinessLayer
 								{
 									status = 5;
 								}
+								else
+								{
+									status = 1;
+								}
 							}
 							break;
 						case "Changed":
