@@ -189,13 +189,17 @@ namespace StoreManApp.BusinessLayer
 		{
 			DlInventoryReason dl			= new DlInventoryReason();
 			dl.LanguageId					= this.LanguageId;
-			return dl.GetReasonDS(false);
+			DataSet ds						= dl.GetReasonDS(false);
+			dl.Dispose();
+			return ds;
 		}
 		public DataSet GetReasonDS(bool IncludeDeleteds)
 		{
 			DlInventoryReason dl			= new DlInventoryReason();
 			dl.LanguageId					= this.LanguageId;
-			return dl.GetReasonDS(IncludeDeleteds);
+			DataSet ds						= dl.GetReasonDS(IncludeDeleteds);
+			dl.Dispose();
+			return ds;
 		}
 
 
