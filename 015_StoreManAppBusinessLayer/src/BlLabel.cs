@@ -97,7 +97,9 @@ namespace StoreManApp.BusinessLayer
 		public DataSet GetLabelsDefinedAndUsed(int nLanguageId)
 		{
 			DlLabel dl = new DlLabel();			
-			return dl.GetLabelsDefinedAndUsed(nLanguageId);
+			DataSet ds = dl.GetLabelsDefinedAndUsed(nLanguageId);
+			dl.Dispose();
+			return ds;
 		}
 	}
 }
