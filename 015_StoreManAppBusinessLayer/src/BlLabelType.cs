@@ -136,6 +136,7 @@ namespace StoreManApp.BusinessLayer
 		{
 			DlLabelType myDlLabelType = new DlLabelType();
 			DataSet myDataSet = myDlLabelType.GetLabelTypes(LanguageId);
+			myDlLabelType.Dispose();
 			return myDataSet;
 		}
 
