@@ -160,7 +160,7 @@ namespace StoreManApp.BusinessLayer
 		public DataSet GetModelDs(int BrandId, Boolean IncludeDeleteds)
 		{
 
-			StoreManApp.DataLayer.DlModel d=new StoreManApp.DataLayer.DlModel();
+			using(StoreManApp.DataLayer.DlModel d=new StoreManApp.DataLayer.DlModel())
 			if (!IncludeAll)
 			{
 				return d.GetModelDS(BrandId,IncludeDeleteds);
@@ -212,7 +212,7 @@ namespace StoreManApp.BusinessLayer
 				, string sCharValue, int nCharTypeId, int nLanguageId, Boolean IncludeDeleteds)
 		{
 
-			StoreManApp.DataLayer.DlModel d=new StoreManApp.DataLayer.DlModel();
+			using(StoreManApp.DataLayer.DlModel d=new StoreManApp.DataLayer.DlModel())
 			return d.LoadByCriteria(sBrand,sModel,sMDSENumber,sCharValue,nCharTypeId,nLanguageId,IncludeDeleteds);
 		}
 		#endregion
