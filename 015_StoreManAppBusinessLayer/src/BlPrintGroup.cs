@@ -127,7 +127,9 @@ namespace StoreManApp.BusinessLayer
         public static DataSet GetPrintGroups(int languageId)
         {
             DlPrintGroup objDa= new DlPrintGroup();
-            return objDa.GetPrintGroups(languageId);
+            DataSet dsPrintGroups = objDa.GetPrintGroups(languageId);
+            objDa.Dispose();
+            return dsPrintGroups;
         }
         /// <summary>
         /// Delete a PrintGroup
@@ -136,7 +138,9 @@ namespace StoreManApp.BusinessLayer
         {
             DlPrintGroup objDa =new DlPrintGroup();
             objDa.PrintGroupId=PrintGroupId;
-            return objDa.Delete();  
+            int nResult = objDa.Delete();
+            objDa.Dispose();
+            return nResult;
         }
         /// <summary>
         /// Insert a PrintGroup
@@ -149,7 +153,9 @@ namespace StoreManApp.BusinessLayer
             objDa.PrintSpoolDir=PrintSpoolDir;
             objDa.ExternalCode=ExternalCode;
             objDa.SystemCode=SystemCode;
-            return objDa.Insert();
+            int nResult = objDa.Insert();
+            objDa.Dispose();
+            return nResult;
 
         }
         /// <summary>
@@ -164,6 +170,7 @@ namespace StoreManApp.BusinessLayer
             objDa.ExternalCode=ExternalCode;
             objDa.SystemCode=SystemCode;
             objDa.Update();
+            objDa.Dispose();
         }
 		#endregion
 	}
