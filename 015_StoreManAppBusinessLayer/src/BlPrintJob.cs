@@ -168,6 +168,8 @@ namespace StoreManApp.BusinessLayer
 				nCurrentCount = labelsDs.Tables[0].Rows.Count;
 				int i = 0;
 				bool bDoLabel;
+				try
+				{
 				foreach (DataRow dr in labelsDs.Tables[0].Rows)
 				{
 					i++;
@@ -243,6 +245,13 @@ namespace StoreManApp.BusinessLayer
 					xw.WriteEndDocument();
 					xw.Flush();
 					xw.Close();
+				}
+				}
+				catch
+				{
+					if (xw != null)
+						xw.Close();
+					throw;
 				}
 				dsFields.Dispose();
 				dsFields = null;
