@@ -120,6 +120,8 @@ namespace StoreManApp.BusinessLayer
 			bool bResult=true;
 
 			StoreManApp.DataLayer.DlPrintJobLine dlPrintJobLine=new StoreManApp.DataLayer.DlPrintJobLine();
+			try
+			{
 			dlPrintJobLine.PrintJobId=nPrintJobId;
 			dlPrintJobLine.LineSequence=nLineSequence;
 			dlPrintJobLine.IsPrinted=sIsPrinted;
@@ -142,7 +144,11 @@ namespace StoreManApp.BusinessLayer
 				sIsDeleted=null;
 				bResult=false;
 			}
-			dlPrintJobLine.Dispose();
+			}
+			finally
+			{
+				dlPrintJobLine.Dispose();
+			}
 			return bResult;
 		}
 
