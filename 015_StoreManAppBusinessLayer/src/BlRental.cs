@@ -281,9 +281,21 @@ namespace StoreManApp.BusinessLayer
 			GlobalSettings globalSettings = GlobalSettings.GetInstance();
 			var employeeId = globalSettings.EmployeeId;
 			DlRental rental = new DlRental();
-			rental.BeginTransaction();
-			rentalId = rental.AddRental(RentalNr, RentalContractId);
-			rental.Commit();
+			try
+			{
+				rental.BeginTransaction();
+				rentalId = rental.AddRental(RentalNr, RentalContractId);
+				rental.Commit();
+			}
+			catch
+			{
+				rental.Rollback();
+				throw;
+			}
+			finally
+			{
+				rental.Dispose();
+			}
 			return rentalId;
 		}
 
