@@ -165,10 +165,22 @@ using StoreManApp.DataLayer;
 			int empId = gSettings.EmployeeId;
 
 			DlRentalContract dlRentalContract  = new DlRentalContract();
-			dlRentalContract.BeginTransaction();
-			retval = dlRentalContract.AddRentalContract(RentalContractNr, ClientId, 
-				ClientNumber, ClientName);
-			dlRentalContract.Commit();
+			try
+			{
+				dlRentalContract.BeginTransaction();
+				retval = dlRentalContract.AddRentalContract(RentalContractNr, ClientId, 
+					ClientNumber, ClientName);
+				dlRentalContract.Commit();
+			}
+			catch
+			{
+				dlRentalContract.Rollback();
+				throw;
+			}
+			finally
+			{
+				dlRentalContract.Dispose();
+			}
 
 			return retval;
 		}
