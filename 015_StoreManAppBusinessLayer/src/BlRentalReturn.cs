@@ -110,6 +110,8 @@ namespace StoreManApp.BusinessLayer
 			{
 				bool blnLoaded = true;
 				DlRentalReturn objDa = new DlRentalReturn();
+				try
+				{
 				objDa.RentalReturnId = nRentalReturnId;
 				if(objDa.LoadById())
 				{
@@ -135,7 +137,11 @@ namespace StoreManApp.BusinessLayer
 					sIsDeleted = null;
 					blnLoaded = false;
 				}
-				objDa.Dispose();
+				}
+				finally
+				{
+					objDa.Dispose();
+				}
 				return blnLoaded;
 			}
 		public bool LoadById(int nRentalReturnId)
@@ -219,9 +225,21 @@ namespace StoreManApp.BusinessLayer
 			GlobalSettings gs = GlobalSettings.GetInstance();
 			int employeeId = gs.EmployeeId;
 			DlRentalReturn DlRetLock = new DlRentalReturn();
-			DlRetLock.BeginTransaction();
-			RetIdLocked =  DlRetLock.AddRentalReturn(RentalReturnNr);
-			DlRetLock.Commit();
+			try
+			{
+				DlRetLock.BeginTransaction();
+				RetIdLocked =  DlRetLock.AddRentalReturn(RentalReturnNr);
+				DlRetLock.Commit();
+			}
+			catch
+			{
+				DlRetLock.Rollback();
+				throw;
+			}
+			finally
+			{
+				DlRetLock.Dispose();
+			}
 			return RetIdLocked;
 		}
 		/// <summary>
