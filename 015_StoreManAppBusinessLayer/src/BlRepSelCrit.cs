@@ -58,7 +58,8 @@ namespace StoreManApp.BusinessLayer
 						Param = sSelCritStrPart.Substring (begin,end-begin+2);
 					}
 					SelCritPart = sSelCritStrPart;
-					SelCritPart = SelCritPart.Replace (Param,Value);
+					if (Param.Length > 0)
+						SelCritPart = SelCritPart.Replace (Param,Value);
 				}
 			}
 			return SelCritPart;
