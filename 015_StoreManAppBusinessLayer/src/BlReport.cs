@@ -284,6 +284,8 @@ namespace StoreManApp.BusinessLayer
 		/// <param name="myReport">Instance of DlReport, from which the business layer is read.</param>
 		public BlReport(DlReport myReport)
 		{
+			nReportId = myReport.ReportId;
+			sSelectionFormula = String.Empty;
 			sDescr = myReport.Description;
 			sDescrLong = myReport.DescriptionLong;
 			nFunctionId = myReport.FunctionId;
