@@ -148,6 +148,8 @@ namespace StoreManApp.BusinessLayer
 			
 			bool fSucces	= dl.Oesi_Param_UpdValue(pParamName, pParamValue);
 
+			dl.Dispose();
+
 			return fSucces;
 		}
 
