@@ -138,7 +138,9 @@ namespace StoreManApp.BusinessLayer
         public static DataSet GetSalutationsPerLanguage(int nLang)
         {
             StoreManApp.DataLayer.DlSalutationDesc dlSalutationDesc = new StoreManApp.DataLayer.DlSalutationDesc();
-            return dlSalutationDesc.GetSalutationsPerLanguage(nLang);
+            DataSet dsResult = dlSalutationDesc.GetSalutationsPerLanguage(nLang);
+            dlSalutationDesc.Dispose();
+            return dsResult;
         }
 
         #endregion
