@@ -342,6 +342,7 @@ namespace StoreManApp.BusinessLayer
 				sSessionSerialNumber=dlScan2Bo.SessionSerialNumber;
 				nRecordSequenceNumber=dlScan2Bo.RecordSequenceNumber;
 				nProcessingStatus=dlScan2Bo.ProcessingStatus;
+				sM_MessageCode=dlScan2Bo.M_MessageCode;
 				dM_ScanDateTime = dlScan2Bo.M_ScanDateTime;
 				nErrorNumber=dlScan2Bo.ErrorNumber;
 				dM_TransactionDate = dlScan2Bo.M_TransactionDate;
@@ -361,6 +362,7 @@ namespace StoreManApp.BusinessLayer
 				sSessionSerialNumber=null;
 				nRecordSequenceNumber=-1;
 				nProcessingStatus=-1;
+				sM_MessageCode=null;
 				dM_ScanDateTime = DateTime.MinValue;
 				nErrorNumber=-1;
 				dM_TransactionDate = DateTime.MinValue;
@@ -407,7 +409,9 @@ namespace StoreManApp.BusinessLayer
 			dlScan2Bo.M_ScanCode=M_ScanCode;
 			dlScan2Bo.M_Amount=M_Amount;
 			dlScan2Bo.M_Other=M_Other;
-			return dlScan2Bo.AddScan2Bo(StatusSystemCode);
+			int nResult=dlScan2Bo.AddScan2Bo(StatusSystemCode);
+			dlScan2Bo.Dispose();
+			return nResult;
 
 		}
 		public void  ChgSessionStatus( int SesId, string StatusSystemCode)
@@ -468,7 +472,12 @@ namespace StoreManApp.BusinessLayer
 			{
 				dlScan2Bo=new StoreManApp.DataLayer.DlScan2Bo();
 			}
-			return dlScan2Bo.UpdateHeaderDocNo(sbId,docnr);
+			bool bResult=dlScan2Bo.UpdateHeaderDocNo(sbId,docnr);
+			if (!IsTransactional)
+			{
+				dlScan2Bo.Dispose();
+			}
+			return bResult;
 		}
 		public bool UpdateHeaderRemark(int sbId, string remark)
 		{
@@ -481,7 +490,12 @@ namespace StoreManApp.BusinessLayer
 			{
 				dlScan2Bo=new StoreManApp.DataLayer.DlScan2Bo();
 			}
-			return dlScan2Bo.UpdateHeaderRemark(sbId,remark);
+			bool bResult=dlScan2Bo.UpdateHeaderRemark(sbId,remark);
+			if (!IsTransactional)
+			{
+				dlScan2Bo.Dispose();
+			}
+			return bResult;
 		}
 
 		public bool BeginTransaction()
