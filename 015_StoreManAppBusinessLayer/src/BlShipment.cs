@@ -50,6 +50,8 @@ using StoreManApp.DataLayer;
 			bool blnUpdateSuccessfull =true;
 
 			DlShipment     dlShipment  = new DlShipment();
+			try
+			{
 
 			dlShipment.ShipmentId = nShipmentId; 
 
@@ -70,7 +72,11 @@ using StoreManApp.DataLayer;
 
 				blnUpdateSuccessfull = false;
 			}
-			dlShipment.Dispose();
+			}
+			finally
+			{
+				dlShipment.Dispose();
+			}
 			return blnUpdateSuccessfull;
 		}
 
