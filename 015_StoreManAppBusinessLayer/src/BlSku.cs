@@ -163,6 +163,7 @@ namespace StoreManApp.BusinessLayer
                 skuId = -1;
                 itemId = -1;
                 skuDesc = "";
+                preferredSkuNumber = "";
                 bResultaat = false;
             }
             // Opruimen DataLayer object
