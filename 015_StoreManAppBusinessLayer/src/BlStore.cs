@@ -160,6 +160,8 @@ namespace StoreManApp.BusinessLayer {
 				nStoreId = dlStore.StoreId;
 				sStoreNumber = dlStore.StoreNumber;
 				sStoreName = dlStore.StoreName;
+				sStoreEmailAddress = dlStore.StoreEmailAddress;
+				sIsDeleted = dlStore.IsDeleted;
 				isBlockedForShipment = dlStore.IsBlockedForShipment;
 				returnValue = true;
 			}
@@ -167,6 +169,8 @@ namespace StoreManApp.BusinessLayer {
 				nStoreId = -1;
 				sStoreNumber = null;
 				sStoreName = null;
+				sStoreEmailAddress = null;
+				sIsDeleted = null;
 				isBlockedForShipment = false;
 				returnValue = false;
 			}
