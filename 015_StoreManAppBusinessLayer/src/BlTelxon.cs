@@ -30,6 +30,7 @@ namespace StoreManApp.BusinessLayer
 			}
 			catch (Win32Exception wex) {
 				MessageBox.Show(string.Format("{0}, {1} not found.", strTelxonCmdProg, strTelxonWorkingDir));
+				return false;
 			}
 			return true;
 		}
