@@ -77,7 +77,12 @@ namespace StoreManApp.BusinessLayer
 		/// </summary>
 		public static DataSet GetTransferReqNrs() {
 			DlTransferRequest dlTransferRequest = new DlTransferRequest();
-			return dlTransferRequest.GetTransferReqNrs();
+			try {
+				return dlTransferRequest.GetTransferReqNrs();
+			}
+			finally {
+				dlTransferRequest.Dispose();
+			}
 		} //GetTransferReqNrs()
 		/// <summary>
 		/// GetTransferReqsByCriteria
