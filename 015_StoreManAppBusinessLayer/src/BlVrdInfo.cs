@@ -38,7 +38,7 @@ namespace StoreManApp.BusinessLayer
                     }
                     return isVrdInfoAllowed;
                 }
-                set { isVrdInfoAllowed = value; }
+                set { isVrdInfoAllowed = value; isLoaded = true; }
             }
         #endregion
         #region Methods
