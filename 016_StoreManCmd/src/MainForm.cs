@@ -306,7 +306,7 @@ namespace StoreManCmd
 			sinstPort = MainForm.GetAppSetting("NetworkPort");
 			try
 			{
-				iPort = Convert.ToInt32(sinstPort);
+				iPort = int.Parse(sinstPort);
 				ipAddress = IPAddress.Parse(MainForm.GetAppSetting("NetworkAddress"));
 			}
 			catch(Exception ex)
@@ -323,7 +323,14 @@ namespace StoreManCmd
 			IPEndPoint ep2 = new IPEndPoint(ipAddress, iPort);				
 			byte[] data = Encoding.ASCII.GetBytes(sCmd);
 
-			sServer.SendTo(data, ep2);
+			try
+			{
+				sServer.SendTo(data, ep2);
+			}
+			finally
+			{
+				sServer.Close();
+			}
 		}
 	}
 }
