@@ -166,7 +166,10 @@ namespace StoreManApp.DataLayer
             param0.SqlDbType = SqlDbType.Int;
             param0.Value = nAddressId;
             select.m_XQueryCommand.Parameters.Add(param0);
-            SqlDataReader sqldatareader = select.m_XQueryCommand.ExecuteReader();
+            SqlDataReader sqldatareader = null;
+            try
+            {
+            sqldatareader = select.m_XQueryCommand.ExecuteReader();
             if (sqldatareader.Read())
             {
                 if (sqldatareader.IsDBNull(sqldatareader.GetOrdinal("AddressId")))
@@ -216,8 +219,12 @@ namespace StoreManApp.DataLayer
                 sIsDeleted = null;
                 lResult = false;					
             }
-            sqldatareader.Close();
-            QueryManager.Dispose(); 
+            }
+            finally
+            {
+                if (sqldatareader != null) sqldatareader.Close();
+                QueryManager.Dispose(); 
+            }
             return lResult;
         }
     }
