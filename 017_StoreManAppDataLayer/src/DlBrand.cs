@@ -68,6 +68,7 @@ namespace StoreManApp.DataLayer
                 lfRetValue = false;
             }
 
+            myReader.Close();
             this.QueryManager.Dispose();
 
             return lfRetValue;
