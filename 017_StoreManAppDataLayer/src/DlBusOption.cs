@@ -457,6 +457,10 @@ namespace StoreManApp.DataLayer
 
 			XQueryStatement.m_XQueryCommand.ExecuteNonQuery();
 			#endregion
+
+			#region Dispose of the query manager
+			QueryManager.Dispose();
+			#endregion
 			
 			return true;
 		}
