@@ -113,6 +113,9 @@ namespace StoreManApp.DataLayer
 			Param.Value			= nLanguageId;
 			XDBCmd.m_XQueryCommand.Parameters.Add( Param );
 
+			dr	= null;
+			try
+			{
 			dr	= XDBCmd.m_XQueryCommand.ExecuteReader();
 			if (dr.Read())
 			{
@@ -168,9 +171,14 @@ namespace StoreManApp.DataLayer
 				sIsDeleted		= null;
 				bReturn		= false;
 			}
-			dr.Close();
+			}
+			finally
+			{
+				if (dr != null)
+					dr.Close();
 
-			QueryManager.Dispose();
+				QueryManager.Dispose();
+			}
 			
 			return bReturn;
 		}
