@@ -842,14 +842,23 @@ namespace StoreManApp.DataLayer
             //------------------------------------------------
 
 
-            dr = Statement.m_XQueryCommand.ExecuteReader();
+            dr = null;
+            try
+            {
+                dr = Statement.m_XQueryCommand.ExecuteReader();
 
-            // SHOULD RETURN EMPTY ROWSET
-            dr.Read();
+                // SHOULD RETURN EMPTY ROWSET
+                dr.Read();
+            }
+            finally
+            {
+                if (dr != null)
+                {
+                    dr.Close();
+                }
 
-            dr.Close();
-
-            QueryManager.Dispose();
+                QueryManager.Dispose();
+            }
         }
 
         public void UpdOSTClient()
@@ -869,9 +878,14 @@ namespace StoreManApp.DataLayer
             param.Value = nClientId;
             Statement.m_XQueryCommand.Parameters.Add(param);
 
-            Statement.m_XQueryCommand.ExecuteNonQuery();
-
-            QueryManager.Dispose();
+            try
+            {
+                Statement.m_XQueryCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                QueryManager.Dispose();
+            }
         }
 
         #endregion
