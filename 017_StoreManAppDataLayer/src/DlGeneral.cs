@@ -31,22 +31,31 @@ namespace StoreManApp.DataLayer
         {
             // Load configuration for this command and execute
             System.Data.SqlClient.SqlDataReader oDataReader = QueryManager.ExecuteReader(1517);
-            if (oDataReader != null)
+            try
             {
-                if (oDataReader.Read())
+                if (oDataReader != null)
                 {
-                    // Returns True if Return Code = 0
-                    int nResult = (int)(oDataReader["DbCode"]);
-                    if (nResult == 0)
-                        return true;
+                    if (oDataReader.Read())
+                    {
+                        // Returns True if Return Code = 0
+                        int nResult = (int)(oDataReader["DbCode"]);
+                        if (nResult == 0)
+                            return true;
+                        else
+                            return false;
+                    }
                     else
                         return false;
                 }
                 else
                     return false;
             }
-            else
-                return false;
+            finally
+            {
+                if (oDataReader != null)
+                    oDataReader.Close();
+                QueryManager.Dispose();
+            }
         }
 
         /// <summary>
@@ -114,6 +123,7 @@ namespace StoreManApp.DataLayer
             catch (System.Data.SqlClient.SqlException)
             {
                 sResult = "0.0";
+                QueryManager.Dispose();
                 return sResult;
             }
 
