@@ -151,7 +151,7 @@ namespace StoreManApp.DataLayer
 			set 
 			{ 
 				sIsForInfoOnly = value;
-				if (this.sIsForInfoOnly.Equals("T"))
+				if ("T".Equals(this.sIsForInfoOnly))
 				{
 					this.isForInfoOnlyBool = true;
 				}
@@ -641,6 +641,7 @@ namespace StoreManApp.DataLayer
 
 		
 			statement.m_XQueryCommand.ExecuteNonQuery();
+			this.QueryManager.Dispose ();
 			return true;
 		}
 		
@@ -809,22 +810,27 @@ namespace StoreManApp.DataLayer
 			// execute the query statement;
 			SqlDataReader reader = this.QueryManager.ExecuteReader((int)QryStoreMan.QR_DLINVENTORY_EXISTOPENINVENTORY);
 
+			bool retValue;
 			if (reader.Read())
 			{
 				int openInventories = (int)reader["OpenInventories"];
 				if (openInventories > 0)
 				{
-					return true;
+					retValue = true;
 				}
 				else
 				{
-					return false;
+					retValue = false;
 				}
 			}
 			else
 			{
-				return true;
+				retValue = true;
 			}
+
+			reader.Close ();
+			this.QueryManager.Dispose ();
+			return retValue;
 		}
 
 		public int GetNextInventory(InventoryBrowseDirections direction) 
