@@ -121,6 +121,7 @@ namespace StoreManApp.DataLayer
             else
             {
                 nInventoryReasonId = -1; 
+                sInventoryReasonDesc = null; 
          
                 sInventoryReasonSystemCode = null; 
          
