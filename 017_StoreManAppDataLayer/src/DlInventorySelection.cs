@@ -669,6 +669,7 @@ namespace StoreManApp.DataLayer
 			XQueryDA.m_XQueryCommand.Parameters.Add(InventorySelectionIdParm);
 
 			XQueryDA.m_XQueryCommand.ExecuteNonQuery();
+			QueryManager.Dispose();
 
 
  			return true;
