@@ -75,6 +75,8 @@ namespace StoreManApp.DataLayer
                        
 			SqlDataReader myReader;
 			myReader = myStatement.m_XQueryCommand.ExecuteReader();
+			try
+			{
 			if (myReader.Read())
 			{
 				// PROCEDURE TO FILL THE COMPLETE DATA OBJECT
@@ -117,11 +119,15 @@ namespace StoreManApp.DataLayer
 				blnRetval = false;
 			}
 	
+			}
+			finally
+			{
 			myReader.Close();
 			
 			//Clean Up
 			base.QueryManager.Dispose();
 			
+			}
 			return blnRetval;
 		}
         #endregion
@@ -143,12 +149,18 @@ namespace StoreManApp.DataLayer
 			DataSet objDataSet = new DataSet();
 			objDataSet.DataSetName = "Labels";
 
+			try
+			{
 			objDataAdapter.Fill(objDataSet, "Labels");
+			}
+			finally
+			{
 			
 			//Clean Up
 			objDataAdapter.Dispose();
 			base.QueryManager.Dispose();
 
+			}
 			return objDataSet;
 		}
 		#endregion
