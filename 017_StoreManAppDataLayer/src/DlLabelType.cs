@@ -84,6 +84,8 @@ namespace StoreManApp.DataLayer
                        
 			SqlDataReader myReader;
 			myReader = myStatement.m_XQueryCommand.ExecuteReader();
+			try
+			{
 			if (myReader.Read())
 			{
 				// PROCEDURE TO FILL THE COMPLETE DATA OBJECT
@@ -131,11 +133,15 @@ namespace StoreManApp.DataLayer
 
 				blnRetval = false;
 			}
+			}
+			finally
+			{
 	
 			myReader.Close();
 			
 			//Clean Up
 			base.QueryManager.Dispose();
+			}
 			
 			return blnRetval;
 		}
