@@ -45,6 +45,8 @@ namespace StoreManApp.DataLayer
       dbStatement.m_XQueryCommand.Parameters.Add(param);
 
       SqlDataReader rd = dbStatement.m_XQueryCommand.ExecuteReader();
+      try
+      {
       if (rd.Read())
       {
         if (rd.IsDBNull(rd.GetOrdinal("LabelTypeId"))) nLabelTypeId = -1; else nLabelTypeId = (int)rd["LabelTypeId"];
@@ -61,9 +63,13 @@ namespace StoreManApp.DataLayer
         sIsDeleted = null;
         retVal = false;
       }
-      rd.Close();
+      }
+      finally
+      {
+        rd.Close();
 
-      QueryManager.Dispose();
+        QueryManager.Dispose();
+      }
 
       return (retVal);
     }
