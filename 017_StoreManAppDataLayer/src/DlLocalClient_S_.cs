@@ -217,6 +217,7 @@ namespace StoreManApp.DataLayer
                 if (sqldatareader.IsDBNull(sqldatareader.GetOrdinal("StreetName")))
                 sStreetName = null;
                 else sStreetName = (String)sqldatareader["StreetName"];
+                sCity = null;
                 if (sqldatareader.IsDBNull(sqldatareader.GetOrdinal("CityId")))
                 nCityId = -1;
                 else nCityId = (Int32)sqldatareader["CityId"];
@@ -250,6 +251,7 @@ namespace StoreManApp.DataLayer
             }
             sqldatareader.Close();
             QueryManager.Dispose(); 
+            if (nCityId != -1) CityId = nCityId;
             return lResult;
         }
 
