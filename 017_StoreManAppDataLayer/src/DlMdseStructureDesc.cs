@@ -73,6 +73,8 @@ namespace StoreManApp.DataLayer
 
 			// Execute Reader
 			SqlDataReader reader = objStmt.m_XQueryCommand.ExecuteReader();
+			try
+			{
 			
 			// Read one result.
 			if( reader.Read() ) // Found
@@ -122,11 +124,15 @@ namespace StoreManApp.DataLayer
 				bFound = false;
 			}
 
-			// close reader
-			reader.Close();
+			}
+			finally
+			{
+				// close reader
+				reader.Close();
 
-			// Close SqlObjects
-			QueryManager.Dispose();
+				// Close SqlObjects
+				QueryManager.Dispose();
+			}
 			return bFound;
 		}
 		#endregion
