@@ -78,6 +78,8 @@ namespace StoreManApp.DataLayer
             oSqlCommand.m_XQueryCommand.Parameters.Add(oParamModelId);
             // Execute
             SqlDataReader oDataReader = oSqlCommand.m_XQueryCommand.ExecuteReader();
+            try
+            {
             if (oDataReader.Read())
             {
                 // Copy from data reader to properties
@@ -110,12 +112,16 @@ namespace StoreManApp.DataLayer
             else
             {
                 modelId = -1;
+                brandId = -1;
                 modelName = null;
                 lResult = false;
             }
-
+            }
+            finally
+            {
             oDataReader.Close();
             QueryManager.Dispose();
+            }
 
             return lResult;
         }
@@ -153,9 +159,16 @@ namespace StoreManApp.DataLayer
             System.Data.SqlClient.SqlCommandBuilder oSqlBuilder = new System.Data.SqlClient.SqlCommandBuilder(oDataAdapter);
             System.Data.DataSet oDataSet = new System.Data.DataSet();
             oDataSet.DataSetName = "Model";
-            oDataAdapter.Fill(oDataSet, "Model");
-            oDataAdapter.Dispose();
-            QueryManager.Dispose();
+            try
+            {
+                oDataAdapter.Fill(oDataSet, "Model");
+            }
+            finally
+            {
+                oSqlBuilder.Dispose();
+                oDataAdapter.Dispose();
+                QueryManager.Dispose();
+            }
             // Return
             return oDataSet;
         }
@@ -264,9 +277,15 @@ namespace StoreManApp.DataLayer
 
             System.Data.DataSet oDataSet = new System.Data.DataSet();
             oDataSet.DataSetName = "ModelSel";
-            oDataAdapter.Fill(oDataSet, "ModelSel");
-            oDataAdapter.Dispose();
-            QueryManager.Dispose();
+            try
+            {
+                oDataAdapter.Fill(oDataSet, "ModelSel");
+            }
+            finally
+            {
+                oDataAdapter.Dispose();
+                QueryManager.Dispose();
+            }
             // Return
             return oDataSet;
         }
