@@ -256,16 +256,21 @@ namespace StoreManApp.DataLayer
 
 			#endregion
 
+			bool bReturn;
 			if (SqlReader.Read())
 			{
 				nPrintJobId = (int)SqlReader["PrintJobId"];
-				return true;
+				bReturn = true;
 			}
 			else
 			{
 				nPrintJobId = -1;
-				return false;
+				bReturn = false;
 			}
+			SqlReader.Close();
+			QueryManager.Dispose();
+
+			return bReturn;
 		}
 
 		public bool AddSkuSerial(int SkuSerialId, int NumberOfCopies)
@@ -296,6 +301,8 @@ namespace StoreManApp.DataLayer
 			
 			XQueryStatement.m_XQueryCommand.ExecuteNonQuery();
 			#endregion
+
+			QueryManager.Dispose();
 
 			return true;
 		}
@@ -377,6 +384,8 @@ namespace StoreManApp.DataLayer
 					nPrintJobId = -1;
 				else nPrintJobId = (int)SqlReader["PrintJobId"];
 			}
+			SqlReader.Close();
+			QueryManager.Dispose();
 
 			return true;
 		}
@@ -452,6 +461,8 @@ namespace StoreManApp.DataLayer
 					nPrintJobId = -1;
 				else nPrintJobId = (int)SqlReader["PrintJobId"];
 			}
+			SqlReader.Close();
+			QueryManager.Dispose();
 
 			return true;
 		}
@@ -534,6 +545,8 @@ namespace StoreManApp.DataLayer
 					nPrintJobId = -1;
 				else nPrintJobId = (int)SqlReader["PrintJobId"];
 			}
+			SqlReader.Close();
+			QueryManager.Dispose();
 
 			return true;
 		}
