@@ -108,6 +108,8 @@ namespace StoreManApp.DataLayer
 
       // Execute Reader
       SqlDataReader reader = objStmt.m_XQueryCommand.ExecuteReader();
+      try
+      {
 			
       // Read one result.
       if( reader.Read() ) // Found
@@ -175,11 +177,15 @@ namespace StoreManApp.DataLayer
         bFound = false;
       }
 
+      }
+      finally
+      {
       // close reader
       reader.Close();
 
       // Close SqlObjects
       QueryManager.Dispose();
+      }
       return bFound;
     }
 
@@ -208,6 +214,9 @@ namespace StoreManApp.DataLayer
       objStmt.m_XQueryCommand.Parameters.Add( sqlparam );
 
       objStmt.m_XQueryCommand.ExecuteNonQuery();
+
+      // Close SqlObjects
+      QueryManager.Dispose();
     }
   }
 }
