@@ -1502,14 +1502,17 @@ namespace StoreManApp.DataLayer
 
          SqlDataReader Rdr = null;
          try { Rdr = myStatement.m_XQueryCommand.ExecuteReader(); }
-         catch (Exception e) { System.Windows.Forms.MessageBox.Show(e.Message); }
+         catch (Exception e) { System.Windows.Forms.MessageBox.Show(e.Message); base.QueryManager.Dispose(); throw; }
 
          Rdr.Read();
 
          if (Rdr["Type"].ToString() == "Error")
          {
             ReturnValue = false;
-            throw new LORROLIODataLogicException(Rdr["Code"].ToString() + " " + Rdr["Message"].ToString());
+            string errMsg = Rdr["Code"].ToString() + " " + Rdr["Message"].ToString();
+            Rdr.Close();
+            base.QueryManager.Dispose();
+            throw new LORROLIODataLogicException(errMsg);
 
          }
          else
