@@ -140,7 +140,10 @@ namespace StoreManApp.DataLayer
 			myStatement.m_XQueryCommand.Parameters.Add(param);
 
 			// executing the select query with a datareader
-			SqlDataReader oSqlDataReader = myStatement.m_XQueryCommand.ExecuteReader();
+			SqlDataReader oSqlDataReader = null;
+			try
+			{
+			oSqlDataReader = myStatement.m_XQueryCommand.ExecuteReader();
 
 			if ( oSqlDataReader.Read() )
 			{
@@ -203,10 +206,14 @@ namespace StoreManApp.DataLayer
 				statusDesc = null;
 				bReturn = false;
 			}
-
-			oSqlDataReader.Close();
-			// Release query object
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if ( oSqlDataReader != null )
+					oSqlDataReader.Close();
+				// Release query object
+				QueryManager.Dispose();
+			}
 
 			return bReturn;
 		}
@@ -240,7 +247,10 @@ namespace StoreManApp.DataLayer
 			myStatement.m_XQueryCommand.Parameters.Add(param);
 
 			// executing the select query with a datareader
-			SqlDataReader oSqlDataReader = myStatement.m_XQueryCommand.ExecuteReader();
+			SqlDataReader oSqlDataReader = null;
+			try
+			{
+			oSqlDataReader = myStatement.m_XQueryCommand.ExecuteReader();
 
 			if ( oSqlDataReader.Read() )
 			{
@@ -280,10 +290,14 @@ namespace StoreManApp.DataLayer
 
 			if ( OpenReceiptNr != "" || !ReceiptAmtOk )
 				bReturn = false;
-
-			oSqlDataReader.Close();
-			// Release query object
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				if ( oSqlDataReader != null )
+					oSqlDataReader.Close();
+				// Release query object
+				QueryManager.Dispose();
+			}
 
 			return bReturn;
 		}
@@ -404,15 +418,20 @@ namespace StoreManApp.DataLayer
 			paramReturnStatusCode.Size = 40;
 			paramReturnStatusCode.Direction = ParameterDirection.Output;
 			myStatement.m_XQueryCommand.Parameters.Add(paramReturnStatusCode);
+			try
+			{
 			
 			// executing
 			myStatement.m_XQueryCommand.ExecuteNonQuery();
 			
 			ExecStatus = (int)paramReturnStatus.Value;
 			sStatusCode = (string)paramReturnStatusCode.Value;
-
-			// Release query object
-			QueryManager.Dispose();
+			}
+			finally
+			{
+				// Release query object
+				QueryManager.Dispose();
+			}
 
 			return sStatusCode;
 		}
