@@ -586,10 +586,16 @@ namespace StoreManApp.DataLayer
 			myStatement.m_XQueryCommand.Parameters.Add(sqlParamXXX);  
 
 			// Execute Query
-			myStatement.m_XQueryCommand.ExecuteNonQuery();
+			try
+			{
+				myStatement.m_XQueryCommand.ExecuteNonQuery();
 
-			sStatusSystemCode				 = (string) sqlParamXXX.Value;
-			QueryManager.Dispose();		
+				sStatusSystemCode				 = (string) sqlParamXXX.Value;
+			}
+			finally
+			{
+				QueryManager.Dispose();		
+			}
 			return sStatusSystemCode;
 		}
 
