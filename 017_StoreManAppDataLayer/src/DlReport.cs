@@ -323,6 +323,7 @@ namespace StoreManApp.DataLayer
 				nLanguageId = 0;
 				sDescr = string.Empty;
 				sDescrLong = string.Empty;
+				sReportTypeCode = string.Empty;
 				DbOkay=false;
 			}
 
@@ -459,6 +460,7 @@ namespace StoreManApp.DataLayer
 				nLanguageId = 0;
 				sDescr = string.Empty;
 				sDescrLong = string.Empty;
+				sReportTypeCode = string.Empty;
 				DbOkay=false;
 			}
 
