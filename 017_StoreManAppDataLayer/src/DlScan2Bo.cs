@@ -905,6 +905,8 @@ namespace StoreManApp.DataLayer {
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
+                Status = -1;
+                return false;
             }
             finally
             {
