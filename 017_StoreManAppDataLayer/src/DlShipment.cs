@@ -1004,6 +1004,8 @@ namespace StoreManApp.DataLayer
 			}
 			catch (SqlException ex)
 			{
+				myAdapter.Dispose();
+				QueryManager.Dispose();
 				throw new LORROLIODataLogicException(ex.Message, ex);
 			}
 			myAdapter.Dispose();
@@ -1373,12 +1375,17 @@ namespace StoreManApp.DataLayer
 			catch (Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.Message);
+				QueryManager.Dispose();
+				throw;
 			}
 			myReader.Read();
 			if (myReader["Type"].ToString() == "Error")
 			{
 				bResult = false;
-				throw new LORROLIODataLogicException(myReader["Code"].ToString() + " " + myReader["Message"].ToString());
+				string sError = myReader["Code"].ToString() + " " + myReader["Message"].ToString();
+				myReader.Close();
+				QueryManager.Dispose();
+				throw new LORROLIODataLogicException(sError);
 			}
 			mtxNewShipmentRowId = (int) myReader["NewShipmentRowId"];
 			mtxNewUnknownSkuId = (int) myReader["NewUnknownSkuId"];
