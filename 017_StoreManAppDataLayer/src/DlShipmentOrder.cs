@@ -582,7 +582,14 @@ namespace StoreManApp.DataLayer
             SqlParameter parameter = myStatement.m_XQueryCommand.CreateParameter();
             parameter.ParameterName = "@StatusGroupCode";
             parameter.SqlDbType = SqlDbType.VarChar;
-            parameter.Value = crits.StatusGroupCode;
+            if (crits.StatusGroupCode == null)
+            {
+                parameter.Value = DBNull.Value;
+            }
+            else
+            {
+                parameter.Value = crits.StatusGroupCode;
+            }
             myStatement.m_XQueryCommand.Parameters.Add(parameter);
 
             parameter = myStatement.m_XQueryCommand.CreateParameter();
