@@ -67,8 +67,10 @@ namespace StoreManApp.DataLayer
             oParam.SqlDbType     = SqlDbType.VarChar;
             oParam.Value         = skuNumber;
             oCmd.m_XQueryCommand.Parameters.Add(oParam);
-            SqlDataReader oReader;
+            SqlDataReader oReader = null;
 
+            try
+            {
             oReader = oCmd.m_XQueryCommand.ExecuteReader();
 
             if (oReader.Read())
@@ -107,12 +109,17 @@ namespace StoreManApp.DataLayer
                 this.skuSerialId = -1;
                 this.akuId = -1;
                 this.skuNumber = null;
+                this.nPreferredSkuAliasId = -1;
                 result = false;
             }
-
-            oReader.Close();
+            }
+            finally
+            {
+            if (oReader != null)
+                oReader.Close();
 
             QueryManager.Dispose();
+            }
 
             return result;
         }
