@@ -109,6 +109,8 @@ namespace StoreManApp.DataLayer
             oSqlCommand.m_XQueryCommand.Parameters.Add(oParamSourceId);
             //execute
             System.Data.SqlClient.SqlDataReader oDataReader = oSqlCommand.m_XQueryCommand.ExecuteReader();
+            try
+            {
             if (oDataReader.Read())
             {
                 //copy from data reader to class variables
@@ -128,8 +130,12 @@ namespace StoreManApp.DataLayer
                 sIsDeleted = null;
             }
 
+            }
+            finally
+            {
             oDataReader.Close();
             QueryManager.Dispose();
+            }
 
             return nSourceId;
         }
