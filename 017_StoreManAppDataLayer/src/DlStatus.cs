@@ -187,9 +187,15 @@ namespace StoreManApp.DataLayer
 
             System.Data.DataSet oDataSet = new System.Data.DataSet();
             oDataSet.DataSetName = "Status";
-            oDataAdapter.Fill(oDataSet, "Status");
-            oDataAdapter.Dispose();
-            QueryManager.Dispose();
+            try
+            {
+                oDataAdapter.Fill(oDataSet, "Status");
+            }
+            finally
+            {
+                oDataAdapter.Dispose();
+                QueryManager.Dispose();
+            }
             // Return
             return oDataSet;
         }
