@@ -395,6 +395,10 @@ namespace StoreManApp.DataLayer
 				sAreaName = string.Empty;
 			}
 			
+			dr.Close();
+
+			QueryManager.Dispose();
+
 			return sAreaName;
 		}
 
@@ -431,6 +435,10 @@ namespace StoreManApp.DataLayer
 				sPhoneNumber = string.Empty;
 			}
 			
+			dr.Close();
+
+			QueryManager.Dispose();
+
 			return sPhoneNumber;
 		}
 
