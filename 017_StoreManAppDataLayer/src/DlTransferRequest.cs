@@ -1081,6 +1081,8 @@ namespace StoreManApp.DataLayer
       }
       catch (SqlException ex)
       {
+        sqlDataAdapter.Dispose();
+        QueryManager.Dispose();
         throw new LORROLIODataLogicException(ex.Message, ex);
       }
 
@@ -1373,13 +1375,18 @@ namespace StoreManApp.DataLayer
       catch (Exception ex)
       {
         MessageBox.Show(ex.Message);
+        QueryManager.Dispose();
+        throw;
       }
       dataReader.Read();
 
       if (dataReader["Type"].ToString() == "Error")
       {
         result = false;
-        throw new LORROLIODataLogicException(dataReader["Code"].ToString()+ " "+dataReader["Message"].ToString());
+        string errorText = dataReader["Code"].ToString()+ " "+dataReader["Message"].ToString();
+        dataReader.Close();
+        QueryManager.Dispose();
+        throw new LORROLIODataLogicException(errorText);
       }
       else
       {
