@@ -56,6 +56,7 @@ namespace StoreManApp.DataLayer
             set
             {
                 isVrdInfoAllowed = value;
+                isLoaded = true;
             }
         }
 
