@@ -1199,9 +1199,10 @@ namespace StoreManApp.PresentationLayer
 							break;
 					}
 
-					if (celTag[j,i].AmountType == MatrixCellTag.AmountTypes.AmtOrderedTotal ||
+					if (InitialFillWithData &&
+						(celTag[j,i].AmountType == MatrixCellTag.AmountTypes.AmtOrderedTotal ||
 						celTag[j,i].AmountType == MatrixCellTag.AmountTypes.AmtOrderedIcon ||
-						celTag[j,i].AmountType == MatrixCellTag.AmountTypes.AmtOrdered)
+						celTag[j,i].AmountType == MatrixCellTag.AmountTypes.AmtOrdered))
 					{
 						gridMatrixData.DataRows[j].Cells[i].MouseEnter += new EventHandler(this.EnterByMatrix_MouseEnter);
 						gridMatrixData.DataRows[j].Cells[i].MouseLeave += new EventHandler(this.EnterByMatrix_MouseLeave);
@@ -1459,6 +1460,8 @@ namespace StoreManApp.PresentationLayer
 						catch (Exception ex)
 						{
 							MessageBox.Show(ex.Message);
+							matCellTag.Amount = nTempVal;
+							pcell.Value = nTempVal;
 						}
 					}
 				}
