@@ -1266,11 +1266,11 @@ namespace StoreManApp.PresentationLayer.Forms
 
 			// Data is only loaded when a client id has been supplied; otherwise the form stays
 			// empty for a new entry.
+			lblBlockReason.Text = String.Empty;
 			if (nClientId != -1)
 			{
 				VulClientData();
 			}
-			lblBlockReason.Text = String.Empty;
 		}
 
 		private void ZetFormTeksten()
@@ -1571,7 +1571,7 @@ namespace StoreManApp.PresentationLayer.Forms
 					blClient.StreetNo != tbHuisnummer.Text.Trim() ||
 					blClient.CountryName != tbLand.Text.Trim() ||
 					blClient.CityId != nCityId ||
-					blClient.SalutationId != nSalutationId ||
+					blClient.SalutationId != SalutationId ||
 					blClient.Email != tbEmail.Text.Trim() ||
 					blClient.PostalCode != tbPostcode.Text.Trim() ||
 					blClient.IsBlocked != IsBlocked ||
@@ -1740,6 +1740,7 @@ namespace StoreManApp.PresentationLayer.Forms
 					lblBlockReason.Text = blClient.BlockedReason;
 				}					
 				blClient.UpdOSTClient(true);
+				dlgBlockReason.Dispose();
 			}
 		}
 
