@@ -64,7 +64,8 @@ namespace StoreManApp.PresentationLayer.Forms
         {
             get
             {
-                mAreaName = DisplayMember["AreaName"].ToString();
+                if (DisplayMember["AreaName"] != null)
+                    mAreaName = DisplayMember["AreaName"].ToString();
                 return mAreaName;
             }
 
@@ -83,13 +84,15 @@ namespace StoreManApp.PresentationLayer.Forms
 
             get
             {
-                mIPUCountryCode = DisplayMember["IPUCountryCode"].ToString();
+                if (DisplayMember["IPUCountryCode"] != null)
+                    mIPUCountryCode = DisplayMember["IPUCountryCode"].ToString();
                 return mIPUCountryCode;
             }
 
             set
             {
                 mIPUCountryCode = value.ToString();
+                DisplayMember["IPUCountryCode"] = mIPUCountryCode;
             }
         }
 
