@@ -646,6 +646,11 @@ namespace StoreManApp.PresentationLayer.Forms
 						Properties[de.Key.ToString()] = DetailVw[0].Row[de.Key.ToString()];
 					}
 
+					foreach (DictionaryEntry de in DisplayMember)
+					{
+						DisplayMember[de.Key.ToString()] = DetailVw[0].Row[de.Key.ToString()];
+					}
+
 					DialogResult = DialogResult.OK;
 					Close();
 					return;
@@ -666,7 +671,7 @@ namespace StoreManApp.PresentationLayer.Forms
 
 					foreach (DictionaryEntry de in Properties)
 					{
-						if( r.Cells[de.Key.ToString()].Value.ToString().CompareTo(de.Value.ToString()) != 0)
+						if( de.Value == null || r.Cells[de.Key.ToString()].Value.ToString().CompareTo(de.Value.ToString()) != 0)
 						{
 							bFound = false;
 							break;
