@@ -858,13 +858,13 @@ namespace StoreManApp.PresentationLayer.Forms
          switch (currCol.FieldName)
          {
             case "KenmerkWaarden":
-               Tootltip = (string)currRow.Cells["Kenmerken"].Value;
+               Tootltip = Convert.ToString(currRow.Cells["Kenmerken"].Value);
                break;
             case "KenmerkMain1":
-               Tootltip = (string)currRow.Cells["KenmerkDesc1"].Value;
+               Tootltip = Convert.ToString(currRow.Cells["KenmerkDesc1"].Value);
                break;
             case "KenmerkMain2":
-               Tootltip = (string)currRow.Cells["KenmerkDesc2"].Value;
+               Tootltip = Convert.ToString(currRow.Cells["KenmerkDesc2"].Value);
                break;
          }
 
