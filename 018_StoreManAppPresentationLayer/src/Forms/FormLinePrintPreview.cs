@@ -368,6 +368,7 @@ namespace StoreManApp.PresentationLayer.Forms
 					MessageBox.Show(ex.Message);
 					result = false;
 				}
+				rs.Close();
 				this.Cursor = Cursors.Default;
 			}
 #endif
@@ -418,6 +419,8 @@ namespace StoreManApp.PresentationLayer.Forms
 					iRegel++;
 				}
 
+				rs.Close();
+
 				if (iRegel == 0)
 				{
 					richTextBox1.Text = GetString("GEENGEGEVENSBESCHIKBAAR");
@@ -451,8 +454,8 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			SetFormTeksten();
 			
-			string strResult = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("PosReceiptPrinter").ToUpper();
-			if (strResult.Equals(NC("TRUE")))
+			string strResult = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("PosReceiptPrinter");
+			if (strResult != null && strResult.ToUpper().Equals(NC("TRUE")))
 			{
 				this.toolBarButton1.Enabled = true;
 			}
