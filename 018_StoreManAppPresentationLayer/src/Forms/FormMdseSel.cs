@@ -168,7 +168,6 @@ namespace StoreManApp.PresentationLayer.Forms
 			// btnOk
 			// 
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnOk.ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			this.btnOk.Location = new System.Drawing.Point(168, 288);
@@ -548,6 +547,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 			else
 			{
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				MessageBox.Show(GetString("GEENARTIKELGROEPGESELECTEERD"));
 			}
 		}
