@@ -21,6 +21,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		private System.ComponentModel.Container components = null;
 		private StoreManApp.BusinessLayer.BlReport theReport;
 		private CrystalDecisions.Shared.ParameterFields parameterFields;
+		private CrystalDecisions.CrystalReports.Engine.ReportDocument reportDocument;
 		private int		nStatus;
 
 		public StoreManApp.BusinessLayer.BlReport Report
@@ -61,6 +62,13 @@ namespace StoreManApp.PresentationLayer.Forms
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (reportDocument != null)
+				{
+					crystalReportViewer1.ReportSource = null;
+					reportDocument.Close();
+					reportDocument.Dispose();
+					reportDocument = null;
 				}
 			}
 			base.Dispose( disposing );
@@ -148,8 +156,9 @@ namespace StoreManApp.PresentationLayer.Forms
 			{
 				ShowReport();
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 		#region Instellingen
@@ -168,6 +177,7 @@ namespace StoreManApp.PresentationLayer.Forms
 				string sReportDir = GlobalSettings.GetAppSetting("ReportDir");
 				SecurityCache.GetInstance();
 				CrystalDecisions.CrystalReports.Engine.ReportDocument cr = new ReportDocument();
+				reportDocument = cr;
 
 				//Only for 1 report
 				cr.Load(sReportDir + "\\" + theReport.ReportFileName);
