@@ -67,8 +67,8 @@ namespace StoreManApp.PresentationLayer.Forms
 
 		private void butOK_Click(object sender, EventArgs e)
 		{
-			Cursor = Cursors.WaitCursor;
 			if (this.FormStatus != FormStatuses.AddMode) return;
+			Cursor = Cursors.WaitCursor;
 			BlInventory nieuwInv = new BlInventory();
 			nieuwInv.LanguageId = theCache.LanguageId;
 			nieuwInv.CreationDate = dtInvent.Value;
@@ -332,7 +332,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			if (grdParkedBlocks == null)
 				currentBlockId = -1;
-			else if (grdParkedBlocks.CurrentRow != null)
+			else if (grdParkedBlocks.SelectedRows.Count > 0)
 			{
 				Xceed.Grid.DataRow drs = (Xceed.Grid.DataRow)grdParkedBlocks.SelectedRows[0];
 				currentBlockId = (int)drs.Cells["InventoryBlockId"].Value ;
@@ -346,7 +346,7 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			if (grdBlockCount == null)
 				currentBlockId = -1;
-			else if (grdBlockCount.CurrentRow != null)
+			else if (grdBlockCount.SelectedRows.Count > 0)
 			{
 				Xceed.Grid.DataRow drs = (Xceed.Grid.DataRow)grdBlockCount.SelectedRows[0];
 				currentBlockId = (int)drs.Cells["InventoryBlockId"].Value ;
@@ -544,8 +544,10 @@ namespace StoreManApp.PresentationLayer.Forms
 					MessageBox.Show(GetString("StatusChangeNOK"));
 				}
 				else
+				{
 					ShowInventory(currentInventory);
-				IetsGewijzigd(NC("Cancelled"));
+					IetsGewijzigd(NC("Cancelled"));
+				}
 				this.Cursor = System.Windows.Forms.Cursors.Default;
 			}
 		}
