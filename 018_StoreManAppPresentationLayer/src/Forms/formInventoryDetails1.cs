@@ -309,6 +309,7 @@ namespace StoreManApp.PresentationLayer.Forms
 
             string newRemark = (string)dr.Cells["Remark"].Value;
             BlTransactionStatus.UpdTransactionStatusRemark(transactionStatusId, newRemark);
+            dr.Cells["Remark"].ValueChanged += new EventHandler(GrdStatusCellRemark_ValueChanged);
         }
 
         private void ShowArtikelLijst(Xceed.Grid.GridControl grd, int nSpecialType, string sLabel)
