@@ -377,6 +377,8 @@ namespace StoreManApp.PresentationLayer {
 			// Index 1 is columnManagerRow2, because groupByRow2 is added to FixedHeaderRows before
 			// it.
 			headerRow = (CellRow)grdSelectedFields.FixedHeaderRows[1];
+			((VisualGridElement)headerRow.Cells["SortIcon"]).MouseEnter -= new EventHandler(this.SortIconHeader_MouseEnter);
+			((VisualGridElement)headerRow.Cells["SortIcon"]).MouseLeave -= new EventHandler(this.SortIconCel_MouseLeave);
 			((VisualGridElement)headerRow.Cells["SortIcon"]).MouseEnter += new EventHandler(this.SortIconHeader_MouseEnter);
 			((VisualGridElement)headerRow.Cells["SortIcon"]).MouseLeave += new EventHandler(this.SortIconCel_MouseLeave);
 
