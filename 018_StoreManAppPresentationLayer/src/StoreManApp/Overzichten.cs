@@ -229,7 +229,9 @@ namespace StoreManApp
 			string  reportsDir;
 			reportsDir = GlobalSettings.GetAppSetting("ReportDir");
 			LORROLIO.Support.BusinessLayer.SecurityCache securitycache = SecurityCache.GetInstance();
+			CloseCurrentReport();
 			ReportDocument newReportFile = new ReportDocument();
+			mydoc = newReportFile;
 			newReportFile.Load(reportsDir + "\\" + NC("GebrMetRol_nl.rpt"));
 
 			foreach(CrystalDecisions.CrystalReports.Engine.Table table in newReportFile.Database.Tables)
@@ -266,7 +268,9 @@ namespace StoreManApp
 			
 			reportsDir = GlobalSettings.GetAppSetting("ReportDir");
 			LORROLIO.Support.BusinessLayer.SecurityCache securitycache = SecurityCache.GetInstance();
+			CloseCurrentReport();
 			ReportDocument newReportFile = new ReportDocument();
+			mydoc = newReportFile;
 			newReportFile.Load(reportsDir + "\\" + NC("EmpRep.rpt"));
 
 			foreach(CrystalDecisions.CrystalReports.Engine.Table table in newReportFile.Database.Tables)
@@ -510,13 +514,15 @@ namespace StoreManApp
 			stbMessage.Append(GetString("ERISEENFOUTOPGETREDENINHETOVERZICHT") + "\n");
 			stbMessage.Append(GetString("RAPORTCODE"));
 			
-			stbMessage.Append(staticReport.ReportCode);
+			if(theReport != null)
+				stbMessage.Append(theReport.ReportCode);
 			stbMessage.Append("\n");
 			stbMessage.Append(GetString("RAPORTFILE"));
 				
-			stbMessage.Append(staticReport.ReportFileName);
+			if(theReport != null)
+				stbMessage.Append(theReport.ReportFileName);
 			stbMessage.Append("\n");
-			if(theReport.SelectionFormula != null)
+			if(theReport != null && theReport.SelectionFormula != null)
 			{
 				stbMessage.Append(GetString("SELECTIE1"));
 				stbMessage.Append(theReport.SelectionFormula);
