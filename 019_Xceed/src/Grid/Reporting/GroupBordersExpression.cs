@@ -123,7 +123,11 @@ namespace Xceed.Grid.Reporting
 			// Create a background fill if the backColor is not transparent.
 			if( backColor.A > 0 )
 			{
-				newBorders = new BorderCollection();
+				if( newBorders == null )
+				{
+					newBorders = new BorderCollection();
+				}
+
 				newBorders.AddLayer( new Fill( backColor ), true );
 			}
 
