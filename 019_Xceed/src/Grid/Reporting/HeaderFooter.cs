@@ -921,7 +921,7 @@ namespace Xceed.Grid.Reporting
         if( m_maxHeight == value )
           return;
 
-        if( m_maxHeight < -1 )
+        if( value < -1 )
           throw new ArgumentOutOfRangeException( "MaxHeight", value,
             "MaxHeight must be greater than or equal to -1." );
 
