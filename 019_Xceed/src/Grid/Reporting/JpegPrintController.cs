@@ -131,8 +131,14 @@ namespace Xceed.Grid.Reporting
                 // with three digits: "out_001.jpg", "out_002.jpg", and so on.
                 fileName = String.Format( "{0}_{1:000}{2}", m_fileNameWithoutExtension, ++m_currentPage, m_fileExtension );
 
-                bitmap.Save( fileName, ImageFormat.Jpeg );
-                bitmap.Dispose();
+                try
+                {
+                    bitmap.Save( fileName, ImageFormat.Jpeg );
+                }
+                finally
+                {
+                    bitmap.Dispose();
+                }
 			}
 
 			base.OnEndPage( document, e );
