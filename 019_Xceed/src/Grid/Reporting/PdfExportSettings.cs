@@ -20,7 +20,7 @@ namespace Xceed.Grid.Reporting
 
       set
       {
-        if (m_encryptionPassword == null)
+        if (value == null)
           throw new ArgumentNullException("EncryptionPassword");
         m_encryptionPassword = value;
       }
