@@ -331,7 +331,8 @@ namespace Xceed.Grid.Reporting
 					if( !bottomBorder.IsDashStyleDefined && !bottomBorder.IsForeColorDefined && !bottomBorder.IsThicknessDefined )
 						bottomBorder = null;
 				}
-				else
+
+				if( bottomBorder == null )
 				{
 					object bottomBorderValue = m_properties.GetValue( m_rowLocation, PropertyManager.BottomBorder );
 
