@@ -1319,6 +1319,7 @@ namespace Xceed.Grid.Reporting
 		bool visibleColumn = true;
 
 		PropertyManager inheritedRowProperties = m_currentRowProperties;
+		int firstElementIndex = elements.Count;
 
 		for( int i = 0; i < count; i++ )
 		{
@@ -1389,7 +1390,7 @@ namespace Xceed.Grid.Reporting
 						visibleColumn = ( ov == PropertyManager.TrueValue );
 				}
 
-				elements.Add( CreateCell( cell, cellRow, visibleColumn, ( elements.Count == 0 ) ) );
+				elements.Add( CreateCell( cell, cellRow, visibleColumn, ( elements.Count == firstElementIndex ) ) );
 			}
 		}
 
