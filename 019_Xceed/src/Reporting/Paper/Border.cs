@@ -198,7 +198,10 @@ namespace Xceed.Reporting.Paper
 		{
 			set
 			{
-				this.RenderCount = 1;
+				if( value )
+					this.RenderCount = 1;
+				else if( this.RenderCount == 1 )
+					this.RenderCount = -1;
 			}
 			get
 			{
