@@ -47,7 +47,7 @@ namespace Xceed.Reporting.Paper
 			NoError			= 0,
 			BadFieldIndex	= 1,
 			BadFieldName	= 2,
-			NoDataSource	= 3,
+			NoDataSource	= 8,
 			DataReaderNotReady = 4
 		}
 
@@ -94,6 +94,8 @@ namespace Xceed.Reporting.Paper
 					fieldIndex = - 1;
 				}
 			}
+			else
+				fieldIndex = - 1;
 
 			return fieldIndex;
 		}
@@ -116,7 +118,7 @@ namespace Xceed.Reporting.Paper
 			// cached while the dataset was different.
 			// We must check to see if it is valid before
 			// trying to use it.
-			if( fieldIndex >= 0 )
+			if( ( fieldIndex >= 0 ) && ( dataSource != null ) && dataSource.IsReaderReady() )
 			{
 				// We know it is valid, get the value.
 				System.Data.IDataReader reader = dataSource.Reader;
