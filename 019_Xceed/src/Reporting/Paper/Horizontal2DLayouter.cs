@@ -67,7 +67,8 @@ namespace Xceed.Reporting.Paper
       if ( enumerable.LastEnumeratorCreated != null )
       {
         SubList lastUsedSubList = enumerable.LastEnumeratorCreated.LastUsedSubList;
-        for ( int i = sourceTemp.Count - 1; i >= lastUsedSubList.EndIndex + 1; i-- )
+        int lastUsedEndIndex = ( lastUsedSubList != null ) ? lastUsedSubList.EndIndex : -1;
+        for ( int i = sourceTemp.Count - 1; i >= lastUsedEndIndex + 1; i-- )
         {
           ILayoutable item = (ILayoutable)sourceTemp[ i ];
           sourceTemp.RemoveAt( i );
@@ -379,7 +380,7 @@ namespace Xceed.Reporting.Paper
         int index = this.IndexOf( value );
 
         if ( index >= 0 )
-          this.MasterList.RemoveAt( index );
+          this.MasterList.RemoveAt( index + this.StartIndexInternal );
       }
 
       public bool Contains( object value )
@@ -752,6 +753,7 @@ namespace Xceed.Reporting.Paper
         for ( ; ( position >= 0 ) && ( comparer.Compare( item, List[ position ] ) < 0 ); position-- )
         {
         }
+        position++;
         if ( position < 0 )
           position = 0;
         List.Insert( position, item );
