@@ -674,7 +674,7 @@ namespace Xceed.Reporting.Paper
             neededSpace.Width = Math.Max(results.NeededSpace.Width, neededSpace.Width);
             neededSpace.Height = Math.Max(results.NeededSpace.Height, neededSpace.Height);
           }
-          control.LayoutSizeLimits.Add((double)spacing, 0.0);
+          control.LayoutSizeLimits.Add(leftToRight ? (double)spacing : -(double)spacing, 0.0);
           this.MergeSizeLimits((MinMax)control.LayoutSizeLimits, sizeLimits);
           if (leftToRight)
           {
