@@ -15,12 +15,14 @@ namespace Xceed.Reporting.Paper
     public Image( string filename )
     {
       Drawing.Image image = Drawing.Image.FromFile( filename );
+      this.OwnedImageInternal = image;
       this.Initialize( image, ImageSizing.Fixed, ImageSizing.Fixed, filename );
     }
 
     public Image( string filename, ImageSizing sizing )
     {
       Drawing.Image image = Drawing.Image.FromFile( filename );
+      this.OwnedImageInternal = image;
       this.Initialize( image, sizing, sizing, filename );
     }
 
@@ -62,6 +64,7 @@ namespace Xceed.Reporting.Paper
       this.ImageHeightSizing = ImageHeightSizing;
 
       this.AttributesInternal = new Drawing2DImaging.ImageAttributes();
+      this.OwnedAttributesInternal = this.AttributesInternal;
 
       // Set some attributes as defaults.
       this.WrapMode = Drawing2D.WrapMode.Clamp;
@@ -103,6 +106,21 @@ namespace Xceed.Reporting.Paper
 
     protected override void Dispose( bool disposeManagedResources )
     {
+      if( disposeManagedResources )
+      {
+        if( this.OwnedImageInternal != null )
+        {
+          this.OwnedImageInternal.Dispose();
+          this.OwnedImageInternal = null;
+        }
+
+        if( this.OwnedAttributesInternal != null )
+        {
+          this.OwnedAttributesInternal.Dispose();
+          this.OwnedAttributesInternal = null;
+        }
+      }
+
       base.Dispose( disposeManagedResources );
     }
 
@@ -608,24 +626,16 @@ namespace Xceed.Reporting.Paper
     [ DefaultValue( false ) ]
     public bool IgnoreHeightPPI
     {
-      get { return ( ( this.Flags & ( ( int ) FlagMasks.IgnoreHeightPPI ) ) != 0 ); }
-      set
-      {
-        if( value == true )
-          this.Flags |= ( int ) FlagMasks.IgnoreHeightPPI;
-        else
-          this.Flags &= ~( int ) FlagMasks.IgnoreHeightPPI;
-      }
+      get { return this.IgnoreHeightPPIInternal; }
+      set { this.IgnoreHeightPPIInternal = value; }
     }
 
     public bool IgnorePPI
     {
       set
       {
-        if( value == true )
-          this.Flags |= ( int ) FlagMasks.IgnorePPI;
-        else
-          this.Flags &= ~( int ) FlagMasks.IgnorePPI;
+        this.IgnoreWidthPPI = value;
+        this.IgnoreHeightPPI = value;
       }
     }
 
@@ -672,6 +682,12 @@ namespace Xceed.Reporting.Paper
     // because load errors should raise exception when the Image is
     // created rather than delayed to when it is included in a document.
     protected Drawing.Image ImageInternal;
+
+    // Resources created by this element and released when it is disposed.
+    private Drawing.Image OwnedImageInternal;
+    private Drawing2DImaging.ImageAttributes OwnedAttributesInternal;
+
+    private bool IgnoreHeightPPIInternal;
 
     protected ImageExpression ImageExpressionInternal;
     // Describes when to evaluate ImageExpression.
