@@ -230,6 +230,7 @@ namespace Xceed.Reporting.Paper
 			this.HorizontalAlignment = System.Drawing.StringAlignment.Near;
 			this.VerticalAlignment = System.Drawing.StringAlignment.Near;
 			this.Trimming = System.Drawing.StringTrimming.EllipsisWord;
+			this.ClipPartialLine = true;
 			this.WordWrap = true;
 
 			this.TextExpressionInternal = textExpression;
