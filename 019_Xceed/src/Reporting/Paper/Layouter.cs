@@ -264,8 +264,10 @@ namespace Xceed.Reporting.Paper
 		{
 			if( this.Equals( layouter ) )
 				return ( 0 );
-			else
+			else if( layouter == null )
 				return ( -1 );
+			else
+				return ( this.GetHashCode().CompareTo( layouter.GetHashCode() ) );
 		}
 
 		int IComparable.CompareTo( object obj )
