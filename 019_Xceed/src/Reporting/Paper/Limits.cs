@@ -145,7 +145,7 @@ namespace Xceed.Reporting.Paper
 
 		public static bool IsSizeFinite( SizeD size )
 		{
-			return ( IsFinite( size.Width ) || IsFinite( size.Height ) );
+			return ( IsFinite( size.Width ) && IsFinite( size.Height ) );
 		}
 
 		public static bool IsSizeInfinite( SizeD size )
