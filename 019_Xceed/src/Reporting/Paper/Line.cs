@@ -20,6 +20,7 @@ namespace Xceed.Reporting.Paper
 		protected System.Drawing.Pen PenInternal;
 		protected PenExpression PenExpressionInternal;
 		protected ExpressionSchedule PenExpressionScheduleInternal;
+		private System.Drawing.Pen OwnedPen;
 
 		/// <summary>
 		/// The parameterless form passes false, the same flag HorizontalLine uses.
@@ -36,12 +37,12 @@ namespace Xceed.Reporting.Paper
 
 		public Line( bool vertical, Color color ) : base( vertical )
 		{
-			this.Initialize( new System.Drawing.Pen( color ) );
+			this.Initialize( this.OwnedPen = new System.Drawing.Pen( color ) );
 		}
 
 		public Line( bool vertical, Color color, float penWidth ) : base( vertical )
 		{
-			this.Initialize( new System.Drawing.Pen( color, penWidth ) );
+			this.Initialize( this.OwnedPen = new System.Drawing.Pen( color, penWidth ) );
 		}
 
 		public Line( bool vertical, System.Drawing.Pen pen ) : base( vertical )
@@ -57,7 +58,7 @@ namespace Xceed.Reporting.Paper
 		{
 			if( pen == null )
 			{
-				pen = new System.Drawing.Pen( System.Drawing.Color.Black );
+				pen = this.OwnedPen = new System.Drawing.Pen( System.Drawing.Color.Black );
 			}
 
 			this.PenInternal = pen;
@@ -66,10 +67,15 @@ namespace Xceed.Reporting.Paper
 		}
 
 		/// <summary>
-		/// Adds no disposal of its own and defers wholly to the base.
+		/// Disposes the pen the line created itself, then defers to the base.
 		/// </summary>
 		protected override void Dispose( bool disposeManagedResources )
 		{
+			if( disposeManagedResources && this.OwnedPen != null )
+			{
+				this.OwnedPen.Dispose();
+				this.OwnedPen = null;
+			}
 			base.Dispose( disposeManagedResources );
 		}
 
@@ -106,7 +112,7 @@ namespace Xceed.Reporting.Paper
 		}
 
 		[
-		DefaultValue( ExpressionSchedule.OnSetup ),
+		DefaultValue( ExpressionSchedule.EveryPage ),
 		EditorBrowsable( EditorBrowsableState.Never ),
 		]
 		public ExpressionSchedule PenExpressionSchedule
