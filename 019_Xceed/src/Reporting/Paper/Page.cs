@@ -178,7 +178,8 @@ namespace Xceed.Reporting.Paper
 		{
 			set
 			{
-				this.PageSettingsInternal.PaperSize.Width = value;
+				PaperSize size = this.PageSettingsInternal.PaperSize;
+				this.PageSettingsInternal.PaperSize = new PaperSize( size.PaperName, value, size.Height );
 			}
 			get
 			{
