@@ -129,7 +129,21 @@ namespace Xceed.Reporting.Paper
 		{
 			if( item != null )
 			{
-				this.List.Remove( item );
+				int index = this.List.IndexOf( item );
+
+				if( index >= 0 )
+				{
+					if( index < this.StandardBorderCount )
+					{
+						this.StandardBorderCount--;
+					}//if
+					else if( index >= this.List.Count - this.HeaderFooterBorderCount )
+					{
+						this.HeaderFooterBorderCount--;
+					}//else if
+
+					this.List.RemoveAt( index );
+				}//if
 			}
 		}
 
