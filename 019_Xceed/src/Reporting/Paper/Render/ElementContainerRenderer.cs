@@ -641,7 +641,7 @@ namespace Xceed.Reporting.Paper.Render
 				*/
 
 				Axis ourAxis = this.LayoutableInternal.Area.Layouter.ToAxis();
-				postEventToParent = false;
+				postEventToParent = true;
 				//cancel the cutoff that we have just posted.
 				if( ourAxis == Axis.Horizontal )
 				{
