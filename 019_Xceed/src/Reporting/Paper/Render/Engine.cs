@@ -261,8 +261,8 @@ namespace Xceed.Reporting.Paper.Render
 				{
 					eventArgs = new ResultRendererRenderEventArgs( 
 						environment, 
-						elementRenderer.Results.Bounds,
-						elementRenderer.Results.Bounds, 
+						layoutable.Results.Bounds,
+						layoutable.Results.Bounds, 
 						false );
 				}
 				else
@@ -280,28 +280,34 @@ namespace Xceed.Reporting.Paper.Render
 			if( ( elementRenderer != null ) && ( graphics != null ) )
 			{
 				oldClip = graphics.Clip;
-				Region newClip = new Region( elementRenderer.Results.Bounds );
-				graphics.Clip = newClip;
+				using( Region newClip = new Region( elementRenderer.Results.Bounds ) )
+					graphics.Clip = newClip;
 			}
 
-			do
+			try
 			{
-				if( rendererEvents != null )
-					rendererEvents.OnRenderInvoked( eventArgs );
-
-				result = renderer.Render( environment );
-
-				if( rendererEvents != null )
+				do
 				{
-					eventArgs.Result = result;
-					rendererEvents.OnRenderCompleted( eventArgs );
-					result = eventArgs.Result;
-				}
-			} while( result );
+					if( rendererEvents != null )
+						rendererEvents.OnRenderInvoked( eventArgs );
 
-			if( ( elementRenderer != null ) && ( graphics != null ) )
+					result = renderer.Render( environment );
+
+					if( rendererEvents != null )
+					{
+						eventArgs.Result = result;
+						rendererEvents.OnRenderCompleted( eventArgs );
+						result = eventArgs.Result;
+					}
+				} while( result );
+			}
+			finally
 			{
-				graphics.Clip = oldClip;
+				if( ( elementRenderer != null ) && ( graphics != null ) )
+				{
+					graphics.Clip = oldClip;
+					oldClip.Dispose();
+				}
 			}
 
 			if( rendererResults != null )
@@ -342,8 +348,8 @@ namespace Xceed.Reporting.Paper.Render
 				{
 					eventArgs = new ResultRendererRenderEventArgs( 
 						environment, 
-						elementRenderer.Results.Bounds,
-						elementRenderer.Results.Bounds, 
+						layoutable.Results.Bounds,
+						layoutable.Results.Bounds, 
 						false );
 				}
 				else
@@ -617,8 +623,6 @@ namespace Xceed.Reporting.Paper.Render
 					}
 				}
 			}
-
-			layoutDidSucceed = true;
 
 			return layoutDidSucceed;
 		}
