@@ -118,10 +118,11 @@ namespace Xceed.Reporting.Paper.Render
 
       rendererDictionary[ element ] = renderer;
 
-      Engine.EvaluateRendererExpressions(
-        ExpressionSchedule.OnCreation, renderer, environment );
+      if( renderer != null )
+        Engine.EvaluateRendererExpressions(
+          ExpressionSchedule.OnCreation, renderer, environment );
 
-      BorderCollection borders = renderer.Borders;
+      BorderCollection borders = ( renderer != null ) ? renderer.Borders : null;
 
       ILayoutableRenderer finalElementRenderer;
 			if( renderer != null && borders != null && borders.Count > 0 )
