@@ -15,6 +15,6 @@ namespace Xceed.Reporting.Paper.Render
 		Cleanup			= 0x00000010,
 
 		None			= 0x00000000,
-		All			    = 0x0000001B
+		All			    = 0x0000001F
     }
 }
