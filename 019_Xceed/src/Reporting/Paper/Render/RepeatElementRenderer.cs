@@ -279,7 +279,7 @@ namespace Xceed.Reporting.Paper.Render
       if ( !cutMade )
       {
         ForExpression forExpression = this.For;
-        cutMade = forExpression.EvaluateCondition( this, environment );
+        cutMade = !this.MaxRepetitionsReached && forExpression.EvaluateCondition( this, environment );
       }
 
       this.GroupArea.MaxPrimaryAxisItemsPosition = this.GroupAreaResults.MaxPrimaryAxisItemsPosition;
