@@ -68,7 +68,7 @@ namespace Xceed.Reporting.Paper
 				bool moveNext = true;
 				IPositionedEnumerable enumerable = null;
 				bool moveNextMustBeCalled;
-				int oldSequenceIndex = this.m_sequenceIndex;
+				int oldSequenceIndex = ( this.m_sequenceIndex < 0 ) ? this.Sequences.Count - 1 : this.m_sequenceIndex;
 
 				do
 				{
@@ -141,6 +141,7 @@ namespace Xceed.Reporting.Paper
 		public void ClearAll()
 		{
 			this.Sequences.Clear();
+			this.CurrentSequenceInternal = null;
 		}
 
 		public int NumRepetitions
@@ -171,7 +172,9 @@ namespace Xceed.Reporting.Paper
 		public override bool Equals(object o)
 		{
 			bool equal;
-			RepeatedList repList = ( RepeatedList )o;
+			RepeatedList repList = o as RepeatedList;
+			if( repList == null )
+				return ( false );
 
 			equal = ( this.Sequences.Count == repList.Sequences.Count );
 			if( equal )
@@ -290,7 +293,7 @@ namespace Xceed.Reporting.Paper
 
 		int IList.Add( object value )
 		{
-			return ( this.AddToSequence( value, this.CurrentSequenceInternal ) );
+			return ( this.AddToSequence( value, this.ObtainCurrentSequence() ) );
 		}
 
 		bool IList.IsFixedSize
