@@ -47,7 +47,7 @@ namespace Xceed.Reporting.Paper
 				if( pos == null )
 					throw new InvalidCastException();
 
-				this.m_data = pos;
+				this.m_data = new Position( pos );
 			}
 
 			#region Public IEnumerator interface
@@ -118,7 +118,9 @@ namespace Xceed.Reporting.Paper
 		public override bool Equals(object o)
 		{
 			bool equal;
-			RepeatedSequence repSeq = ( RepeatedSequence )o;
+			RepeatedSequence repSeq = o as RepeatedSequence;
+			if( repSeq == null )
+				return false;
 
 			equal = ( ( this.NumRepetitions == repSeq.NumRepetitions  ) &&
 					  ( this.List.Count == repSeq.List.Count ) );
@@ -141,7 +143,7 @@ namespace Xceed.Reporting.Paper
 	
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return ( this.NumRepetitions ^ this.List.Count );
 		}
 
 		#region IEnumerable interface
@@ -191,7 +193,10 @@ namespace Xceed.Reporting.Paper
 
 			set
 			{
-				this.NumRepetitions = -1;
+				if( value )
+					this.NumRepetitions = -1;
+				else if( this.NumRepetitions < 0 )
+					this.NumRepetitions = 1;
 			}
 		}
 
