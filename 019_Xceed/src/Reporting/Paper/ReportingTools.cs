@@ -727,8 +727,8 @@ namespace Xceed.Reporting.Paper
     {
       // Walks back from the last rule while the new rule compares lower, then inserts just after
       // the rule where the walk stopped; a rule equal to an existing one therefore goes after it.
-      // On an empty collection the cap against count keeps the index at 0. Null is not added, and
-      // -1 is returned for it.
+      // On an empty collection, or when the new rule is lowest, the index is 0. Null is not added,
+      // and -1 is returned for it.
       int insertAt;
       if( item != null )
       {
@@ -741,8 +741,8 @@ namespace Xceed.Reporting.Paper
 
         if( insertAt < 0 )
           insertAt = 0;
-
-        insertAt++;
+        else
+          insertAt++;
         if( insertAt > count )
           insertAt = count;
 
@@ -1328,7 +1328,7 @@ namespace Xceed.Reporting.Paper
       }
     }
 
-    [DefaultValue( ExpressionSchedule.OnSetup )]
+    [DefaultValue( ExpressionSchedule.EveryPage )]
     [EditorBrowsable( EditorBrowsableState.Never )]
     public ExpressionSchedule SizeLimitsExpressionSchedule
     {
