@@ -54,12 +54,12 @@ namespace Xceed.Reporting.Paper
 						if( SubStringIndex >= 0 )
 						{
 							if( SubStringLength >= 0 )
-								text = text.Substring( SubStringIndex, SubStringLength );
+								text = text.Substring( Math.Min( SubStringIndex, text.Length ), Math.Min( SubStringLength, text.Length - Math.Min( SubStringIndex, text.Length ) ) );
 							else
-								text = text.Substring( SubStringIndex );
+								text = text.Substring( Math.Min( SubStringIndex, text.Length ) );
 						}
 						else
-							text = text.Substring( 0, SubStringLength );
+							text = text.Substring( 0, Math.Min( SubStringLength, text.Length ) );
 					}
 				}
 			}
