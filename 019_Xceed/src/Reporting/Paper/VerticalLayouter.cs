@@ -757,10 +757,12 @@ namespace Xceed.Reporting.Paper
       AreaResults areaResults;
       MinMax minmax;
       double oldSpace;
+      bool changed;
 
       oldSpace = space;
       do
       {
+        changed = false;
         if( space < 0 )
           InsertionSort.Sort( layoutables, GroupLayouter.RemainderDeltaAscendingOrder );
         else
@@ -825,11 +827,12 @@ namespace Xceed.Reporting.Paper
               areaResults.PositiveDelta = positiveDelta;
             }
 
+            changed |= ( areaResults.Bounds.Height != bounds );
             areaResults.Bounds.Height = bounds;
           }
         }
       }
-      while( distributeAllSpace );
+      while( distributeAllSpace && changed );
       return ( oldSpace );
     }
 
@@ -974,7 +977,7 @@ namespace Xceed.Reporting.Paper
             neededSpace.Height = System.Math.Max( areaResults.NeededSpace.Height, neededSpace.Height );
           }
 
-          control.LayoutSizeLimits.Add( 0d, spacing );
+          control.LayoutSizeLimits.Add( 0d, topToBottom ? spacing : -spacing );
           MergeSizeLimits( control.LayoutSizeLimits, sizelimits );
 
           if( topToBottom )
