@@ -272,6 +272,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 {
                     m_Log.LogMessage("SqlException on SqlConnection Internal", 5);
                     m_Log.LogMessage(e.Message, 1);
+                    m_DbInternal = null;
                      throw e;
                 }
             } else {
