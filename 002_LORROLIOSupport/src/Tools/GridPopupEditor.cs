@@ -41,8 +41,8 @@ namespace LORROLIO.Support.Tools
 
 		void ICellEditor.SetControlValue(object value,IFormatProvider custemFormatProvider)
 		{
-			DisplayValue = value.ToString();
-			Value = value.ToString();
+			DisplayValue = Convert.ToString(value);
+			Value = Convert.ToString(value);
 		}
 
 		object ICellEditor.GetControlValue()
