@@ -113,11 +113,19 @@ namespace Garranix.Msi
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomainAssemblyResolve;
         }
 
+        static readonly System.Collections.Generic.Dictionary<string, Assembly> Loaded = new System.Collections.Generic.Dictionary<string, Assembly>();
+
         static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
         {
             var ns = typeof(ModuleInitializer).Namespace;
             var resourceName = ns + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
-            return LoadAssemblyFromResource(resourceName);
+            lock (Loaded)
+            {
+                Assembly assembly;
+                if (!Loaded.TryGetValue(resourceName, out assembly) && (assembly = LoadAssemblyFromResource(resourceName)) != null)
+                    Loaded[resourceName] = assembly;
+                return assembly;
+            }
         }
 
         static Assembly LoadAssemblyFromResource(string sResourceName)

@@ -13,12 +13,20 @@ namespace Garranix.Tools
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomainAssemblyResolve);
 		}
 
+		private static readonly System.Collections.Generic.Dictionary<string, Assembly> loaded = new System.Collections.Generic.Dictionary<string, Assembly>();
+
 		// resolve from local assembly resources
 		private static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
 		{
 			string namespaceName = typeof(ModuleInitializer).Namespace;
 			string resoureName = namespaceName + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
-			return LoadAssemblyFromResource(resoureName);
+			lock (loaded)
+			{
+				Assembly assembly;
+				if (!loaded.TryGetValue(resoureName, out assembly) && (assembly = LoadAssemblyFromResource(resoureName)) != null)
+					loaded[resoureName] = assembly;
+				return assembly;
+			}
 		}
 
 		private static Assembly LoadAssemblyFromResource(string sResourceName)

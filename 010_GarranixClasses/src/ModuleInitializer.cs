@@ -13,6 +13,8 @@ namespace Garranix.Classes
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomainAssemblyResolve;
         }
 
+        static readonly System.Collections.Generic.Dictionary<string, Assembly> Loaded = new System.Collections.Generic.Dictionary<string, Assembly>();
+
         static System.Reflection.Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
         {
             var s = typeof(ModuleInitializer).Namespace;
@@ -20,8 +22,13 @@ namespace Garranix.Classes
             // "Foo, Version=1.0" resolves to "Garranix.Classes.Resources.Foo.dll"; the version is
             // ignored.
             var resourceName = s + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
-            var result = LoadAssemblyFromResource(resourceName);
-            return result;
+            lock (Loaded)
+            {
+                Assembly result;
+                if (!Loaded.TryGetValue(resourceName, out result) && (result = LoadAssemblyFromResource(resourceName)) != null)
+                    Loaded[resourceName] = result;
+                return result;
+            }
         }
 
         static System.Reflection.Assembly LoadAssemblyFromResource(string sResourceName)
