@@ -68,7 +68,7 @@ namespace StoreManApp
 			ToolStripMenuItem file = Menu("&Bestand", 0,
 				Item("&Wachtwoord wijzigen", SF.ADMIN_CHANGE_PASSWORD, delegate { ChangeOwnPassword(); }),
 				Item("&Afmelden", SF.LOGOFF, delegate { Logoff(); }),
-				Item("&Code genereren", SF.GEN_CODE, delegate { new CodeGenForm().ShowDialog(this); }),
+				Item("&Code genereren", SF.GEN_CODE, delegate { using (Form f = new CodeGenForm()) f.ShowDialog(this); }),
 				Item("A&fsluiten", SF.CLOSE_APP, delegate { Close(); }));
 			ToolStripMenuItem info = Menu("&Info", SF.INFO,
 				Item("&Rapportencentrum", SF.INFO_REP_CENTER, delegate { ShowChild(typeof(ReportCenterForm)); }),
@@ -90,10 +90,10 @@ namespace StoreManApp
 				Item("Scan&correctie", SF.TERM_CORRECT, delegate { ShowChild(typeof(FormScan2BoCorrectDocNumbers)); }),
 				termCommunicate = Item("Terminals &uitlezen", SF.TERM_COMMUNICATE, delegate { ReadOutTerminals(); }));
 			ToolStripMenuItem settings = Menu("I&nstellingen", SF.SETTING,
-				Item("&Bedrijfsopties", SF.SETTING_ALL, delegate { new StoreManInst().ShowDialog(this); }),
+				Item("&Bedrijfsopties", SF.SETTING_ALL, delegate { using (Form f = new StoreManInst()) f.ShowDialog(this); }),
 				Item("&Gebruikers", SF.SETTING_USERS, delegate { ShowChild(typeof(UserAdminForm)); }),
 				Item("&Rollen", SF.SETTING_ROLES, delegate { ShowChild(typeof(RoleForm)); }),
-				Item("&Schermen herstellen", SF.ADMIN_RIGHT_RESET_SCREEN_FOR_OTHER, delegate { new FormResetState().ShowDialog(this); }));
+				Item("&Schermen herstellen", SF.ADMIN_RIGHT_RESET_SCREEN_FOR_OTHER, delegate { using (Form f = new FormResetState()) f.ShowDialog(this); }));
 			ToolStripMenuItem window = Menu("V&enster", SF.WINDOW,
 				Item("&Trapsgewijs", SF.WINDOW_LARGE, delegate { LayoutMdi(MdiLayout.Cascade); }),
 				Item("&Naast elkaar", SF.WINDOW_TILE, delegate { LayoutMdi(MdiLayout.TileVertical); }),
@@ -104,7 +104,7 @@ namespace StoreManApp
 					mi.Checked = !mi.Checked;
 					GlobalSettings.GetInstance().UpdateShowFormNames(mi.Checked);
 				}),
-				Item("&Over StoreMan", SF.HELP_ABOUT, delegate { new FrmSpash2().ShowDialog(this); }));
+				Item("&Over StoreMan", SF.HELP_ABOUT, delegate { using (Form f = new FrmSpash2()) f.ShowDialog(this); }));
 			mainMenu.MdiWindowListItem = window;
 			mainMenu.Items.AddRange(new ToolStripItem[] { file, info, stock, goods, term, settings, window, help });
 		}
