@@ -303,7 +303,7 @@ namespace StoreManApp
 				string preloadCrystal =string.Empty;
 				try 
 				{
-					preloadCrystal = GlobalSettings.GetAppSetting("PreloadCrystal");
+					preloadCrystal = GlobalSettings.GetAppSetting("PreloadCrystal") + string.Empty;
 				} 
 				catch(Exception)
 				{

@@ -45,8 +45,8 @@ namespace StoreManApp.PresentationLayer.Forms
 			selectedPrinter = PrinterTypes.None;
 			if (!DesignMode)
 			{
-				String bonprinter = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("PosReceiptPrinter").ToUpper();
-				String windowsPrinter = LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("WindowsPrinter").ToUpper();
+				String bonprinter = (LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("PosReceiptPrinter") + string.Empty).ToUpper();
+				String windowsPrinter = (LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("WindowsPrinter") + string.Empty).ToUpper();
 
 				if ((bonprinter.Equals(NC("TRUE"))) && (windowsPrinter.Equals(NC("TRUE"))))
 				{
