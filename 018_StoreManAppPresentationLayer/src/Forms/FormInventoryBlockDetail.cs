@@ -264,7 +264,7 @@ namespace StoreManApp.PresentationLayer.Forms
             VisualGridElement ge = grdSkuList.GetVisualGridElementAtPoint(mouseCoord);
             DataCell dc = (DataCell)ge;
             CellRow drTemp = dc.ParentRow;
-            string tooltip = (string)drTemp.Cells["Kenmerken"].Value;
+            string tooltip = Convert.ToString(drTemp.Cells["Kenmerken"].Value);
             ttKenmerk.SetToolTip(grdSkuList, tooltip);
             
         }

@@ -24,9 +24,9 @@ namespace StoreManApp.PresentationLayer.Forms
 				string ss="";
 				switch (cc.FieldName)
 				{
-					case "KenmerkWaarden": 	ss=((string)r.Cells["Kenmerken"].Value);break;
-					case "KenmerkMain1": 	ss=((string)r.Cells["KenmerkDesc1"].Value);break;
-					case "KenmerkMain2": 	ss=((string)r.Cells["KenmerkDesc2"].Value);break;
+					case "KenmerkWaarden": 	ss=Convert.ToString(r.Cells["Kenmerken"].Value);break;
+					case "KenmerkMain1": 	ss=Convert.ToString(r.Cells["KenmerkDesc1"].Value);break;
+					case "KenmerkMain2": 	ss=Convert.ToString(r.Cells["KenmerkDesc2"].Value);break;
 				}
 				ttKenmerk.SetToolTip(grdSkuList, ss);
 			}
