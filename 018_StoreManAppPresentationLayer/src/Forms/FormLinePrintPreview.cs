@@ -294,6 +294,7 @@ namespace StoreManApp.PresentationLayer.Forms
 					sk.Append(record);
 					sk.Append("\n");
 				}
+				rs.Close();
 				richTextBox1.Text = sk.ToString();
 				this.Cursor = Cursors.Default;
 			}
