@@ -557,6 +557,10 @@ namespace StoreManApp.BusinessLayer
 								{
 									status = 5;
 								}
+								else if (statSystemCode.Equals("Completed"))
+								{
+									status = 1;
+								}
 							}
 							break;
 						case "Completed":
