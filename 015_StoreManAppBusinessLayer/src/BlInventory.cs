@@ -165,7 +165,7 @@ namespace StoreManApp.BusinessLayer
 			set
 			{
 				sIsForInfoOnly = value;
-				if (sIsForInfoOnly.Equals("T"))
+				if ("T".Equals(sIsForInfoOnly))
 				{
 					isForInfoOnlyBool = true;
 				}
