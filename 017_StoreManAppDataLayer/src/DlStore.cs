@@ -252,6 +252,22 @@ namespace StoreManApp.DataLayer
 				{
 					sStoreName	= (string)dr["StoreName"];
 				}
+				if (dr.IsDBNull( dr.GetOrdinal("StoreEmailAddress") ))
+				{
+					sStoreEmailAddress	= null;
+				}
+				else
+				{
+					sStoreEmailAddress	= (string)dr["StoreEmailAddress"];
+				}
+				if (dr.IsDBNull( dr.GetOrdinal("IsDeleted") ))
+				{
+					sIsDeleted	= null;
+				}
+				else
+				{
+					sIsDeleted	= (string)dr["IsDeleted"];
+				}
 				if (dr.IsDBNull( dr.GetOrdinal("BlockedForShipment") ))
 				{
 					isBlockedForShipment = false;
@@ -276,6 +292,8 @@ namespace StoreManApp.DataLayer
 				nStoreId	= -1;
 				sStoreNumber= null;
 				sStoreName	= null;
+				sStoreEmailAddress	= null;
+				sIsDeleted	= null;
 				isBlockedForShipment = false;
 				bReturn		= false;
 			}
