@@ -104,6 +104,7 @@ namespace StoreManApp.DataLayer
 			}
 
 			dr.Close();
+			QueryManager.Dispose();
 			
 			return nReturn;
 		}
@@ -131,6 +132,7 @@ namespace StoreManApp.DataLayer
 				i++;
 			}
 			dr.Close();
+			QueryManager.Dispose();
 			
 			return intCharsPerlevelArray;
 		}
