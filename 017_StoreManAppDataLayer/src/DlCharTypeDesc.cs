@@ -124,6 +124,7 @@ namespace StoreManApp.DataLayer
 				this.sIsDeleted = null;
 				Result = false;
 			} // else
+			QueryReader.Close();
 			this.QueryManager.Dispose();
 			return Result;
 		}
@@ -189,6 +190,7 @@ namespace StoreManApp.DataLayer
 				this.sIsDeleted = null;
 				Result = false;
 			} // else
+			QueryReader.Close();
 			this.QueryManager.Dispose();
 			return Result;
 		}
@@ -249,6 +251,7 @@ namespace StoreManApp.DataLayer
 				this.sIsDeleted = null;
 				Result = false;
 			} // else
+			QueryReader.Close();
 			this.QueryManager.Dispose();
 			return Result;
 		}
