@@ -280,7 +280,8 @@ namespace StoreManApp.DataLayer
          SqlParameter myParam = myStatement.m_XQueryCommand.CreateParameter();
          myParam.ParameterName = "@StatusGroupCode";
          myParam.SqlDbType = SqlDbType.VarChar;
-         myParam.Value = crits.StatusGroupCode;
+         if (crits.StatusGroupCode == null) myParam.Value = System.DBNull.Value;
+         else myParam.Value = crits.StatusGroupCode;
          myStatement.m_XQueryCommand.Parameters.Add(myParam);
 
          myParam = myStatement.m_XQueryCommand.CreateParameter();
@@ -1311,7 +1312,7 @@ namespace StoreManApp.DataLayer
          DataSet myDataSet = new DataSet();
          myDataSet.DataSetName = "ExtReceiptRows";
          try { MyDataAdapter.Fill(myDataSet, "ExtReceiptRows"); }
-         catch (SqlException e) { throw new LORROLIODataLogicException(e.Message, e); }
+         catch (SqlException e) { MyDataAdapter.Dispose(); base.QueryManager.Dispose(); throw new LORROLIODataLogicException(e.Message, e); }
            
          MyDataAdapter.Dispose();
          base.QueryManager.Dispose();
