@@ -787,7 +787,10 @@ namespace StoreManApp.DataLayer
 			SqlParameter param = myStatement.m_XQueryCommand.CreateParameter();
 			param.ParameterName = "@StatusGroupCode";
 			param.SqlDbType = SqlDbType.VarChar;
-			param.Value = crits.StatusGroupCode;
+			if ( crits.StatusGroupCode == null )
+				param.Value = System.DBNull.Value;
+			else
+				param.Value = crits.StatusGroupCode;
 			myStatement.m_XQueryCommand.Parameters.Add(param);
 
 			param = myStatement.m_XQueryCommand.CreateParameter();
