@@ -788,7 +788,8 @@ namespace StoreManApp.DataLayer
 			outputParm.Direction			= ParameterDirection.Output;
 			
 			myStatement.m_XQueryCommand.Parameters.Add(outputParm);
-			myStatement.m_XQueryCommand.ExecuteNonQuery();
+			try { myStatement.m_XQueryCommand.ExecuteNonQuery(); }
+			catch { this.QueryManager.Dispose(); throw; }
 
 			statusSystemCode				= (string) outputParm.Value;
 
