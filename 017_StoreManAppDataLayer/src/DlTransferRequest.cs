@@ -747,7 +747,9 @@ namespace StoreManApp.DataLayer
 
 
       // execute sql
-      SqlDataReader dataReader = myStatement.m_XQueryCommand.ExecuteReader();
+      SqlDataReader dataReader;
+      try { dataReader = myStatement.m_XQueryCommand.ExecuteReader(); }
+      catch { QueryManager.Dispose(); throw; }
       dataReader.Read();
 
       dataReader.Close();
