@@ -520,8 +520,10 @@ namespace Xceed.Reporting.Paper
         return space;
       int layoutableCount = layoutables.Count;
       double remaining = space;
+      bool changed;
       do
       {
+        changed = false;
         if (space < 0.0)
           InsertionSort.Sort((System.Collections.IList)layoutables, (System.Collections.IComparer)GroupLayouter.RemainderDeltaAscendingOrder);
         else
@@ -573,11 +575,12 @@ namespace Xceed.Reporting.Paper
               results.NegativeDelta = negativeDelta;
               results.PositiveDelta = positiveDelta;
             }
+            changed |= results.Bounds.Width != (float)width;
             results.Bounds.Width = (float)width;
           }
         }
       }
-      while (distributeAllSpace);
+      while (distributeAllSpace && changed);
       return remaining;
     }
 
