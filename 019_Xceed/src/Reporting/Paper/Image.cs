@@ -39,12 +39,14 @@ namespace Xceed.Reporting.Paper
     public Image( Type type, string resource )
     {
       Drawing.Bitmap image = new Drawing.Bitmap( type, resource );
+      this.OwnedImageInternal = image;
       this.Initialize( image, ImageSizing.Fixed, ImageSizing.Fixed, null );
     }
 
     public Image( Type type, string resource, ImageSizing sizing )
     {
       Drawing.Bitmap image = new Drawing.Bitmap( type, resource );
+      this.OwnedImageInternal = image;
       this.Initialize( image, sizing, sizing, null );
     }
 
