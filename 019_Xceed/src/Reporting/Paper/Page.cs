@@ -196,7 +196,8 @@ namespace Xceed.Reporting.Paper
 		{
 			set
 			{
-				this.PageSettingsInternal.PaperSize.Height = value;
+				PaperSize size = this.PageSettingsInternal.PaperSize;
+				this.PageSettingsInternal.PaperSize = new PaperSize( size.PaperName, size.Width, value );
 			}
 			get
 			{
