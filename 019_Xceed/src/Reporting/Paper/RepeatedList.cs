@@ -195,7 +195,7 @@ namespace Xceed.Reporting.Paper
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return ( this.Sequences.Count );
 		}
 
 		#region IList interface
