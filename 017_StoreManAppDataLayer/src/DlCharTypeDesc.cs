@@ -27,7 +27,7 @@ namespace StoreManApp.DataLayer
 			}
 			set
 			{
-				this.nCharTypeId = (int) value;
+				this.nCharTypeId = value;
 			}
 		}
 		public int LanguageId
@@ -38,7 +38,7 @@ namespace StoreManApp.DataLayer
 			}
 			set
 			{
-				this.nLanguageId = (int) value;
+				this.nLanguageId = value;
 			}
 		}
 		public string CharTypeDesc
@@ -49,7 +49,7 @@ namespace StoreManApp.DataLayer
 			}
 			set
 			{
-				this.sCharTypeDesc = (string) value;
+				this.sCharTypeDesc = value;
 			}
 		}
 		public string IsDeleted
@@ -60,7 +60,7 @@ namespace StoreManApp.DataLayer
 			}
 			set
 			{
-				this.sIsDeleted = (string) value;
+				this.sIsDeleted = value;
 			}
 		}
 		public bool LoadById()
