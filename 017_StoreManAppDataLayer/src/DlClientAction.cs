@@ -12,8 +12,7 @@ namespace StoreManApp.DataLayer
         }
         public DataSet xGetStatusOfGroup(int LanguageId, string GroupCode)
         {
-            DataSet lResult = null;
-            return lResult;
+            return null;
         }
         public DataSet LoadClientActions(int nLanguageId)
 		{

@@ -584,8 +584,7 @@ namespace StoreManApp.DataLayer
          Rdr.Close();
          base.QueryManager.Dispose();
 
-         int ret = int.Parse(myParam.Value.ToString());
-         return ret;
+         return int.Parse(myParam.Value.ToString());
       }
 
       public int CountOpenReceipts(string InExt)
@@ -609,8 +608,7 @@ namespace StoreManApp.DataLayer
          Rdr.Close();
          base.QueryManager.Dispose();
 
-         int ret =int.Parse(myParam.Value.ToString());
-         return ret;
+         return int.Parse(myParam.Value.ToString());
       }
 
       #endregion
@@ -926,8 +924,7 @@ namespace StoreManApp.DataLayer
          Rdr.Close();
          base.QueryManager.Dispose();
 
-         int ret = int.Parse(myParam.Value.ToString());
-         return ret;
+         return int.Parse(myParam.Value.ToString());
       }
 
       public int AddIntReceipt(int ReceiptNr, string InternalNr, int SourceStoreId, DateTime ReceivedDate, int TargetStoreId)
@@ -976,8 +973,7 @@ namespace StoreManApp.DataLayer
          Rdr.Close();
          base.QueryManager.Dispose();
 
-         int ret = int.Parse(myParam.Value.ToString());
-         return ret;
+         return int.Parse(myParam.Value.ToString());
       }
 
       #endregion
@@ -1229,8 +1225,7 @@ namespace StoreManApp.DataLayer
          Rdr.Close();
          base.QueryManager.Dispose();
 
-         int retVal = (int)myReceiptId.Value;
-         return retVal;
+         return (int)myReceiptId.Value;
       }
 
       public void InsReceiptDetail(int ReceiptId, int ReceiptNoticeId)

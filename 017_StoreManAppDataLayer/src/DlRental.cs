@@ -997,9 +997,7 @@ namespace StoreManApp.DataLayer
 			datareader.Close();
 
 			this.QueryManager.Dispose();
-			int intCount					= int.Parse(myCountParm.Value.ToString());
-
-			return intCount;
+			return int.Parse(myCountParm.Value.ToString());
 		}
 
 		///<summary>
@@ -1023,9 +1021,7 @@ namespace StoreManApp.DataLayer
 			datareader.Close();
 
 			this.QueryManager.Dispose();
-			int intCount					= int.Parse(myCountParm.Value.ToString());
-
-			return intCount;
+			return int.Parse(myCountParm.Value.ToString());
 		}
 
 		///<summary>

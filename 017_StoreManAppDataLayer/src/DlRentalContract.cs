@@ -365,8 +365,7 @@ namespace StoreManApp.DataLayer
             reader.Close();
             this.QueryManager.Dispose();
             // form the output parameters
-            Int32 ReturnValue = Int32.Parse(OsRentalContractIdParm.Value.ToString());
-            return ReturnValue;
+            return Int32.Parse(OsRentalContractIdParm.Value.ToString());
         }
         #endregion
 
@@ -465,8 +464,7 @@ namespace StoreManApp.DataLayer
             reader.Close();
             this.QueryManager.Dispose();
             // form the output parameters
-            Int32 ReturnValue = Int32.Parse(RentalContractRowIdParm.Value.ToString());
-            return ReturnValue;
+            return Int32.Parse(RentalContractRowIdParm.Value.ToString());
         }
         #endregion
 

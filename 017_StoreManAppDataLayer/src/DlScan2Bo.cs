@@ -464,8 +464,7 @@ namespace StoreManApp.DataLayer {
 		oDataReader.Read();
 		oDataReader.Close();
         this.QueryManager.Dispose();
-		int sessionsessionId = int.Parse(oParameter1.Value.ToString());
-		return sessionsessionId;
+		return int.Parse(oParameter1.Value.ToString());
 		}
 		
 		//ChgSessionStatus
@@ -524,8 +523,7 @@ namespace StoreManApp.DataLayer {
 		oDataReader.Read();
 		oDataReader.Close();
         this.QueryManager.Dispose();
-		int sessionsessionId = int.Parse(oParameter1.Value.ToString());
-		return sessionsessionId;
+		return int.Parse(oParameter1.Value.ToString());
 		}
 		
 		//ChgLineStatus
@@ -814,9 +812,7 @@ namespace StoreManApp.DataLayer {
 
             this.QueryManager.Dispose();
 
-            bool result = (oParameter1.Value.ToString() == "T");
-
-            return result;
+            return oParameter1.Value.ToString() == "T";
         }
 
         // Sessie voor editing aanmerken

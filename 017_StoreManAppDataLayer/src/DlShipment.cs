@@ -522,8 +522,7 @@ namespace StoreManApp.DataLayer
 			myReader.Close();
 			QueryManager.Dispose();
 
-			int retValue = int.Parse(prm.Value.ToString());
-			return retValue;
+			return int.Parse(prm.Value.ToString());
 		}
 
 		public void DelShipmentRow(int ShipmentRowId)
@@ -650,8 +649,7 @@ namespace StoreManApp.DataLayer
 				UnknownSkuId = int.Parse(prm2.Value.ToString());
 			}
 
-			int retValue = int.Parse(prm.Value.ToString());
-			return retValue;
+			return int.Parse(prm.Value.ToString());
 		}
 
 		public void UpdShipmentRow(int ShipmentRowId, int AmtShipped, int AmtCorrected, string Note, int SourceId, string Remark)
@@ -917,9 +915,7 @@ namespace StoreManApp.DataLayer
 			myReader.Close();
 			QueryManager.Dispose();
 
-			int retValue = (int) prm.Value;
-			
-			return retValue;
+			return (int) prm.Value;
 		}
 
 		public void InsShipmentDetail(int ShipmentId, int ShipmentOrderId)
@@ -1216,8 +1212,7 @@ namespace StoreManApp.DataLayer
 			myReader.Close();
 			QueryManager.Dispose();
 
-			int retValue = int.Parse(prm.Value.ToString());
-			return retValue;
+			return int.Parse(prm.Value.ToString());
 		}
 
 		public int CountOpenShipments(string InExt)
@@ -1241,8 +1236,7 @@ namespace StoreManApp.DataLayer
 			myReader.Close();
 			QueryManager.Dispose();
 
-			int retValue = int.Parse(prm.Value.ToString());
-			return retValue;
+			return int.Parse(prm.Value.ToString());
 		}
 
 		public void ShipmentDeleteAmounts(int ShipmentId, int ItemId, int CharTypeId, string CharValueTab)
