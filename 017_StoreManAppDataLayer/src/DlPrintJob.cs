@@ -210,11 +210,11 @@ namespace StoreManApp.DataLayer
 		/// <summary>
 		/// Create a new instance of a print job
 		/// </summary>
-		/// <param name="nEmpd">Employee ID</param>
+		/// <param name="nEmpId">Employee ID</param>
 		/// <param name="Desc">Description</param>
 		/// <param name="AutoRel">Auto release flag</param>
 		/// <param name="nPrintGrp">Print group ID</param>
-		public bool CreateNew(int nEmpd, string Desc, bool AutoRel, int nPrintGrp)
+		public bool CreateNew(int nEmpId, string Desc, bool AutoRel, int nPrintGrp)
 		{
 			#region Create a command object
 			XQueryManager.XQueryStatement XQueryStatement = QueryManager.GetStatement(1711);
@@ -223,7 +223,7 @@ namespace StoreManApp.DataLayer
 			// pass in the employee ID
 			sqlParameter.ParameterName = "@EmployeeId";
 			sqlParameter.SqlDbType = System.Data.SqlDbType.Int;
-			sqlParameter.Value = nEmpd;
+			sqlParameter.Value = nEmpId;
 			XQueryStatement.m_XQueryCommand.Parameters.Add(sqlParameter);
 
 			// pass in the description

@@ -199,11 +199,11 @@ namespace StoreManApp.DataLayer
 			/// MyStatement
 			XQueryManager.XQueryStatement myStatement = QueryManager.GetStatement((int)FDlQuery.GetRentalReturnsByCriteria);
 
-			SqlParameter sqlParmam			= myStatement.m_XQueryCommand.CreateParameter();
-			sqlParmam.ParameterName			= "@RentalReturnId";
-			sqlParmam.SqlDbType				= SqlDbType.Int;
-			sqlParmam.Value					= DBNull.Value; 
-			myStatement.m_XQueryCommand.Parameters.Add(sqlParmam);
+			SqlParameter sqlParam			= myStatement.m_XQueryCommand.CreateParameter();
+			sqlParam.ParameterName			= "@RentalReturnId";
+			sqlParam.SqlDbType				= SqlDbType.Int;
+			sqlParam.Value					= DBNull.Value; 
+			myStatement.m_XQueryCommand.Parameters.Add(sqlParam);
 
 			VulCriteriaParms(myStatement, crits);
 
@@ -294,11 +294,11 @@ namespace StoreManApp.DataLayer
             /// MyStatement
             XQueryManager.XQueryStatement myStatement = QueryManager.GetStatement((int)FDlQuery.GetRentalReturnsByCriteria);
 
-            SqlParameter sqlParmam = myStatement.m_XQueryCommand.CreateParameter();
-            sqlParmam.ParameterName = "@RentalReturnId";
-            sqlParmam.SqlDbType = SqlDbType.Int;
-            sqlParmam.Value = RentalReturnId;
-            myStatement.m_XQueryCommand.Parameters.Add(sqlParmam);
+            SqlParameter sqlParam = myStatement.m_XQueryCommand.CreateParameter();
+            sqlParam.ParameterName = "@RentalReturnId";
+            sqlParam.SqlDbType = SqlDbType.Int;
+            sqlParam.Value = RentalReturnId;
+            myStatement.m_XQueryCommand.Parameters.Add(sqlParam);
 
 			VulNullParms(myStatement);
 

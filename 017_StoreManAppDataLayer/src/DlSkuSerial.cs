@@ -18,7 +18,7 @@ namespace StoreManApp.DataLayer
 	{
         #region Fields
         private int    skuSerialId;
-        private int    akuId;
+        private int    skuId;
         private string skuNumber;
         private int    nPreferredSkuAliasId;
 		#endregion
@@ -30,7 +30,7 @@ namespace StoreManApp.DataLayer
         public DlSkuSerial()
 		{
             this.skuSerialId = -1;
-            this.akuId = -1;
+            this.skuId = -1;
             this.skuNumber = null;
 		}
 		#endregion
@@ -41,7 +41,7 @@ namespace StoreManApp.DataLayer
         /// Gets or sets skuserialId.
         /// </summary>
         public int SkuSerialId { get { return this.skuSerialId; } set { this.skuSerialId = value; } }
-        public int SkuId { get { return this.akuId; } set { this.akuId = value; } }
+        public int SkuId { get { return this.skuId; } set { this.skuId = value; } }
         public string SkuNumber { get { return this.skuNumber; } set { this.skuNumber = value; } }
         public int PreferredSkuAliasId { get { return (nPreferredSkuAliasId); } set { nPreferredSkuAliasId = value; } }
         #endregion
@@ -86,11 +86,11 @@ namespace StoreManApp.DataLayer
 
                 if (oReader.IsDBNull(oReader.GetOrdinal("SkuId")))
                 {
-                    this.akuId = -1;
+                    this.skuId = -1;
                 }
                 else
                 {
-                    this.akuId = (int)oReader["SkuId"];
+                    this.skuId = (int)oReader["SkuId"];
                 }
 
                 if (oReader.IsDBNull(oReader.GetOrdinal("PreferredSkuAliasId")))
@@ -107,7 +107,7 @@ namespace StoreManApp.DataLayer
             else
             {
                 this.skuSerialId = -1;
-                this.akuId = -1;
+                this.skuId = -1;
                 this.skuNumber = null;
                 this.nPreferredSkuAliasId = -1;
                 result = false;
