@@ -578,19 +578,19 @@ namespace StoreManApp.DataLayer
 			myStatement.m_XQueryCommand.Parameters.Add(sqlParam);  
 
 			// Parameter StatusSystemCode
-			SqlParameter sqlParamXXX			= myStatement.m_XQueryCommand.CreateParameter();
-			sqlParamXXX.ParameterName			= "@StatusSystemCode";
-			sqlParamXXX.SqlDbType				= SqlDbType.VarChar;
-			sqlParamXXX.Size					=40;
-			sqlParamXXX.Direction				= ParameterDirection.Output;
-			myStatement.m_XQueryCommand.Parameters.Add(sqlParamXXX);  
+			SqlParameter sqlParamStatusSystemCode			= myStatement.m_XQueryCommand.CreateParameter();
+			sqlParamStatusSystemCode.ParameterName			= "@StatusSystemCode";
+			sqlParamStatusSystemCode.SqlDbType				= SqlDbType.VarChar;
+			sqlParamStatusSystemCode.Size					=40;
+			sqlParamStatusSystemCode.Direction				= ParameterDirection.Output;
+			myStatement.m_XQueryCommand.Parameters.Add(sqlParamStatusSystemCode);  
 
 			// Execute Query
 			try
 			{
 				myStatement.m_XQueryCommand.ExecuteNonQuery();
 
-				sStatusSystemCode				 = (string) sqlParamXXX.Value;
+				sStatusSystemCode				 = (string) sqlParamStatusSystemCode.Value;
 			}
 			finally
 			{

@@ -504,7 +504,7 @@ namespace StoreManApp.DataLayer
 
 
 			SqlDataAdapter daMy = new SqlDataAdapter(qsMyQuery.m_XQueryCommand);
-			SqlCommandBuilder cbMy3 = new SqlCommandBuilder(daMy);
+			SqlCommandBuilder cbMy = new SqlCommandBuilder(daMy);
 			DataSet dsMy = new DataSet();
 			dsMy.DataSetName = "BoRepDef";
 			daMy.Fill(dsMy, "BoRepDef");
@@ -535,7 +535,7 @@ namespace StoreManApp.DataLayer
 			qsMyQuery.m_XQueryCommand.Parameters.Add(myParam);
 
 			SqlDataAdapter daMy = new SqlDataAdapter(qsMyQuery.m_XQueryCommand);
-			SqlCommandBuilder cbMy3 = new SqlCommandBuilder(daMy);
+			SqlCommandBuilder cbMy = new SqlCommandBuilder(daMy);
 			DataSet dsMy = new DataSet();
 			dsMy.DataSetName = "BoRepSelCrit";
 			daMy.Fill(dsMy, "BoRepSelCrit");
@@ -566,7 +566,7 @@ namespace StoreManApp.DataLayer
 			qsMyQuery.m_XQueryCommand.Parameters.Add(myParam);
 
 			SqlDataAdapter daMy = new SqlDataAdapter(qsMyQuery.m_XQueryCommand);
-			SqlCommandBuilder cbMy3 = new SqlCommandBuilder(daMy);
+			SqlCommandBuilder cbMy = new SqlCommandBuilder(daMy);
 			DataSet dsMy = new DataSet();
 			dsMy.DataSetName = "BoRepParam";
 			daMy.Fill(dsMy, "BoRepParam");
