@@ -382,7 +382,7 @@ namespace StoreManApp.BusinessLayer
                     xw.WriteValue(dr[i]);
 				xw.WriteEndElement();
 			}
-			// now add the SKU prices (STO399)
+			// now add the SKU prices
 			BlSku theSku;
 			Decimal cDecSellingPrice = 0.0M;
 			Decimal cDecDiscountPrice = 0.0M;
