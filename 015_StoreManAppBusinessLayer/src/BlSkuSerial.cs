@@ -9,7 +9,7 @@ namespace StoreManApp.BusinessLayer
 		//--- data
 
 		private	int		skuSerialId;
-		private	int		akuId;
+		private	int		skuId;
 		private	string	skuNumber;
 		private int		nPreferedSkuAliasId;
 
@@ -17,7 +17,7 @@ namespace StoreManApp.BusinessLayer
 		public BlSkuSerial()
 		{
 			skuSerialId			= -1;
-			akuId				= -1;
+			skuId				= -1;
 			skuNumber		= null;
 
 		}
@@ -30,8 +30,8 @@ namespace StoreManApp.BusinessLayer
 
 		public int SkuId
 		{
-			get { return this.akuId; }
-			set { this.akuId = value; }
+			get { return this.skuId; }
+			set { this.skuId = value; }
 		}
 
 		public string SkuNumber
@@ -61,7 +61,7 @@ namespace StoreManApp.BusinessLayer
 			if (fSuccess)
 			{
 				this.skuSerialId		= dl.SkuSerialId;
-				this.akuId				= dl.SkuId;
+				this.skuId				= dl.SkuId;
 				this.nPreferedSkuAliasId = dl.PreferredSkuAliasId;
 
 			}
