@@ -39,14 +39,14 @@ namespace StoreManApp.BusinessLayer
 			DataSet theDs = theDlRepGroup.LoadChildrenOf(nGroupId);
 			foreach (DataRow theRow in theDs.Tables[0].Rows)
 			{
-				BlRepGroup tt = new BlRepGroup();
-				tt.GroupId = (theRow["GroupId"] is System.DBNull) ? 0 : (int)theRow["GroupId"];
-				tt.ParentGroupId = (theRow["ParentGroupId"] is System.DBNull) ? -1 : (int)theRow["ParentGroupId"];
-				tt.ScreenCode = (theRow["ScreenCode"] is System.DBNull) ? 0 : (int)theRow["ScreenCode"];
-				tt.FunctionId = (theRow["FunctionId"] is System.DBNull) ? 0 : (int)theRow["FunctionId"];
-				tt.Language = theDlRepGroup.Language;
-				tt.Description = (theRow["StrValue"] is System.DBNull) ? string.Empty : (string)theRow["StrValue"];
-				theList.Add(tt);
+				BlRepGroup theGroup = new BlRepGroup();
+				theGroup.GroupId = (theRow["GroupId"] is System.DBNull) ? 0 : (int)theRow["GroupId"];
+				theGroup.ParentGroupId = (theRow["ParentGroupId"] is System.DBNull) ? -1 : (int)theRow["ParentGroupId"];
+				theGroup.ScreenCode = (theRow["ScreenCode"] is System.DBNull) ? 0 : (int)theRow["ScreenCode"];
+				theGroup.FunctionId = (theRow["FunctionId"] is System.DBNull) ? 0 : (int)theRow["FunctionId"];
+				theGroup.Language = theDlRepGroup.Language;
+				theGroup.Description = (theRow["StrValue"] is System.DBNull) ? string.Empty : (string)theRow["StrValue"];
+				theList.Add(theGroup);
 			}
 			return true;
 		}

@@ -171,31 +171,31 @@ namespace StoreManApp.BusinessLayer
         public bool LoadReportsOfGroup(int nGroupId)
         {
             Clear();
-            StoreManApp.DataLayer.DlReport theDlRepGroup; // Proxy
+            StoreManApp.DataLayer.DlReport theDlReport; // Proxy
             DataSet theDs;
 
             SecurityCache theSecurityCache = SecurityCache.GetInstance();
 
-            theDlRepGroup = new StoreManApp.DataLayer.DlReport();
-            theDlRepGroup.Language = theSecurityCache.LanguageId;
-            theDs = theDlRepGroup.LoadReportsOfGroup(nGroupId);
-            BlReport tt;
+            theDlReport = new StoreManApp.DataLayer.DlReport();
+            theDlReport.Language = theSecurityCache.LanguageId;
+            theDs = theDlReport.LoadReportsOfGroup(nGroupId);
+            BlReport theReport;
             foreach (DataRow theRow in theDs.Tables[0].Rows)
             {
-                tt = new BlReport();
-                tt.ReportId = (theRow["ReportId"] is System.DBNull) ? 0 : (int)theRow["ReportId"];
-                tt.ReportCode = (theRow["ReportCode"] is System.DBNull) ? string.Empty : (string)theRow["ReportCode"];
-                tt.ReportFileName = (theRow["ReportFileName"] is System.DBNull) ? String.Empty : (string)theRow["ReportFileName"];
-                tt.FunctionId = (theRow["ReportFunctionId"] is System.DBNull) ? 0 : (int)theRow["ReportFunctionId"];
-                tt.GroupId = (theRow["GroupId"] is System.DBNull) ? 0 : (int)theRow["GroupId"];
-                tt.ReportSelCritModule = (theRow["ReportSelCritModule"] is System.DBNull) ? string.Empty : (string)theRow["ReportSelCritModule"];
-                tt.ReportSelCritOptie = (theRow["ReportSelCritOptie"] is System.DBNull) ? string.Empty : (string)theRow["ReportSelCritOptie"];
-                tt.ReportSelCritCode = (theRow["ReportSelCritCode"] is System.DBNull) ? 0 : (int)theRow["ReportSelCritCode"];
-                tt.ReportDisplaySeq = (theRow["ReportDisplaySeq"] is System.DBNull) ? 0 : (int)theRow["ReportDisplaySeq"];
-                tt.Description = (theRow["StrValue"] is System.DBNull) ? string.Empty : (string)theRow["StrValue"];
-                tt.DescriptionLong = (theRow["DescLong"] is System.DBNull) ? string.Empty : (string)theRow["DescLong"];
-				tt.ReportTypeCode = (theRow["RepTypeCode"] is System.DBNull) ? string.Empty : (string)theRow["RepTypeCode"];
-                Add(tt);
+                theReport = new BlReport();
+                theReport.ReportId = (theRow["ReportId"] is System.DBNull) ? 0 : (int)theRow["ReportId"];
+                theReport.ReportCode = (theRow["ReportCode"] is System.DBNull) ? string.Empty : (string)theRow["ReportCode"];
+                theReport.ReportFileName = (theRow["ReportFileName"] is System.DBNull) ? String.Empty : (string)theRow["ReportFileName"];
+                theReport.FunctionId = (theRow["ReportFunctionId"] is System.DBNull) ? 0 : (int)theRow["ReportFunctionId"];
+                theReport.GroupId = (theRow["GroupId"] is System.DBNull) ? 0 : (int)theRow["GroupId"];
+                theReport.ReportSelCritModule = (theRow["ReportSelCritModule"] is System.DBNull) ? string.Empty : (string)theRow["ReportSelCritModule"];
+                theReport.ReportSelCritOptie = (theRow["ReportSelCritOptie"] is System.DBNull) ? string.Empty : (string)theRow["ReportSelCritOptie"];
+                theReport.ReportSelCritCode = (theRow["ReportSelCritCode"] is System.DBNull) ? 0 : (int)theRow["ReportSelCritCode"];
+                theReport.ReportDisplaySeq = (theRow["ReportDisplaySeq"] is System.DBNull) ? 0 : (int)theRow["ReportDisplaySeq"];
+                theReport.Description = (theRow["StrValue"] is System.DBNull) ? string.Empty : (string)theRow["StrValue"];
+                theReport.DescriptionLong = (theRow["DescLong"] is System.DBNull) ? string.Empty : (string)theRow["DescLong"];
+				theReport.ReportTypeCode = (theRow["RepTypeCode"] is System.DBNull) ? string.Empty : (string)theRow["RepTypeCode"];
+                Add(theReport);
             }
             return (true);
         }
