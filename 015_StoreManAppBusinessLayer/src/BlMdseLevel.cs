@@ -77,7 +77,7 @@ using StoreManApp.DataLayer;
 
 		public bool LoadById()	    
 		{
-			bool blnUpdateSuccessfull =true;
+			bool blnLoaded =true;
 
 			DlMdseLevel     dlMdseLevel  = new DlMdseLevel();
 
@@ -90,7 +90,7 @@ using StoreManApp.DataLayer;
 				nNrOfCodeChars = dlMdseLevel.NrOfCodeChars; 
 				sIsDeleted = dlMdseLevel.IsDeleted; 
 
-				blnUpdateSuccessfull = true;
+				blnLoaded = true;
 			}
 			else 
 			{ 
@@ -100,10 +100,10 @@ using StoreManApp.DataLayer;
 				nNrOfCodeChars = -1; 
 				sIsDeleted = null; 
 
-				blnUpdateSuccessfull = false;
+				blnLoaded = false;
 			}
 			dlMdseLevel.Dispose();
-			return blnUpdateSuccessfull;
+			return blnLoaded;
 		}
 
 		public bool LoadById(int nMdseLevelId) 

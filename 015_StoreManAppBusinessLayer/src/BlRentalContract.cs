@@ -86,7 +86,7 @@ using StoreManApp.DataLayer;
 
 		public bool LoadById()	    
 		{
-			bool blnUpdateSuccessfull =true;
+			bool blnLoaded =true;
 
 			DlRentalContract     dlRentalContract  = new DlRentalContract();
 
@@ -103,7 +103,7 @@ using StoreManApp.DataLayer;
 				sRentalContractDate = dlRentalContract.RentalContractDate; 
 				sIsDeleted = dlRentalContract.IsDeleted; 
 
-				blnUpdateSuccessfull = true;
+				blnLoaded = true;
 			}
 			else 
 			{ 
@@ -117,10 +117,10 @@ using StoreManApp.DataLayer;
 				sRentalContractDate = null; 
 				sIsDeleted = null; 
 
-				blnUpdateSuccessfull = false;
+				blnLoaded = false;
 			}
 			dlRentalContract.Dispose();
-			return blnUpdateSuccessfull;
+			return blnLoaded;
 		}
 
 		public bool LoadById(int nRentalContractId) 

@@ -47,7 +47,7 @@ using StoreManApp.DataLayer;
 
 		public bool LoadById()	    
 		{
-			bool blnUpdateSuccessfull =true;
+			bool blnLoaded =true;
 
 			DlShipment     dlShipment  = new DlShipment();
 			try
@@ -61,7 +61,7 @@ using StoreManApp.DataLayer;
 				nShipmentNr = dlShipment.ShipmentNr; 
 				sUIShipmentNr = dlShipment.UIShipmentNr; 
 
-				blnUpdateSuccessfull = true;
+				blnLoaded = true;
 			}
 			else 
 			{ 
@@ -70,14 +70,14 @@ using StoreManApp.DataLayer;
 				nShipmentNr = -1; 
 				sUIShipmentNr = null; 
 
-				blnUpdateSuccessfull = false;
+				blnLoaded = false;
 			}
 			}
 			finally
 			{
 				dlShipment.Dispose();
 			}
-			return blnUpdateSuccessfull;
+			return blnLoaded;
 		}
 
 		public bool LoadById(int nShipmentId) 
