@@ -483,10 +483,10 @@ namespace StoreManApp.BusinessLayer
 			dlClient.RemoveBlocking();
 		}
 		
-		public	static	void RemoveBlocking(int nclt)
+		public	static	void RemoveBlocking(int nClientId)
 		{
 			DlClient dlClient			= new DlClient();
-			dlClient.ClientId			= nclt;
+			dlClient.ClientId			= nClientId;
 			dlClient.RemoveBlocking();
 		}
 		
