@@ -443,10 +443,8 @@ namespace StoreManApp.BusinessLayer
 
 		public int ClientDefaultSelection()
 		{
-			int	nResult				= -1;
 			DlClient dlClient		= new DlClient();
-			nResult					= dlClient.ClientDefaultSelection();
-			return nResult;
+			return dlClient.ClientDefaultSelection();
 		}
 
 		public	void UpdOSTClient(bool BoClientOnly)

@@ -20,11 +20,9 @@ namespace StoreManApp.BusinessLayer
 
         public DataSet GetClientActions(int nLanguageId)
         {
-            DataSet dsClientActions = new DataSet();
             DlClientAction dlClientAction = new DlClientAction();
 
-            dsClientActions = dlClientAction.LoadClientActions(nLanguageId);
-            return dsClientActions;
+            return dlClientAction.LoadClientActions(nLanguageId);
         }
 
         public void LoadClientActions(int nLanguageId)

@@ -273,8 +273,7 @@ namespace StoreManApp.BusinessLayer {
 
 		public static int GetReceiptMatrixTabOrderAmt(int ItemId, int ReceiptId, int CharTypeId, int CharRefValueId) {
 			DlReceipt dlReceipt = new DlReceipt();
-			int returnValue = dlReceipt.GetReceiptMatrixTabOrderAmt(ItemId, ReceiptId, CharTypeId, CharRefValueId);
-			return returnValue;
+			return dlReceipt.GetReceiptMatrixTabOrderAmt(ItemId, ReceiptId, CharTypeId, CharRefValueId);
 		}
 
 		public static int CountOpenReceipts(string InExt) {

@@ -416,9 +416,7 @@ namespace StoreManApp.BusinessLayer
 		public int GetOpenRentalOfClient(int ClientId)
 		{
 			DlRental openRental = new DlRental();
-			int outRentalId = 0;
-			outRentalId = openRental.GetOpenRentalOfClient(ClientId);
-			return(outRentalId);
+			return openRental.GetOpenRentalOfClient(ClientId);
 		}
 
 

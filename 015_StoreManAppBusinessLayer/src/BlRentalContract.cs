@@ -201,9 +201,8 @@ using StoreManApp.DataLayer;
 			string SkuNumber, int AmtRequested, string Remark)
 		{
 			DlRentalContract dlRentalContract  = new DlRentalContract();
-			int retval = dlRentalContract.AddRentalContractRow(RentalContractId, 
+			return dlRentalContract.AddRentalContractRow(RentalContractId, 
 				SkuNumber, AmtRequested, Remark);
-			return retval;
 		}
 
 		/// <summary>

@@ -345,9 +345,7 @@ namespace StoreManApp.BusinessLayer
 		public int AmtRentedByClient(int ClientId)
 		{
 			DlRentalReturn AmtRent = new DlRentalReturn();
-			int count = 0;
-			count = AmtRent.AmtRentedByClient(ClientId);
-			return count;
+			return AmtRent.AmtRentedByClient(ClientId);
 		}
 		/// <summary>
 		/// Retrieve the open RentalReturn of a client
@@ -356,9 +354,7 @@ namespace StoreManApp.BusinessLayer
 		public int GetOpenRentalReturnOfClient(int ClientId)
 		{
 			DlRentalReturn openReturn = new DlRentalReturn();
-			int retVal = 0;
-			retVal = openReturn.GetOpenRentalReturnOfClient(ClientId);
-			return retVal;
+			return openReturn.GetOpenRentalReturnOfClient(ClientId);
 		}
 		/// <summary>
 		/// Check the Amts on a RentalReturn

@@ -352,9 +352,8 @@ using StoreManApp.DataLayer;
 			int CharRefValueId)
 		{
 			DlShipment dlShipment  = new DlShipment();
-			int retval = dlShipment.GetShipmentMatrixTabOrderAmt(ItemId, ShipmentId, CharTypeId,
+			return dlShipment.GetShipmentMatrixTabOrderAmt(ItemId, ShipmentId, CharTypeId,
 				CharRefValueId);
-			return retval;
 		}
 
 		public static int CountOpenShipments(string InExt)

@@ -548,33 +548,27 @@ namespace StoreManApp.BusinessLayer
 		public static DataSet DataSetGetSkuNumbersByItem(int itemId, int languageId)
 		{
 			StoreManApp.DataLayer.DlSku  theDataLayer = new DlSku();
-			DataSet ds = theDataLayer.DataSetGetSkuNumbersByItem(itemId, languageId);
-			return ds;
+			return theDataLayer.DataSetGetSkuNumbersByItem(itemId, languageId);
 		}
 
 
         public static DataSet ZoekSkusByDesc(string pZoekstr, int Topn, int pLanguageId)
         {
-            string zoekstr = pZoekstr;
             StoreManApp.DataLayer.DlSku  theDataLayer = new DlSku();
-            DataSet ds = theDataLayer.ZoekSkusByDesc( zoekstr, Topn, pLanguageId);
-            return ds;
+            return theDataLayer.ZoekSkusByDesc( pZoekstr, Topn, pLanguageId);
         }
 
         public static DataSet ZoekSkusBySkuNumber(string pZoekstr, int Topn, int pLanguageId)
         {
-            string zoekstr = pZoekstr;
             StoreManApp.DataLayer.DlSku theDataLayer = new DlSku();
-            DataSet ds = theDataLayer.ZoekSkusBySkuNumber(zoekstr, Topn, pLanguageId);
-			return ds;
+            return theDataLayer.ZoekSkusBySkuNumber(pZoekstr, Topn, pLanguageId);
 		}
 
 
 		public static DataSet ZoekItemsExt(string ZoekBrand, string ZoekModel, string ZoekMdseNumber, string ZoekMdseDesc, int pLanguageId)
 		{
 			StoreManApp.DataLayer.DlSku theDataLayer = new DlSku();
-			DataSet ds = theDataLayer.ZoekItemsExt(ZoekBrand, ZoekModel, ZoekMdseNumber, ZoekMdseDesc, pLanguageId);
-			return ds;
+			return theDataLayer.ZoekItemsExt(ZoekBrand, ZoekModel, ZoekMdseNumber, ZoekMdseDesc, pLanguageId);
 		}
 
 
@@ -595,15 +589,13 @@ namespace StoreManApp.BusinessLayer
         {
             StoreManApp.DataLayer.DlSku theDataLayer = new DlSku();
             theDataLayer.SkuId = skuId;
-            System.Data.DataSet dsResult = theDataLayer.AliasesOfSku();
-            return dsResult;
+            return theDataLayer.AliasesOfSku();
         }
         public System.Data.DataSet AliasesOfSku()
         {
             StoreManApp.DataLayer.DlSku theDataLayer = new DlSku();
             theDataLayer.SkuId = this.SkuId;
-            System.Data.DataSet dsResult = theDataLayer.AliasesOfSku();
-            return dsResult;
+            return theDataLayer.AliasesOfSku();
         }
 		public bool GetRentalDataBySkuNumber(ref ArticleRow_rec rec, int EntityId)
 		{

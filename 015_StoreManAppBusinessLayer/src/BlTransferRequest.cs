@@ -152,8 +152,7 @@ namespace StoreManApp.BusinessLayer
 		/// </summary>
 		public static int AddTransferRequestRow(int TransferRequestId, string SkuNumber, int AmtRequested, string Remark) {
 			DlTransferRequest dlTransferRequest = new DlTransferRequest();
-			int nNewTransferRequestRowId=dlTransferRequest.AddTransferRequestRow(TransferRequestId, SkuNumber, AmtRequested, Remark);
-			return nNewTransferRequestRowId;
+			return dlTransferRequest.AddTransferRequestRow(TransferRequestId, SkuNumber, AmtRequested, Remark);
 		}//AddTransferRequestRow()
 		/// <summary>
 		/// UpdTransferRequestRow
