@@ -210,14 +210,14 @@ namespace StoreManApp.BusinessLayer
 		/// </summary>
 		public static DataSet GetExtReceiptNoticesByCriteria(BlReceiptNoticeCrit crits) {
 			DlReceiptNotice dlReceiptNotice = new DlReceiptNotice();
-			return dlReceiptNotice.GetExtReceiptNoticesByCriteria((DlReceiptNoticeCrit) crits);
+			return dlReceiptNotice.GetExtReceiptNoticesByCriteria(crits);
 		}//GetExtReceiptNoticesByCriteria()
 		/// <summary>
 		/// GetIntReceiptNoticesByCriteria
 		/// </summary>
 		public static DataSet GetIntReceiptNoticesByCriteria(BlReceiptNoticeCrit crits) {
 			DlReceiptNotice dlReceiptNotice = new DlReceiptNotice();
-			return dlReceiptNotice.GetIntReceiptNoticesByCriteria((DlReceiptNoticeCrit) crits);
+			return dlReceiptNotice.GetIntReceiptNoticesByCriteria(crits);
 		}//GetIntReceiptNoticesByCriteria()
 		/// <summary>
 		/// GetExtReceiptNoticeById

@@ -158,7 +158,7 @@ namespace StoreManApp.BusinessLayer
 		public static DataSet GetRentalReturnsByCriteria(StoreManApp.BusinessLayer.BlRentalReturnCrit  crits)
 		{
 			DlRentalReturn objDa= new DlRentalReturn();
-			return objDa.GetRentalReturnsByCriteria((DlRentalReturnCrit) crits) ;
+			return objDa.GetRentalReturnsByCriteria(crits) ;
 		}
 	
 		/// <summary>

@@ -255,7 +255,7 @@ namespace StoreManApp.BusinessLayer
 		public static DataSet GetIntShipmentOrdersByCriteria(BlShipmentOrderCrit crits)
 		{
 			DlShipmentOrder objDa=new DlShipmentOrder();
-			return objDa.GetIntShipmentOrdersByCriteria((DlShipmentOrderCrit) crits);
+			return objDa.GetIntShipmentOrdersByCriteria(crits);
 		}
 		/// <summary>
 		/// Gets a Dataset  with ShipmentOrders of type I

@@ -89,7 +89,7 @@ namespace StoreManApp.BusinessLayer
 		/// </summary>
 		public static DataSet GetTransferReqsByCriteria(BlTransferReqCrit crits) {
 			DlTransferRequest dlTransferRequest = new DlTransferRequest();
-			return dlTransferRequest.GetTransferReqsByCriteria((DlTransferReqCrit) crits);
+			return dlTransferRequest.GetTransferReqsByCriteria(crits);
 		}//GetTransferReqsByCriteria
 		/// <summary>
 		/// GetTransferReqByTransferReqId
