@@ -235,7 +235,7 @@ namespace StoreManApp.BusinessLayer
 			nInventoryReasonId = -1;
 			sIsDeleted = null;  
 
-			languageId = 1043;
+			languageId = (int)BlLanguage.LanguageIds.Dutch;
 
 			statusDesc = string.Empty;
 			statusSystemCode = string.Empty;
@@ -292,7 +292,7 @@ namespace StoreManApp.BusinessLayer
 				nInventoryReasonId = -1;
 				sIsDeleted = null;
 
-				languageId = 1043;
+				languageId = (int)BlLanguage.LanguageIds.Dutch;
 
 				statusDesc = string.Empty;
 				statusSystemCode = string.Empty;

@@ -448,7 +448,7 @@ namespace StoreManApp.BusinessLayer
 			this.DescriptionLong = string.Empty;
 			this.FunctionId = 0;
 			this.GroupId = 0;
-			this.Language = 1043;
+			this.Language = (int)BlLanguage.LanguageIds.Dutch;
 			this.ReportDisplaySeq = 0;
 			this.ReportCode = string.Empty;
 			this.ReportFileName = string.Empty;
