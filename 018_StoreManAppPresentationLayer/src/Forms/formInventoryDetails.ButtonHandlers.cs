@@ -14,8 +14,8 @@ namespace StoreManApp.PresentationLayer.Forms
 
 		private void Kenmerkcel_MouseEnter(object sender, EventArgs e)
 		{
-			Point moe = grdSkuList.PointToClient(System.Windows.Forms.Control.MousePosition);
-			Xceed.Grid.VisualGridElement cell = grdSkuList.GetVisualGridElementAtPoint(moe);
+			Point mousePos = grdSkuList.PointToClient(System.Windows.Forms.Control.MousePosition);
+			Xceed.Grid.VisualGridElement cell = grdSkuList.GetVisualGridElementAtPoint(mousePos);
 			if(cell is Xceed.Grid.DataCell)
 			{
 				Xceed.Grid.DataCell c = ((Xceed.Grid.DataCell)cell);
@@ -299,10 +299,10 @@ namespace StoreManApp.PresentationLayer.Forms
 				{
 					foreach (Xceed.Grid.DataRow d in  this.grdParkedBlocks.SelectedRows)
 					{
-						int ii = (int)d.Cells["InventoryBlockId"].Value;
+						int nId = (int)d.Cells["InventoryBlockId"].Value;
 						BlInventoryBlock bb = new BlInventoryBlock();
 						bb.InventoryId = currentInventory.InventoryId;
-						bb.InventoryBlockId = ii;
+						bb.InventoryBlockId = nId;
 						if (bb.StatusChange(NC("Deleted")))
 							records.Push(d);		// Grid echt bijwerken vanuit lege DataRow!
 						isTabLoaded[tabIndexParked] = false ;

@@ -519,11 +519,11 @@ namespace StoreManApp.PresentationLayer.Forms
 			string kenmerk_b_label = "";
 			string TitleKenmerka = GetString("KENMERK1");
 			string TitleKenmerkb = GetString("KENMERK2");
-			int roweindex = grdSkuList.DataRows.Count;
+			int rowCount = grdSkuList.DataRows.Count;
             
-			if (roweindex > 0)
+			if (rowCount > 0)
 			{
-				for (int i = 0; i < roweindex; i++)
+				for (int i = 0; i < rowCount; i++)
 				{
 					Xceed.Grid.DataRow datarow = grdSkuList.DataRows[i];
 					if (datarow.Cells["KenmerkDesc1"].Value != DBNull.Value && (string)datarow.Cells["KenmerkDesc1"].Value != "")

@@ -611,9 +611,9 @@ namespace StoreManApp.PresentationLayer.Forms
             foreach (Xceed.Grid.DataRow dr in grdParkedBlocks.DataRows)
             {
                 dr.Cells["InventoryBlockDesc"].ValueChanged += new System.EventHandler(formInventoryDetails_ValueChanged);
-                foreach (Xceed.Grid.DataCell blm in dr.Cells)
+                foreach (Xceed.Grid.DataCell cell in dr.Cells)
                 {
-                    blm.MouseDown += new System.Windows.Forms.MouseEventHandler(cellGrd_MouseDown );
+                    cell.MouseDown += new System.Windows.Forms.MouseEventHandler(cellGrd_MouseDown );
                 }
             }
           

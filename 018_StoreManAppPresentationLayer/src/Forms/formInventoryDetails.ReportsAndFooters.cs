@@ -73,8 +73,8 @@ namespace StoreManApp.PresentationLayer.Forms
 
 				if (brsc.Contains(NC("InventoryId")))
 				{
-					BlRepSelCrit brsc1 = brsc["InventoryId"];
-					brsc1.Value = currentInventory.InventoryId;
+					BlRepSelCrit brscInventory = brsc["InventoryId"];
+					brscInventory.Value = currentInventory.InventoryId;
 				}
 			}
 
