@@ -605,7 +605,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 		}
 
-		private void formInventoryDetails_ValueChanged(object sender, System.EventArgs e)
+		private void InventoryBlockDesc_ValueChanged(object sender, System.EventArgs e)
 		{
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			Xceed.Grid.Cell ObjCel = (Xceed.Grid.Cell)sender;

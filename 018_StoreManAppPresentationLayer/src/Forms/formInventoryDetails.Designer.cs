@@ -547,7 +547,7 @@ namespace StoreManApp.PresentationLayer.Forms
             this.lblBlokken.Size = new System.Drawing.Size(103, 16);
             this.lblBlokken.TabIndex = 1;
             this.lblBlokken.Text = "Blokken";
-            this.lblBlokken.Click += new System.EventHandler(this.label6_Click);
+            this.lblBlokken.Click += new System.EventHandler(this.lblBlokken_Click);
             // 
             // butBlockDetails
             // 

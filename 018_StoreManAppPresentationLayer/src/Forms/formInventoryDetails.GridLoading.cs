@@ -141,7 +141,7 @@ namespace StoreManApp.PresentationLayer.Forms
 				foreach(Xceed.Grid.DataRow row in grdBlockCount.DataRows)
 				{
 					row.Cells["InventoryBlockDesc"].CellEditor = gridTextBoxTel;
-                    row.Cells["InventoryBlockDesc"].ValueChanged += new EventHandler(formInventoryDetails_ValueChanged);
+                    row.Cells["InventoryBlockDesc"].ValueChanged += new EventHandler(InventoryBlockDesc_ValueChanged);
 					row.Cells["LogName"].ValueChanged += new EventHandler(LogName_ValueChanged);
 					row.Cells["LogName"].ValueChanging += new ValueChangingEventHandler(LogName_ValueChanging);
 					if (row.Cells["StatusSystemCode"].Value == DBNull.Value

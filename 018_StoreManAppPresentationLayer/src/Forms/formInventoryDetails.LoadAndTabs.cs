@@ -502,7 +502,7 @@ namespace StoreManApp.PresentationLayer.Forms
             }
         }
 
-        private void label6_Click(object sender, EventArgs e)
+        private void lblBlokken_Click(object sender, EventArgs e)
         {
         }
 
@@ -610,7 +610,7 @@ namespace StoreManApp.PresentationLayer.Forms
             // Show buttons when inventory is changed (before or after saving
             foreach (Xceed.Grid.DataRow dr in grdParkedBlocks.DataRows)
             {
-                dr.Cells["InventoryBlockDesc"].ValueChanged += new System.EventHandler(formInventoryDetails_ValueChanged);
+                dr.Cells["InventoryBlockDesc"].ValueChanged += new System.EventHandler(InventoryBlockDesc_ValueChanged);
                 foreach (Xceed.Grid.DataCell cell in dr.Cells)
                 {
                     cell.MouseDown += new System.Windows.Forms.MouseEventHandler(cellGrd_MouseDown );
