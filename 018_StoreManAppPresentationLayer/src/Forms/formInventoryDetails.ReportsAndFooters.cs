@@ -765,7 +765,7 @@ namespace StoreManApp.PresentationLayer.Forms
 							grd.Focus();
 							sourceform.CurrentId = -1;
 							sourceform.SpecialType = spectype;
-							sourceform.LabelText = (string)dr.Cells["Kenmerken"].Value.ToString(); 
+							sourceform.LabelText = dr.Cells["Kenmerken"].Value.ToString(); 
 							sourceform.PrevEnabled = (i >= 1);
 							if (i < (grd.DataRows.Count - 1))
 							{

@@ -86,7 +86,7 @@ namespace StoreManApp
 			Process currentProcess = Process.GetCurrentProcess();
 			int currentId = currentProcess.Id;
 			Process[] processArray = processes;
-			for (int i = 0; i < (int)processArray.Length; i++)
+			for (int i = 0; i < processArray.Length; i++)
 			{
 				Process process = processArray[i];
 				if (process.ProcessName.ToLower() == base.NC("scan2bopostproc"))
@@ -579,7 +579,7 @@ namespace StoreManApp
 				{
 					System.Data.DataRow dataRow = headersOnRetry.Tables[0].Rows[0];
 					int num = 1;
-					while (num < (int)dataRow.ItemArray.Length)
+					while (num < dataRow.ItemArray.Length)
 					{
 						if (dataRow[num].ToString() == item[num].ToString())
 						{
