@@ -130,8 +130,7 @@ namespace StoreManApp
 			{
 				MessageBox.Show(exception.Message);
 				base.Cursor = Cursors.Default;
-				bool flag = true;
-				return flag;
+				return true;
 			}
 			DataView dataView = null;
 			if (this.dsGrid.Tables.Count > 0)
@@ -313,12 +312,11 @@ namespace StoreManApp
 			int processingStatus = (int)parentRow.Cells["ProcessingStatus"].Value;
 			int errorNumber = (int)parentRow.Cells["ErrorNumber"].Value;
 			string toolTipText = "";
-			int status = processingStatus;
-			if (status != 4)
+			if (processingStatus != 4)
 			{
-				if (status != 34)
+				if (processingStatus != 34)
 				{
-					if (status == 35)
+					if (processingStatus == 35)
 					{
 						toolTipText = (errorNumber == 140 ? base.GetString("TERUGGELEGD") : base.GetString("GECORRIGEERD"));
 					}
@@ -453,10 +451,9 @@ namespace StoreManApp
 			if ((string)item.Cells["M_MessageCode"].Value == base.NC("F"))
 			{
 				int errorNumber = (int)item.Cells["ErrorNumber"].Value;
-				int num = errorNumber;
-				if (num <= 5014)
+				if (errorNumber <= 5014)
 				{
-					switch (num)
+					switch (errorNumber)
 					{
 						case 138:
 						{
@@ -502,7 +499,7 @@ namespace StoreManApp
 						}
 						default:
 						{
-							if (num != 5014)
+							if (errorNumber != 5014)
 							{
 								break;
 							}
@@ -513,7 +510,7 @@ namespace StoreManApp
 						}
 					}
 				}
-				else if (num == 5128 || num == 5129)
+				else if (errorNumber == 5128 || errorNumber == 5129)
 				{
 					this.butDetails.Enabled = true;
 					this.btnGoedkeuren.Enabled = false;
