@@ -30,16 +30,16 @@ namespace StoreManApp.PresentationLayer.Forms
       private bool prevEnabled;
       private int nSpecialType;		// 1 = Current inventory data (default value) , 2 = material list of blocks, 3 = skus not appearing on any block
 
-      private event NextPrevClickHandler h;
+      private event NextPrevClickHandler nextPrevClick;
       public event NextPrevClickHandler NextPrevClick
       {
          add
          {
-            h += value;
+            nextPrevClick += value;
          }
          remove
          {
-            h -= value;
+            nextPrevClick -= value;
          }
       }
       private System.Windows.Forms.Label lblSkuListMove;
@@ -717,14 +717,14 @@ namespace StoreManApp.PresentationLayer.Forms
                int iTotCounted = 0;
                bool bFirst = true;
                ArrayList myArr = (ArrayList)de.Value;
-               foreach(object huh in myArr)
+               foreach(object rowObject in myArr)
                {
-                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)huh;
+                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)rowObject;
                   iTotCounted += (int)row.Cells["AmtCounted"].Value;
                }
-               foreach(object huh in myArr)
+               foreach(object rowObject in myArr)
                {
-                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)huh;
+                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)rowObject;
                   row.Cells["TotCounted"].Value = iTotCounted;
                   if(bFirst)
                   {
@@ -745,14 +745,14 @@ namespace StoreManApp.PresentationLayer.Forms
                int iTotCounted = 0;
                bool bFirst = true;
                ArrayList myArr = (ArrayList)de.Value;
-               foreach(object huh in myArr)
+               foreach(object rowObject in myArr)
                {
-                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)huh;
+                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)rowObject;
                   iTotCounted += (int)row.Cells["AmtCounted"].Value;
                }
-               foreach(object huh in myArr)
+               foreach(object rowObject in myArr)
                {
-                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)huh;
+                  Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)rowObject;
                   row.Cells["TotCounted"].Value = iTotCounted;
                   if(bFirst)
                   {
@@ -970,7 +970,7 @@ namespace StoreManApp.PresentationLayer.Forms
          this.Cursor = Cursors.WaitCursor;
          grdSkuList.DataSource = null;
          Update();
-         if (this.h(this, 1))
+         if (this.nextPrevClick(this, 1))
          {
             FormRefresh();
          }
@@ -982,7 +982,7 @@ namespace StoreManApp.PresentationLayer.Forms
          this.Cursor = Cursors.WaitCursor;
          grdSkuList.DataSource = null;
          Update();
-         if (this.h(this, -1))
+         if (this.nextPrevClick(this, -1))
          {
             FormRefresh();
          }
