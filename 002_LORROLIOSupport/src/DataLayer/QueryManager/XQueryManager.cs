@@ -430,7 +430,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
 				if (this.m_DbTransaction != null && conUse == m_DbInternal) {
                     s.m_XQueryCommand.Transaction = m_DbTransaction;
                 }
-                if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.Text) 
+                if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.StoredProcedure) 
                 {
                     s.m_XQueryCommand.CommandType = CommandType.StoredProcedure;
                 }
@@ -502,7 +502,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 if (this.m_DbTransaction != null && conUse == m_DbInternal) {
                     s.m_XQueryCommand.Transaction = m_DbTransaction;
                 }
-                if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.Text) 
+                if (s.m_XQueryStatementType == (int)XQueryStatement.QueryStatementType.StoredProcedure) 
                 {
                     s.m_XQueryCommand.CommandType = CommandType.StoredProcedure;
                 }
@@ -622,9 +622,9 @@ namespace LORROLIO.Support.DataLayer.QueryManager
         {
             public enum QueryStatementType : int
             {
-                StoredProcedure = 0,
+                Text = 0,
                 TableDirect = 1,
-                Text = 2
+                StoredProcedure = 2
             }
 			
             public int m_XQueryId;
