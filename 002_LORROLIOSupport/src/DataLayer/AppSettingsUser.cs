@@ -76,16 +76,16 @@ namespace LORROLIO.Support.DataLayer
 		{
 			bool bResultaat = false;
 
-			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(1015);  //Haal medewerker op
+			XQueryManager.XQueryStatement objStmt = QueryManager.GetStatement(1015);  //Haal medewerker op
 			// Where
 			SqlParameter param  ;
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@EmployeeId";
 			param.SqlDbType  = SqlDbType.Int;
 			param.Value = EmployeeId;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			SqlDataReader dr =objQryMgr.m_XQueryCommand.ExecuteReader();
+			SqlDataReader dr =objStmt.m_XQueryCommand.ExecuteReader();
 			if (dr.Read()) 
 			{
 				bResultaat = true;
@@ -105,35 +105,35 @@ namespace LORROLIO.Support.DataLayer
 		/// <param name="value">Waarde</param>
 		protected bool StoreValue (int EmployeeId, string sGroupName, string sFieldName, int value)
 		{
-			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(1017);  //Bewaar instelling
+			XQueryManager.XQueryStatement objStmt = QueryManager.GetStatement(1017);  //Bewaar instelling
 	
 			SqlParameter param  ;
 			//ParameterName-waarde
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@EmployeeId";
 			param.SqlDbType  = SqlDbType.Int;
 			param.Value = EmployeeId;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsGroupName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sGroupName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sFieldName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@waarde";
 			param.SqlDbType  = SqlDbType.Int;
 			param.Value = value;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 			
-			objQryMgr.m_XQueryCommand.ExecuteNonQuery();
+			objStmt.m_XQueryCommand.ExecuteNonQuery();
 			QueryManager.Dispose();
 			return true;
 
@@ -148,35 +148,35 @@ namespace LORROLIO.Support.DataLayer
 		/// <param name="value">Waarde</param>
 		protected bool StoreValue (int EmployeeId, string sGroupName, string sFieldName, string value)
 		{
-			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(1016);  //Bewaar instelling
+			XQueryManager.XQueryStatement objStmt = QueryManager.GetStatement(1016);  //Bewaar instelling
 	
 			SqlParameter param  ;
 			//ParameterName-waarde
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@EmployeeId";
 			param.SqlDbType  = SqlDbType.Int;
 			param.Value = EmployeeId;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsGroupName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sGroupName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sFieldName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@waarde";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = value;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 			
-			objQryMgr.m_XQueryCommand.ExecuteNonQuery();
+			objStmt.m_XQueryCommand.ExecuteNonQuery();
 			QueryManager.Dispose();
 			return true;
 
@@ -192,29 +192,29 @@ namespace LORROLIO.Support.DataLayer
 		protected object RetrieveValue(int EmployeeId, string sGroupName, string sFieldName)
 		{
 			object oResult = null;
-			XQueryManager.XQueryStatement objQryMgr = QueryManager.GetStatement(1018);  //Haal waarde instellingen
+			XQueryManager.XQueryStatement objStmt = QueryManager.GetStatement(1018);  //Haal waarde instellingen
 
 			// where
 			SqlParameter param  ;
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@EmployeeId";
 			param.SqlDbType  = SqlDbType.Int;
 			param.Value = EmployeeId;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsGroupName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sGroupName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			param = objQryMgr.m_XQueryCommand.CreateParameter();
+			param = objStmt.m_XQueryCommand.CreateParameter();
 			param.ParameterName  = "@SettingsName";
 			param.SqlDbType  = SqlDbType.VarChar;
 			param.Value = sFieldName;
-			objQryMgr.m_XQueryCommand.Parameters.Add(param);
+			objStmt.m_XQueryCommand.Parameters.Add(param);
 
-			SqlDataReader dr =objQryMgr.m_XQueryCommand.ExecuteReader();
+			SqlDataReader dr =objStmt.m_XQueryCommand.ExecuteReader();
 			if (dr.Read()) 
 			{
 				string sSettingsValueType = (string)dr["SettingsValueType"];

@@ -91,28 +91,28 @@ namespace LORROLIO.Support.DataLayer
 		{
 			bool bRet = true;
 			// Get the query statement
-			XQueryManager.XQueryStatement xqManager;
-			xqManager = base.QueryManager.GetStatement(1410);
+			XQueryManager.XQueryStatement xqStatement;
+			xqStatement = base.QueryManager.GetStatement(1410);
 
-			SqlParameter sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			SqlParameter sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormGridColumnId";
 			sqlParm.SqlDbType = SqlDbType.Int;
 			sqlParm.Value = this.nFormGridColumnId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@EmployeeId";
 			sqlParm.SqlDbType = SqlDbType.Int;
 			sqlParm.Value = this.nFormGridColumnEmployeeId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormPropertyName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = this.sFormGridColumnPropertyName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			SqlDataReader dr = xqManager.m_XQueryCommand.ExecuteReader();
+			SqlDataReader dr = xqStatement.m_XQueryCommand.ExecuteReader();
 			if (dr.Read())
 			{
 				if (dr.IsDBNull(dr.GetOrdinal("FormGridColumnId")))
@@ -163,22 +163,22 @@ namespace LORROLIO.Support.DataLayer
 		public DataSet GetAllProperties()
 		{
 			// Get the query statement
-			XQueryManager.XQueryStatement xqManager;
-			xqManager = base.QueryManager.GetStatement(1411);
+			XQueryManager.XQueryStatement xqStatement;
+			xqStatement = base.QueryManager.GetStatement(1411);
 			//
-			SqlDataAdapter adapt = new SqlDataAdapter(xqManager.m_XQueryCommand);
+			SqlDataAdapter adapt = new SqlDataAdapter(xqStatement.m_XQueryCommand);
 
-			SqlParameter sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			SqlParameter sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormGridColumnId";
 			sqlParm.SqlDbType = SqlDbType.Int;
 			sqlParm.Value = this.nFormGridColumnId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@EmployeeId";
 			sqlParm.SqlDbType = SqlDbType.Int;
 			sqlParm.Value = this.nFormGridColumnEmployeeId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
 			SqlCommandBuilder sqlBuilder = new SqlCommandBuilder(adapt);
 
@@ -201,34 +201,34 @@ namespace LORROLIO.Support.DataLayer
 		public void Store()
 		{
 			// Get the query statement
-			XQueryManager.XQueryStatement xqManager;
-			xqManager = base.QueryManager.GetStatement(1416);
+			XQueryManager.XQueryStatement xqStatement;
+			xqStatement = base.QueryManager.GetStatement(1416);
 			
-			SqlParameter sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			SqlParameter sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormGridColumnId";
 			sqlParm.SqlDbType = SqlDbType.Int;
 			sqlParm.Value = this.nFormGridColumnId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@EmployeeId";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = this.nFormGridColumnEmployeeId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormPropertyName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = this.sFormGridColumnPropertyName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormPropertyValue";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = this.sFormGridColumnPropertyValue;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			xqManager.m_XQueryCommand.ExecuteNonQuery();
+			xqStatement.m_XQueryCommand.ExecuteNonQuery();
 			//
 			base.QueryManager.Dispose();
 
@@ -271,52 +271,52 @@ namespace LORROLIO.Support.DataLayer
 			string formPropertyValue)
 		{
 			// Get the query statement
-			XQueryManager.XQueryStatement xqManager;
-			xqManager = base.QueryManager.GetStatement(1417);
+			XQueryManager.XQueryStatement xqStatement;
+			xqStatement = base.QueryManager.GetStatement(1417);
 			//
-			SqlParameter sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			SqlParameter sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormSubName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formSubname;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormGridName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formGridName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormGridColumnName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formGridColumnName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@EmployeeId";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formGridEmployeeId;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormPropertyName";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formPropertyName;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			sqlParm = xqManager.m_XQueryCommand.CreateParameter();
+			sqlParm = xqStatement.m_XQueryCommand.CreateParameter();
 			sqlParm.ParameterName = "@FormPropertyValue";
 			sqlParm.SqlDbType = SqlDbType.VarChar;
 			sqlParm.Value = formPropertyValue;
-			xqManager.m_XQueryCommand.Parameters.Add(sqlParm);
+			xqStatement.m_XQueryCommand.Parameters.Add(sqlParm);
 			 
-			xqManager.m_XQueryCommand.ExecuteNonQuery();
+			xqStatement.m_XQueryCommand.ExecuteNonQuery();
 			//
 			base.QueryManager.Dispose();
 
