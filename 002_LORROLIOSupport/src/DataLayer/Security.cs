@@ -84,9 +84,9 @@ namespace LORROLIO.Support.DataLayer
 		{
 			// Statement id passed to GetStatement; that statement takes the account name as
 			// @Account.
-			int	NO_RECORD_EXISTS = 1014;	// vul deze velden in de query als input
+			int	nQueryId = 1014;	// vul deze velden in de query als input
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( NO_RECORD_EXISTS );
+			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( nQueryId );
 			// add in-parameter
 			SqlParameter SP_Account = QueryCommand.m_XQueryCommand.CreateParameter();
 			SP_Account.ParameterName	=	"@Account";
@@ -173,19 +173,19 @@ namespace LORROLIO.Support.DataLayer
 			// add other commands now
 			SqlCommandBuilder Builder		=	new SqlCommandBuilder(adapter);
 			// set datatable
-			DataSet DsArticles				=	new System.Data.DataSet();
+			DataSet DsEmployees				=	new System.Data.DataSet();
 			// The table name BoEmployee must match the one UpdateUsersByDataset passes to
 			// adapter.Update, or that update cannot find the table to write.
-			DsArticles.DataSetName			=	"BoEmployee";
+			DsEmployees.DataSetName			=	"BoEmployee";
 			// fill in data 
-			adapter.Fill( DsArticles , "BoEmployee");
+			adapter.Fill( DsEmployees , "BoEmployee");
 			// clean up
 			adapter.Dispose();
 			// The returned DataSet holds no link to the adapter or connection; edits reach the
 			// database only when it is passed to UpdateUsersByDataset.
 			this.QueryManager.Dispose();
 			// return resultaat
-			return DsArticles;
+			return DsEmployees;
 		} // end function GetUpdatableDataset
 
 		/// <summary>
