@@ -60,24 +60,24 @@ namespace LORROLIO.Support.BusinessLayer
 			bool result;
 
 			// Create a new data store
-			LORROLIO.Support.DataLayer.DlFormState DsCountryRecordSet = new DlFormState();
+			LORROLIO.Support.DataLayer.DlFormState DsForm = new DlFormState();
 
-			// Move Values into DsCountry
-			DsCountryRecordSet.FormEmployeeId			= this.nFormEmployeeId;
+			// Move Values into DsForm
+			DsForm.FormEmployeeId			= this.nFormEmployeeId;
             // Only the three key fields are copied in; the property value is what the load
             // returns.
-            DsCountryRecordSet.FormId					= this.nFormId;
-			DsCountryRecordSet.FormPropertyName			= this.sFormPropertyName;
+            DsForm.FormId					= this.nFormId;
+			DsForm.FormPropertyName			= this.sFormPropertyName;
 
 			// On failure all four fields are reset, including the keys just used, so callers must
 			// set them again before retrying. The DlFormState is disposed in both branches.
-			if (DsCountryRecordSet.LoadById())
+			if (DsForm.LoadById())
 			{
-				// Move Values from DsCountry
-                this.nFormEmployeeId					= DsCountryRecordSet.FormEmployeeId;
-				this.nFormId							= DsCountryRecordSet.FormId;
-				this.sFormPropertyName					= DsCountryRecordSet.FormPropertyName;
-				this.sFormPropertyValue					= DsCountryRecordSet.FormPropertyValue;
+				// Move Values from DsForm
+                this.nFormEmployeeId					= DsForm.FormEmployeeId;
+				this.nFormId							= DsForm.FormId;
+				this.sFormPropertyName					= DsForm.FormPropertyName;
+				this.sFormPropertyValue					= DsForm.FormPropertyValue;
 
 				// set result
 				result									= true;
@@ -95,7 +95,7 @@ namespace LORROLIO.Support.BusinessLayer
 			} // end if
 
 			// clean up
-			DsCountryRecordSet.Dispose();
+			DsForm.Dispose();
 
 			// return result
 			return result;
