@@ -213,8 +213,8 @@ namespace LORROLIO.Support.PresentationLayer
 			XQueryManager.XQueryStatement	MyStatement;
 
 			SqlDataReader myReader;
-			string sResult;
-			string sResult2;
+			string sReadFields;
+			string sResetFields;
 
 			string sLoadOptionalParams;
 			QueryManager	= new XQueryManagerFormsDirect();
@@ -243,8 +243,8 @@ namespace LORROLIO.Support.PresentationLayer
 			
 			
 			//Load variables routines
-			sResult = string.Empty;
-			sResult2 = string.Empty;
+			sReadFields = string.Empty;
+			sResetFields = string.Empty;
 			sLoadOptionalParams = string.Empty;
 			
 			while(myReader.Read())
@@ -260,17 +260,17 @@ namespace LORROLIO.Support.PresentationLayer
 						sLoadOptionalParams+="\n\t\t\tmyStatement.m_XQueryCommand.Parameters.Add(param);";
 						sLoadOptionalParams+="\n";
 					}
-					sResult +="\n\t\t\tif (myReader.IsDBNull(myReader.GetOrdinal(\"" + (string)myReader["COLUMN_NAME"] + "\")))";
-					sResult +="\n\t\t\t{";
-					sResult +="\n\t\t\t\t"+ ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
-					sResult +="\n\t\t\t}";
-					sResult +="\n\t\t\telse";
-					sResult +="\n\t\t\t{";
-					sResult +="\n\t\t\t\t"+ ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = (" + ConvertType((string)myReader["DATA_TYPE"]) + ")myReader[\"" + (string)myReader["COLUMN_NAME"] + "\"];";
-					sResult +="\n\t\t\t}";
+					sReadFields +="\n\t\t\tif (myReader.IsDBNull(myReader.GetOrdinal(\"" + (string)myReader["COLUMN_NAME"] + "\")))";
+					sReadFields +="\n\t\t\t{";
+					sReadFields +="\n\t\t\t\t"+ ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
+					sReadFields +="\n\t\t\t}";
+					sReadFields +="\n\t\t\telse";
+					sReadFields +="\n\t\t\t{";
+					sReadFields +="\n\t\t\t\t"+ ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = (" + ConvertType((string)myReader["DATA_TYPE"]) + ")myReader[\"" + (string)myReader["COLUMN_NAME"] + "\"];";
+					sReadFields +="\n\t\t\t}";
 
 					
-					sResult2 += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
+					sResetFields += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
 				}
 
 			}
@@ -289,12 +289,12 @@ namespace LORROLIO.Support.PresentationLayer
 			sr.WriteLine("");
 			sr.WriteLine("\t\t\tif (myReader.Read())");
 			sr.WriteLine("\t\t\t{");
-			sr.WriteLine(sResult);
+			sr.WriteLine(sReadFields);
 			sr.WriteLine("\t\t\tbRet = true;");
 			sr.WriteLine("\t\t\t}");
 			sr.WriteLine("\t\t\telse");
 			sr.WriteLine("\t\t\t{");
-			sr.WriteLine(sResult2);
+			sr.WriteLine(sResetFields);
 			sr.WriteLine("\t\t\t\tbRet = false;");
 			sr.WriteLine("\t\t\t}");
 			sr.WriteLine("\t\t\tmyReader.Close();");
@@ -365,8 +365,8 @@ namespace LORROLIO.Support.PresentationLayer
 			XQueryManager.XQueryStatement	MyStatement;
 
 			SqlDataReader myReader;
-			string sResult;
-			string sResult3;
+			string sFields;
+			string sConstructor;
 
 			QueryManager	= new XQueryManagerFormsDirect();
 			myReader = null;
@@ -381,20 +381,20 @@ namespace LORROLIO.Support.PresentationLayer
 			myReader = MyStatement.m_XQueryCommand.ExecuteReader(CommandBehavior.Default);
 
 			//Create fields and constructor
-			sResult = string.Empty;
-			sResult3 = "\n\t\tpublic Dl" + sTableNameNormalized + "()";
-			sResult3 += "\n\t\t{";
+			sFields = string.Empty;
+			sConstructor = "\n\t\tpublic Dl" + sTableNameNormalized + "()";
+			sConstructor += "\n\t\t{";
 			while(myReader.Read())
 			{
 				if (IsNotExcluded((string)myReader["COLUMN_NAME"]))
 				{
-					sResult +="\n\t\tprivate " + ConvertType((string)myReader["DATA_TYPE"]) + " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
-					sResult3 += "\n\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
+					sFields +="\n\t\tprivate " + ConvertType((string)myReader["DATA_TYPE"]) + " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
+					sConstructor += "\n\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
 				}
 			}
-			sResult3 += "\n\t\t}\n";
-			sr.WriteLine(sResult);
-			sr.WriteLine(sResult3);
+			sConstructor += "\n\t\t}\n";
+			sr.WriteLine(sFields);
+			sr.WriteLine(sConstructor);
 			}
 			finally
 			{
@@ -563,11 +563,11 @@ namespace LORROLIO.Support.PresentationLayer
 			XQueryManager.XQueryStatement	MyStatement;
 
 			SqlDataReader myReader;
-			string sResult;
-			string sResult2;
-			string sResult3;
-			string sResult4;
-			string sResult6;
+			string sSetDlKeys;
+			string sCopyFromDl;
+			string sResetFields;
+			string sKeyParams;
+			string sSetKeys;
 
 			//Get columns
 			QueryManager	= new XQueryManagerFormsDirect();
@@ -583,29 +583,29 @@ namespace LORROLIO.Support.PresentationLayer
 			myReader = MyStatement.m_XQueryCommand.ExecuteReader(CommandBehavior.Default);
 
 			//External method
-			sResult = string.Empty;
-			sResult2 = string.Empty;
-			sResult3 = string.Empty;
-			sResult4 = string.Empty;
-			sResult6 = string.Empty;
+			sSetDlKeys = string.Empty;
+			sCopyFromDl = string.Empty;
+			sResetFields = string.Empty;
+			sKeyParams = string.Empty;
+			sSetKeys = string.Empty;
 			while(myReader.Read())
 			{
 				if (IsNotExcluded((string)myReader["COLUMN_NAME"]))
 				{
 					if ((string)myReader["PRIMKEY"] == "KEY")
 					{
-						sResult += "\n\t\t\tDlObject." + (string)myReader["COLUMN_NAME"] + " = " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
-						sResult6 += "\n\t\t\t" + (string)myReader["COLUMN_NAME"] + " = " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
-						if (sResult4 != string.Empty)
+						sSetDlKeys += "\n\t\t\tDlObject." + (string)myReader["COLUMN_NAME"] + " = " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
+						sSetKeys += "\n\t\t\t" + (string)myReader["COLUMN_NAME"] + " = " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
+						if (sKeyParams != string.Empty)
 						{
-							sResult4 +=",";
+							sKeyParams +=",";
 						}
-						sResult4 += " " + ConvertType((string)myReader["DATA_TYPE"])+ " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]);
+						sKeyParams += " " + ConvertType((string)myReader["DATA_TYPE"])+ " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]);
 
 					}
 					//Load main method variables
-					sResult2 += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = DlObject." + (string)myReader["COLUMN_NAME"] + ";";
-					sResult3 += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
+					sCopyFromDl += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = DlObject." + (string)myReader["COLUMN_NAME"] + ";";
+					sResetFields += "\n\t\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
 
 				}
 			}
@@ -624,15 +624,15 @@ namespace LORROLIO.Support.PresentationLayer
 			sr.WriteLine("\t\t\tbool bRet = true;");
 			sr.WriteLine("\t\t\tStoreManApp.DataLayer.Dl" + sTableNameNormalized + " DlObject;");
 			sr.WriteLine("\t\t\tDlObject = new StoreManApp.DataLayer.Dl" + sTableNameNormalized + "();");
-			sr.WriteLine(sResult);
+			sr.WriteLine(sSetDlKeys);
 			sr.WriteLine("\t\t\tif (DlObject.LoadById())");
 			sr.WriteLine("\t\t\t{");
-			sr.WriteLine(sResult2);
+			sr.WriteLine(sCopyFromDl);
 			sr.WriteLine("\t\t\t\tbRet = true;");
 			sr.WriteLine("\t\t\t}");
 			sr.WriteLine("\t\t\telse");
 			sr.WriteLine("\t\t\t{");
-			sr.WriteLine(sResult3);
+			sr.WriteLine(sResetFields);
 			sr.WriteLine("\t\t\t\tbRet = false;");
 			sr.WriteLine("\t\t\t}");
 			sr.WriteLine("\t\t\tDlObject.Dispose();");
@@ -641,9 +641,9 @@ namespace LORROLIO.Support.PresentationLayer
 
 
 			//Overloaded external methof
-			sr.WriteLine("\n\t\tpublic bool LoadById(" + sResult4 + ")");
+			sr.WriteLine("\n\t\tpublic bool LoadById(" + sKeyParams + ")");
 			sr.WriteLine("\t\t{");
-			sr.WriteLine(sResult6);
+			sr.WriteLine(sSetKeys);
 			sr.WriteLine("\t\t\treturn LoadById();");
 			sr.WriteLine("\t\t}\n");
 			
@@ -711,8 +711,8 @@ namespace LORROLIO.Support.PresentationLayer
 			XQueryManager.XQueryStatement	MyStatement;
 
 			SqlDataReader myReader;
-			string sResult;
-			string sResult3;
+			string sFields;
+			string sConstructor;
 
 			QueryManager	= new XQueryManagerFormsDirect();
 			myReader = null;
@@ -727,20 +727,20 @@ namespace LORROLIO.Support.PresentationLayer
 			myReader = MyStatement.m_XQueryCommand.ExecuteReader(CommandBehavior.Default);
 
 			//Create fields and constructor
-			sResult3 = "\n\t\tpublic Bl" + sTableNameNormalized + "()";
-			sResult3 += "\n\t\t{";
-			sResult = string.Empty;
+			sConstructor = "\n\t\tpublic Bl" + sTableNameNormalized + "()";
+			sConstructor += "\n\t\t{";
+			sFields = string.Empty;
 			while(myReader.Read())
 			{
 				if (IsNotExcluded((string)myReader["COLUMN_NAME"]))
 				{
-					sResult +="\n\t\tprivate " + ConvertType((string)myReader["DATA_TYPE"]) + " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
-					sResult3 += "\n\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
+					sFields +="\n\t\tprivate " + ConvertType((string)myReader["DATA_TYPE"]) + " " + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + ";";
+					sConstructor += "\n\t\t\t" + ConvertColumnName((string)myReader["COLUMN_NAME"], (string)myReader["DATA_TYPE"]) + " = " + ConvertColumnDefault((string)myReader["DATA_TYPE"]) + ";";
 				}
 			}
-			sResult3 += "\n\t\t}\n";
-			sr.WriteLine(sResult);
-			sr.WriteLine(sResult3);
+			sConstructor += "\n\t\t}\n";
+			sr.WriteLine(sFields);
+			sr.WriteLine(sConstructor);
 			}
 			finally
 			{
