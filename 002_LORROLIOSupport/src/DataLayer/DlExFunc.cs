@@ -36,11 +36,11 @@ namespace LORROLIO.Support.DataLayer
 
 			XQueryManager.XQueryStatement tmpCommand = QueryManager.GetStatement(1029);
 
-			SqlParameter param2 = tmpCommand.m_XQueryCommand.CreateParameter();
-			param2.ParameterName = "@EmpId";
-			param2.SqlDbType = SqlDbType.Int;
-			param2.Value = nEmployeeId;
-			tmpCommand.m_XQueryCommand.Parameters.Add(param2);
+			SqlParameter param = tmpCommand.m_XQueryCommand.CreateParameter();
+			param.ParameterName = "@EmpId";
+			param.SqlDbType = SqlDbType.Int;
+			param.Value = nEmployeeId;
+			tmpCommand.m_XQueryCommand.Parameters.Add(param);
 
 			SqlDataAdapter ResultTableCommand = new SqlDataAdapter(tmpCommand.m_XQueryCommand);
 			SqlCommandBuilder ResultTableCommandBuilder = new SqlCommandBuilder(ResultTableCommand);

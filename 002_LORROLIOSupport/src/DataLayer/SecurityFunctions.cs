@@ -21,11 +21,11 @@ namespace LORROLIO.Support.DataLayer
 		{
 			XQueryManager.XQueryStatement tmpCommand = QueryManager.GetStatement(1013);
 
-			SqlParameter param2 = tmpCommand.m_XQueryCommand.CreateParameter();
-			param2.ParameterName = "@EmployeeId";
-			param2.SqlDbType = SqlDbType.Int;
-			param2.Value = nEmployeeId;
-			tmpCommand.m_XQueryCommand.Parameters.Add(param2);
+			SqlParameter param = tmpCommand.m_XQueryCommand.CreateParameter();
+			param.ParameterName = "@EmployeeId";
+			param.SqlDbType = SqlDbType.Int;
+			param.Value = nEmployeeId;
+			tmpCommand.m_XQueryCommand.Parameters.Add(param);
 
 			SqlDataReader tmpDataReader = tmpCommand.m_XQueryCommand.ExecuteReader();
 			const int iCapacityIncrement = 100;
