@@ -147,18 +147,18 @@ namespace  LORROLIO.Support.BusinessLayer
 		// Definer en delegattype til hndtering af events
 		public delegate void WarnOnCacheChanged(object sender, CacheEventArgs e);
 		// Og definer en hndtering af denne.
-		private WarnOnCacheChanged b;
+		private WarnOnCacheChanged cacheChangedHandlers;
 
 		// Definer et event:
 		public event WarnOnCacheChanged OnCacheChanged
 		{
 			// MethodImplOptions.Synchronized makes each accessor lock on the instance, so handlers
 			// added or removed from different threads do not overwrite each other's change to the
-			// delegate b.
+			// delegate cacheChangedHandlers.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add{ b+=value;}
+			add{ cacheChangedHandlers+=value;}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove{ b-=value;}
+			remove{ cacheChangedHandlers-=value;}
 		}
 
 		#region Varibale Declarations
@@ -252,7 +252,7 @@ namespace  LORROLIO.Support.BusinessLayer
 				// HasAccess2 loads the new employee's functions.
 				if (nEmployeeId!=value)
 				{
-					if (b!=null) b(this,new CacheEventArgs(CacheEventType.AccountChanged));
+					if (cacheChangedHandlers!=null) cacheChangedHandlers(this,new CacheEventArgs(CacheEventType.AccountChanged));
 					InvalidateCache();
 					nEmployeeId=value;
 				}
@@ -317,8 +317,8 @@ namespace  LORROLIO.Support.BusinessLayer
 			bCacheFilled = false;
 			FuncCache.Clear();
 			FuncCache.TrimToSize();
-			if (b!=null)
-				b(this,new CacheEventArgs(CacheEventType.Invalidated));
+			if (cacheChangedHandlers!=null)
+				cacheChangedHandlers(this,new CacheEventArgs(CacheEventType.Invalidated));
 		}
 
 		/// <summary>
@@ -392,8 +392,8 @@ namespace  LORROLIO.Support.BusinessLayer
 			} else {
 				bTimeout = true;
 			}
-			if (bTimeout && (b!=null))
-				b(this,new CacheEventArgs(CacheEventType.TimedOut));
+			if (bTimeout && (cacheChangedHandlers!=null))
+				cacheChangedHandlers(this,new CacheEventArgs(CacheEventType.TimedOut));
 			return bTimeout;
 		}
 
@@ -418,8 +418,8 @@ namespace  LORROLIO.Support.BusinessLayer
 			// Filled is raised and the cache marked usable only when the data layer returned a
 			// list; otherwise the method returns false without raising Filled.
 			if(FuncCache != null) {
-				if (b!=null)
-					b(this,new CacheEventArgs(CacheEventType.Filled));
+				if (cacheChangedHandlers!=null)
+					cacheChangedHandlers(this,new CacheEventArgs(CacheEventType.Filled));
 				bCacheFilled = true;					
 				return true;
 			}
@@ -431,7 +431,7 @@ namespace  LORROLIO.Support.BusinessLayer
 		{
 			// Disposed is raised first, then InvalidateCache raises Invalidated; the static
 			// instance stays in place, so GetInstance still returns this object afterwards.
-			if (b!=null) b(this,new CacheEventArgs(CacheEventType.Disposed));
+			if (cacheChangedHandlers!=null) cacheChangedHandlers(this,new CacheEventArgs(CacheEventType.Disposed));
 			InvalidateCache();
 		}
 	}
