@@ -175,10 +175,10 @@ namespace LORROLIO.Support.PresentationLayer
 		{
 			get
 			{
-				string stmp=LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("MultimediaEvents");
+				string sMultimediaEvents=LORROLIO.Support.Tools.GlobalSettings.GetAppSetting("MultimediaEvents");
 				// YES in any casing enables optional sounds; a missing setting or any other value
 				// disables them.
-				if (stmp!=null && stmp.ToUpper().Equals("YES"))
+				if (sMultimediaEvents!=null && sMultimediaEvents.ToUpper().Equals("YES"))
 					return true;
 				else
 					return false;

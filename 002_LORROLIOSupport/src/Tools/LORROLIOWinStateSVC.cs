@@ -461,7 +461,7 @@ namespace LORROLIO.Support.Tools
 		public bool RestoreGridState(GridControl g) 
 		{
 			int nColCount = g.Columns.Count;
-			string sFullGridName, sDR;
+			string sFullGridName, sStoredValue;
 			int nColCountInDB;
 			bool bLRetv = true;
 
@@ -473,11 +473,11 @@ namespace LORROLIO.Support.Tools
 				BlFormGridState loFormGridState = new BlFormGridState();
 
 				if (loFormGridState.LoadByName(stateData.FormName, stateData.SubName, sFullGridName, stateData.EmployeeId, "ColumnCount"))
-					sDR = loFormGridState.FormGridPropertyValue;
+					sStoredValue = loFormGridState.FormGridPropertyValue;
 				else
-					sDR = "0";
+					sStoredValue = "0";
 
-				nColCountInDB = int.Parse(sDR);
+				nColCountInDB = int.Parse(sStoredValue);
 				if (nColCountInDB == 0) 
 				{
 					m_parent.Cursor = oldCursor;
@@ -507,16 +507,16 @@ namespace LORROLIO.Support.Tools
 							loFormGridColumnState.FormGridColumnPropertyName = "SortDirection";
 							if (loFormGridColumnState.LoadById())
 							{
-								sDR = loFormGridColumnState.FormGridColumnPropertyValue;
-								int x;
-								if (int.TryParse(sDR, out x))
-									c.SortDirection = (SortDirection)x;
+								sStoredValue = loFormGridColumnState.FormGridColumnPropertyValue;
+								int nSortDirection;
+								if (int.TryParse(sStoredValue, out nSortDirection))
+									c.SortDirection = (SortDirection)nSortDirection;
 							}
 							loFormGridColumnState.FormGridColumnPropertyName = "VisibleIndex";
 							if (loFormGridColumnState.LoadById())
 							{
-								sDR = loFormGridColumnState.FormGridColumnPropertyValue;
-								nColCountInDB = int.Parse(sDR);
+								sStoredValue = loFormGridColumnState.FormGridColumnPropertyValue;
+								nColCountInDB = int.Parse(sStoredValue);
 								try
 								{
 									c.VisibleIndex = nColCountInDB;
@@ -532,8 +532,8 @@ namespace LORROLIO.Support.Tools
 							loFormGridColumnState.FormGridColumnPropertyName = "Width";
 							if (loFormGridColumnState.LoadById())
 							{
-								sDR = loFormGridColumnState.FormGridColumnPropertyValue;
-								nColCountInDB = int.Parse(sDR);
+								sStoredValue = loFormGridColumnState.FormGridColumnPropertyValue;
+								nColCountInDB = int.Parse(sStoredValue);
 								try
 								{
 									c.Width = nColCountInDB;

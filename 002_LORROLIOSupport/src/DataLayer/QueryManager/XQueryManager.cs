@@ -675,23 +675,23 @@ namespace LORROLIO.Support.DataLayer.QueryManager
 
             public XQueryManager.XQueryStatement Copy(bool WithCommand) 
             {
-                XQueryManager.XQueryStatement s2 = new XQueryStatement();
-                s2.m_XQueryConnectionId = this.m_XQueryConnectionId;
-                s2.m_XQueryId = this.m_XQueryId;
-                s2.m_XQueryName = string.Copy(this.m_XQueryName);
-                s2.m_XQueryNumParam = this.m_XQueryNumParam;
-                s2.m_XQueryResultType = string.Copy(this.m_XQueryResultType);
-                s2.m_XQueryStatement = string.Copy(this.m_XQueryStatement);
-                s2.m_XQueryStatementType = this.m_XQueryStatementType;
+                XQueryManager.XQueryStatement copy = new XQueryStatement();
+                copy.m_XQueryConnectionId = this.m_XQueryConnectionId;
+                copy.m_XQueryId = this.m_XQueryId;
+                copy.m_XQueryName = string.Copy(this.m_XQueryName);
+                copy.m_XQueryNumParam = this.m_XQueryNumParam;
+                copy.m_XQueryResultType = string.Copy(this.m_XQueryResultType);
+                copy.m_XQueryStatement = string.Copy(this.m_XQueryStatement);
+                copy.m_XQueryStatementType = this.m_XQueryStatementType;
                 if (WithCommand) 
                 {
-                    s2.m_XQueryCommand = this.m_XQueryCommand;
+                    copy.m_XQueryCommand = this.m_XQueryCommand;
                 }
                 else 
                 {
-                    s2.m_XQueryCommand = null;
+                    copy.m_XQueryCommand = null;
                 }
-                return s2;
+                return copy;
             }
         }
         /// <summary>
