@@ -86,7 +86,7 @@ namespace LORROLIO.Support.DataLayer
 			// @Account.
 			int	nQueryId = 1014;	// vul deze velden in de query als input
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( nQueryId );
+			XQueryManager.XQueryStatement	QueryCommand = this.QueryManager.GetStatement( nQueryId );
 			// add in-parameter
 			SqlParameter SP_Account = QueryCommand.m_XQueryCommand.CreateParameter();
 			SP_Account.ParameterName	=	"@Account";
@@ -150,7 +150,7 @@ namespace LORROLIO.Support.DataLayer
 		public System.Data.DataSet GetUpdatableDataSet( int MsgLangId, bool WithIsDeleted )
 		{
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand	=	(XQueryManager.XQueryStatement) this.QueryManager.GetStatement( 1019 );
+			XQueryManager.XQueryStatement	QueryCommand	=	this.QueryManager.GetStatement( 1019 );
 			// Statement 1019 takes a language id and a flag for including deleted rows;
 			// UpdateUsersByDataset reuses the same id.
 			SqlParameter SP_MsgLangId = QueryCommand.m_XQueryCommand.CreateParameter();
@@ -194,7 +194,7 @@ namespace LORROLIO.Support.DataLayer
 		public bool UpdateUsersByDataset( System.Data.DataSet theUpdatedDataset, int MsgLangId )
 		{
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( 1019 );
+			XQueryManager.XQueryStatement	QueryCommand = this.QueryManager.GetStatement( 1019 );
 			// Builds the same select as GetUpdatableDataSet, so the command builder generates
 			// commands for the same columns the edited dataset holds.
 			SqlParameter SP_MsgLangId = QueryCommand.m_XQueryCommand.CreateParameter();
@@ -265,7 +265,7 @@ namespace LORROLIO.Support.DataLayer
 			string  EmployeeCode)
 		{
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( 1313 );
+			XQueryManager.XQueryStatement	QueryCommand = this.QueryManager.GetStatement( 1313 );
 			// Statement 1313 receives every field of the user as a named parameter.
 			SqlParameter SP_EmployeeId = QueryCommand.m_XQueryCommand.CreateParameter();
 			SP_EmployeeId.ParameterName	=	"@EmployeeId";
@@ -332,7 +332,7 @@ namespace LORROLIO.Support.DataLayer
 			// LoadByAccount replaces the loaded id.
 			this.nEmployeeId = EmpId;
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( 1024 );
+			XQueryManager.XQueryStatement	QueryCommand = this.QueryManager.GetStatement( 1024 );
 			// add in-parameter 1
 			SqlParameter SP_EmpId = QueryCommand.m_XQueryCommand.CreateParameter();
 			SP_EmpId.ParameterName	=	"@EmpId";
@@ -368,7 +368,7 @@ namespace LORROLIO.Support.DataLayer
 			// Same side effect on EmployeeId as EmpJobsAanwezig.
 			this.nEmployeeId = EmpId;
 			// Create query object en query definitie en set parameters
-			XQueryManager.XQueryStatement	QueryCommand = (XQueryManager.XQueryStatement) this.QueryManager.GetStatement( 1029 );
+			XQueryManager.XQueryStatement	QueryCommand = this.QueryManager.GetStatement( 1029 );
 			// add in-parameter 1
 			SqlParameter SP_EmpId = QueryCommand.m_XQueryCommand.CreateParameter();
 			SP_EmpId.ParameterName	=	"@EmpId";

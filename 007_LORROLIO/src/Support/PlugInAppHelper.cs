@@ -149,7 +149,7 @@ namespace LORROLIO.Support
 
                         if (Instance is IPlugIn)
                         {
-                            IPIList.Add((IPlugIn)Instance);
+                            IPIList.Add(Instance);
                         }
                         else
                             throw new ArgumentException(string.Format("{0} has the PlugInAttribute but does not implement IPlugIn.", ClassType.ToString()));
