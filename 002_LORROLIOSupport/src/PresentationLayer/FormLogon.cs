@@ -305,9 +305,7 @@ namespace LORROLIO.Support.PresentationLayer
 			// Valideer de gebruiker 		
 			Cursor = Cursors.WaitCursor;
 			
-			string strValideren = resources.GetString("Valideren");
-
-			lblMes.Text = strValideren;
+			lblMes.Text = resources.GetString("Valideren");
 			
 			lblMes.Update();
 

@@ -159,8 +159,7 @@ namespace LORROLIO.Support.PresentationLayer
 			// is always true.
 			if (strSoundname!=String.Empty)
 			{
-				string strExpandedSoundName=ExpandSoundName(strSoundname);
-				return Play(strExpandedSoundName);
+				return Play(ExpandSoundName(strSoundname));
 			}
 			else
 				return false;

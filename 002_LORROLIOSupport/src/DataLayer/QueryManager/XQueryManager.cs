@@ -527,10 +527,8 @@ namespace LORROLIO.Support.DataLayer.QueryManager
         public SqlDataReader ExecuteReader(int nQueryId)
         {
             m_Log.LogMessage("XQueryManager: ExecuteReader by Id: " + nQueryId.ToString());
-            SqlDataReader dr;
             XQueryStatement s = GetStatement(nQueryId);
-            dr = s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
-            return dr;
+            return s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
         }
         /// <summary>
         /// Execute statement by name, and return a SqlDataReader with the 
@@ -541,10 +539,8 @@ namespace LORROLIO.Support.DataLayer.QueryManager
         public SqlDataReader ExecuteReader(string sQueryName)
         {
             m_Log.LogMessage("XQueryManager: ExecuteReader by name: " + sQueryName);
-            SqlDataReader dr;
             XQueryStatement s = GetStatement(sQueryName);
-            dr = s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
-            return dr;
+            return s.m_XQueryCommand.ExecuteReader(s.m_XQueryCommand.Connection == m_DbInternal ? System.Data.CommandBehavior.Default : System.Data.CommandBehavior.CloseConnection);
         }
 
         public string ConnectionString
