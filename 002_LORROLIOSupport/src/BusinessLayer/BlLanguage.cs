@@ -30,7 +30,7 @@ namespace LORROLIO.Support.BusinessLayer
 		/// </summary>
 		public BlLanguage()
 		{
-			nLanguageId = 1043;
+			nLanguageId = (int)LanguageIds.Dutch;
 			sDescr = "Nederlands";
 			bIsUILanguage = true;
 		}

@@ -326,7 +326,7 @@ namespace LORROLIO.Support.PresentationLayer
 				Cursor = Cursors.Default;
 				
 				// Roep AppAccess aan
-				if (sc.HasAccess2(4))
+				if (sc.HasAccess2((int)SecurityCache.SecurityFunctions.LOGON_TO_THE_SYSTEM))
 				{
 					lblMes.Text = "";
 					return true;

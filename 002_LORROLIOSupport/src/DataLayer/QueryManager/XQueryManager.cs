@@ -639,7 +639,7 @@ namespace LORROLIO.Support.DataLayer.QueryManager
                 m_XQueryId = 0;
                 m_XQueryName = "Unknown";
                 m_XQueryStatement = "";
-                m_XQueryStatementType = 1;	// TableDirect
+                m_XQueryStatementType = (int)QueryStatementType.TableDirect;
                 m_XQueryNumParam = 0;
                 m_XQueryResultType = "RC";
                 m_XQueryConnectionId = 1;
