@@ -64,7 +64,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			LORROLIO.Support.BusinessLayer.SecurityCache securityCache = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 
 			// Selections
-			if (!securityCache.HasAccess2(350))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.CREATE_NEW_SELECTION))
 			{
 				butAddSelection.Enabled = false;
 				miSelectionsAdd.Enabled = false;
@@ -73,14 +73,14 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 
 			// Blocks
-			if (!securityCache.HasAccess2(352))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.DEFINE_BLOCKS))
 			{
 				butOK.Enabled = false;
 				butAddBlock.Enabled = false;
 				miBlockAdd.Enabled = false;
 			}
 
-			if (!securityCache.HasAccess2(354))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.PARK_BLOCKS))
 			{
 				butParkBlock.Enabled = false;
 				miBlockPark.Enabled = false;
@@ -89,7 +89,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 
 			// Parked Blocks
-			if (!securityCache.HasAccess2(356))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.CANCEL_BLOCKS))
 			{
 				butDeleteParkedBlock.Enabled = false;
 				miParkedVerwijderen.Enabled = false;
@@ -98,12 +98,12 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 
 			// Inventory
-			if (!securityCache.HasAccess2(358))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.CANCEL_INVENTORY))
 			{
 				butInventoryExpired.Enabled = false;
 			}
 
-			if (!securityCache.HasAccess2(360))
+			if (!securityCache.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.INVENTORY_READY))
 			{
 				butInventoryReady.Enabled = false;
 			}
