@@ -202,18 +202,18 @@ namespace StoreManApp
     /// <param name="tn">De te bewerken treenode.</param>
     private void CheckParentNodes(System.Windows.Forms.TreeNode tn)
     {
-      bool bSomeUnChecked = true;
+      bool bAllChecked = true;
       System.Windows.Forms.TreeNode ptn = tn.Parent;
       foreach (System.Windows.Forms.TreeNode ttn in ptn.Nodes)
       {
         if (ttn.Checked == false)
         {
-          bSomeUnChecked = false;
+          bAllChecked = false;
           break;
         }
       }
 
-      if (bSomeUnChecked)
+      if (bAllChecked)
       {
         ptn.Checked = true;
       }

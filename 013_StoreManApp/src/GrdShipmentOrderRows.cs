@@ -370,8 +370,8 @@ namespace StoreManApp
             this.TotaalRegel.Cells["InStockAmt"].Value = 0;
             this.TotaalRegel.Cells["AmtShipped"].Value = 0;
             this.TotaalRegel.Cells["AmtDifference"].Value = 0;
-            bool bSchermDisable = false;
-            bool bVoorraadDisable = false;
+            bool bHasAmtOrdered = false;
+            bool bHasInStockAmt = false;
             if (this.grdO.DataRows.Count > 0)
             {
                 foreach (Xceed.Grid.DataRow dr in this.grdO.DataRows)
@@ -382,14 +382,14 @@ namespace StoreManApp
                         && (int)dr.Cells["AmtOrdered"].Value != -1)
                     {
                         iTotAmtOrdered += (int)dr.Cells["AmtOrdered"].Value;
-                        bSchermDisable = true;
+                        bHasAmtOrdered = true;
                     }
                     // The flag records that at least one line carries a stock amount, which
                     // selects the ALLE form of the footer text.
                     if (dr.Cells["InStockAmt"].Value != System.DBNull.Value)
                     {
                         iTotInStockAmt += (int)dr.Cells["InStockAmt"].Value;
-                        bVoorraadDisable = true;
+                        bHasInStockAmt = true;
                     }
                     if (dr.Cells["AmtShipped"].Value != System.DBNull.Value)
                     {
@@ -411,7 +411,7 @@ namespace StoreManApp
             // Both flags set gives the combined form. Example: lines (4, stock null, difference 1)
             // and (-1, stock 10, difference 0) total 4, 10 and 1, giving "4, " + ALLE text +
             // "(10)" and "1 (*)".
-            if (bSchermDisable && bVoorraadDisable != false)
+            if (bHasAmtOrdered && bHasInStockAmt != false)
             {
                 sTot = iTotAmtOrdered.ToString() + ", " + GetString("ALLE") + "(" + iTotInStockAmt.ToString() + ")";
                 sTotRem = iTotAmtDiff.ToString() + " (*)";
@@ -422,12 +422,12 @@ namespace StoreManApp
                 sTotRem = "";
                 // Only one of these two can be true here, because the case where both are true was
                 // handled above; with neither true, both texts stay empty.
-                if (bSchermDisable)
+                if (bHasAmtOrdered)
                 {
                     sTot = iTotAmtOrdered.ToString();
                     sTotRem = iTotAmtDiff.ToString();
                 }
-                if (bVoorraadDisable)
+                if (bHasInStockAmt)
                 {
                     sTot = GetString("ALLE") + "(" + iTotInStockAmt.ToString() + ")";
                     sTotRem = "(*)";

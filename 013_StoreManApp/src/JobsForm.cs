@@ -305,15 +305,15 @@ namespace StoreManApp
 		{
 			dsRoles = BlRole.GetRoleDataSet(nLanguageId);
 
-			string nRoleId;
+			string sRoleId;
 			string str;
 			// Haal rollen tabel boRole op per taalcode
 			for ( int i = 0; i < dsRoles.Tables["BoRole"].Rows.Count; i++)
 			{
-				nRoleId = (dsRoles.Tables["BoRole"].Rows[i]["RoleId"]).ToString();
+				sRoleId = (dsRoles.Tables["BoRole"].Rows[i]["RoleId"]).ToString();
 				// RoleId 7 with text Admin gives "    7", a tab and "Admin"; JobsAanvinken parses
 				// the padded five-character id back.
-				str = String.Format(NC("{0,5}\t{1}"), nRoleId, dsRoles.Tables["BoRole"].Rows[i]["StrValue"].ToString());
+				str = String.Format(NC("{0,5}\t{1}"), sRoleId, dsRoles.Tables["BoRole"].Rows[i]["StrValue"].ToString());
 				clbRoles.Items.Add(str);
 			}
 		}

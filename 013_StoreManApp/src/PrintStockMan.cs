@@ -277,15 +277,15 @@ namespace StoreManApp
 					parm.Value = languageId;
 					lstParm.Add(parm);
 
-					int parmSummarized = 1;
+					int parmDetails = 1;
 					if (withDetails)
-						parmSummarized = 1;
+						parmDetails = 1;
 					else
-						parmSummarized = 0;
+						parmDetails = 0;
 					parm = new SqlParameter();
 					parm.ParameterName = this.NC("@Details");
 					parm.SqlDbType = SqlDbType.Int;
-					parm.Value = parmSummarized;
+					parm.Value = parmDetails;
 					lstParm.Add(parm);
 
 					linePrinter.Parameters = lstParm;
