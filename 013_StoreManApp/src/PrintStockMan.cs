@@ -89,60 +89,60 @@ namespace StoreManApp
 
 		private string BepCRRepCode(PrintTypes type)
 		{
-			string parameterNames = "";
+			string reportCode = "";
 			switch (type)
 			{
 				case PrintTypes.IntReceipt:
-					parameterNames = this.NC("CRIntRecpt");
+					reportCode = this.NC("CRIntRecpt");
 					break;
 				case PrintTypes.IntReceiptNotice:
-					parameterNames = this.NC("CRIntRecNt");
+					reportCode = this.NC("CRIntRecNt");
 					break;
 				case PrintTypes.ExtReceipt:
-					parameterNames = this.NC("CRExtRecpt");
+					reportCode = this.NC("CRExtRecpt");
 					break;
 				case PrintTypes.ExtReceiptNotice:
-					parameterNames = this.NC("CRExtRecNt");
+					reportCode = this.NC("CRExtRecNt");
 					break;
 				case PrintTypes.IntShipment:
-					parameterNames = this.NC("shipintpb");
+					reportCode = this.NC("shipintpb");
 					break;
 				case PrintTypes.IntShipmentOrder:
-					parameterNames = this.NC("");
+					reportCode = this.NC("");
 					break;
 				default:
 					break;
 			}
-			return parameterNames;
+			return reportCode;
 		}
 
 		private string BepLPRepCode(PrintTypes type)
 		{
-			string parameterNames = "";
+			string reportCode = "";
 			switch (type)
 			{
 				case PrintTypes.IntReceipt:
-					parameterNames = this.NC("LPIntRecpt");
+					reportCode = this.NC("LPIntRecpt");
 					break;
 				case PrintTypes.IntReceiptNotice:
-					parameterNames = this.NC("LPIntRecNt");
+					reportCode = this.NC("LPIntRecNt");
 					break;
 				case PrintTypes.ExtReceipt:
-					parameterNames = this.NC("LPExtRecpt");
+					reportCode = this.NC("LPExtRecpt");
 					break;
 				case PrintTypes.ExtReceiptNotice:
-					parameterNames = this.NC("LPExtRecNt");
+					reportCode = this.NC("LPExtRecNt");
 					break;
 				case PrintTypes.IntShipment:
-					parameterNames = this.NC("LPShipment");
+					reportCode = this.NC("LPShipment");
 					break;
 				case PrintTypes.IntShipmentOrder:
-					parameterNames = this.NC("LPShipOrd");
+					reportCode = this.NC("LPShipOrd");
 					break;
 				default:
 					break;
 			}
-			return parameterNames;
+			return reportCode;
 		}
 
 		private string BepParmField(PrintTypes type)

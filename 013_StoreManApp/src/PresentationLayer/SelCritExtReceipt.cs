@@ -123,7 +123,7 @@ namespace StoreManApp.PresentationLayer
 			System.Text.StringBuilder sb;
             StoreManApp.BusinessLayer.BlRepSelCrit slReportItem;
 			
-            LORROLIO.Support.BusinessLayer.SecurityCache scEventLog = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
+            LORROLIO.Support.BusinessLayer.SecurityCache sc = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 			sb = new System.Text.StringBuilder();
 
 			// get all the selection criteria for the report
@@ -133,7 +133,7 @@ namespace StoreManApp.PresentationLayer
 			if (slReport.Contains(NC("LanguageId")))
 			{
 				slReportItem = slReport["LanguageId"];
-				slReportItem.Value = scEventLog.LanguageId.ToString();
+				slReportItem.Value = sc.LanguageId.ToString();
 				string strFormula = slReportItem.GetExpanded();
 				sb.Append(strFormula);
 			}

@@ -154,7 +154,7 @@ namespace StoreManApp.PresentationLayer.Forms {
 
 		private void FormLocalClient_Load(object sender, System.EventArgs e){
 			this.Text = GetString("INCIDENTELEKLANT");
-			BlLocalClient drv = new BlLocalClient();
+			BlLocalClient localClient = new BlLocalClient();
 			if(localClientId == -1){
                 string newLocalClientNr;
                 // The returned number is kept in localClientNr, while the out string is what the
@@ -163,7 +163,7 @@ namespace StoreManApp.PresentationLayer.Forms {
                 DetailCtrl.ClientNr = newLocalClientNr;
                 DetailCtrl.Nieuw = true;
 			}else{
-				if(!drv.LoadById(localClientId)){
+				if(!localClient.LoadById(localClientId)){
 					MessageBox.Show(GetString("ONBEKENDEKLANT"));
 					// Returning here leaves the control with its blank defaults and skips both
 					// VulClientData and the Enter/Esc button wiring.
@@ -171,16 +171,16 @@ namespace StoreManApp.PresentationLayer.Forms {
 				}
 				
                 DetailCtrl.ClientId =  localClientId;
-                DetailCtrl.ClientNr = drv.UILocalClientNr;
-                DetailCtrl.LastName = drv.LastName;
-                DetailCtrl.FirstName = drv.FirstName;
-                DetailCtrl.PhoneNumber = drv.PhoneNumber;
-                DetailCtrl.StreetName = drv.StreetName;
-                DetailCtrl.StreetNo = drv.StreetNo;
-                DetailCtrl.CountryName = drv.CountryName;
-                DetailCtrl.CityId = drv.CityId;
-                DetailCtrl.Email = drv.Email;
-                DetailCtrl.PostalCode = drv.PostalCode;
+                DetailCtrl.ClientNr = localClient.UILocalClientNr;
+                DetailCtrl.LastName = localClient.LastName;
+                DetailCtrl.FirstName = localClient.FirstName;
+                DetailCtrl.PhoneNumber = localClient.PhoneNumber;
+                DetailCtrl.StreetName = localClient.StreetName;
+                DetailCtrl.StreetNo = localClient.StreetNo;
+                DetailCtrl.CountryName = localClient.CountryName;
+                DetailCtrl.CityId = localClient.CityId;
+                DetailCtrl.Email = localClient.Email;
+                DetailCtrl.PostalCode = localClient.PostalCode;
                 DetailCtrl.Nieuw = false;
 			}
 			// Runs for new and loaded clients alike, after all fields are set.

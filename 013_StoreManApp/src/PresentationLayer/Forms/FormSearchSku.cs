@@ -921,7 +921,7 @@ namespace StoreManApp.PresentationLayer.Forms
         {
             bool bAllemaal;
             bool bGevonden;
-            string sSql;
+            string sPattern;
             Regex re = null;
 
             bGevonden = false;
@@ -930,17 +930,17 @@ namespace StoreManApp.PresentationLayer.Forms
             if (sZoek.IndexOf("*", 0) > -1)
             {
                 bAllemaal = true;
-                sSql = Regex.Escape(sZoek).Replace(@"\*", ".*");
+                sPattern = Regex.Escape(sZoek).Replace(@"\*", ".*");
                 if (!sZoek.StartsWith("*"))
                 {
-                    sSql = "^" + sSql;
+                    sPattern = "^" + sPattern;
                 }
                 if (!sZoek.EndsWith("*"))
                 {
-                    sSql = sSql + "$";
+                    sPattern = sPattern + "$";
                 }
 
-                re = new Regex(sSql, RegexOptions.IgnoreCase);
+                re = new Regex(sPattern, RegexOptions.IgnoreCase);
             }
             else
             {
