@@ -387,12 +387,12 @@ namespace StoreManApp
 
 			this.RentalTypeDs = BusinessLayer.BlRental.GetRentalTypes(this.languageId);
 			int maxId = 0;
-			int filler;
+			int rentalTypeId;
 
 			foreach (System.Data.DataRow drRec in this.RentalTypeDs.Tables[0].Rows)
 			{
-				filler = (int)drRec[NC("RentalTypeId")];
-				if (filler > maxId) maxId = filler;
+				rentalTypeId = (int)drRec[NC("RentalTypeId")];
+				if (rentalTypeId > maxId) maxId = rentalTypeId;
 			}
 			this.RentalTypeDescs = new string[maxId + 1];
 			this.RentalTypePrices = new decimal[maxId + 1];

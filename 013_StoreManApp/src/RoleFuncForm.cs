@@ -321,15 +321,15 @@ namespace StoreManApp
 
 		private void btnLeesFunctie_Click(object sender, System.EventArgs e)
 		{
-			BlFunc bla;
+			BlFunc func;
 			if (IsNum(tbFId.Text))
 			{
 				int nId = int.Parse(tbFId.Text);
-				bla = new BlFunc();
-				bla.FunctionId = nId;
-				bla.LanguageId = nLanguageId;
-				bla.LoadFuncById();
-				MessageBox.Show(nId + ": " + bla.FunctionGroupId + "-" + bla.FunctionDescr);
+				func = new BlFunc();
+				func.FunctionId = nId;
+				func.LanguageId = nLanguageId;
+				func.LoadFuncById();
+				MessageBox.Show(nId + ": " + func.FunctionGroupId + "-" + func.FunctionDescr);
 			}
 			else
 			{

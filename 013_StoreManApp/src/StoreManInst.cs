@@ -395,13 +395,13 @@ namespace StoreManApp
 						int NextSeq = (int) NextDr["Sequence"];
 						if (NextSeq == seq + 1)
 						{
-							CheckBox cb2 = (CheckBox) NextControl;
+							CheckBox nextCheckBox = (CheckBox) NextControl;
 							if (cb.Checked) 
-								cb2.Enabled = true;
+								nextCheckBox.Enabled = true;
 							else
 							{
-								cb2.Enabled = false;
-								cb2.Checked = false;
+								nextCheckBox.Enabled = false;
+								nextCheckBox.Checked = false;
 							}
 						}
 					}

@@ -383,12 +383,12 @@ namespace StoreManApp.PresentationLayer.Forms
                 StoreManApp.BusinessLayer.BlReport lRep = (StoreManApp.BusinessLayer.BlReport)e.Node.Tag;
                 this.lblOvz.Text = lRep.Description;
                 string lSelCritModule = lRep.ReportSelCritModule;
-                SelCritUIBase lSelCritModule2 = null;
+                SelCritUIBase lSelCritUI = null;
                 if (lSelCritModule != string.Empty)
                 {
                     System.Reflection.Assembly lAssem = System.Reflection.Assembly.GetExecutingAssembly();
-                    lSelCritModule2 = (SelCritUIBase)lAssem.CreateInstance(lSelCritModule, false);
-                    if (lSelCritModule2 == null)
+                    lSelCritUI = (SelCritUIBase)lAssem.CreateInstance(lSelCritModule, false);
+                    if (lSelCritUI == null)
                     {
                         MessageBox.Show(GetString("OPGELETBIJHETGEVRAAGDERAPPORTHOORTEENSELECTIESCHERM")
                                                     + "\n" + GetString("METDENAAM") + lSelCritModule + GetString("DITISNIETBESCHIKBAAR")
@@ -396,7 +396,7 @@ namespace StoreManApp.PresentationLayer.Forms
                     }
                     else
                     {
-                        lSelCritModule2.ACARM = ACARM;
+                        lSelCritUI.ACARM = ACARM;
                     }
                 }
 
@@ -408,9 +408,9 @@ namespace StoreManApp.PresentationLayer.Forms
                     this.selCritPanelContent = null;
                 }
 
-                if (lSelCritModule2 != null)
+                if (lSelCritUI != null)
                 {
-                    this.selCritPanelContent = lSelCritModule2;
+                    this.selCritPanelContent = lSelCritUI;
                     // Selectiescherm instellen
                     this.selCritPanelContent.Report = lRep;
                     this.selCritPanelContent.Size = this.panelSelCrit.Size;
