@@ -363,7 +363,7 @@ namespace StoreManApp
 			this.butGeavanceed.Size = new System.Drawing.Size(80, 25);
 			this.butGeavanceed.TabIndex = 6;
 			this.butGeavanceed.Text = "Geavanceerd";
-			this.butGeavanceed.Click += new System.EventHandler(this.button1_Click);
+			this.butGeavanceed.Click += new System.EventHandler(this.butGeavanceed_Click);
 			// 
 			// groupBox1
 			// 
@@ -633,7 +633,7 @@ namespace StoreManApp
       }
     }
 
-    private void button1_Click(object sender, System.EventArgs e)
+    private void butGeavanceed_Click(object sender, System.EventArgs e)
     {
       if (AdvancedMode)
       {

@@ -103,7 +103,7 @@ namespace StoreManApp.PresentationLayer.Forms
             this.lblOvz.Size = new System.Drawing.Size(368, 23);
             this.lblOvz.TabIndex = 4;
             this.lblOvz.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.lblOvz.Click += new System.EventHandler(this.label3_Click);
+            this.lblOvz.Click += new System.EventHandler(this.lblOvz_Click);
             // 
             // treeReports
             // 
@@ -438,7 +438,7 @@ namespace StoreManApp.PresentationLayer.Forms
             }
         }
 
-        private void label3_Click(object sender, System.EventArgs e)
+        private void lblOvz_Click(object sender, System.EventArgs e)
         {
         }
 
