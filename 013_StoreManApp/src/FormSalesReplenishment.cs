@@ -165,7 +165,7 @@ namespace StoreManApp
 					BusinessLayer.BlRepSelCrits selCrits = report.SelCrits;
 					if (selCrits != null && selCrits.Contains(NC("LanguageId")))
 					{
-						BusinessLayer.BlRepSelCrit selCrit = (BusinessLayer.BlRepSelCrit)selCrits["LanguageId"];
+						BusinessLayer.BlRepSelCrit selCrit = selCrits["LanguageId"];
 						selCrit.Value = aSecCache.LanguageId.ToString();
 					}
 					CrystalDecisions.Shared.ParameterFields paramFields = new CrystalDecisions.Shared.ParameterFields();

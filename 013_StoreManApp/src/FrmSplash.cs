@@ -97,7 +97,7 @@ namespace StoreManApp
 					(sBitmapName);
 				Bitmap tempImage = new Bitmap(s);
 
-				m_transColor = (Color) Color.FromArgb(255, 255, 255);
+				m_transColor = Color.FromArgb(255, 255, 255);
 				// White bitmap pixels become transparent; there the form's back color shows, which
 				// is the TransparencyKey, so the desktop shows through.
 				tempImage.MakeTransparent(m_transColor);
@@ -492,7 +492,7 @@ namespace StoreManApp
 					(sBitmapName);
 
 				using (Bitmap tempImage = new Bitmap(s))
-					pictureBox1.Image = (Image)new Bitmap(tempImage);
+					pictureBox1.Image = new Bitmap(tempImage);
 			}
 			catch (Exception ex) 
 			{ 

@@ -64,7 +64,7 @@ namespace StoreManApp
       {
         if (Convert.IsDBNull(row["FunctionGroupParentId"]))
         {
-          sName = (string.Format("{1} ({0})", (string)row["FunctionGroupId"].ToString(), (string)row["StrValue"].ToString()));
+          sName = (string.Format("{1} ({0})", row["FunctionGroupId"].ToString(), row["StrValue"].ToString()));
           nNdNr = tv.Nodes.Add(new TreeNode(sName));
           tv.Nodes[nNdNr].ImageIndex = IMGROEP;
           tv.Nodes[nNdNr].SelectedImageIndex = IMGROEP;

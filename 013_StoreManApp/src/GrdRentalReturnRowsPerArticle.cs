@@ -860,7 +860,7 @@ namespace StoreManApp
 			// DefWaarden instellen
 			
 			AmtReturnedHandm = false;
-			if(((object) dr.Cells[NC("AmtReturned")].Value).ToString().Length == 0)
+			if(dr.Cells[NC("AmtReturned")].Value.ToString().Length == 0)
 				dr.Cells[NC("AmtReturned")].Value = 1;
 			AmtReturnedHandm = true;
 			Tot = (int) this.TotaalRegel.Cells[NC("AmtReturned")].Value + (int) dr.Cells[NC("AmtReturned")].Value;

@@ -202,7 +202,7 @@ namespace StoreManApp
 					{
 						if (selCrits.Contains(this.NC("LanguageId")))
 						{
-							selCrit = (StoreManApp.BusinessLayer.BlRepSelCrit) selCrits[this.NC("LanguageId")];
+							selCrit = selCrits[this.NC("LanguageId")];
 
 							selCrit.Value = security.LanguageId.ToString();
 						}

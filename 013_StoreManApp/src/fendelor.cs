@@ -81,7 +81,7 @@ namespace StoreManApp
 				Item("&Externe ontvangsten", SF.LEVTRANS, delegate { ShowChild(typeof(FormReceiptExtMain)); }),
 				Item("&Interne ontvangsten", SF.FILTRAN_RECEIPT, delegate { ShowChild(typeof(FormReceiptIntMain)); }),
 				Item("Interne &verzendingen", SF.FILTRAN_SHIP, delegate { ShowChild(typeof(FormShipmentMain)); }),
-				Item("&Doorvoeropdrachten", (SF)0, delegate { ShowChild(typeof(FormTransferReqMain)); }),
+				Item("&Doorvoeropdrachten", 0, delegate { ShowChild(typeof(FormTransferReqMain)); }),
 				Item("Ve&rhuur", 0, delegate { ShowChild(typeof(PresentationLayer.FormRentalMain)); }),
 				Item("Verhuur&retour", 0, delegate { ShowChild(typeof(FormRentalReturnMain)); }),
 				Item("Lijst openstaande verh&uur", 0, delegate { ShowChild(typeof(FormRentalReport)); }));
