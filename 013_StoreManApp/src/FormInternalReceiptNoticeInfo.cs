@@ -487,9 +487,9 @@ namespace StoreManApp
       SecurityCache sc = SecurityCache.GetInstance();
       int sec;
 		  if(IntExt == 'E')
-        sec = 3242;
+        sec = (int)SecurityCache.SecurityFunctions.LEVTRAN_RECEIPT_REMOVEREMAINING;
 		  else
-        sec = 3182;
+        sec = (int)SecurityCache.SecurityFunctions.FILTRAN_RECEIPT_REMOVEREMAINING;
 		  if(statusGroupCode != NC("OpenReceiptNotice") || (!sc.HasAccess2(sec)))
         btnRestVerwijderen.Enabled = false;
 		}

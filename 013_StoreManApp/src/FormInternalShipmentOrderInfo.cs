@@ -457,7 +457,7 @@ namespace StoreManApp
 			Point Pu  = new Point(btnAccept.Right - btnClose.Width, btnClose.Top);
 			btnClose.Location = Pu;
 			btnRestVerwijderen.Visible = true;
-			if ((statusGroupCode != NC("OpenShipmentOrder")) || (! SC.HasAccess2(3192)))
+			if ((statusGroupCode != NC("OpenShipmentOrder")) || (! SC.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.FILTRAN_SHIP_REMOVEREMAINING)))
 			{
 				btnRestVerwijderen.Enabled = false;
 			}

@@ -171,8 +171,8 @@ namespace StoreManApp
 			btnVoor.Enabled = isOpen;
 			btnVia.Enabled = isOpen;
 			btnOpdrachtInfo.Enabled = rotbInternalNr.Text != "";
-			btnVoltooien.Enabled = isOpen && sc.HasAccess2(319);
-			btnVervallen.Enabled = isOpen && sc.HasAccess2(319);
+			btnVoltooien.Enabled = isOpen && sc.HasAccess2((int)SecurityCache.SecurityFunctions.FILTRAN_SHIP_MANAGE);
+			btnVervallen.Enabled = isOpen && sc.HasAccess2((int)SecurityCache.SecurityFunctions.FILTRAN_SHIP_MANAGE);
 			matrix.ReadOnly = !isOpen;
 		}
 

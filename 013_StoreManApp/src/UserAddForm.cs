@@ -426,7 +426,7 @@ namespace StoreManApp
 					// check voor wachtwoord-verplichting
 					// doe dit vóór instantiatie van wachtwoord dialoog
 					SecurityCache sc = SecurityCache.GetInstance();
-					bool HasAccess = sc.HasAccess2(5);
+					bool HasAccess = sc.HasAccess2((int)SecurityCache.SecurityFunctions.ADMIN_CHANGE_PASSWORD);
 					ChangePassword chgpw = new ChangePassword();
 					//parameters instellen,laten zien
 					chgpw.lblGebruiker.Text = empIdAchternaam; 

@@ -70,7 +70,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			cmbStatus.SelectedIndex = 0;
 			dtVanaf.Value = DateTime.Today.AddMonths(-1);
 			dtTot.Value = DateTime.Today;
-			butNieuw.Enabled = SecurityCache.GetInstance().HasAccess2(318);
+			butNieuw.Enabled = SecurityCache.GetInstance().HasAccess2((int)SecurityCache.SecurityFunctions.FILTRAN_SHIP_NEW);
 			base.OnLoad(e);
 		}
 
