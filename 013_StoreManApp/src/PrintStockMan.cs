@@ -179,7 +179,7 @@ namespace StoreManApp
 		/// </summary>
 		public void Print()
 		{
-			int languageId = 1043;
+			int languageId = (int)LORROLIO.Support.BusinessLayer.BlLanguage.LanguageIds.Dutch;
 			StoreManApp.PresentationLayer.Forms.FormSelectOutputFormat formSelOutput = new StoreManApp.PresentationLayer.Forms.FormSelectOutputFormat();
 			SecurityCache security = SecurityCache.GetInstance();
 			languageId = security.LanguageId;

@@ -65,7 +65,7 @@ namespace StoreManApp.PresentationLayer.Forms {
 
 			// This must come after InitializeComponent, which sets ClientType to -1. A
 			// localClientId of -1 means a new client.
-			DetailCtrl.ClientType = 2;
+			DetailCtrl.ClientType = BlClient.LOCALCLIENT;
 			if(!this.DesignMode) HasState = true;
 			this.localClientId = -1;
 		}
