@@ -480,8 +480,7 @@ namespace StoreManApp
 			btnAccept.Visible = false;
 			btnClose.Text = GetString("SCHERMSLUITEN");
 
-      Point p = new Point(btnAccept.Right - btnClose.Width, btnClose.Top);
-      btnClose.Location = p;
+      btnClose.Location = new Point(btnAccept.Right - btnClose.Width, btnClose.Top);
 
       btnRestVerwijderen.Visible = true;
       SecurityCache sc = SecurityCache.GetInstance();

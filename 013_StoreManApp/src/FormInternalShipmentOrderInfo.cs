@@ -454,8 +454,7 @@ namespace StoreManApp
 			LORROLIO.Support.BusinessLayer.SecurityCache SC  = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 			btnAccept.Visible = false;
 			btnClose.Text = GetString("SCHERMSLUITEN");
-			Point Pu  = new Point(btnAccept.Right - btnClose.Width, btnClose.Top);
-			btnClose.Location = Pu;
+			btnClose.Location = new Point(btnAccept.Right - btnClose.Width, btnClose.Top);
 			btnRestVerwijderen.Visible = true;
 			if ((statusGroupCode != NC("OpenShipmentOrder")) || (! SC.HasAccess2((int)LORROLIO.Support.BusinessLayer.SecurityCache.SecurityFunctions.FILTRAN_SHIP_REMOVEREMAINING)))
 			{

@@ -235,8 +235,7 @@ namespace StoreManApp
 			Color cl = lblActie.BackColor;
 			// Alpha 0 keeps the colour but makes the label background transparent, so the picture
 			// shows behind the text.
-			Color clNew = Color.FromArgb(0,cl);
-			lblActie.BackColor = clNew;
+			lblActie.BackColor = Color.FromArgb(0,cl);
 
 		}
 
@@ -252,9 +251,7 @@ namespace StoreManApp
 			// which timer1 turns into step 999.
 			if (!Version.IsCompatible)
 			{
-				string Msg = Version.GetErrorMessage();
-				
-				MessageBox.Show(Msg, NC("Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(Version.GetErrorMessage(), NC("Error"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				bIsCompatible = false;
 				return;
 			}

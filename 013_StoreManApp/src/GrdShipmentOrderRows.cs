@@ -76,7 +76,6 @@ namespace StoreManApp
         {
             get
             {
-                bool tmpBool = this.DesignMode;
                 return this.rcManager;
             }
             set { this.rcManager = value; }

@@ -314,16 +314,13 @@ namespace StoreManApp.PresentationLayer.Forms
 		#region AddNode
 		private int AddNode(TreeNode node, TreeNodeCollection TNodes)
 		{
-			int					i;
-
 			BlMdseStructure		bl = (BlMdseStructure)node.Tag;
 			for (int w = 0; w < TNodes.Count; w++)
 			{
 				BlMdseStructure	bl2 = (BlMdseStructure)TNodes[w].Tag;
 				if (bl2.MdseId == bl.MdseId) return w;
 			}
-			i = TNodes.Add(node);
-			return i;
+			return TNodes.Add(node);
 
 		}
 		#endregion

@@ -461,8 +461,7 @@ namespace StoreManApp.PresentationLayer.Forms
         private void OnSelectItem(int itemid)
         {
             selSerieNummer = this.itemSelector1.CharValue;
-            int nItemId = itemid;
-            RefreshScreen(nItemId);
+            RefreshScreen(itemid);
             this.SetItemFromSelector();
 
             /// Velden voor fuzzy leeg maken
@@ -479,8 +478,7 @@ namespace StoreManApp.PresentationLayer.Forms
         /// </param>
         private void OnSelectItemFuzzy(int itemid)
         {
-            int nItemId = itemid;
-            RefreshScreen(nItemId);
+            RefreshScreen(itemid);
             this.SetItemFromSelector();
         }
 

@@ -231,7 +231,6 @@ namespace StoreManApp.PresentationLayer.Forms
 		{
 			DataSet ds=null;
 			DataView dataview=null;
-			int kk;
 
 			this.Cursor = Cursors.WaitCursor;
 
@@ -296,8 +295,7 @@ namespace StoreManApp.PresentationLayer.Forms
 			}
 			this.Cursor = Cursors.Default;
 
-			kk=dataview.Count;
-			return kk;
+			return dataview.Count;
 		}
 		private void ConnectHandlers()
 		{
