@@ -89,7 +89,7 @@ namespace StoreManApp
 			this.ControlBox = false;
 			string sBitmapName = NC("StoreMan.TalteRia.bmp");
 
-			// TRAC bug 2015. Kleuren in bitmap zijn verschoven. Kan eigenlijk niet meer gerecreerd worden.
+			// Kleuren in bitmap zijn verschoven. Kan eigenlijk niet meer gerecreerd worden.
 			System.IO.Stream s = null;
 			try
 			{
