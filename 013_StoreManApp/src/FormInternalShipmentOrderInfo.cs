@@ -436,8 +436,8 @@ namespace StoreManApp
 			// op basis van print details wel/niet
 			LORROLIO.Support.BusinessLayer.SecurityCache SC  = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
 			AppSettingsStoreMan Ss  = new AppSettingsStoreMan();
-			string AantalDetails  = Ss.GetValue(LORROLIO.Support.BusinessLayer.AppSettings.SettingType.DatabaseSetting, SC.EmployeeId, NC("Reports"), NC("ReportDetails"), NC("T")).ToString();
-			cbDetails.Checked = (AantalDetails == NC("T"));
+			string DetailsSetting  = Ss.GetValue(LORROLIO.Support.BusinessLayer.AppSettings.SettingType.DatabaseSetting, SC.EmployeeId, NC("Reports"), NC("ReportDetails"), NC("T")).ToString();
+			cbDetails.Checked = (DetailsSetting == NC("T"));
 		}
 
 		private void Vragen()

@@ -1287,14 +1287,14 @@ namespace StoreManApp
 		private void PrintRentalReturnReceipt(BusinessLayer.BlPrintedReceipt.ReceiptType theType)
 		{
 			LORROLIO.Support.BusinessLayer.SecurityCache sc = LORROLIO.Support.BusinessLayer.SecurityCache.GetInstance();
-			PresentationLayer.AutoReportLinePrinter CrRep = new PresentationLayer.AutoReportLinePrinter();
+			PresentationLayer.AutoReportLinePrinter linePrinter = new PresentationLayer.AutoReportLinePrinter();
 			
 			int RentalReturnId = this.rentalReturnId;
 			int EmployeeId = sc.EmployeeId;
 			int LanguageId = sc.LanguageId;
 
-			CrRep.MdiParent = this.ParentForm.MdiParent;
-			CrRep.ACARM =  ACARM;
+			linePrinter.MdiParent = this.ParentForm.MdiParent;
+			linePrinter.ACARM =  ACARM;
 			System.Data.SqlClient.SqlParameter parm;
 			ArrayList parms = new ArrayList();
 
@@ -1325,9 +1325,9 @@ namespace StoreManApp
 				parm.Value = NC("Copy");
 			parms.Add(parm);
 
-			CrRep.ReportCode = NC("LPRtRecpt");
-			CrRep.Parameters = parms;
-			CrRep.PrintReport();
+			linePrinter.ReportCode = NC("LPRtRecpt");
+			linePrinter.Parameters = parms;
+			linePrinter.PrintReport();
 
 		}
 
