@@ -62,9 +62,9 @@ namespace Xceed.Grid.Reporting
 
         public override Graphics OnStartPage( PrintDocument document, PrintPageEventArgs e )
 		{
-			using( Bitmap series3 = new Bitmap( 1, 1 ) )
+			using( Bitmap tempBitmap = new Bitmap( 1, 1 ) )
 			{
-				using( Graphics g = Graphics.FromImage( series3 ) )
+				using( Graphics g = Graphics.FromImage( tempBitmap ) )
 				{
 					// The metafile needs a reference device context, taken from a throwaway 1x1
 					// bitmap; the finally block releases the handle even if creating the metafile
