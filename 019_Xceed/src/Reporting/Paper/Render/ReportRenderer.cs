@@ -63,9 +63,9 @@ namespace Xceed.Reporting.Paper.Render
 				// setup, reset and prepare sequence the report itself receives.
 				while( true )
 				{
-					Page tmp = m_pages.Current as Page;
+					Page currentPage = m_pages.Current as Page;
 				
-					if( Engine.SetupRender( environment, tmp, out m_renderer ) )
+					if( Engine.SetupRender( environment, currentPage, out m_renderer ) )
 					{
 						environment.PageRenderer = m_renderer;
 						Engine.ResetRender( environment, m_renderer );
