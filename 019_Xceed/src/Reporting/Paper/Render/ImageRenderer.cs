@@ -138,12 +138,12 @@ namespace Xceed.Reporting.Paper.Render
       this.PrepareImageCoordinates( destPoints, out srcRect, bounds, wrapMode, image );
       attributes.SetWrapMode( wrapMode );
 
-      GraphicsState g2;
-      g2 = g.Save();
+      GraphicsState originalGraphicsState;
+      originalGraphicsState = g.Save();
       g.InterpolationMode = InterpolationMode.Default;
       g.SmoothingMode = SmoothingMode.Default;
       g.DrawImage( image, destPoints, srcRect, GraphicsUnit.Pixel, attributes );
-      g.Restore( g2 );
+      g.Restore( originalGraphicsState );
 
       return false;
     }
