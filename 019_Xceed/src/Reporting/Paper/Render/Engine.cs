@@ -1408,7 +1408,7 @@ namespace Xceed.Reporting.Paper.Render
 			BorderRootRenderer borderRootRenderer;
 			IRepeatWithRenderer previousBorderRootRenderer = result;
 			IList borderElementRenderers;
-			SpanningBorderRendererGroup kBorderGroup = null;
+			SpanningBorderRendererGroup lastBorderGroup = null;
 			
 			// KEEPINSYNC, first border provided with BorderGroupRenderer is the innermost border
 			for( i = 0; i < n; ++i )
@@ -1433,15 +1433,15 @@ namespace Xceed.Reporting.Paper.Render
 						environment );
 					if( borderGroup != null )
 					{
-						if( kBorderGroup != null )
+						if( lastBorderGroup != null )
 						{
-							environment.SpanningRootList.Remove( kBorderGroup.BorderRootRenderer );
-							if( !environment.RemovedSpanningRootRenderers.Contains( kBorderGroup.BorderRootRenderer ) )
-								environment.RemovedSpanningRootRenderers.Add( kBorderGroup.BorderRootRenderer );
+							environment.SpanningRootList.Remove( lastBorderGroup.BorderRootRenderer );
+							if( !environment.RemovedSpanningRootRenderers.Contains( lastBorderGroup.BorderRootRenderer ) )
+								environment.RemovedSpanningRootRenderers.Add( lastBorderGroup.BorderRootRenderer );
 						}
 
 						previousBorderRootRenderer = borderGroup.BorderRootRenderer;
-						kBorderGroup = borderGroup;
+						lastBorderGroup = borderGroup;
 					}
 
 					// KEEPINSYNC for loop i will be incremented on loop
@@ -1449,14 +1449,14 @@ namespace Xceed.Reporting.Paper.Render
 				}
 			}
 			
-			if( kBorderGroup == null )
+			if( lastBorderGroup == null )
 			{
 				environment.SpanningRootList.Add( result );
 			}
-			else if ( ( !environment.SpanningRootList.Contains( kBorderGroup.BorderRootRenderer ) )
-				&& ( !environment.RemovedSpanningRootRenderers.Contains( kBorderGroup.BorderRootRenderer ) ) )
+			else if ( ( !environment.SpanningRootList.Contains( lastBorderGroup.BorderRootRenderer ) )
+				&& ( !environment.RemovedSpanningRootRenderers.Contains( lastBorderGroup.BorderRootRenderer ) ) )
 			{
-				environment.SpanningRootList.Add( kBorderGroup.BorderRootRenderer );
+				environment.SpanningRootList.Add( lastBorderGroup.BorderRootRenderer );
 			}
 
 			return result;
