@@ -178,11 +178,11 @@ namespace Xceed.Grid.Reporting
 				{
 					if( summaryRow.TextFormat.Length > 0 )
 					{
-						ElementCollection elements2 = new ElementCollection();
+						ElementCollection childRowElements = new ElementCollection();
 
 						Border topMargin;
 						Border bottomMargin;
-						bool usesColumns = AddSummaryRow( elements2, summaryRow, (ReportRowRenderer)elementRenderer, out topMargin, out bottomMargin );
+						bool usesColumns = AddSummaryRow( childRowElements, summaryRow, (ReportRowRenderer)elementRenderer, out topMargin, out bottomMargin );
 
 						Label label = CreateLabel( summaryRow.Text, StringType );
 						if( topMargin != null )
@@ -197,7 +197,7 @@ namespace Xceed.Grid.Reporting
 						{
 							elementRenderer.Layouter = Layouters.LayeredLayouter;
 
-							ReportRow childRow = new ReportRow( m_report, elements2 );
+							ReportRow childRow = new ReportRow( m_report, childRowElements );
 							elements.Add( childRow );
 						}
 					}
