@@ -44,16 +44,12 @@ namespace Xceed.Reporting.Paper
 		/// </summary>
 		public Report( Page page )
 		{
-			PageCollection pages = new PageCollection( new Page[] { page } );
-
-			this.Initialize( pages );
+			this.Initialize( new PageCollection( new Page[] { page } ) );
 		}
 
 		public Report( Page[] pages )
 		{
-			PageCollection pages2 = new PageCollection( pages );
-
-			this.Initialize( pages2 );
+			this.Initialize( new PageCollection( pages ) );
 		}
 
 		private void Initialize( PageCollection pages )
