@@ -155,9 +155,7 @@ namespace Xceed.Reporting.Paper
     {
       foreach( float value in values )
       {
-        float v = value;
-
-        this.AddToSequence( v );
+        this.AddToSequence( value );
       }
     }
 
@@ -195,9 +193,7 @@ namespace Xceed.Reporting.Paper
     {
       foreach( float value in values )
       {
-        float v = value;
-
-        this.AddToSequence( v );
+        this.AddToSequence( value );
       }
     }
 
@@ -239,9 +235,8 @@ namespace Xceed.Reporting.Paper
       get
       {
         IList list = this;
-        float v = ( float )( list[ index ] );
 
-        return v;
+        return ( float )( list[ index ] );
       }
     }
 
