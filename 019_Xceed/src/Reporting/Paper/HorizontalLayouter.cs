@@ -28,14 +28,14 @@ namespace Xceed.Reporting.Paper
     {
       bool inRemovedChildren = false;
       SizeD realSpaceNeeded = Limits.EmptySize;
-      ILayoutable realCutoffPoint = (ILayoutable)null;
-      SizeLimits realInnerSizeLimits = (SizeLimits)null;
-      ILayoutable cutoffPoint = (ILayoutable)null;
-      ILayoutable firstLayoutable = (ILayoutable)null;
+      ILayoutable realCutoffPoint = null;
+      SizeLimits realInnerSizeLimits = null;
+      ILayoutable cutoffPoint = null;
+      ILayoutable firstLayoutable = null;
       bool afterRemoval = false;
       spaceNeeded = Limits.EmptySize;
       SizeLimits originalConstraints = new SizeLimits((MinMax)constraints);
-      IPositionedEnumerator enumerator = (IPositionedEnumerator)null;
+      IPositionedEnumerator enumerator = null;
       SizeD spacingSize = Limits.EmptySize;
       float spacing = 0.0f;
       float lastSpacing = 0.0f;
@@ -97,7 +97,7 @@ namespace Xceed.Reporting.Paper
               break;
             this.AskChildrenSizeLimitsResetControlVariables(ref inRemovedChildren, ref realSpaceNeeded, ref spaceNeeded, ref realCutoffPoint, ref cutoffPoint, ref realInnerSizeLimits, childrenSizeLimits, constraints, originalConstraints);
           }
-          spacingSize.Width = (double)spacing;
+          spacingSize.Width = spacing;
           constraints.MaxSize.Width -= spacingSize.Width;
           if (constraints.MinSize.Width > constraints.MaxSize.Width)
             constraints.MinSize.Width = constraints.MaxSize.Width;
@@ -112,7 +112,7 @@ namespace Xceed.Reporting.Paper
           }
           if (!inRemovedChildren && area.HorizontalWeight > 0.0)
             fixedWidth = false;
-          childConstraints.CopyFrom((MinMax)constraints);
+          childConstraints.CopyFrom(constraints);
           if (horizontalAspect && constraints.IsWidthFixed())
             childConstraints.FixedWidth = results.Bounds.Width;
           bool fits = layouter.AskMinMax(context, current, childConstraints, parentList, out spaceNeeded);
@@ -121,7 +121,7 @@ namespace Xceed.Reporting.Paper
           if (fits)
           {
             childrenSizeLimits.Add(spacingSize);
-            this.MergeSizeLimits((MinMax)childrenSizeLimits, minMax);
+            this.MergeSizeLimits(childrenSizeLimits, minMax);
             merged = true;
             resultAxis |= results.AspectAxis;
           }
@@ -132,7 +132,7 @@ namespace Xceed.Reporting.Paper
               break;
             this.AskChildrenSizeLimitsResetControlVariables(ref inRemovedChildren, ref realSpaceNeeded, ref spaceNeeded, ref realCutoffPoint, ref cutoffPoint, ref realInnerSizeLimits, childrenSizeLimits, constraints, originalConstraints);
             childrenSizeLimits.Add(spacingSize);
-            this.MergeSizeLimits((MinMax)childrenSizeLimits, minMax);
+            this.MergeSizeLimits(childrenSizeLimits, minMax);
             merged = true;
             resultAxis |= results.AspectAxis;
           }
@@ -154,10 +154,10 @@ namespace Xceed.Reporting.Paper
       if (inRemovedChildren)
       {
         this.MergeSecondaryAxisSizeLimits(realInnerSizeLimits, childrenSizeLimits);
-        childrenSizeLimits.CopyFrom((MinMax)realInnerSizeLimits);
+        childrenSizeLimits.CopyFrom(realInnerSizeLimits);
         spaceNeeded = realSpaceNeeded;
         cutoffPoint = realCutoffPoint;
-        bool doesFit = childrenSizeLimits.DoesFit((MinMax)originalConstraints, out realSpaceNeeded);
+        bool doesFit = childrenSizeLimits.DoesFit(originalConstraints, out realSpaceNeeded);
         if (!doesFit)
           cutoffPoint = firstLayoutable;
         spaceNeeded.Height = realSpaceNeeded.Height > spaceNeeded.Height ? realSpaceNeeded.Height : spaceNeeded.Height;
@@ -174,12 +174,12 @@ namespace Xceed.Reporting.Paper
           realInnerSizeLimits = new SizeLimits();
         realSpaceNeeded = spaceNeeded;
         realCutoffPoint = cutoffPoint;
-        realInnerSizeLimits.CopyFrom((MinMax)innerSizeLimits);
+        realInnerSizeLimits.CopyFrom(innerSizeLimits);
         inRemovedChildren = true;
       }
       spaceNeeded = Limits.EmptySize;
-      cutoffPoint = (ILayoutable)null;
-      constraints.CopyFrom((MinMax)originalConstraints);
+      cutoffPoint = null;
+      constraints.CopyFrom(originalConstraints);
     }
 
     protected override void ApplySizeLimitsOnConstraints(SizeLimits constraints, MinMax minmax)
@@ -257,12 +257,12 @@ namespace Xceed.Reporting.Paper
         if (repeat && !groupAreaResults.AreaUsedAsConstraints)
         {
           control.LayoutSizeLimits.ValidateIntegrity();
-          groupAreaResults.SizeLimits.CopyFrom((MinMax)control.LayoutSizeLimits);
+          groupAreaResults.SizeLimits.CopyFrom(control.LayoutSizeLimits);
         }
       }
       while (repeat);
       if (groupAreaResults.KeepTogether && (neededSpace.Width > 0.0 || neededSpace.Height > 0.0))
-        flag = !groupAreaResults.PostKeepTogetherResults(groupLayoutable, groupAreaResults.KeepTogether, (KeepTogetherData)null, (System.Drawing.SizeF)neededSpace, LayoutPhase.Layout, parentList, context);
+        flag = !groupAreaResults.PostKeepTogetherResults(groupLayoutable, groupAreaResults.KeepTogether, null, (System.Drawing.SizeF)neededSpace, LayoutPhase.Layout, parentList, context);
       return flag;
     }
 
@@ -278,7 +278,7 @@ namespace Xceed.Reporting.Paper
     protected override void InitializeLayoutControlVariables(GroupLayouter.Control control)
     {
       control.DistributableSpace = control.HorizontalDistributableSpace;
-      control.LayoutSizeLimits.CopyFrom((MinMax)control.GroupResults.SizeLimits);
+      control.LayoutSizeLimits.CopyFrom(control.GroupResults.SizeLimits);
       this.SetupMergeableSizeLimits(control.LayoutSizeLimits, 0.0f);
     }
 
@@ -290,7 +290,7 @@ namespace Xceed.Reporting.Paper
       MinMax minMax = results.MinMax;
       SizeD size = results.Bounds.Size;
       size.Width = 0.0;
-      c.DistributableSpace -= (double)spacing;
+      c.DistributableSpace -= spacing;
       if (FloatingPoint.Compare(remainingSpace.Width, minMax.MinSize.Width) >= 0 && (Limits.IsSizeInvalid(remainingSpace.Height) || FloatingPoint.Compare(remainingSpace.Height, minMax.MinSize.Height) >= 0))
       {
         flag = true;
@@ -340,7 +340,7 @@ namespace Xceed.Reporting.Paper
     {
       LayoutableCollection clippedToMin = new LayoutableCollection();
       LayoutableCollection clippedToMax = new LayoutableCollection();
-      InsertionSort.Sort((System.Collections.IList)layoutables, (System.Collections.IComparer)HorizontalLayouter.MinMaxAscendingOrder);
+      InsertionSort.Sort(layoutables, HorizontalLayouter.MinMaxAscendingOrder);
       double remainingSpace = -spaceToClip;
       double remainingWeight = inverseWeight;
       double clippedSpace = 0.0;
@@ -431,7 +431,7 @@ namespace Xceed.Reporting.Paper
     {
       LayoutableCollection clippedToMin = new LayoutableCollection();
       LayoutableCollection clippedToMax = new LayoutableCollection();
-      InsertionSort.Sort((System.Collections.IList)layoutables, (System.Collections.IComparer)HorizontalLayouter.MinMaxAscendingOrder);
+      InsertionSort.Sort(layoutables, HorizontalLayouter.MinMaxAscendingOrder);
       double remainingSpace = space;
       double remainingWeight = weight;
       double clippedSpace = 0.0;
@@ -525,9 +525,9 @@ namespace Xceed.Reporting.Paper
       {
         changed = false;
         if (space < 0.0)
-          InsertionSort.Sort((System.Collections.IList)layoutables, (System.Collections.IComparer)GroupLayouter.RemainderDeltaAscendingOrder);
+          InsertionSort.Sort(layoutables, GroupLayouter.RemainderDeltaAscendingOrder);
         else
-          InsertionSort.Sort((System.Collections.IList)layoutables, (System.Collections.IComparer)GroupLayouter.RemainderDeltaDescendingOrder);
+          InsertionSort.Sort(layoutables, GroupLayouter.RemainderDeltaDescendingOrder);
         for (int index = 0; index < layoutableCount; ++index)
         {
           ILayoutable layoutable = layoutables[index];
@@ -592,7 +592,7 @@ namespace Xceed.Reporting.Paper
       PointD point = PointD.Empty;
       RectangleD Rectangle = Limits.EmptyBounds;
       Rectangle.Y = control.Rectangle.Top + control.Margins.Top;
-      IPositionedEnumerator enumerator = (IPositionedEnumerator)null;
+      IPositionedEnumerator enumerator = null;
       float spacing = 0.0f;
       float lastSpacing = 0.0f;
       if (leftToRight)
@@ -610,7 +610,7 @@ namespace Xceed.Reporting.Paper
       SizeD size = new SizeD(control.Rectangle.Width - (control.Margins.Left + control.Margins.Right), control.Rectangle.Height - (control.Margins.Top + control.Margins.Bottom));
       double height = size.Height;
       bool result = true;
-      GroupLayouter.LayoutableEnumerator layoutableEnumerator = new GroupLayouter.LayoutableEnumerator((System.Collections.IEnumerable)control.Layoutables, control.Header, control.Footer);
+      GroupLayouter.LayoutableEnumerator layoutableEnumerator = new GroupLayouter.LayoutableEnumerator(control.Layoutables, control.Header, control.Footer);
       layoutableEnumerator.Reset();
       while (layoutableEnumerator.MoveNext())
       {
@@ -629,7 +629,7 @@ namespace Xceed.Reporting.Paper
         else
         {
           spacing = this.GetSpacingValue(ref enumerator, ref lastSpacing, groupArea, control.GroupResults, layoutableEnumerator.HeaderFooter, current, layoutableEnumerator.Header, layoutableEnumerator.Footer);
-          if (layoutableEnumerator.HeaderFooter && (object)current == (object)layoutableEnumerator.Footer)
+          if (layoutableEnumerator.HeaderFooter && current == layoutableEnumerator.Footer)
             spacing = 0.0f;
           if (!leftToRight)
             spacing = -spacing;
@@ -643,8 +643,8 @@ namespace Xceed.Reporting.Paper
           }
           Rectangle.Width = bounds.Width;
           Rectangle.Height = bounds.Height;
-          point.X += (double)spacing;
-          if ((object)current != (object)layoutableEnumerator.Footer)
+          point.X += spacing;
+          if (current != layoutableEnumerator.Footer)
           {
             Rectangle.Location = point;
             if (!leftToRight)
@@ -678,13 +678,13 @@ namespace Xceed.Reporting.Paper
             neededSpace.Height = Math.Max(results.NeededSpace.Height, neededSpace.Height);
           }
           control.LayoutSizeLimits.Add(leftToRight ? (double)spacing : -(double)spacing, 0.0);
-          this.MergeSizeLimits((MinMax)control.LayoutSizeLimits, sizeLimits);
+          this.MergeSizeLimits(control.LayoutSizeLimits, sizeLimits);
           if (leftToRight)
           {
-            if ((object)current != (object)layoutableEnumerator.Footer)
+            if (current != layoutableEnumerator.Footer)
               point.X += Rectangle.Width;
           }
-          else if ((object)current != (object)layoutableEnumerator.Footer)
+          else if (current != layoutableEnumerator.Footer)
             point.X -= Rectangle.Width;
         }
       }
