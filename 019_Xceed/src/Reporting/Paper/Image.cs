@@ -794,7 +794,7 @@ namespace Xceed.Reporting.Paper
       PreserveAspectRatio = 1 << ( int ) FlagBits.PreserveAspectRatio,
       PreserveAspectRatioOnHorizontalAxis = 1 << ( int ) FlagBits.PreserveAspectRatioOnHorizontalAxis,
       PreserveAspectRatioOnVerticalAxis = 1 << ( int ) FlagBits.PreserveAspectRatioOnVerticalAxis,
-      IgnoreWidthPPI = ( int ) 1 << ( int ) FlagBits.IgnoreWidthPPI,
+      IgnoreWidthPPI = 1 << ( int ) FlagBits.IgnoreWidthPPI,
       IgnoreHeightPPI = 1 << ( int ) FlagBits.IgnoreHeightPPI,
       IgnorePPI = FlagMasks.IgnoreWidthPPI | FlagMasks.IgnoreHeightPPI
     }

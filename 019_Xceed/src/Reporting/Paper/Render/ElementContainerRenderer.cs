@@ -166,7 +166,7 @@ namespace Xceed.Reporting.Paper.Render
 				IntermediateSetOfRenderers = new RendererSet( eventArgs.ContainingList );
 
 
-			GenericGroupLayoutable groupLayoutable = ( GenericGroupLayoutable )eventArgs.IntermediateGroupLayoutable;
+			GenericGroupLayoutable groupLayoutable = eventArgs.IntermediateGroupLayoutable;
 			ILayoutableRenderer intermediateGroupRenderer = new IntermediateGroupRenderer( groupLayoutable, groupLayoutable.GroupArea.Layoutables );
 			( ( IntermediateGroupRenderer )intermediateGroupRenderer ).ProceedOnEmptyChildList = true;
 

@@ -1020,7 +1020,7 @@ namespace Xceed.Reporting.Paper.Render
 					if( ( parent != null )
 						&& ( master is ElementRenderer ) )
 					{
-						if( SearchParent( (ILayoutable) master, parentList, ref parentListIndex ) )
+						if( SearchParent( master, parentList, ref parentListIndex ) )
 							continue;
 					}
 				}
@@ -1271,7 +1271,7 @@ namespace Xceed.Reporting.Paper.Render
 			LayoutableCollection parentList = eventArgs.ParentList;
 			int lastPrimaryAxisIndex;
 			Axis primaryAxis = Engine.FindPrimaryAxis( 
-				(ILayoutable) repeateWithRenderer, 
+				repeateWithRenderer, 
 				parentList,
 				out lastPrimaryAxisIndex );
 
@@ -1392,7 +1392,7 @@ namespace Xceed.Reporting.Paper.Render
 			int i, n;
 			ILayoutable parent;
 			
-			SpanGroupRenderer result = new SpanGroupRenderer( (ILayoutableRenderer) renderer );
+			SpanGroupRenderer result = new SpanGroupRenderer( renderer );
 
 			GroupArea groupArea = result.GroupArea;
 			groupArea.Visible = false;
