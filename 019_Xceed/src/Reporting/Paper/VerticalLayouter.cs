@@ -52,8 +52,8 @@ namespace Xceed.Reporting.Paper
       bool obeyedConstraints;
       IPositionedEnumerator positionedSpacing = null;
       SizeD spacing = Limits.EmptySize;
-      var spacingValue = Convert.ToSingle( 0 );
-      var initialSpacing = Convert.ToSingle( 0 );
+      var spacingValue = 0.0f;
+      var initialSpacing = 0.0f;
       int currentMaxItems;
       if( maxItemsEnumerator != null )
       {
@@ -850,7 +850,7 @@ namespace Xceed.Reporting.Paper
       RectangleD childBounds;
       IPositionedEnumerator positionedSpacing = null;
       float spacing = 0;
-      var headerfooterSpacingValue = Convert.ToSingle( 0 );
+      var headerfooterSpacingValue = 0.0f;
       cutOff = false;
       bool topToBottom = ( !groupArea.BottomToTop );
       childOffset = new PointD();
