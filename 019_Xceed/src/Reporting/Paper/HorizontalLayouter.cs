@@ -46,7 +46,7 @@ namespace Xceed.Reporting.Paper
         maxItems = (int)maxItemsEnumerator.Current;
       }
       else
-        maxItems = -1;
+        maxItems = Limits.UnlimitedItems;
       this.SetupMergeableSizeLimits(childrenSizeLimits, spacing);
       SizeLimits childConstraints = new SizeLimits();
       bool merged = false;

@@ -62,7 +62,7 @@ namespace Xceed.Reporting.Paper
       }
       else
       {
-        currentMaxItems = -1;
+        currentMaxItems = Limits.UnlimitedItems;
       }
 
       SetupMergeableSizeLimits( childrenSizeLimits, spacingValue );
