@@ -63,8 +63,8 @@ namespace Xceed.Reporting.Paper
 			this.Flags      = 0;
 			this.Layouter   = layouter;
 			
-			m_horizontalWeight = 100.0;
-			m_verticalWeight   = 100.0;
+			m_horizontalWeight = Limits.DefaultWeight;
+			m_verticalWeight   = Limits.DefaultWeight;
 			
 			HorizontalStepRules = new StepRuleCollection();
 			VerticalStepRules   = new StepRuleCollection();
