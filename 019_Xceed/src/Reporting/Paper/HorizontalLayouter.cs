@@ -391,9 +391,9 @@ namespace Xceed.Reporting.Paper
             layoutables.RemoveAt(index);
             --layoutableCount;
             clippedToMax.Add(layoutable);
-            for (int index1 = clippedToMin.Count - 1; index1 >= 0; --index1)
+            for (int clippedIndex = clippedToMin.Count - 1; clippedIndex >= 0; --clippedIndex)
             {
-              ILayoutable ilayoutable = clippedToMin[index1];
+              ILayoutable ilayoutable = clippedToMin[clippedIndex];
               remainingSpace -= ilayoutable.Results.Adjustment;
               clippedSpace += ilayoutable.Results.Adjustment;
               remainingWeight += ilayoutable.Area.HorizontalWeight;
@@ -478,9 +478,9 @@ namespace Xceed.Reporting.Paper
             layoutables.RemoveAt(index);
             --layoutableCount;
             clippedToMax.Add(layoutable);
-            for (int index1 = clippedToMin.Count - 1; index1 >= 0; --index1)
+            for (int clippedIndex = clippedToMin.Count - 1; clippedIndex >= 0; --clippedIndex)
             {
-              ILayoutable ilayoutable = clippedToMin[index1];
+              ILayoutable ilayoutable = clippedToMin[clippedIndex];
               remainingSpace += ilayoutable.Results.Bounds.Width;
               clippedSpace -= ilayoutable.Results.Bounds.Width;
               remainingWeight += ilayoutable.Area.HorizontalWeight;
