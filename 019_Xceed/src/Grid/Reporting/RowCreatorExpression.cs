@@ -363,10 +363,10 @@ namespace Xceed.Grid.Reporting
 					if(    ( groupBase.Level >= 0 )
 						&& (  m_currentRowProperties.GridReportStyle.GroupLevelCount > groupBase.Level ) )
 					{
-						GroupReportStyle groupReportStyle2 = m_currentRowProperties.GridReportStyle.GroupLevels[ groupBase.Level ];
-						if( groupReportStyle2.IsSideMarginWidthDefined )
+						GroupReportStyle levelReportStyle = m_currentRowProperties.GridReportStyle.GroupLevels[ groupBase.Level ];
+						if( levelReportStyle.IsSideMarginWidthDefined )
 						{
-							sideMarginWidth = groupReportStyle2.SideMarginWidth;
+							sideMarginWidth = levelReportStyle.SideMarginWidth;
 							break;
 						}
 					}
@@ -385,9 +385,9 @@ namespace Xceed.Grid.Reporting
 					}
 					else if( m_currentRowProperties.GridReportStyle.GroupLevelCount > oldGroupBase.Level )
 					{
-						GroupReportStyle groupReportStyle2 = m_currentRowProperties.GridReportStyle.GroupLevels[ oldGroupBase.Level ];
-						if( groupReportStyle2.IsSideMarginWidthDefined )
-							sideMarginWidth = groupReportStyle2.SideMarginWidth;
+						GroupReportStyle levelReportStyle = m_currentRowProperties.GridReportStyle.GroupLevels[ oldGroupBase.Level ];
+						if( levelReportStyle.IsSideMarginWidthDefined )
+							sideMarginWidth = levelReportStyle.SideMarginWidth;
 					}
 
 					width += sideMarginWidth;
