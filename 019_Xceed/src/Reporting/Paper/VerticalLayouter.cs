@@ -613,7 +613,7 @@ namespace Xceed.Reporting.Paper
       int count;
       double prevSpace;
       double proportionalWeight;
-      double windowsStyle;
+      double verticalWeight;
       double amountRequired;
       double amountToSpend;
       double min;
@@ -658,9 +658,9 @@ namespace Xceed.Reporting.Paper
           minmax = areaResults.MinMax;
           min = minmax.MinSize.Height;
           max = minmax.MaxSize.Height;
-          windowsStyle = area.VerticalWeight;
+          verticalWeight = area.VerticalWeight;
           spendingRequired = areaResults.Bounds.Height;
-          spendingRequired = newAmount = this.ApplyWeightOnSpace( windowsStyle, weight, amountRequired );
+          spendingRequired = newAmount = this.ApplyWeightOnSpace( verticalWeight, weight, amountRequired );
 
           double snappedBy = area.VerticalStepRules.Snap( ref spendingRequired, out negDelta, out posDelta, out stepIndex, min, max );
 
@@ -680,7 +680,7 @@ namespace Xceed.Reporting.Paper
             substractedLayoutables.Add( layoutable );
 
             prevSpace -= spendingRequired;
-            proportionalWeight -= windowsStyle;
+            proportionalWeight -= verticalWeight;
 
             i = -1;
           }
@@ -710,7 +710,7 @@ namespace Xceed.Reporting.Paper
             substractedLayoutables.Clear();
 
             prevSpace -= spendingRequired;
-            proportionalWeight -= windowsStyle;
+            proportionalWeight -= verticalWeight;
 
             i = -1;
           }
