@@ -679,8 +679,7 @@ namespace Xceed.Reporting.Paper.Render
           return result;
         }
 
-        ElementCollection group = this.Group.Elements;
-        return group;
+        return this.Group.Elements;
       }
       set
       {
