@@ -777,11 +777,11 @@ namespace Xceed.Reporting.Paper
           var negativeDelta = areaResults.NegativeDelta;
           var positiveDelta = areaResults.PositiveDelta;
           var delta = double.NaN;
-          var bounds = areaResults.Bounds.Height;
+          var height = areaResults.Bounds.Height;
 
           if(
-            ( space < 0 && bounds > minmax.MinSize.Height ) ||
-            ( space > 0 && bounds < minmax.MaxSize.Height )
+            ( space < 0 && height > minmax.MinSize.Height ) ||
+            ( space > 0 && height < minmax.MaxSize.Height )
             )
           {
             bool spaceOk;
@@ -809,7 +809,7 @@ namespace Xceed.Reporting.Paper
             if( !spaceOk && !distributeAllSpace )
               break;
 
-            bounds += delta;
+            height += delta;
             oldSpace -= delta;
 
             if( distributeAllSpace )
@@ -817,7 +817,7 @@ namespace Xceed.Reporting.Paper
               double remainder;
 
               int stepIndex;
-              remainder = area.VerticalStepRules.Snap( ref bounds, out negativeDelta, out positiveDelta, out stepIndex, minmax.MinSize.Height, minmax.MaxSize.Height );
+              remainder = area.VerticalStepRules.Snap( ref height, out negativeDelta, out positiveDelta, out stepIndex, minmax.MinSize.Height, minmax.MaxSize.Height );
 
               if( remainder != 0 )
                 throw new InvalidOperationException();
@@ -827,8 +827,8 @@ namespace Xceed.Reporting.Paper
               areaResults.PositiveDelta = positiveDelta;
             }
 
-            changed |= ( areaResults.Bounds.Height != bounds );
-            areaResults.Bounds.Height = bounds;
+            changed |= ( areaResults.Bounds.Height != height );
+            areaResults.Bounds.Height = height;
           }
         }
       }
