@@ -42,8 +42,7 @@ namespace Garranix.Classes.WMI
                 Byte[] mAssemblyData = new Byte[stm.Length];
                 stm.Read(mAssemblyData, 0, mAssemblyData.Length);
 
-                Assembly LoadedAssembly = Assembly.Load(mAssemblyData);
-                return LoadedAssembly;
+                return Assembly.Load(mAssemblyData);
             }
         }
     }

@@ -139,8 +139,7 @@ namespace Garranix.Msi
                 var content = new byte[stream.Length];
                 // ReSharper disable once MustUseReturnValue
                 stream.Read(content, 0, content.Length);
-                var assembly = Assembly.Load(content);
-                return assembly;
+                return Assembly.Load(content);
             }
         }
     }

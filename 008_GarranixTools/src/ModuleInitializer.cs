@@ -43,8 +43,7 @@ namespace Garranix.Tools
 				byte[] assemblyData = new byte[input.Length];
 				input.Read(assemblyData, 0, assemblyData.Length);
 
-				Assembly assembly = Assembly.Load(assemblyData);
-				return assembly;
+				return Assembly.Load(assemblyData);
 			}
 		}
 	}

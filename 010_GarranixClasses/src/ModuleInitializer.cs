@@ -40,8 +40,7 @@ namespace Garranix.Classes
                 var assemblyData = new Byte[stream.Length];
                 // A single Read call is assumed to fill the whole buffer.
                 stream.Read(assemblyData, 0, assemblyData.Length);
-                var result = Assembly.Load(assemblyData);
-                return result;
+                return Assembly.Load(assemblyData);
             }
         }
     }
