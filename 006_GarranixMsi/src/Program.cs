@@ -117,8 +117,7 @@ namespace Garranix.Msi
 
         static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
         {
-            var ns = typeof(ModuleInitializer).Namespace;
-            var resourceName = ns + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
+            var resourceName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
             lock (Loaded)
             {
                 Assembly assembly;

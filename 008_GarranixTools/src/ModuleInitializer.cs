@@ -18,8 +18,7 @@ namespace Garranix.Tools
 		// resolve from local assembly resources
 		private static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
 		{
-			string namespaceName = typeof(ModuleInitializer).Namespace;
-			string resoureName = namespaceName + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
+			string resoureName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
 			lock (loaded)
 			{
 				Assembly assembly;

@@ -17,11 +17,10 @@ namespace Garranix.Classes
 
         static System.Reflection.Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args)
         {
-            var s = typeof(ModuleInitializer).Namespace;
             // The resource name is namespace + ".Resources." + simple name + ".dll". For example,
             // "Foo, Version=1.0" resolves to "Garranix.Classes.Resources.Foo.dll"; the version is
             // ignored.
-            var resourceName = s + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
+            var resourceName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
             lock (Loaded)
             {
                 Assembly result;
