@@ -19,15 +19,15 @@ namespace Garranix.Classes.WMI
 
         private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            string m_strResourceFileName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
+            string resourceName = typeof(ModuleInitializer).Namespace + ".Resources." + new AssemblyName(args.Name).Name + ".dll";
             lock (m_dictLoadedAssemblies)
             {
                 Assembly cached;
-                if (!m_dictLoadedAssemblies.TryGetValue(m_strResourceFileName, out cached))
+                if (!m_dictLoadedAssemblies.TryGetValue(resourceName, out cached))
                 {
-                    cached = LoadAssemblyFromResource(m_strResourceFileName);
+                    cached = LoadAssemblyFromResource(resourceName);
                     if (cached != null)
-                        m_dictLoadedAssemblies[m_strResourceFileName] = cached;
+                        m_dictLoadedAssemblies[resourceName] = cached;
                 }
                 return cached;
             }
