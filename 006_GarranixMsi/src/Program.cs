@@ -97,9 +97,9 @@ namespace Garranix.Msi
         {
             var lines = File.ReadAllLines(setupIniFile);
 
-            foreach (var propertyTokens in from line in lines select line.Split('=') into propertyTokens where propertyTokens.Length == 2 let key = propertyTokens[0] let value = propertyTokens[1] where key.Equals("productcode", StringComparison.InvariantCultureIgnoreCase) select value)
+            foreach (var productCode in from line in lines select line.Split('=') into propertyTokens where propertyTokens.Length == 2 let key = propertyTokens[0] let value = propertyTokens[1] where key.Equals("productcode", StringComparison.InvariantCultureIgnoreCase) select value)
             {
-                return propertyTokens;
+                return productCode;
             }
             return null;
         }
