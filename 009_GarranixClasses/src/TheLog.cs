@@ -8,11 +8,11 @@ namespace Garranix.Classes
   public static class TheLog
   {
     [StringFormatMethod("sMessage")]
-    public static void WriteLine(LogType logType, string sMessage, params object[] params1)
+    public static void WriteLine(LogType logType, string sMessage, params object[] args)
     {
       // Formatting is skipped when there are no arguments, so braces in a plain message pass
       // through unchanged.
-      string sLine = new TraceLine(logType, params1.Length == 0 ? sMessage : string.Format(sMessage, params1)).ToString();
+      string sLine = new TraceLine(logType, args.Length == 0 ? sMessage : string.Format(sMessage, args)).ToString();
       System.Diagnostics.Trace.WriteLine(sLine);
     }
     public static void WriteLine()
@@ -22,9 +22,9 @@ namespace Garranix.Classes
     }
 
     [StringFormatMethod("sMessage")]
-    public static void WriteLine(string sMessage, params object[] params1)
+    public static void WriteLine(string sMessage, params object[] args)
     {
-      string sLine = new TraceLine(LogType.Info, params1.Length == 0 ? sMessage : string.Format(sMessage, params1)).ToString();
+      string sLine = new TraceLine(LogType.Info, args.Length == 0 ? sMessage : string.Format(sMessage, args)).ToString();
       System.Diagnostics.Trace.WriteLine(sLine);
     }
   }
