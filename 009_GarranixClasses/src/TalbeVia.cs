@@ -126,8 +126,7 @@ namespace Garranix.Classes
         /// </summary>
         public string CreateLogLine(LogType logType, string line, bool bShowHeader = true)
         {
-            string replacedLine = Tools.ReplaceTabs(line, 4);
-            line = replacedLine.TrimEnd(' ');
+            line = Tools.ReplaceTabs(line, 4).TrimEnd(' ');
             if (bShowHeader)
             {
                 string logTime = DateTime.Now.ToString("HH:mm:ss");
