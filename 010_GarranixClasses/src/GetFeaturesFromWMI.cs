@@ -28,9 +28,9 @@ namespace Garranix.Classes
                         {
                             var sName = SafeParser.ToString(obj.Properties["Name"].Value, "");
                             var sCaption = SafeParser.ToString(obj.Properties["Caption"].Value, "");
-                            // A missing or unparseable state defaults to 4 (Unknown). Other values are
+                            // A missing or unparseable state defaults to Unknown. Other values are
                             // cast unchecked into FeatureStatus.
-                            var iInstallState = SafeParser.ToInt(obj.Properties["InstallState"].Value, 4);
+                            var iInstallState = SafeParser.ToInt(obj.Properties["InstallState"].Value, (int) FeatureStatus.Unknown);
                             // A duplicate or empty name makes Add throw, and the outer catch then discards
                             // all results.
                             dResult.Add(sName, new WindowsFeature(sName, sCaption, (FeatureStatus) iInstallState));
