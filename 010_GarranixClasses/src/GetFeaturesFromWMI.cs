@@ -17,8 +17,8 @@ namespace Garranix.Classes
             {
                 var dResult = new Dictionary<string, WindowsFeature>();
 
-                using (var scope = new ManagementClass("Win32_OptionalFeature"))
-                using (var listResult = scope.GetInstances())
+                using (var featureClass = new ManagementClass("Win32_OptionalFeature"))
+                using (var listResult = featureClass.GetInstances())
                 {
                     // An enumeration error ends the loop early, and the features read so far are still
                     // returned.
