@@ -250,36 +250,36 @@ namespace Scan2Bo
 		}
 		public virtual bool BackupInputFiles()
 		{
-			string shortFilename  = fileName.Substring(fileName.LastIndexOf('.') + 1);
-            string withoutFilename = fileName.LastIndexOf('.') >= 0 ? fileName.Substring(0, fileName.LastIndexOf('.')) : fileName;
+			string extension = fileName.Substring(fileName.LastIndexOf('.') + 1);
+            string nameWithoutExtension = fileName.LastIndexOf('.') >= 0 ? fileName.Substring(0, fileName.LastIndexOf('.')) : fileName;
 
-            if(shortFilename.ToUpper() != NC("TXT")
-            && shortFilename.ToUpper() != NC("DAT"))
+            if(extension.ToUpper() != NC("TXT")
+            && extension.ToUpper() != NC("DAT"))
 				return false;
 
-			string FN1 = "", FN2 = "";
+			string lowerBackupName = "", higherBackupName = "";
 
            
-            FileInfo fInfo1 = new FileInfo(fileName);     // scan2bo.txt
+            FileInfo inputFileInfo = new FileInfo(fileName);     // scan2bo.txt
 
-            FileInfo f2Info1, f1Info1;
+            FileInfo higherBackupInfo, lowerBackupInfo;
 
 			bool mayDelete;
 			for (int x=9; x>=2; x--)
 			{
-				FN1      = withoutFilename + NC(".BU") + (x-1).ToString(); // scan2bo.bu8
-				FN2      = withoutFilename + NC(".BU") + x.ToString();    // scan2bo.bu9
+				lowerBackupName  = nameWithoutExtension + NC(".BU") + (x-1).ToString(); // scan2bo.bu8
+				higherBackupName = nameWithoutExtension + NC(".BU") + x.ToString();    // scan2bo.bu9
 				
                 //scan2bo.bu9
-                f2Info1 = new FileInfo(FN2);            // scan2bo.bu9
-				f1Info1 = new FileInfo(FN1);            // scan2bo.bu8
+                higherBackupInfo = new FileInfo(higherBackupName);            // scan2bo.bu9
+				lowerBackupInfo = new FileInfo(lowerBackupName);            // scan2bo.bu8
 
 				mayDelete    = true;
-				if (f2Info1.Exists)
+				if (higherBackupInfo.Exists)
 				{
 					try
 					{
-						f2Info1.Delete();
+						higherBackupInfo.Delete();
 					}
 					catch (Exception exc)
 					{
@@ -287,32 +287,32 @@ namespace Scan2Bo
 						mayDelete = false;
 					}
 				}
-				if (f1Info1.Exists)
+				if (lowerBackupInfo.Exists)
 				{
 					if (mayDelete)
-						f1Info1.CopyTo(FN2);
+						lowerBackupInfo.CopyTo(higherBackupName);
 				}
 
 			}
 			
-			FN1          = withoutFilename + NC(".BU1");            //scan2bo.bu1
-			f1Info1      = new FileInfo(FN1);
+			lowerBackupName = nameWithoutExtension + NC(".BU1");            //scan2bo.bu1
+			lowerBackupInfo = new FileInfo(lowerBackupName);
 			mayDelete    = true;
-			if (f1Info1.Exists)
+			if (lowerBackupInfo.Exists)
 			{
 				try
 				{
-					f1Info1.Delete();
+					lowerBackupInfo.Delete();
 				}
 				catch (Exception exc)
 				{
-					MessageBox.Show(exc.Message + "\nCouldn't make Backup-File " + FN1 + "!\nWarn your system manager!");
+					MessageBox.Show(exc.Message + "\nCouldn't make Backup-File " + lowerBackupName + "!\nWarn your system manager!");
 					mayDelete = false;
 				}
 			}
 			if (mayDelete)
-			    fInfo1.CopyTo(FN1);     //scan2bo.txt wordt gekopieerd naar scan2bo.bu1
-		    fInfo1.Delete();           //scan2bo.txt wordt verwijderd.
+			    inputFileInfo.CopyTo(lowerBackupName);     //scan2bo.txt wordt gekopieerd naar scan2bo.bu1
+		    inputFileInfo.Delete();           //scan2bo.txt wordt verwijderd.
 			return true;
 		}
 
