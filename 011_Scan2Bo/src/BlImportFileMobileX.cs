@@ -185,14 +185,14 @@ namespace Scan2Bo
 			string line;
 			int OntvangstNr = -1;
 			char LineType;
-			bool ejoe;
+			bool SessionOpen;
 			int volgnr;
 			int ser;
 			int sern;
 			int se;
 			int sn;
-			bool X1;
-			bool X2;
+			bool SessionExisted;
+			bool VoorAnderFiliaal;
 			
 			currentLine = 0;
 			currentBytes = 0;
@@ -215,14 +215,14 @@ namespace Scan2Bo
 				LineType = '-';
 			}
 
-			ejoe = false;
+			SessionOpen = false;
 			while (LineType == 'U')
 			{
 				if (EersteSerienr)
 					EersteSerienr = false;
 				else 
 				{
-					if (ejoe)	// hardware clemt niet netjes. gaat fout bij retouren. 
+					if (SessionOpen)	// hardware clemt niet netjes. gaat fout bij retouren. 
 					{
 						if (Serienr != "")
 						{
@@ -230,7 +230,7 @@ namespace Scan2Bo
 							se = (int)SesErr[SesErr.Count-1];
 							sern = (int)SesIds[SesIds.Count-1];
 							ExportSessieAfsluiten(se, OntvangstNr, Serienr,sern);
-							ejoe = false;
+							SessionOpen = false;
 						}
 					}
 				}
@@ -246,13 +246,13 @@ namespace Scan2Bo
 					switch (LineType)
 					{	
 						case 'Q':
-							X1 = false;		// if X1 -> teveel lege velden
+							SessionExisted = false;
 							if (Serienr == "")
 							{	
 								TerSerNr = line.Substring(pos.TerminalSerNrQ);
 								Serienr = MakeSSNR(line);
-								X1 = SessionExists(Serienr);
-								if (!X1)
+								SessionExisted = SessionExists(Serienr);
+								if (!SessionExisted)
 								{ 
 									ser = VwSSRegel(line, Serienr);
 									SesIds.Add(ser);
@@ -268,19 +268,19 @@ namespace Scan2Bo
 										LineType  = LeesVolgende( out line);
 								}
 							}
-							if (!X1)
+							if (!SessionExisted)
 							{
 								NaarExportSessionTxt(OntvangstNr,line);
 								LineType = LeesVolgende( out line);
 							}
-							ejoe = true;
+							SessionOpen = true;
 							break;
 
 						case 'F':
 						case 'I':
 						case 'J':
 						case 'O':
-							X2 = false;
+							VoorAnderFiliaal = false;
 							if (Serienr == "")
 							{
 								BestandFout = BlScan2BoMessage.MessageNo(NC("GeenQ_regel"));
@@ -288,8 +288,8 @@ namespace Scan2Bo
 							}
 							else 
 							{ 
-								X2 = VwHdrRegel(line, LineType.ToString(), Serienr);
-								if (X2) 
+								VoorAnderFiliaal = VwHdrRegel(line, LineType.ToString(), Serienr);
+								if (VoorAnderFiliaal) 
 								{
                                     // Opdracht behoort tot ander filiaal
 									volgnr = BlScan2BoMessage.MessageNo(NC("VoorAnderFiliaal"));	
@@ -302,7 +302,7 @@ namespace Scan2Bo
 							LineType  = LeesVolgende( out line);
 							while (BestandFout == 0 && LineType == 'A')
 							{	
-								if (X2)
+								if (VoorAnderFiliaal)
 									NaarExportSessionTxt(OntvangstNr, line);
 								else VwARegel(line, Serienr);
 								LineType  = LeesVolgende( out line);
