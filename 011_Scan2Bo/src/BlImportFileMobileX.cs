@@ -464,8 +464,8 @@ namespace Scan2Bo
 			System.DateTime dt = System.DateTime.Now;
 			string tf = NC("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}");
 			string tijdstip = string.Format(tf,dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-			int SlashPos = str .LastIndexOf('.');
-			string path = str.Substring(0,SlashPos) + tijdstip + NC(".BAD");
+			int DotPos = str .LastIndexOf('.');
+			string path = str.Substring(0,DotPos) + tijdstip + NC(".BAD");
 			fi.CopyTo(path);
 			try 
 			{ 
