@@ -276,7 +276,7 @@ namespace Scan2Bo
 								else
 								{
 									oudeSerNr = "";
-									DeleteExportSession ((int)ExportSessionId);
+									DeleteExportSession (ExportSessionId);
 									CodeIn = LeesVolgende (out line);	// skip header and first barcode
 									while (CodeIn != '-' && CodeIn != 'C')
 									{
