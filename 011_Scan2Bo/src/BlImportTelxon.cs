@@ -222,8 +222,8 @@ namespace Scan2Bo
 					if (oudeSerNr != "")
 					{
 						SessieAfsluiten(oudeSerNr);
-						int errCount = (int) SesErr[SesErr.Count-1];
-						ExportSessieAfsluiten (errCount, ExportSessionId, oudeSerNr);
+						int errorMessageNo = (int) SesErr[SesErr.Count-1];
+						ExportSessieAfsluiten (errorMessageNo, ExportSessionId, oudeSerNr);
 					}
 				}
 				
@@ -342,8 +342,8 @@ namespace Scan2Bo
 				if (oudeSerNr != "")
 				{
 					SessieAfsluiten(oudeSerNr);
-					int errCount = (int) SesErr[SesErr.Count-1];
-					ExportSessieAfsluiten (errCount, ExportSessionId, oudeSerNr);
+					int errorMessageNo = (int) SesErr[SesErr.Count-1];
+					ExportSessieAfsluiten (errorMessageNo, ExportSessionId, oudeSerNr);
 				}
 				BlScan2Bo sqlScan2Bo = new BlScan2Bo();
 				for (int i=0; i<SesIds.Count; i++)
