@@ -422,10 +422,10 @@ namespace Scan2Bo
 			
 			FileInfo sourceFileInfo = new FileInfo (fileName);
 			DateTime d = DateTime.Now;
-			string nTimeStamp = string.Format (NC ("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}"),
+			string timeStamp = string.Format (NC ("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}"),
 				d.Year, d.Month, d.Day, d.Hour, d.Minute, d.Second);
 			int chpos = sourceFileName.LastIndexOf ('.');
-			string badFileName = sourceFileName.Substring (0, chpos) + nTimeStamp + NC (".BAD");
+			string badFileName = sourceFileName.Substring (0, chpos) + timeStamp + NC (".BAD");
 			sourceFileInfo.CopyTo (badFileName);
 			try
 			{
