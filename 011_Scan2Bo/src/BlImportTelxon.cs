@@ -134,8 +134,7 @@ namespace Scan2Bo
 				
 				GlobalSettings currentGlobalSettings = GlobalSettings.GetInstance ();
 				BlSI_Param_OESI_XSystem blSI_Param_OESI_XSystem = new BlSI_Param_OESI_XSystem();
-				bool oeSubSi = blSI_Param_OESI_XSystem.LoadById();
-				if (oeSubSi)
+				if (blSI_Param_OESI_XSystem.LoadById())
 				{
 					currentGlobalSettings.ExternalSystem = blSI_Param_OESI_XSystem.ExternalSystem;
 				}
