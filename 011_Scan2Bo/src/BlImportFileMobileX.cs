@@ -482,8 +482,7 @@ namespace Scan2Bo
 			q.RecordSequenceNumber = -1;
 			q.M_MessageCode = NC("SS"); 
 			q.M_Other = M_OtherString(TerSerNr);
-			int Id = q.AddScan2Bo(NC("Waiting"));  
-			return Id;
+			return q.AddScan2Bo(NC("Waiting"));
 		}
 
 		private void VwSERegel(string SerNr)
@@ -704,8 +703,7 @@ namespace Scan2Bo
 		{
 			BlExport export = new BlExport();
 			export.ExportTransactionObject = ExportTransactionObject;
-			int rslt = export.AddExportSession(SesSerNr, NC("Waiting"));
-			return rslt;
+			return export.AddExportSession(SesSerNr, NC("Waiting"));
 		}
 		private void DeleteExportSession(int ExpSesId)
 		{
@@ -734,8 +732,7 @@ namespace Scan2Bo
 		private int AddErrorExportSession()
 		{
 			BlExport export = new BlExport();
-			int rslt = export.AddExportSession("", NC("Has Errors"));
-			return rslt;
+			return export.AddExportSession("", NC("Has Errors"));
 		}
 		private void AddExportSessionLog(int SessionId, int MsgNo, string FoutMelding, int S2bSesId)
 		{

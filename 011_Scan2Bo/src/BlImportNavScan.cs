@@ -464,8 +464,7 @@ namespace Scan2Bo
             blScan2Bo.M_MessageCode = "SS";
             blScan2Bo.M_Other = M_OtherString(TerSerNr);
             blScan2Bo.RecordSequenceNumber = ++RecSeqNr;
-            int StockId = blScan2Bo.AddScan2Bo("Waiting");
-            return StockId;
+            return blScan2Bo.AddScan2Bo("Waiting");
         }
         private void VwSERegel(string SerNr)
         {
@@ -715,8 +714,7 @@ namespace Scan2Bo
         {
             BlExport blExport = new BlExport();
             blExport.ExportTransactionObject = ExportTransactionObject;
-            int ExportSessionId = blExport.AddExportSession(SesSerNr, "Waiting");
-            return ExportSessionId;
+            return blExport.AddExportSession(SesSerNr, "Waiting");
         }
         private void DeleteExportSession(int ExpSesId)
         {
@@ -749,8 +747,7 @@ namespace Scan2Bo
         private int AddErrorExportSession()
         {
             BlExport blExport = new BlExport();
-            int ExportSessionId = blExport.AddExportSession("", "Has Errors");
-            return ExportSessionId;
+            return blExport.AddExportSession("", "Has Errors");
         }
         private void AddExportSessionLog(int SessionId, int SesErr, string FoutMelding)
         {

@@ -494,8 +494,7 @@ namespace Scan2Bo
 			sqlSco2Bo.M_MessageCode = NC ("SS");
 			sqlSco2Bo.M_Other = M_OtherString (TerSerNr);
 			sqlSco2Bo.RecordSequenceNumber = ++RecSeqNr;
-			int SesId = sqlSco2Bo.AddScan2Bo(NC ("Waiting"));
-			return SesId;
+			return sqlSco2Bo.AddScan2Bo(NC ("Waiting"));
 		}
 		
 		/// <summary>
@@ -980,8 +979,7 @@ namespace Scan2Bo
 		{
 			BlExport blExport = new BlExport();
 			blExport.ExportTransactionObject = ExportTransactionObject;
-			int id = blExport.AddExportSession (SesSerNr, NC ("Waiting"));
-			return id;
+			return blExport.AddExportSession (SesSerNr, NC ("Waiting"));
 		}
 		void DeleteExportSession (int ExpSesId)
 		{
@@ -1089,8 +1087,7 @@ namespace Scan2Bo
 		int AddErrorExportSession()
 		{
 			BlExport blExport = new BlExport();
-			int id = blExport.AddExportSession ("", NC ("Has Errors"));
-			return id;
+			return blExport.AddExportSession ("", NC ("Has Errors"));
 		}
 		void AddExportSessionLog (int SessionId, string FoutMelding)
 		{

@@ -32,8 +32,6 @@ namespace Scan2Bo
         /// <returns> Return value is the Session Reference Nr </returns>
         public int AddExportSession(string SessionSerialNumber, string StatusSystemCode)
         {
-            int retvalue = -1;
-
             XQueryManager.XQueryStatement x =
                 QueryManager.GetStatement((int)(Scan2BoQueryDefinitions.EnumQueryID.ExportSession_AddExportSessionByWinForms));
             SqlParameter p = null;
@@ -62,8 +60,7 @@ namespace Scan2Bo
             Reader.Close();
             QueryManager.Dispose();
 
-            retvalue = int.Parse(p.Value.ToString());
-            return retvalue;
+            return int.Parse(p.Value.ToString());
 
         }
 

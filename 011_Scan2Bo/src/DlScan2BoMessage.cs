@@ -12,8 +12,6 @@ namespace Scan2Bo
 
 		public string Scan2BoMessageText(int MessageNo, int nLanguageId)
 		{
-			string retval;
-
 			XQueryManager.XQueryStatement x =
 				QueryManager.GetStatement((int)(Scan2BoQueryDefinitions.EnumQueryID.Scan2BoMessage_ScanTxtByNr));
 			SqlParameter p = null;
@@ -43,13 +41,10 @@ namespace Scan2Bo
 
 			QueryManager.Dispose();
 
-			retval = p.Value.ToString();
-			return retval;
+			return p.Value.ToString();
 		}
 		public int MessageNo(string msgSystemCode)
 		{
-			int retval = 0;
-
 			XQueryManager.XQueryStatement x =
 				QueryManager.GetStatement((int)(Scan2BoQueryDefinitions.EnumQueryID.Scan2BoMessage_GetMsgNo));
 			SqlParameter p = null;
@@ -71,8 +66,7 @@ namespace Scan2Bo
 			Reader.Close();
 			QueryManager.Dispose();
 
-			retval = int.Parse(p.Value.ToString());
-			return retval;
+			return int.Parse(p.Value.ToString());
 		}
     }
 }
