@@ -115,11 +115,11 @@ namespace Scan2Bo
         private bool IsNieuweSessie(string line)  // Binnen een bestand kunnen meerdere terminals zitten. Sessies van dezelfde terminal niet 
         {                                         // noodzakelijk in volgorde. Binnen de terminal kunnen meerdere klanten zitten, dus ook dubbel in orde.
             bool ret = false;
-            if (CurTerminalId != line.Substring(142, 3) || CurTrDate != line.Substring(67, 8) || CurFiliaal != line.Substring(23, 10))
+            if (CurTerminalId != line.Substring(pos.TerminalId, len.TerminalId) || CurTrDate != line.Substring(pos.TrDate, len.TrDate) || CurFiliaal != line.Substring(pos.Location1, len.Location1))
             {
-                CurTerminalId = line.Substring(142, 3);
-                CurTrDate = line.Substring(67, 8);
-                CurFiliaal = line.Substring(23, 10);
+                CurTerminalId = line.Substring(pos.TerminalId, len.TerminalId);
+                CurTrDate = line.Substring(pos.TrDate, len.TrDate);
+                CurFiliaal = line.Substring(pos.Location1, len.Location1);
                 ret = true;
             }
             return ret;
@@ -188,7 +188,7 @@ namespace Scan2Bo
                             FirstLineOut = false;
 
                         ExportSessionId = InitExportSessie("??");
-                        TerSerNr = line.Substring(142, 3).Trim();
+                        TerSerNr = line.Substring(pos.TerminalId, len.TerminalId).Trim();
                         SessionExisting = false;
                         SerNr = MakeSSNR(line);
                         SessionExisting = SessionExists(SerNr);
@@ -423,7 +423,7 @@ namespace Scan2Bo
                 }
                 if (line.Length == NavDataRegellengte)
                 {
-                    StatusReceived = line.Substring(0, 2);
+                    StatusReceived = line.Substring(pos.RecType, len.RecType);
                     ProgressBar(line.Length);
                 }
                 else
@@ -478,23 +478,23 @@ namespace Scan2Bo
         {
             string date;
             bool VoorAnderFiliaal = false;
-            string MsgCode = line.Substring(0, 2);
+            string MsgCode = line.Substring(pos.RecType, len.RecType);
             StoreManApp.BusinessLayer.BlScan2Bo blScan2Bo = new StoreManApp.BusinessLayer.BlScan2Bo();
             blScan2Bo.SessionSerialNumber = SerNr;
-            date = line.Substring(5, 8).Trim() + line.Substring(14, 8).Trim();
+            date = line.Substring(pos.Date, len.Date).Trim() + line.Substring(pos.Time, len.Time).Trim();
             blScan2Bo.M_ScanDateTime = ToDatumTijd(date);
-            blScan2Bo.M_Employee = line.Substring(125, 10).Trim();
+            blScan2Bo.M_Employee = line.Substring(pos.Employee, len.Employee).Trim();
             switch (MsgCode)
             {
                 case "FV":
                     {
-                        blScan2Bo.M_SourceStoreNr = line.Substring(23, 10).Trim();
+                        blScan2Bo.M_SourceStoreNr = line.Substring(pos.Location1, len.Location1).Trim();
                         if (!ChkCurStore(blScan2Bo.M_SourceStoreNr))
                             VoorAnderFiliaal = true;
-                        date = line.Substring(67, 8).Trim();
+                        date = line.Substring(pos.TrDate, len.TrDate).Trim();
                         blScan2Bo.M_TransactionDate = ToDatumTijd(date);
-                        blScan2Bo.M_TargetStoreNr = line.Substring(45, 10).Trim();
-                        blScan2Bo.M_ScanCode = line.Substring(104, 20).Trim();
+                        blScan2Bo.M_TargetStoreNr = line.Substring(pos.Location2, len.Location2).Trim();
+                        blScan2Bo.M_ScanCode = line.Substring(pos.DocumentNo, len.DocumentNo).Trim();
                         if (blScan2Bo.M_ScanCode == "?")
                             blScan2Bo.M_ScanCode = null;
                         blScan2Bo.M_MessageCode = "F";
@@ -502,13 +502,13 @@ namespace Scan2Bo
                     }
                 case "FO":
                     {
-                        blScan2Bo.M_TargetStoreNr = line.Substring(23, 10).Trim();
+                        blScan2Bo.M_TargetStoreNr = line.Substring(pos.Location1, len.Location1).Trim();
                         if (!ChkCurStore(blScan2Bo.M_TargetStoreNr))
                             VoorAnderFiliaal = true;
-                        date = line.Substring(67, 8).Trim();
+                        date = line.Substring(pos.TrDate, len.TrDate).Trim();
                         blScan2Bo.M_TransactionDate = ToDatumTijd(date);
-                        blScan2Bo.M_SourceStoreNr = line.Substring(45, 10).Trim();
-                        blScan2Bo.M_ScanCode = line.Substring(104, 20).Trim();
+                        blScan2Bo.M_SourceStoreNr = line.Substring(pos.Location2, len.Location2).Trim();
+                        blScan2Bo.M_ScanCode = line.Substring(pos.DocumentNo, len.DocumentNo).Trim();
                         if (blScan2Bo.M_ScanCode == "?")
                             blScan2Bo.M_ScanCode = null;
                         blScan2Bo.M_MessageCode = "J";
@@ -516,13 +516,13 @@ namespace Scan2Bo
                     }
                 case "EO":
                     {
-                        blScan2Bo.M_ReceivingStoreNr = line.Substring(23, 10).Trim();
-                        blScan2Bo.M_TargetStoreNr = line.Substring(23, 10).Trim();
+                        blScan2Bo.M_ReceivingStoreNr = line.Substring(pos.Location1, len.Location1).Trim();
+                        blScan2Bo.M_TargetStoreNr = line.Substring(pos.Location1, len.Location1).Trim();
                         if (!ChkCurStore(blScan2Bo.M_TargetStoreNr))
                             VoorAnderFiliaal = true;
-                        date = line.Substring(67, 8).Trim();
+                        date = line.Substring(pos.TrDate, len.TrDate).Trim();
                         blScan2Bo.M_TransactionDate = ToDatumTijd(date);
-                        blScan2Bo.M_ScanCode = line.Substring(104, 20).Trim();
+                        blScan2Bo.M_ScanCode = line.Substring(pos.DocumentNo, len.DocumentNo).Trim();
                         if (blScan2Bo.M_ScanCode == "?")
                             blScan2Bo.M_ScanCode = null;
                         blScan2Bo.M_MessageCode = "O";
@@ -530,12 +530,12 @@ namespace Scan2Bo
                     }
                 case "IV":
                     {
-                        blScan2Bo.M_SourceStoreNr = line.Substring(23, 10).Trim();
+                        blScan2Bo.M_SourceStoreNr = line.Substring(pos.Location1, len.Location1).Trim();
                         if (!ChkCurStore(blScan2Bo.M_SourceStoreNr))
                             VoorAnderFiliaal = true;
-                        date = line.Substring(67, 8).Trim();
+                        date = line.Substring(pos.TrDate, len.TrDate).Trim();
                         blScan2Bo.M_TransactionDate = ToDatumTijd(date);
-                        blScan2Bo.M_ScanCode = line.Substring(34, 10).Trim();
+                        blScan2Bo.M_ScanCode = line.Substring(pos.SubLoc1, len.SubLoc1).Trim();
                         if (blScan2Bo.M_ScanCode == "?")
                             blScan2Bo.M_ScanCode = null;
                         blScan2Bo.M_MessageCode = "I";
@@ -562,17 +562,17 @@ namespace Scan2Bo
         StoreManApp.BusinessLayer.BlScan2Bo blScan2BoSav;
         private void VwARegel(bool VoorAnderFiliaal, string line, string SerNr)  // For out of bounds Location only process File
         {
-            string MsgCode = line.Substring(0, 2);
+            string MsgCode = line.Substring(pos.RecType, len.RecType);
             string date;
             StoreManApp.BusinessLayer.BlScan2Bo blScan2Bo = new StoreManApp.BusinessLayer.BlScan2Bo();
             blScan2Bo.SessionSerialNumber = SerNr;
-            date = line.Substring(5, 8) + line.Substring(14, 8).Trim();
+            date = line.Substring(pos.Date, len.Date) + line.Substring(pos.Time, len.Time).Trim();
             blScan2Bo.M_ScanDateTime = ToDatumTijd(date);
             blScan2Bo.M_MessageCode = "A";
-            blScan2Bo.M_ScanCode = line.Substring(76, 22).Trim();
+            blScan2Bo.M_ScanCode = line.Substring(pos.BarCode, len.BarCode).Trim();
             if (blScan2Bo.M_ScanCode.Length == 0)
                 blScan2Bo.M_ScanCode = null;
-            date = line.Substring(99, 4).Trim();
+            date = line.Substring(pos.Amount, len.Amount).Trim();
             blScan2Bo.M_Amount = ToInt(date, ref BestandFout, out FoutStr);
             if (!VoorAnderFiliaal)
             {
@@ -583,10 +583,10 @@ namespace Scan2Bo
 
         private string MakeSSNR(string line)
         {
-            string TrDat = line.Substring(67, 8).Trim();
-            string LocDat = line.Substring(5, 8).Trim();
-            string LocTijd = line.Substring(14, 8).Trim();
-            string Nr = line.Substring(142, 3) + TrDat + LocDat + LocTijd;
+            string TrDat = line.Substring(pos.TrDate, len.TrDate).Trim();
+            string LocDat = line.Substring(pos.Date, len.Date).Trim();
+            string LocTijd = line.Substring(pos.Time, len.Time).Trim();
+            string Nr = line.Substring(pos.TerminalId, len.TerminalId) + TrDat + LocDat + LocTijd;
             Nr = Nr.Trim();
             return Nr;
         }
@@ -663,7 +663,7 @@ namespace Scan2Bo
                         string msg;
                         if (r.Length == NavDataRegellengte)
                         {
-                            msg = r.Substring(0, 2);
+                            msg = r.Substring(pos.RecType, len.RecType);
                             if (msg != "VS")
                             {
                                 RareTekentjesVersieOK = CheckRegelFormaat(r);
