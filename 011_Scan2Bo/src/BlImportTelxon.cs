@@ -246,7 +246,7 @@ namespace Scan2Bo
 								CodeIn = '-';
 								break;
 							}
-							TerSerNr = line.Substring(1).Trim();
+							TerSerNr = line.Substring(pos.TerminalSerNrS).Trim();
 							ExpSes.TerSerNr = TerSerNr;
 							CodeIn = LeesVolgende (out line);
 							break;
@@ -520,7 +520,7 @@ namespace Scan2Bo
 				FoutStr = line;
 				return;
 			}
-			str = line.Substring(3, 6);
+			str = line.Substring(pos.TransactionDate, len.TransactionDate);
 			ExpSes.Datum = ToDatumTijd (str);
 			
 			switch (CodeIn)
@@ -528,30 +528,30 @@ namespace Scan2Bo
 				case 'K':	// niet binnen gekomen in scanning
 				case 'T':	// LORROLIO Control codes
 					{
-						ExpSes.CurSourceStore = line.Substring(1, 2).Trim();
-						ExpSes.EmployeeNr = line.Substring(33, 3).Trim();
+						ExpSes.CurSourceStore = line.Substring(pos.FiliaalNr, len.FiliaalNr).Trim();
+						ExpSes.EmployeeNr = line.Substring(pos.VerkoperK, len.Verkoper).Trim();
 						ExpSes.S2BMsgCode = "V";
-						ExpSes.BarCode = line.Substring(9, 13).Trim();
+						ExpSes.BarCode = line.Substring(pos.Plunr, len.Plunr13).Trim();
 						if (ExpSes.BarCode.Length == 8)
 						{
 							ExpSes.BarCode = MaakLORROLIOCode (ExpSes.BarCode);
 						}
-						str = line.Substring(22, 4).Trim();
+						str = line.Substring(pos.AmountKTU, len.Amount).Trim();
 						ExpSes.Amount = ToInt (str, ref BestandFout, out FoutStr);
 						break;
 					}
 				case 'V':
 					{
-						ExpSes.CurSourceStore = line.Substring(1, 2).Trim();
+						ExpSes.CurSourceStore = line.Substring(pos.FiliaalNr, len.FiliaalNr).Trim();
 						if (line.Length == Len1Exp[InCodesExp.IndexOf(CodeIn)])
 						{
-							ExpSes.BarCode = line.Substring(9, 6).Trim();
-							ExpSes.EmployeeNr = line.Substring(22, 3).Trim();
+							ExpSes.BarCode = line.Substring(pos.Plunr, len.Plunr6).Trim();
+							ExpSes.EmployeeNr = line.Substring(pos.VerkoperV6, len.Verkoper).Trim();
 						}
 						else
 						{
-							ExpSes.BarCode = line.Substring(9, 8).Trim();
-							ExpSes.EmployeeNr = line.Substring(24, 3).Trim();
+							ExpSes.BarCode = line.Substring(pos.Plunr, len.Plunr8).Trim();
+							ExpSes.EmployeeNr = line.Substring(pos.VerkoperV8, len.Verkoper).Trim();
 						}
 						ExpSes.Amount = 1;
 						ExpSes.S2BMsgCode = "V";
@@ -559,21 +559,21 @@ namespace Scan2Bo
 					}
 				case 'R':
 					{
-						ExpSes.CurSourceStore = line.Substring(1, 2).Trim();
-						ExpSes.BarCode = line.Substring(9).Trim();
+						ExpSes.CurSourceStore = line.Substring(pos.FiliaalNr, len.FiliaalNr).Trim();
+						ExpSes.BarCode = line.Substring(pos.Plunr).Trim();
 						ExpSes.Amount = 1;
 						ExpSes.S2BMsgCode = "V";
 						break;
 					}
 				case 'U':
 					{
-						ExpSes.CurSourceStore = line.Substring(1, 2).Trim();
-						ExpSes.BarCode = line.Substring(9, 13).Trim();
+						ExpSes.CurSourceStore = line.Substring(pos.FiliaalNr, len.FiliaalNr).Trim();
+						ExpSes.BarCode = line.Substring(pos.Plunr, len.Plunr13).Trim();
 						if (ExpSes.BarCode.Length == 8)
 						{
 							ExpSes.BarCode = MaakLORROLIOCode (ExpSes.BarCode);
 						}
-						str = line.Substring(22, 4).Trim();
+						str = line.Substring(pos.AmountKTU, len.Amount).Trim();
 						ExpSes.Amount = ToInt (str, ref BestandFout, out FoutStr);
 						ExpSes.S2BMsgCode = "R";
 						break;
@@ -599,27 +599,27 @@ namespace Scan2Bo
 			}
 			BlScan2Bo sqlScan2Bo = new BlScan2Bo();
 			sqlScan2Bo.SessionSerialNumber = SerNr;
-			str = line.Substring (3, 6);
+			str = line.Substring (pos.TransactionDate, len.TransactionDate);
 			sqlScan2Bo.M_ScanDateTime = ToDatumTijd(str);
 			sqlScan2Bo.M_Employee = "";
 			switch (CodeIn)
 			{
 				case 'E':	// Transport
 				{
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
 					if (!ChkCurStore (sqlScan2Bo.M_SourceStoreNr))
 						VoorAnderFiliaal = true;
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
-					sqlScan2Bo.M_TargetStoreNr = line.Substring(26, 2);
-					sqlScan2Bo.M_ScanCode = line.Substring(28, 8).Trim();
+					sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarQEOP, len.FiliaalNr);
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.OpdrachtNrQE, len.OpdrachtNr).Trim();
 					sqlScan2Bo.M_MessageCode = "F";
 					break;
 				}
 				case 'P':	// Installatie
 				{
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
-					sqlScan2Bo.M_TargetStoreNr = line.Substring(26, 2);
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
+					sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarQEOP, len.FiliaalNr);
 					if (ChkCurStore (sqlScan2Bo.M_SourceStoreNr))
 					{
 						sqlScan2Bo.M_MessageCode = "F";
@@ -630,18 +630,18 @@ namespace Scan2Bo
 						if (!ChkCurStore (sqlScan2Bo.M_TargetStoreNr))
 							VoorAnderFiliaal = true;
 					}
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
-					sqlScan2Bo.M_ScanCode = line.Substring(28, 3).Trim();
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.SessieNrP, len.SessieNr).Trim();
 					break;
 				}
 				case 'F':
 				{
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
-					if (line.Length == 17)
-						sqlScan2Bo.M_TargetStoreNr = line.Substring(15, 2);
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
+					if (line.Length == len.F6)
+						sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarF6, len.FiliaalNr);
 					else
-						sqlScan2Bo.M_TargetStoreNr = line.Substring(17, 2);
+						sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarF8, len.FiliaalNr);
 					if (ChkCurStore (sqlScan2Bo.M_SourceStoreNr))
 					{
 						sqlScan2Bo.M_MessageCode = "F";
@@ -652,52 +652,52 @@ namespace Scan2Bo
 						if (!ChkCurStore (sqlScan2Bo.M_TargetStoreNr))
 							VoorAnderFiliaal = true;
 					}
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
 					break;
 				}
 				case 'Q':	// Brok	
 				{
-					sqlScan2Bo.M_TargetStoreNr = line.Substring(26, 2);
+					sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarQEOP, len.FiliaalNr);
 					if (!ChkCurStore (sqlScan2Bo.M_TargetStoreNr))
 						VoorAnderFiliaal = true;
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
-					sqlScan2Bo.M_ScanCode = line.Substring(28, 8).Trim();
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.OpdrachtNrQE, len.OpdrachtNr).Trim();
 					sqlScan2Bo.M_MessageCode = "J";
 					break;
 				}
 				case 'O':	// Teruglever
 				{
-					sqlScan2Bo.M_ReceivingStoreNr = line.Substring(1, 2);
-					sqlScan2Bo.M_TargetStoreNr = line.Substring(26, 2);
+					sqlScan2Bo.M_ReceivingStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
+					sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarQEOP, len.FiliaalNr);
 					if (!ChkCurStore (sqlScan2Bo.M_ReceivingStoreNr) || !ChkTargetStore (sqlScan2Bo.M_TargetStoreNr))
 						VoorAnderFiliaal = true;
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
-					sqlScan2Bo.M_TargetStoreNr = line.Substring(26, 2);
+					sqlScan2Bo.M_TargetStoreNr = line.Substring(pos.FiliaalNaarQEOP, len.FiliaalNr);
 					sqlScan2Bo.M_ScanCode = line.Substring(28).Trim();
 					sqlScan2Bo.M_MessageCode = "O";
 					break;
 				}
 				case 'A':	// Archiveren
 				{
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
 					if (!ChkCurStore (sqlScan2Bo.M_SourceStoreNr))
 						VoorAnderFiliaal = true;
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
-					sqlScan2Bo.M_ScanCode = line.Substring(26, 8).Trim();
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.BlokNrA, len.BlokNr).Trim();
 					sqlScan2Bo.M_MessageCode = "I";
 					break;
 				}
 				case 'I':	// Introductiebon
 				{
-					sqlScan2Bo.M_SourceStoreNr = line.Substring(1, 2);
+					sqlScan2Bo.M_SourceStoreNr = line.Substring(pos.FiliaalNr, len.FiliaalNr);
 					if (!ChkCurStore (sqlScan2Bo.M_SourceStoreNr))
 						VoorAnderFiliaal = true;
-					str = line.Substring(3, 6);
+					str = line.Substring(pos.TransactionDate, len.TransactionDate);
 					sqlScan2Bo.M_TransactionDate = ToDatumTijd(str);
 					sqlScan2Bo.M_MessageCode = "I";
 
@@ -734,7 +734,7 @@ namespace Scan2Bo
 			string str;
 			BlScan2Bo sqlScan2Bo = new BlScan2Bo();
 			sqlScan2Bo.SessionSerialNumber = SerNr;
-			str = line.Substring(3, 6);
+			str = line.Substring(pos.TransactionDate, len.TransactionDate);
 			sqlScan2Bo.M_ScanDateTime = ToDatumTijd (str);
 			sqlScan2Bo.M_MessageCode = "A";
 			char CodeIn = line[0];
@@ -742,17 +742,17 @@ namespace Scan2Bo
 			{
 				if (line.Length == Len1[InCodes.IndexOf(line[0])])
 				{
-					sqlScan2Bo.M_ScanCode = line.Substring(9, 6).Trim();
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.Plunr, len.Plunr6).Trim();
 				}
 				else
 				{
-					sqlScan2Bo.M_ScanCode = line.Substring(9, 8).Trim();
+					sqlScan2Bo.M_ScanCode = line.Substring(pos.Plunr, len.Plunr8).Trim();
 				}
 				sqlScan2Bo.M_Amount = 1;
 			}
 			else
 			{
-				sqlScan2Bo.M_ScanCode = line.Substring(9, 13).Trim();
+				sqlScan2Bo.M_ScanCode = line.Substring(pos.Plunr, len.Plunr13).Trim();
 				if (sqlScan2Bo.M_ScanCode.Length == 8)
 				{
 					sqlScan2Bo.M_ScanCode = MaakLORROLIOCode (sqlScan2Bo.M_ScanCode);
@@ -761,7 +761,7 @@ namespace Scan2Bo
 				{
 					sqlScan2Bo.M_ScanCode = null;
 				}
-				str = line.Substring(22, 4);
+				str = line.Substring(pos.AmountAQEOP, len.Amount);
 				sqlScan2Bo.M_Amount = ToInt (str, ref BestandFout, out FoutStr);
 			}
 			if (!VoorAnderFiliaal)
@@ -1013,7 +1013,7 @@ namespace Scan2Bo
 		{
 			string str;
 			
-			str = line.Substring(3, 6);
+			str = line.Substring(pos.TransactionDate, len.TransactionDate);
 			ExpSes.Datum = ToDatumTijd(str);
 			string timestamp = string.Format(NC ("{0:yyyyMMdd}000000"), ExpSes.Datum);
 			if (!ExpSes.Uklaar)
