@@ -638,7 +638,7 @@ namespace Scan2Bo
 		{		// maakt MessageSerialNumber op basis van 2 parameters uit q-regel
 			//eenmaal getest met 15 chars in import file
 			string extField = line.Substring(pos.TerminalSerNrQ);
-			string retves = line.Substring(0, 14) + extField;
+			string retves = line.Substring(pos.ScanDateTime, len.ScanDateTime) + extField;
 			retves = retves.Trim();		//remove whitespace at the ends.
 			return retves;
 		}
