@@ -138,8 +138,7 @@ namespace Scan2BoPostProc
 			}
 			// p still refers to the last parameter created, @ReturnValue; SqlClient fills output
 			// parameters only after the reader is closed, which is why the Close comes first.
-			int iRetVal = int.Parse(p.Value.ToString());
-			return (iRetVal) ;
+			return int.Parse(p.Value.ToString());
 			//----------------------------
 			//#endregion finish
 		}
