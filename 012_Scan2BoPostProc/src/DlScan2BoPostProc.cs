@@ -19,7 +19,7 @@ namespace Scan2BoPostProc
 		public DataSet Naverwerking(int SessionId, int LanguageId) 
 		//-------------------------------------------------------------------
 		{
-			XQueryManager.XQueryStatement m_Query;
+			XQueryManager.XQueryStatement query;
 			SqlParameter p;
 			DataSet ds;
 			SqlDataAdapter da;
@@ -28,34 +28,34 @@ namespace Scan2BoPostProc
 
 			//#region init
 			//----------------------------
-			m_Query = base.QueryManager.GetStatement(1270);
+			query = base.QueryManager.GetStatement(1270);
 			// The statement's original timeout is saved so it can be put back after the run; 0
 			// means ADO.NET waits without limit.
-			iSaveTimeout = m_Query.m_XQueryCommand.CommandTimeout;
-			m_Query.m_XQueryCommand.CommandTimeout = iTimeout;
+			iSaveTimeout = query.m_XQueryCommand.CommandTimeout;
+			query.m_XQueryCommand.CommandTimeout = iTimeout;
 			// The adapter keeps a reference to this command, so parameters added below still apply
 			// when Fill runs.
-			da = new System.Data.SqlClient.SqlDataAdapter(m_Query.m_XQueryCommand);
+			da = new System.Data.SqlClient.SqlDataAdapter(query.m_XQueryCommand);
 
-			p = m_Query.m_XQueryCommand.CreateParameter();
+			p = query.m_XQueryCommand.CreateParameter();
 			p.ParameterName ="@SessionIdParm";
 			p.SqlDbType = SqlDbType.Int;
 			p.Value = SessionId;
-			m_Query.m_XQueryCommand.Parameters.Add(p);
+			query.m_XQueryCommand.Parameters.Add(p);
 	
-			p = m_Query.m_XQueryCommand.CreateParameter();
+			p = query.m_XQueryCommand.CreateParameter();
 			p.ParameterName ="@LanguageId";
 			p.SqlDbType = SqlDbType.Int;
 			p.Value = LanguageId;
-			m_Query.m_XQueryCommand.Parameters.Add(p);
+			query.m_XQueryCommand.Parameters.Add(p);
 
 			// @ReturnValue is an output parameter; this method never reads it back, it only
 			// returns the filled dataset.
-			p = m_Query.m_XQueryCommand.CreateParameter();
+			p = query.m_XQueryCommand.CreateParameter();
 			p.ParameterName ="@ReturnValue";
 			p.SqlDbType = SqlDbType.Int;
 			p.Direction = ParameterDirection.Output;
-			m_Query.m_XQueryCommand.Parameters.Add(p);
+			query.m_XQueryCommand.Parameters.Add(p);
 
 			new System.Data.SqlClient.SqlCommandBuilder(da);
 			ds = new DataSet();
@@ -78,7 +78,7 @@ namespace Scan2BoPostProc
 			//----------------------------
 			finally
 			{
-				m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+				query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
 				da.Dispose();
 				base.QueryManager.Dispose();
 			}
@@ -90,7 +90,7 @@ namespace Scan2BoPostProc
 		public int xNaverwerking(int SessionId) 
 		//-------------------------------------------------------------------
 		{
-			XQueryManager.XQueryStatement m_Query;
+			XQueryManager.XQueryStatement query;
 			SqlParameter p;
 			SqlDataReader reader;
 			int iSaveTimeout;
@@ -98,21 +98,21 @@ namespace Scan2BoPostProc
 
 			//#region init
 			//----------------------------
-			m_Query = base.QueryManager.GetStatement(1270);
-			iSaveTimeout = m_Query.m_XQueryCommand.CommandTimeout;
-			m_Query.m_XQueryCommand.CommandTimeout = iTimeout;
+			query = base.QueryManager.GetStatement(1270);
+			iSaveTimeout = query.m_XQueryCommand.CommandTimeout;
+			query.m_XQueryCommand.CommandTimeout = iTimeout;
 
-			p = m_Query.m_XQueryCommand.CreateParameter();
+			p = query.m_XQueryCommand.CreateParameter();
 			p.ParameterName ="@SessionIdParm";
 			p.SqlDbType = SqlDbType.Int;
 			p.Value = SessionId;
-			m_Query.m_XQueryCommand.Parameters.Add(p);
+			query.m_XQueryCommand.Parameters.Add(p);
 	
-			p = m_Query.m_XQueryCommand.CreateParameter();
+			p = query.m_XQueryCommand.CreateParameter();
 			p.ParameterName ="@ReturnValue";
 			p.SqlDbType = SqlDbType.Int;
 			p.Direction = ParameterDirection.Output;
-			m_Query.m_XQueryCommand.Parameters.Add(p);
+			query.m_XQueryCommand.Parameters.Add(p);
 			//----------------------------
 			//#endregion init;
 
@@ -121,7 +121,7 @@ namespace Scan2BoPostProc
 			reader = null;
 			try
 			{
-				reader = m_Query.m_XQueryCommand.ExecuteReader();
+				reader = query.m_XQueryCommand.ExecuteReader();
 				// Only one Read is done and the row content is unused; the statement is executed for
 				// its output parameter.
 				reader.Read();
@@ -133,7 +133,7 @@ namespace Scan2BoPostProc
 
 				//#region finish
 				//----------------------------
-				m_Query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
+				query.m_XQueryCommand.CommandTimeout = iSaveTimeout;
 				base.QueryManager.Dispose();
 			}
 			// p still refers to the last parameter created, @ReturnValue; SqlClient fills output
