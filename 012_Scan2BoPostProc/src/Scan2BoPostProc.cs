@@ -448,40 +448,40 @@ namespace Scan2BoPostProc
 		{
 			// Column names are the cell keys used in vwAlleSessies and CheckResult; the "\n" in
 			// the count titles splits them over the 30-pixel header row.
-			Xceed.Grid.Column col1 = new Xceed.Grid.Column(NC("ScanMessageCodeDesc"), typeof(System.String));
-			col1.Title= GetString("TRANSACTIE1");
-			col1.Width = 120;
-			gridControl1.Columns.Add(col1);
+			Xceed.Grid.Column column = new Xceed.Grid.Column(NC("ScanMessageCodeDesc"), typeof(System.String));
+			column.Title= GetString("TRANSACTIE1");
+			column.Width = 120;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("SessionId"), typeof(System.Int32));
-			col1.Title= GetString("SESSIE");
-			col1.Width = 50;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("SessionId"), typeof(System.Int32));
+			column.Title= GetString("SESSIE");
+			column.Width = 50;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("Scan2BoId"), typeof(System.Int32));
-			col1.Title= GetString("REGEL4");
-			col1.Width = 50;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("Scan2BoId"), typeof(System.Int32));
+			column.Title= GetString("REGEL4");
+			column.Width = 50;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("AmountOK"), typeof(System.Int32));
-			col1.Title= GetString("AANTAL1") + "\n" + GetString("VERWERKT2");
-			col1.Width = 60;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("AmountOK"), typeof(System.Int32));
+			column.Title= GetString("AANTAL1") + "\n" + GetString("VERWERKT2");
+			column.Width = 60;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("AmountNOK"), typeof(System.Int32));
-			col1.Title= GetString("AANTAL1") + "\n" + GetString("AFGEKEURD1");
-			col1.Width = 60;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("AmountNOK"), typeof(System.Int32));
+			column.Title= GetString("AANTAL1") + "\n" + GetString("AFGEKEURD1");
+			column.Width = 60;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("InsertionDate"), typeof(System.DateTime));
-			col1.Title= GetString("INLEESDATUM1");
-			col1.Width = 75;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("InsertionDate"), typeof(System.DateTime));
+			column.Title= GetString("INLEESDATUM1");
+			column.Width = 75;
+			gridControl1.Columns.Add(column);
 
-			col1 = new Xceed.Grid.Column(NC("Result"), typeof(System.String));
-			col1.Title= GetString("STATUS1");
-			col1.Width = 100;
-			gridControl1.Columns.Add(col1);
+			column = new Xceed.Grid.Column(NC("Result"), typeof(System.String));
+			column.Title= GetString("STATUS1");
+			column.Width = 100;
+			gridControl1.Columns.Add(column);
 		}
 
 		//#region general
