@@ -320,12 +320,12 @@ namespace StoreManCmd
 				SocketType.Dgram, 
 				ProtocolType.Udp);
 			sServer.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-			IPEndPoint ep2 = new IPEndPoint(ipAddress, iPort);				
+			IPEndPoint endPoint = new IPEndPoint(ipAddress, iPort);				
 			byte[] data = Encoding.ASCII.GetBytes(sCmd);
 
 			try
 			{
-				sServer.SendTo(data, ep2);
+				sServer.SendTo(data, endPoint);
 			}
 			finally
 			{
