@@ -315,21 +315,21 @@ namespace StoreManCmd
 				return;
 			}
 
-			Socket sServer = 
+			Socket socket = 
 				new Socket(AddressFamily.InterNetwork, 
 				SocketType.Dgram, 
 				ProtocolType.Udp);
-			sServer.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
+			socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
 			IPEndPoint endPoint = new IPEndPoint(ipAddress, iPort);				
 			byte[] data = Encoding.ASCII.GetBytes(sCmd);
 
 			try
 			{
-				sServer.SendTo(data, endPoint);
+				socket.SendTo(data, endPoint);
 			}
 			finally
 			{
-				sServer.Close();
+				socket.Close();
 			}
 		}
 	}
