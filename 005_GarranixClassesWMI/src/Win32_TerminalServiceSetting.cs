@@ -87,8 +87,8 @@ namespace Garranix.Classes.WMI
         {
             get
             {
-                uint? tmp = SafeParser.GetUInt32(_obj, "ActiveDesktop");
-                return tmp == 1 && tmp != null;
+                uint? activeDesktop = SafeParser.GetUInt32(_obj, "ActiveDesktop");
+                return activeDesktop == 1 && activeDesktop != null;
             }
         }
 
