@@ -244,7 +244,7 @@ namespace Scan2Bo {
       this.butVerwerken.Size = new System.Drawing.Size(96, 32);
       this.butVerwerken.TabIndex = 17;
       this.butVerwerken.Text = "&Verwerken";
-      this.butVerwerken.Click += new System.EventHandler(this.button1_Click);
+      this.butVerwerken.Click += new System.EventHandler(this.butVerwerken_Click);
       // 
       // timer1
       // 
@@ -347,7 +347,7 @@ namespace Scan2Bo {
 
     #region Button
 
-    private void button1_Click(object sender, System.EventArgs e) {
+    private void butVerwerken_Click(object sender, System.EventArgs e) {
       string readReg;
       string importFile;
       bool voorBogus = false;
@@ -784,7 +784,7 @@ namespace Scan2Bo {
       if (CmdLineParameters.Count > 0) {
         for (int i=0; i<CmdLineParameters.Count; i++) {
           tbFileName.Text = (string)CmdLineParameters[i];
-          button1_Click(sender, null);
+          butVerwerken_Click(sender, null);
         }
         Application.Exit();
       }
