@@ -26,7 +26,7 @@ INSERT INTO ReceiptNoticeRow (ReceiptNoticeId, SkuId, AmtOrdered) VALUES
     (2, 7, 2), (2, 8, 3), (2, 1, 1);
 
 -- Reports of receipts and notices: PrintStockMan asks for them by code (Crystal: placeholder
--- .rpt files in 013_StoreManApp/Reports; line printer: statements 8020-8023); CRExtRcSel is the
+-- .rpt files in Fendelor/Reports; line printer: statements 8020-8023); CRExtRcSel is the
 -- report centre's receipt report with its selection screen SelCritExtReceipt (group Goederenstroom).
 INSERT INTO BoRepGroup (GroupId, ParentGroupId, ScreenCode, FunctionId, DisplaySeq) VALUES (20, NULL, 500, 320, 3);
 INSERT INTO BoRepGroupDesc (GroupId, MsgLangId, StrValue) VALUES (20, 1043, 'Goederenstroom'), (20, 1033, 'Goods flow');
