@@ -1,5 +1,5 @@
 -- The tables behind StoreMan's start, logon, menus and settings (Fendelor.exe and the LORROLIO
--- framework in 002): languages, employees, roles, functions and function groups, the rights that
+-- framework in LORROLIO.Support): languages, employees, roles, functions and function groups, the rights that
 -- the SecurityCache loads, licences, user/application settings, window state, program
 -- compatibility, the current store with its parameters, and the business options.
 -- Conventions: Database/README.md. Queries: 11_fendelor_queries.sql; start data: 19_fendelor_data.sql.

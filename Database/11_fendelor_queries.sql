@@ -1,5 +1,5 @@
--- The statements that StoreMan's start, logon, menus and settings run (002 LORROLIO framework,
--- 013 Fendelor, 015/017 for roles, store and business options). Tables: 10_fendelor_schema.sql.
+-- The statements that StoreMan's start, logon, menus and settings run (LORROLIO framework,
+-- Fendelor, StoreManApp.BusinessLayer and StoreManApp.DataLayer for roles, store and business options). Tables: 10_fendelor_schema.sql.
 
 -- 6104 (DlStore.GetCurrentStoreId): the current store, named by the OESI_Param row 'StoreId'.
 CREATE FUNCTION GetCurrentStoreIdFromParam(OUT CurrentStoreId integer) AS $$
@@ -83,7 +83,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
  'SELECT coalesce((SELECT BusOptionValue FROM BusOption WHERE BusOptionSystemCode = ''RoleManagementAllowed''), ''T'') AS "RoleManagementAllowed"', 0, 0),
 (1029, 'ExFunc_EmployeeFunctions',
  'SELECT EmployeeId, FunctionId FROM BoEmplFunctionExtra WHERE EmployeeId = @EmpId ORDER BY FunctionId', 0, 1),
--- Roles (015 BlRole, BlRoleFunc) and the language list (BlLanguages).
+-- Roles (StoreManApp.BusinessLayer BlRole, BlRoleFunc) and the language list (BlLanguages).
 (1030, 'Role_GetRoles',
  'SELECT r.RoleId, d.StrValue FROM BoRole r
     LEFT JOIN BoRoleDesc d ON d.RoleId = r.RoleId AND d.LanguageId = @LanguageId
@@ -102,7 +102,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1035, 'Languages_GetList',
  'SELECT LanguageId, Description AS "LanguageDesc" FROM Language WHERE IsUILanguage = ''T''
   ORDER BY LanguageId <> @LanguageId, LanguageId', 0, 1),
--- CodeGenForm (002): the columns of a table, key columns marked, types in SQL Server's names.
+-- CodeGenForm (LORROLIO.Support): the columns of a table, key columns marked, types in SQL Server's names.
 (1114, 'CodeGen_TableColumns',
  'SELECT c.column_name AS "COLUMN_NAME", CASE WHEN k.column_name IS NULL THEN '''' ELSE ''KEY'' END AS "PRIMKEY",
          CASE c.data_type WHEN ''integer'' THEN ''int'' WHEN ''character varying'' THEN ''varchar'' WHEN ''character'' THEN ''char''

@@ -1,4 +1,4 @@
--- The statements Scan2Bo.exe and Scan2BoPostProc.exe run (011, 012, and 017 DlScan2Bo for them):
+-- The statements Scan2Bo.exe and Scan2BoPostProc.exe run (StoreManApp.DataLayer DlScan2Bo for them):
 -- the functions behind the stored procedures, then their XQueryMap rows. Tables: 30_scan2bo_schema.sql.
 
 -- 1266: adds one line; an SS line opens a session (SessionId = its own id), any other line joins

@@ -1,4 +1,4 @@
--- Report centre (013 ReportCenterForm, 018 AutoReport*/FormLinePrintPreview): report groups,
+-- Report centre (Fendelor ReportCenterForm, StoreManApp.PresentationLayer AutoReport*/FormLinePrintPreview): report groups,
 -- reports, their selection criteria and parameters. Tables: 40_screens_schema.sql.
 -- A text is taken in the asked language, else in Dutch (1043), else in any language.
 

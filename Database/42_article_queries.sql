@@ -1,4 +1,4 @@
--- Article search (013 FormSearchSku, 018 ItemSelector, FormItemSelByDS, FormGeneralDescriptionBrowseForm)
+-- Article search (Fendelor FormSearchSku, StoreManApp.PresentationLayer ItemSelector, FormItemSelByDS, FormGeneralDescriptionBrowseForm)
 -- and the article information the other screens share: brands, models, merchandise structure,
 -- items, characteristics and SKUs. Tables: 40_screens_schema.sql.
 -- Search texts: empty/NULL = no filter, else a LIKE pattern at the start (case-insensitive):
@@ -234,7 +234,7 @@ INSERT INTO XQueryMap (XQueryId, XQueryName, XQueryStatement, XQueryStatementTyp
 (1156, 'VrdInfo_GetIsVrdInfoAllowed',
  'SELECT coalesce((SELECT BusOptionValue FROM BusOption WHERE BusOptionSystemCode = ''ShowStock''), ''T'') AS "ShowStockAllowed"', 0, 0);
 
--- Merchandise groups in the group selector (018 FormMdseSel, "Artgr"), merchandise levels,
+-- Merchandise groups in the group selector (StoreManApp.PresentationLayer FormMdseSel, "Artgr"), merchandise levels,
 -- characteristic types, SKU serials, images and characteristic values (DlSkuCharValue).
 CREATE FUNCTION MdseGroups(p_LanguageId integer)
 RETURNS TABLE (MdseId integer, MdseNumber varchar, MdseDesc varchar, MdseLevelId integer, ParentId integer) AS $$

@@ -1,5 +1,5 @@
--- Inventory (018 FormInventoryMain, formInventoryDetails, FormInventoryAddBlocks,
--- FormInventorySelectionDetails, FormInventoryBlockDetail; 015 BlInventory*) and the statuses
+-- Inventory (StoreManApp.PresentationLayer FormInventoryMain, formInventoryDetails, FormInventoryAddBlocks,
+-- FormInventorySelectionDetails, FormInventoryBlockDetail; StoreManApp.BusinessLayer BlInventory*) and the statuses
 -- they show. Tables: 40_screens_schema.sql; article functions: 42_article_queries.sql.
 -- Inventory numbers are shown as <store number>.<number>.
 

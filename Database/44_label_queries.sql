@@ -1,4 +1,4 @@
--- Labels: print groups (018 FormPrintGroupManage, FormLabelPrintOptions; 015 BlPrintGroup,
+-- Labels: print groups (StoreManApp.PresentationLayer FormPrintGroupManage, FormLabelPrintOptions; StoreManApp.BusinessLayer BlPrintGroup,
 -- BlPrintGroupDesc), label types and labels. Tables: 40_screens_schema.sql.
 
 CREATE FUNCTION PrintGroupText(p_PrintGroupId integer, p_LangId integer) RETURNS varchar AS $$

@@ -1,4 +1,4 @@
--- Scan overview (018 FormScanOverview) and scan correction (018 FormScan2BoCorrectDocNumbers,
+-- Scan overview (StoreManApp.PresentationLayer FormScanOverview) and scan correction (StoreManApp.PresentationLayer FormScan2BoCorrectDocNumbers,
 -- FormScan2BoCorrectionForm, FormTerugleggen) on Scan2Bo's tables (30_scan2bo_schema.sql).
 -- A header line (message code F, J or O) of a session kept for later ('Retry Later') with an
 -- error is shown for correction; the decision on it is kept in Scan2Bo.CorrectionStatus

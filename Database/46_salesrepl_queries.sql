@@ -1,4 +1,4 @@
--- Sales replenishment (013 FormSalesReplenishment, FormSalesReplSort; 015 BlGeneral,
+-- Sales replenishment (Fendelor FormSalesReplenishment, FormSalesReplSort; StoreManApp.BusinessLayer BlGeneral,
 -- BlPrintSequence): what was sold from the shop floor and can be refilled from the stock room.
 -- Tables: 40_screens_schema.sql.
 

@@ -1,6 +1,6 @@
--- Receipts (013 FormReceiptExtMain/FormReceiptIntMain, FormReceiveExternDetail/FormReceiveInternDetail,
--- FormInternalReceiptNoticeInfo, GrdReceiptViaModelMatrix with 018's EnterByMatrix(WithTab),
--- ReceiptsGrid, PlReceipt; 015 BlReceipt, BlReceiptNotice, BlThirdParty; 017 DlReceipt,
+-- Receipts (Fendelor FormReceiptExtMain/FormReceiptIntMain, FormReceiveExternDetail/FormReceiveInternDetail,
+-- FormInternalReceiptNoticeInfo, GrdReceiptViaModelMatrix with StoreManApp.PresentationLayer's EnterByMatrix(WithTab),
+-- ReceiptsGrid, PlReceipt; StoreManApp.BusinessLayer BlReceipt, BlReceiptNotice, BlThirdParty; StoreManApp.DataLayer DlReceipt,
 -- DlReceiptNotice, DlThirdParty). Tables: 50_receipts_schema.sql.
 -- Receipt statuses: New -> Changed (amounts entered) -> Completed or Cancelled; a correction
 -- receipt (a notice's remainder removed) is Corrected. A notice is open while New, Completed when

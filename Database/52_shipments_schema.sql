@@ -1,6 +1,6 @@
--- Internal shipments and shipment orders (013 FormInternalShipmentOrderInfo, FormInternalShipmentOrdersBrowse,
--- GrdShipmentOrderRows, PlShipment, the shipment main and detail screens; 015 BlShipment, BlShipmentOrder;
--- 017 DlShipment, DlShipmentOrder). Statuses are the shared Status rows; their groups are in 72_shipments_data.sql.
+-- Internal shipments and shipment orders (Fendelor FormInternalShipmentOrderInfo, FormInternalShipmentOrdersBrowse,
+-- GrdShipmentOrderRows, PlShipment, the shipment main and detail screens; StoreManApp.BusinessLayer BlShipment, BlShipmentOrder;
+-- StoreManApp.DataLayer DlShipment, DlShipmentOrder). Statuses are the shared Status rows; their groups are in 72_shipments_data.sql.
 
 -- A shipment order: what the current store (SourceStoreId) is asked to send to TargetStoreId, via
 -- ReceivingStoreId (the store that receives the goods on the way).

@@ -1,5 +1,5 @@
 -- Internal shipments and shipment orders: the functions behind the stored procedures, then their
--- XQueryMap rows (017 DlShipment, DlShipmentOrder) and the line-printer statements of PrintStockMan.
+-- XQueryMap rows (StoreManApp.DataLayer DlShipment, DlShipmentOrder) and the line-printer statements of PrintStockMan.
 -- Tables: 52_shipments_schema.sql. A shipment is open while New or Changed; only Completed shipments
 -- (shipped amounts) and Corrected ones (the removed remainder of an order) count against an order.
 

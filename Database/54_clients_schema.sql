@@ -1,8 +1,8 @@
 -- Clients: central clients (the "client service" database on the real system: tables of this one
 -- database here) with the data StoreMan keeps of them (blocking, id card), walk-in clients of
 -- this store, places (areas) and countries, salutations and the client actions a transfer
--- request offers (013 FormClientDetail, FormLocalClient, FormSelClient; 018 ClientDetailCtrl,
--- FormZoekOsClient, ClientBrowseForm, FormAreaSelBrowse, FormClientBlockReason; 015 BlClient,
+-- request offers (Fendelor FormClientDetail, FormLocalClient, FormSelClient; StoreManApp.PresentationLayer ClientDetailCtrl,
+-- FormZoekOsClient, ClientBrowseForm, FormAreaSelBrowse, FormClientBlockReason; StoreManApp.BusinessLayer BlClient,
 -- BlLocalClient, BlClientAction, BlArea, BlCountry, BlSalutationDesc).
 -- Queries: 55_clients_queries.sql; sample rows: 73_clients_data.sql.
 

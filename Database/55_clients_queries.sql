@@ -1,4 +1,4 @@
--- Clients (017 DlClient, DlLocalClient, DlClientAction, DlArea, DlCountry, DlSalutationDesc).
+-- Clients (StoreManApp.DataLayer DlClient, DlLocalClient, DlClientAction, DlArea, DlCountry, DlSalutationDesc).
 -- Tables: 54_clients_schema.sql. Texts per language fall back to Dutch (1043).
 
 CREATE FUNCTION SalutationText(p_SalutationId integer, p_LangId integer) RETURNS varchar AS $$

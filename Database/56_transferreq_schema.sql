@@ -1,5 +1,5 @@
 -- Transfer requests ("doorvoeropdrachten"): a client's order for articles to be brought to this
--- store (013 FormTransferReqMain, FormTransferReqDetail; 015 BlTransferRequest; 017
+-- store (Fendelor FormTransferReqMain, FormTransferReqDetail; StoreManApp.BusinessLayer BlTransferRequest; StoreManApp.DataLayer
 -- DlTransferRequest). The client is a central client (ClientId) or a walk-in client
 -- (LocalClientId); ClientNumber and ClientName are kept as shown. ReceiptClientAction is the
 -- SystemCode of the client action (ClientAction) to take when the goods arrive.

@@ -1,4 +1,4 @@
--- Transfer requests (017 DlTransferRequest, DlSku.GetTransferRequestDataBySkuNumber).
+-- Transfer requests (StoreManApp.DataLayer DlTransferRequest, DlSku.GetTransferRequestDataBySkuNumber).
 -- Tables: 56_transferreq_schema.sql; status history: TransactionStatus (43_inventory_queries.sql),
 -- EntityType 'TransferRequest'.
 

@@ -1,5 +1,5 @@
--- Rentals and rental returns (013 GrdRentalReturnRowsPerArticle, PlRental, the rental and rental
--- return screens; 018 FormRentalReport; 015/017 BlRental, BlRentalContract, BlRentalReturn).
+-- Rentals and rental returns (Fendelor GrdRentalReturnRowsPerArticle, PlRental, the rental and rental
+-- return screens; StoreManApp.PresentationLayer FormRentalReport; StoreManApp.BusinessLayer and StoreManApp.DataLayer BlRental, BlRentalContract, BlRentalReturn).
 -- A rental contract carries the client; a rental (number, status) hangs under a contract and
 -- rents SKUs per row with a rental type and an expected return date; a rental return takes
 -- the client's outstanding rows and records what came back and the fine for the days overdue.

@@ -1,4 +1,4 @@
--- Statements of rentals and rental returns (017 DlRental 63xx, DlRentalReturn 66xx,
+-- Statements of rentals and rental returns (StoreManApp.DataLayer DlRental 63xx, DlRentalReturn 66xx,
 -- DlRentalContract 1368/1371/67xx, DlSku 6417) and the two line-printer reports: LPRtDue (open
 -- rentals due between two dates, FormRentalReport) and the rental return receipt
 -- (GrdRentalReturnRowsPerArticle). Tables: 60_rentals_schema.sql; data: 74_rentals_data.sql.

@@ -1,4 +1,4 @@
-// Example for 005 (Garranix.Classes.WMI), which nothing in the suite calls: prints what its
+// Example for Garranix.Classes.WMI, which nothing in the suite calls: prints what its
 // wrappers read. On Linux it runs on the System.Management stand-in in stubs/Windows.
 using System;
 using Garranix.Classes.WMI;

@@ -1,5 +1,5 @@
 /*
- * Stand-in for namespaces of the Xceed libraries that 019 imports but takes no type from
+ * Stand-in for namespaces of the Xceed libraries that Xceed.Grid.Reporting imports but takes no type from
  * (Xceed.Drawing, Xceed.UI, Xceed.Reporting.Paper.Singles/Text/Expressions, Xceed.Reporting.Database,
  * Xceed.Grid.Expressions, Xceed.Grid.ExcelConversion): they are declared empty so the imports resolve.
  */

@@ -1,4 +1,4 @@
-// Business-layer rules (015) that run without a database.
+// Business-layer rules (StoreManApp.BusinessLayer) that run without a database.
 using System;
 using LORROLIO.Support.Tools;
 using StoreManApp.BusinessLayer;

@@ -1,5 +1,5 @@
 /*
- * Example for 019 (Xceed grid reporting over the stand-in core): fills a GridControl from a
+ * Example for Xceed.Grid.Reporting (Xceed grid reporting over the stand-in core): fills a GridControl from a
  * DataTable, builds a Report from it and exports the report to a PDF file.
  * Usage: XceedReportExample.exe [output.pdf]
  */

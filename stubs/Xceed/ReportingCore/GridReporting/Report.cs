@@ -1,9 +1,9 @@
 /*
  * Stand-in for the public Xceed.Grid.Reporting.Report class of Xceed Grid for .NET: it turns a
- * GridControl into a paper report through 019's element creators (PropertyManager,
- * RowCreatorExpression, ReportVerticalGroup, InternalReport) and hands it to 019's render engine.
+ * GridControl into a paper report through Xceed.Grid.Reporting's element creators (PropertyManager,
+ * RowCreatorExpression, ReportVerticalGroup, InternalReport) and hands it to Xceed.Grid.Reporting's render engine.
  * Style defaults, unit conversion (grid pixels to hundredths of an inch), progress and
- * variable-text events are kept here, as 019 reads them.
+ * variable-text events are kept here, as Xceed.Grid.Reporting reads them.
  */
 using System;
 using System.Collections;

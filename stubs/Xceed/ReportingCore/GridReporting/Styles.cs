@@ -1,7 +1,7 @@
 /*
  * Stand-in for the report-style classes of Xceed Grid for .NET (Xceed.Grid.Reporting): each
  * setting with its Is...Defined flag, which turns true once the setting is assigned, plus the
- * report line, grid line, margins and the enums 019 reads.
+ * report line, grid line, margins and the enums Xceed.Grid.Reporting reads.
  */
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the Xceed reporting core's Element (Xceed.Reporting.Paper): the base of every
  * report element. It keeps the element's packed Flags, borders, layouter, size-limit overrides,
- * weight, bounds and the expression/schedule pairs that 019's renderers read (ElementRenderer
- * evaluates them), and raises the renderer-creation events the way 019's Page raises its own.
+ * weight, bounds and the expression/schedule pairs that Xceed.Grid.Reporting's renderers read (ElementRenderer
+ * evaluates them), and raises the renderer-creation events the way Xceed.Grid.Reporting's Page raises its own.
  */
 using System;
 using System.ComponentModel;

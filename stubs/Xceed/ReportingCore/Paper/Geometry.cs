@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Xceed reporting core's geometry (Xceed.Reporting.Paper SizeD, PointD and
  * RectangleD): double-precision size, point and rectangle, with the conversions to and from
- * System.Drawing that 019 uses.
+ * System.Drawing that Xceed.Grid.Reporting uses.
  */
 using System;
 using System.Drawing;

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Xceed reporting core's GroupLayouter (Xceed.Reporting.Paper), the base that
- * 019's vertical and horizontal layouters share, with its Control and LayoutableEnumerator,
+ * Xceed.Grid.Reporting's vertical and horizontal layouters share, with its Control and LayoutableEnumerator,
  * and for the layered layouter and the border compilers. The base asks the group's children
  * for their size limits and lays them out through the subclass's overrides, in one plain pass:
  * it triages the children, gives each its default size along the primary axis, hands the rest

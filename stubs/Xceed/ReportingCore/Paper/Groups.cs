@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Xceed reporting core's element groups and simple elements
  * (Xceed.Reporting.Paper Group, HorizontalGroup, Spacer, Fill, BorderElement and the generic
- * layoutables): they hold their children, layouter and settings for 019's renderers.
+ * layoutables): they hold their children, layouter and settings for Xceed.Grid.Reporting's renderers.
  */
 using System;
 using System.Drawing;

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Xceed reporting core's MinMax (Xceed.Reporting.Paper): a minimum, maximum and
- * default size, with the copy, merge, fit and mask operations that 019's layouters call.
+ * default size, with the copy, merge, fit and mask operations that Xceed.Grid.Reporting's layouters call.
  */
 using System;
 

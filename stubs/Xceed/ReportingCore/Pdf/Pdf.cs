@@ -1,6 +1,6 @@
 /*
  * Stand-in for Xceed.Pdf (Xceed's PDF writer): the document, page graphics, text and style
- * members that 019's PdfExporter calls. It writes a plain PDF 1.4 file: lines, filled rectangles,
+ * members that Xceed.Grid.Reporting's PdfExporter calls. It writes a plain PDF 1.4 file: lines, filled rectangles,
  * clipping and text in the Helvetica base font. Images are drawn as a grey frame of their size,
  * not embedded. Coordinates are points from the page's top-left corner.
  */

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the pieces of Xceed.Utils that 019 uses: LightHashtable, InsertionSort and
+ * Stand-in for the pieces of Xceed.Utils that Xceed.Grid.Reporting uses: LightHashtable, InsertionSort and
  * FloatingPoint (Collections) and the XML-serialisable wrappers of colour, font and image
  * (XmlSerialization).
  */
