@@ -769,7 +769,7 @@ namespace Scan2Bo
 				sqlScan2Bo.RecordSequenceNumber = ++RecSeqNr;
 				sqlScan2Bo.AddScan2Bo(NC ("Waiting"));
 			}
-			ExpSes.BarCode = sqlScan2Bo.M_ScanCode;
+			ExpSes.BarCode = sqlScan2Bo.M_ScanCode ?? "";
 			ExpSes.Amount = sqlScan2Bo.M_Amount;
 		}
 		

@@ -49,6 +49,14 @@ namespace StoreMan.Tests.Scan2Bo
 				e + "12345678".PadRight(13) + "0005" + "99" + now.ToString("HHmmssff") };
 		}
 
+		/// <summary>The Telxon file with one more E line, for another store and without an article code.</summary>
+		static string[] TelxonFileWithABlankCodeForAnotherStore(DateTime now, string store)
+		{
+			var lines = new List<string>(TelxonFile(now, store));
+			lines.Add("E77" + now.ToString("ddMMyy") + "".PadRight(13) + "0001" + "99" + now.ToString("HHmmssff"));
+			return lines.ToArray();
+		}
+
 		static string[] NavScanFile(DateTime now, string store)
 		{
 			return new[] {
@@ -103,6 +111,17 @@ namespace StoreMan.Tests.Scan2Bo
 			DateTime now = DateTime.Now;
 			string store;
 			string[] rows = ImportDomain.Import("Telxon", now, out store);
+			Assert.Equal(new[] { "SS||||||new", "F|" + store.PadLeft(2, '0') + "|99||" + now.ToString("HHmmssff") + "||new",
+				"A||||8712345678906|2|new", "A||||2000012345678|5|new", "SE||||||new" }, rows);
+		}
+
+		[Fact]
+		public void ATelxonLineForAnotherStoreWithoutArticleCodeGoesToTheExportQueue()
+		{
+			// Before: the blank code reached the export text as null and the import stopped.
+			DateTime now = DateTime.Now;
+			string store;
+			string[] rows = ImportDomain.Import("Telxon other store", now, out store);
 			Assert.Equal(new[] { "SS||||||new", "F|" + store.PadLeft(2, '0') + "|99||" + now.ToString("HHmmssff") + "||new",
 				"A||||8712345678906|2|new", "A||||2000012345678|5|new", "SE||||||new" }, rows);
 		}
@@ -165,6 +184,7 @@ namespace StoreMan.Tests.Scan2Bo
 					string file;
 					if (format == "MobileX") { importer = new BlImportFileMobileX(); file = Write(MobileXFile(now, storeNumber)); }
 					else if (format == "Telxon") { importer = new BlImportTelxon(); file = Write(TelxonFile(now, storeNumber)); }
+					else if (format == "Telxon other store") { importer = new BlImportTelxon(); file = Write(TelxonFileWithABlankCodeForAnotherStore(now, storeNumber)); }
 					else { importer = new BlImportNavScan(); file = Write(NavScanFile(now, storeNumber)); }
 					importer.FileName = file;
 					importer.HTType = format;
