@@ -75,7 +75,7 @@ namespace StoreManApp.BusinessLayer
 				}
 			}
 			else {
-				result = true;
+				defaultResult = true;
 			}
 			
 			// defaultResult must be set if there is no priority to config.file

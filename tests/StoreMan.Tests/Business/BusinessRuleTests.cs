@@ -6,6 +6,7 @@ using Xunit;
 
 namespace StoreMan.Tests.Business
 {
+    [Collection("App Paths registry")] // the terminal check reads App Paths, which the FendelorConfig tests change
     public class BusinessRuleTests
     {
         // ordered, processed (received/shipped/requested), corrected: valid when all are >= 0 and the
@@ -85,6 +86,39 @@ namespace StoreMan.Tests.Business
             {
                 BlBarcode.DocPrefix = doc;
                 BlBarcode.FilPrefix = fil;
+            }
+        }
+
+        [Fact]
+        public void AMobileOverrideOtherThanTrueLeavesTheTerminalsToTheRegistry()
+        {
+            // MobileOverride false: the registry decides, and this machine has none of the terminals'
+            // programs, so TelxonAvailable in the same config makes no terminal available. App Paths
+            // itself is there, as on every Windows machine.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths").Close();
+            string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "terminals-" + Guid.NewGuid().ToString("N") + ".config");
+            System.IO.File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"MobileOverride\" value=\"false\" />"
+                + "<add key=\"TelxonAvailable\" value=\"true\" /></appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("terminals", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                var probe = (TerminalProbe)domain.CreateInstanceAndUnwrap(typeof(TerminalProbe).Assembly.FullName, typeof(TerminalProbe).FullName);
+                Assert.Equal("False False False False", probe.Available());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                System.IO.File.Delete(config);
+            }
+        }
+
+        /// <summary>The terminals that Fendelor's Terminal menu asks, in its order.</summary>
+        public class TerminalProbe : MarshalByRefObject
+        {
+            public string Available()
+            {
+                return string.Join(" ", Array.ConvertAll(new BlHandheldTerminal[] { new BlTelxon(), new BlMobileScan(), new BlMobileStore(), new BlNavScan() },
+                    terminal => terminal.IsAvailable().ToString()));
             }
         }
     }
