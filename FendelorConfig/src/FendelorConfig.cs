@@ -2789,18 +2789,17 @@ namespace FendelorConfig
 			string boDir;
 			// Open registry
 			Microsoft.Win32.RegistryKey RegLocalMachine = Microsoft.Win32.Registry.LocalMachine;
-			// Software is opened writable and each lower level goes through CreateSubKey, which
-			// also creates a missing key. The lookup therefore needs write access to that hive.
-			Microsoft.Win32.RegistryKey regKeyPrograms = RegLocalMachine.OpenSubKey("Software",true);
-			Microsoft.Win32.RegistryKey regKeyMicrosoft = regKeyPrograms.CreateSubKey("microsoft") ;
-			Microsoft.Win32.RegistryKey regKeyWindows = regKeyMicrosoft.CreateSubKey("Windows") ;
-			Microsoft.Win32.RegistryKey regKeyCurrentVersion = regKeyWindows.CreateSubKey("CurrentVersion") ;
-			Microsoft.Win32.RegistryKey regKeyAppPaths = regKeyCurrentVersion.CreateSubKey("App paths") ;
-			Microsoft.Win32.RegistryKey regKeyFendeLor = regKeyAppPaths.CreateSubKey("Fendelor.exe") ;
+			// Each level is opened read-only; a missing key ends the chain with null.
+			Microsoft.Win32.RegistryKey regKeyPrograms = RegLocalMachine.OpenSubKey("Software");
+			Microsoft.Win32.RegistryKey regKeyMicrosoft = regKeyPrograms?.OpenSubKey("microsoft") ;
+			Microsoft.Win32.RegistryKey regKeyWindows = regKeyMicrosoft?.OpenSubKey("Windows") ;
+			Microsoft.Win32.RegistryKey regKeyCurrentVersion = regKeyWindows?.OpenSubKey("CurrentVersion") ;
+			Microsoft.Win32.RegistryKey regKeyAppPaths = regKeyCurrentVersion?.OpenSubKey("App paths") ;
+			Microsoft.Win32.RegistryKey regKeyFendeLor = regKeyAppPaths?.OpenSubKey("Fendelor.exe") ;
 
-			// GetValue returns the supplied default "unknown" when the value is absent. The cast
-			// expects a string value.
-			boDir = (string) regKeyFendeLor.GetValue("path","unknown") ;
+			// GetValue returns the supplied default "unknown" when the value is absent, as does a
+			// missing key. The cast expects a string value.
+			boDir = (string) (regKeyFendeLor?.GetValue("path","unknown") ?? "unknown") ;
 			if (boDir == "unknown")
 				boDir = "~";
 			else
@@ -2813,12 +2812,12 @@ namespace FendelorConfig
 			}
 
 			// dispose used obs.
-			regKeyFendeLor.Close();
-			regKeyAppPaths.Close();
-			regKeyCurrentVersion.Close();
-			regKeyWindows.Close();
-			regKeyMicrosoft.Close();
-			regKeyPrograms.Close();
+			regKeyFendeLor?.Close();
+			regKeyAppPaths?.Close();
+			regKeyCurrentVersion?.Close();
+			regKeyWindows?.Close();
+			regKeyMicrosoft?.Close();
+			regKeyPrograms?.Close();
 			RegLocalMachine.Close();
 	
 			return boDir;
@@ -2917,12 +2916,12 @@ namespace FendelorConfig
 		}
 
 		/// <summary>
-		/// Rebuilds the merged settings from disk: the Scan2Bo files overwrite the defaults first,
-		/// and the main file overwrites last. The lists are not reset here, so on Undo or after
-		/// Browse a key missing from the files keeps whatever value the lists last held.
+		/// Rebuilds the merged settings from disk: the lists are reset to the defaults, the Scan2Bo
+		/// files overwrite them first, and the main file overwrites last.
 		/// </summary>
 		private void LeesConfigs()
 		{
+			VulDefaults();
 			// Do we have scan2bo configs?
 			Scan2BoAanwezig = ZoekS2BConfigs();
 
@@ -3804,8 +3803,8 @@ namespace FendelorConfig
 		}
 
 		/// <summary>
-		/// BackgroundImageStyle takes the combo's selected text, so an empty combo stores null for
-		/// that key.
+		/// BackgroundImageStyle takes the combo's selected text; an empty combo keeps the value read
+		/// for that key.
 		/// </summary>
 		private void LeesTpView()
 		{
@@ -3843,7 +3842,7 @@ namespace FendelorConfig
 
 			n = kies.IndexOf("BackgroundImageStyle");
 			if ( n >= 0 )
-				vals[n] = (string) cbBackGrImStyle.SelectedItem ;
+				vals[n] = (string) cbBackGrImStyle.SelectedItem ?? vals[n] ;
 		}
 
 		/// <summary>
@@ -3935,8 +3934,8 @@ namespace FendelorConfig
 
 			n = kies.IndexOf("PlugInDirs");
 			// PlugInDirs is parsed as a count, and any value above zero checks the box. A
-			// non-numeric value makes int.Parse throw. Saving writes "1" or "0", so a stored "3"
-			// comes back as "1".
+			// non-numeric value makes int.Parse throw. Saving keeps the count while the box stays
+			// checked, writes "1" when it is newly checked and "0" when it is cleared.
 			if ( n >= 0 )
 				ckbPlugIn.Checked = int.Parse((string) vals[n]) > 0;
 			
@@ -3961,9 +3960,9 @@ namespace FendelorConfig
 			
 			n = kies.IndexOf("PlugInDirs");
 			// Only PlugInDir1 has a control here; further plug-in directory keys read from a file
-			// stay in the lists unchanged.
+			// stay in the lists unchanged, and a checked box keeps a count above one.
 			if ( n >= 0 )
-				vals[n] = (ckbPlugIn.Checked ? "1" : "0");
+				vals[n] = (ckbPlugIn.Checked ? (int.Parse((string) vals[n]) > 0 ? vals[n] : "1") : "0");
 			
 			n = kies.IndexOf("PlugInDir1");
 			if ( n >= 0 )

@@ -127,6 +127,32 @@ namespace StoreMan.Tests.ConfigEditor
 		}
 
 		[Fact]
+		public void ASaveKeepsWhatTheScreenCannotShowAndUndoDropsEdits()
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+				Assert.Equal("all", Environment.GetEnvironmentVariable("MONO_IOMAP"));
+			// A background style the combo does not offer, three plug-in folders, no DatabaseTimeout.
+			string main = WriteConfig("Fendelor.exe.config", "    <add key=\"ServerName\" value=\"127.0.0.1\" />\n" +
+				"    <add key=\"BackgroundImageStyle\" value=\"Center\" />\n    <add key=\"PlugInDirs\" value=\"3\" />\n");
+			Registry.SetValue(AppPaths, "path", dir + "\\");
+
+			using (global::FendelorConfig.FendelorConfig form = new global::FendelorConfig.FendelorConfig())
+			{
+				Assert.True((bool)Call(form, "Init"));
+				Field<TextBox>(form, "tbTimeOut").Text = "45";
+				Call(form, "LeesConfigs");   // Undo, once its warning is answered with OK
+				Assert.Equal("0", Field<TextBox>(form, "tbTimeOut").Text);
+
+				Field<TextBox>(form, "tbServer").Text = "127.0.0.2";
+				Call(form, "btnSave_Click", null, EventArgs.Empty);
+			}
+
+			Assert.Equal("127.0.0.2", Value(main, "ServerName"));
+			Assert.Equal("Center", Value(main, "BackgroundImageStyle"));
+			Assert.Equal("3", Value(main, "PlugInDirs"));
+		}
+
+		[Fact]
 		public void BackupsKeepTheFivePreviousVersionsNewestFirst()
 		{
 			string file = Path.Combine(dir, "Fendelor.exe.config");

@@ -73,5 +73,31 @@ namespace StoreMan.Tests.ConfigEditor
 
 			Assert.Null(asked);
 		}
+
+		[Fact]
+		public void AStartWithoutTheAppPathsEntryCreatesNoRegistryKey()
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+				Assert.Equal("all", Environment.GetEnvironmentVariable("MONO_IOMAP"));
+			Registry.LocalMachine.DeleteSubKeyTree(AppPathsKey, false);
+
+			using (global::FendelorConfig.FendelorConfig form = new global::FendelorConfig.FendelorConfig())
+			{
+				// Cancels the folder dialog that follows the search of drives C and D.
+				Timer answer = new Timer();
+				answer.Interval = 100;
+				answer.Tick += delegate
+				{
+					foreach (Form dialog in new System.Collections.ArrayList(Application.OpenForms))
+						if (dialog != form)
+							dialog.Close();
+				};
+				answer.Start();
+				Assert.False((bool)Call(form, "Init"));
+				answer.Dispose();
+			}
+
+			Assert.Null(Registry.LocalMachine.OpenSubKey(AppPathsKey));
+		}
 	}
 }
