@@ -758,7 +758,16 @@ namespace StoreManApp.PresentationLayer
 			SecurityCache securityCache = SecurityCache.GetInstance();
 
             sBrandCode = txtBrand.Text.Trim();
-            sBrand     = lblBrandName.Text.Trim();
+            // the name of the typed brand code: lblBrandName is filled by the brand lookup only
+            sBrand     = sBrandCode.Length > 0 ? null : String.Empty;
+            foreach (DataRow row in new BlBrand().GetBrandsDs(false).Tables[0].Rows)
+                if (row["BrandCode"].ToString().Trim() == sBrandCode)
+                    sBrand = row["BrandName"].ToString().Trim();
+            if (sBrand == null)
+            {
+                MessageBox.Show(ACARM.GetString("SPNoItemSel"), ACARM.GetString("Warning"));
+                return;
+            }
             sModel = txtModel.Text.Trim();
             sMDSENumber    = txtMDSEStructure.Text.Trim();
             sCharValue     = txtSerie.Text.Trim();
