@@ -399,6 +399,9 @@ namespace StoreManApp.PresentationLayer.Forms
                         lSelCritUI.ACARM = ACARM;
                     }
                 }
+                // zonder (beschikbaar) selectiescherm wordt het overzicht zonder selectiecriteria getoond
+                if (lSelCritUI == null)
+                    lSelCritUI = new SelCritUIBase { ACARM = ACARM };
 
                 // Verwijder eventueel vorig selectiescherm
                 if (selCritPanelContent != null)
