@@ -18,6 +18,7 @@ namespace StoreManApp.PresentationLayer
 		protected StoreManApp.BusinessLayer.BlReport theReport;
 		protected System.Windows.Forms.Form mdiParent;
 		protected bool bIsLoaded;
+		protected bool bModal;
 		protected System.Windows.Forms.Form formReport;
 		protected LORROLIO.Support.Tools.LORROLIOResourceManager rcManager;
 		#endregion
@@ -118,6 +119,7 @@ namespace StoreManApp.PresentationLayer
 			if (IsLoaded == true)
 			{
 				formReport = GetPreviewForm();
+				bModal = modal;
 								
 				Child_SetReportParameters();
 				Child_ShowReport(modal);
@@ -178,7 +180,7 @@ namespace StoreManApp.PresentationLayer
 			theReport.SelectionFormula = SelectionFormula;
 			f.Report = theReport;
 
-			if (MdiParent != null)
+			if (MdiParent != null && !bModal)
 				f.MdiParent = MdiParent;
 
 			f.Text = GetString("OVERZICHT1") + theReport.Description;
@@ -233,7 +235,7 @@ namespace StoreManApp.PresentationLayer
 			f.Parameters = Parameters;
 			f.Report = theReport;
 
-			if (MdiParent != null)
+			if (MdiParent != null && !bModal)
 				f.MdiParent = MdiParent;
 
 			f.Text = GetString("OVERZICHT1") + theReport.Description;
@@ -386,7 +388,7 @@ namespace StoreManApp.PresentationLayer
 				theReport.SelectionFormula = SelectionFormula;
 				formReport.Report = theReport;
 
-				if (MdiParent != null)
+				if (MdiParent != null && !modal)
 					formReport.MdiParent = MdiParent;
 
 				formReport.ParameterFields = parameterFields;
