@@ -1085,7 +1085,7 @@ namespace StoreManApp
 			dr.Cells[NC("Fine")].Value = (decimal)((int) dr.Cells[NC("AmtReturned")].Value * (int) dr.Cells[NC("DaysOverdue")].Value) * FinePrice;
 			
 			//UPdate
-			if(!this.theInsertionRow.IsBeingEdited)
+			if(this.theInsertionRow == null || !this.theInsertionRow.IsBeingEdited)
 			{
 				BusinessLayer.BlRentalReturn.UpdRentalReturnRow((int) dr.Cells[NC("RentalReturnRowId")].Value, 
 																(int) dr.Cells[NC("AmtReturned")].Value,
