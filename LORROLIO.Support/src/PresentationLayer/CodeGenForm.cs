@@ -418,8 +418,14 @@ namespace LORROLIO.Support.PresentationLayer
 				case ("bit"):
 					sRet = "false";
 					break;
+				case ("float"):
 				case ("double"):
+				case ("decimal"):
+				case ("money"):
 					sRet = "0";
+					break;
+				case ("datetime"):
+					sRet = "DateTime.MinValue";
 					break;
 				default:
 					sRet = "null";
@@ -488,6 +494,7 @@ namespace LORROLIO.Support.PresentationLayer
 				case ("bit"):
 					sRet = "b" + sColName;
 					break;
+				case ("float"):
 				case ("double"):
 					sRet = "f" + sColName;
 					break;
@@ -513,8 +520,16 @@ namespace LORROLIO.Support.PresentationLayer
 				case ("bit"):
 					sRet = "bool";
 					break;
+				case ("float"):
 				case ("double"):
 					sRet = "double";
+					break;
+				case ("decimal"):
+				case ("money"):
+					sRet = "decimal";
+					break;
+				case ("datetime"):
+					sRet = "DateTime";
 					break;
 				default:
 					sRet = "string";

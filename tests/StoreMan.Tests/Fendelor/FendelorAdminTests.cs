@@ -1,4 +1,4 @@
-// Fendelor's logon retry, password change and user administration against the database
+// Fendelor's logon retry, password change, user administration and code generator against the database
 // (stubs/SqlServer/start.sh), with the program's own build/Fendelor.exe.config. Start data:
 // beheer/storeman holds every function (also 5, change password), kassa/kassa is another employee.
 using System;
@@ -39,6 +39,15 @@ namespace StoreMan.Tests.Fendelor
         public void FirstRowChangeIsStored()
         {
             RunWithFendelorConfig(probe => Assert.Equal("Anna StoreMan", probe.FirstRowFirstName()));
+        }
+
+        /// <summary>Bestand, Code genereren on SkuPrice: numeric and timestamp columns are read as decimal and DateTime, not cast to string.</summary>
+        [Fact]
+        public void CodeGeneratorReadsEachColumnAsItsOwnType()
+        {
+            RunWithFendelorConfig(probe => Assert.Equal(
+                "nskuid = (int)myReader[\"skuid\"]; ssellingprice = (decimal)myReader[\"sellingprice\"]; sdiscountfrom = (DateTime)myReader[\"discountfrom\"];",
+                probe.GeneratedReads("SkuPrice", "skuid", "sellingprice", "discountfrom")));
         }
 
         static void RunWithFendelorConfig(Action<Probe> test)
@@ -189,6 +198,32 @@ namespace StoreMan.Tests.Fendelor
                     timer.Start();
                     bool ok = (bool)typeof(StoreManApp.fendelor).GetMethod("Logon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
                     return ok + "|" + message;
+                }
+            }
+
+            public string GeneratedReads(string table, params string[] columns)
+            {
+                string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                Directory.CreateDirectory(dir);
+                try
+                {
+                    using (var form = new CodeGenForm())
+                    {
+                        ((TextBox)Field(form, "txtTableName")).Text = table;
+                        ((TextBox)Field(form, "txtOutputDir")).Text = dir;
+                        form.GetType().GetMethod("butGenerate_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    }
+                    string dl = File.ReadAllText(Path.Combine(dir, "Dl" + table.Substring(2) + ".cs"));
+                    string reads = "";
+                    foreach (string column in columns)
+                        foreach (string line in dl.Split('\n'))
+                            if (line.Contains(")myReader[\"" + column + "\"]"))
+                                reads += (reads.Length > 0 ? " " : "") + line.Trim();
+                    return reads;
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
                 }
             }
 
